@@ -1,0 +1,607 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+
+/// <summary>
+/// 卡片停靠面板控件
+/// </summary>
+public class BoardControl : UserControl
+{
+    /// <summary>
+    /// 当前选中的卡片变更后发生
+    /// </summary>
+    private event EventHandler<CardEventArgs> SelectedMemberChanged;
+
+    /// <summary>
+    /// 当新增卡片成功时发生
+    /// </summary>
+    private event EventHandler<CardEventArgs> OnAddCompleted;
+
+    /// <summary>
+    /// 当移除卡片后发生
+    /// </summary>
+    private event EventHandler<CardEventArgs> OnRemoveCompleted;
+
+    /// <summary>
+    /// 卡片列表
+    /// </summary>
+    private List<Card> m_LineCollection = new List<Card>();
+
+    /// <summary>
+    /// 停靠容器列表
+    /// </summary>
+    private Dictionary<DockZone, DockHost> m_TeamControlColect = new Dictionary<DockZone, DockHost>();
+
+    /// <summary>
+    /// 当前选中的卡片
+    /// </summary>
+    private Card m_CurrentSelect;
+
+    /// <summary>
+    /// 当前是否正在处理选中变更
+    /// </summary>
+    private bool m_IsOnSub = false;
+
+    /// <summary>
+    /// 当前活动的停靠容器
+    /// </summary>
+    private DockHost m_CenterBlock;
+
+    // 当前卡片所在的标签栏
+    private TabStrip m_DefaultTemplate;
+
+    // 卡片排列处理
+    private DragSelectionFilter m_CardArranger;
+    private Navigator m_Navigator;
+
+    /// <summary>
+    /// 停靠指示列表
+    /// </summary>
+    private List<DropIndicator> m_Panes = new List<DropIndicator>();
+
+
+    /// <summary>
+    /// 构造函数
+    /// </summary>
+    public BoardControl()
+    {
+        m_Panes = new List<DropIndicator>();
+        // 创建卡片排列处理
+        CardArranger = new DragSelectionFilter(this);
+        Navigator = new Navigator(this);
+        // 创建停靠容器
+        m_TeamControlColect = new Dictionary<DockZone, DockHost>();
+        m_LineCollection = new List<Card>();
+
+        BackColor = ThemeProvider.GetCurrent().GetPalette().GetBackColor();
+        // This must run after the dictionary is created, because it fills that dictionary. It is
+        // called only from the constructor, since Dictionary.Add throws on a repeated key.
+        InitComponents();
+    }
+
+    /// <summary>
+    /// 添加选中变更处理
+    /// </summary>
+    public void AddSelectionChanged(EventHandler<CardEventArgs> handler)
+    {
+        // The events are private, and these pairs of methods are the only way to subscribe.
+        SelectedMemberChanged += handler;
+    }
+
+    /// <summary>
+    /// 移除选中变更处理
+    /// </summary>
+    public void RemoveSelectionChanged(EventHandler<CardEventArgs> handler)
+    {
+        SelectedMemberChanged -= handler;
+    }
+
+    /// <summary>
+    /// 添加新增卡片处理
+    /// </summary>
+    public void AddCardAdded(EventHandler<CardEventArgs> handler)
+    {
+        OnAddCompleted += handler;
+    }
+
+    /// <summary>
+    /// 移除新增卡片处理
+    /// </summary>
+    public void RemoveCardAdded(EventHandler<CardEventArgs> handler)
+    {
+        OnAddCompleted -= handler;
+    }
+
+    /// <summary>
+    /// 添加移除卡片处理
+    /// </summary>
+    public void AddCardRemoved(EventHandler<CardEventArgs> handler)
+    {
+        OnRemoveCompleted += handler;
+    }
+
+    /// <summary>
+    /// 移除移除卡片处理
+    /// </summary>
+    public void RemoveCardRemoved(EventHandler<CardEventArgs> handler)
+    {
+        OnRemoveCompleted -= handler;
+    }
+
+    /// <summary>
+    /// 当前选中的卡片
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Card SelectedCard
+    {
+        get { return m_CurrentSelect; }
+        set
+        {
+            // Assignments made while a change is already being handled are dropped, including
+            // those from RefreshAll or from SelectedMemberChanged handlers.
+            if (m_IsOnSub)
+                return;
+
+            // The flag is raised before any other work, so nested assignments made during the
+            // refresh or the event are ignored.
+            m_IsOnSub = true;
+            // The value must not be null, because its TemplateFile is read straight after.
+            m_CurrentSelect = value;
+            // 设置当前卡片所在的标签栏
+            Placement = m_CurrentSelect.TemplateFile;
+            // 设置活动容器
+            ActiveLane = Placement.GetProvider();
+
+            // 刷新所有停靠容器
+            foreach (DockHost control in m_TeamControlColect.Values)
+            {
+                control.RefreshAll();
+            }
+
+            // 触发当前卡片选择
+            if (null != this.SelectedMemberChanged)
+            {
+                // Handlers run while the guard is still set, so a handler that assigns
+                // SelectedCard has no effect.
+                SelectedMemberChanged(this, new CardEventArgs(m_CurrentSelect));
+            }
+
+            // Clearing the flag here lets the next outside assignment go through.
+            m_IsOnSub = false;
+        }
+    }
+
+    /// <summary>
+    /// 当前活动的停靠容器
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public DockHost ActiveLane
+    {
+        get { return m_CenterBlock; }
+        internal set { m_CenterBlock = value; }
+    }
+
+    /// <summary>
+    /// 当前卡片所在的标签栏
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public TabStrip Placement
+    {
+        get
+        {
+            return m_DefaultTemplate;
+        }
+        internal set
+        {
+            m_DefaultTemplate = value;
+        }
+    }
+
+    /// <summary>
+    /// 中间容器的当前卡片
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Card FocusedCard
+    {
+        get
+        {
+            // InitComponents always adds the Center key, so this lookup cannot miss. Other lookups
+            // by a card's TemplateType need one of the four zones InitComponents registers.
+            return m_TeamControlColect[DockZone.Center].FindDocument();
+        }
+    }
+
+    /// <summary>
+    /// 卡片排列处理
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public DragSelectionFilter CardArranger
+    {
+        get { return m_CardArranger; }
+        private set { m_CardArranger = value; }
+    }
+
+    /// <summary>
+    /// 卡片导航
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Navigator Navigator
+    {
+        get { return m_Navigator; }
+        private set { m_Navigator = value; }
+    }
+
+    /// <summary>
+    /// 停靠指示列表
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public List<DropIndicator> Panes
+    {
+        get { return m_Panes; }
+        private set { m_Panes = value; }
+    }
+
+
+    //
+    //  Summary:
+    //      当前按下的鼠标按键
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public MouseButtons PressedMouseButtons { get { return Control.MouseButtons; } }
+
+
+    //
+    //  Summary:
+    //      所有容器
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Dictionary<DockZone, DockHost> Lanes
+    {
+        // This returns the live dictionary, not a copy, so callers change the board's own hosts.
+        get { return m_TeamControlColect; }
+    }
+
+    /// <summary>
+    /// 添加卡片
+    /// </summary>
+    /// <param name="newLable"></param>
+    public void AddCard(Card newLable)
+    { PlaceCard(newLable, null); }
+
+    /// <summary>
+    /// 添加卡片到指定标签栏
+    /// </summary>
+    /// <param name="newLable"></param>
+    public void PlaceCard(Card newLable, TabStrip fTemplate)
+    {
+        // Adding a card that is already on the board first removes it. It is never listed twice,
+        // and listeners see a removed event before the added event.
+        if (m_LineCollection.Contains(newLable))
+            RemoveCard(newLable);
+
+        // 原有卡片的序号
+        int ParentIndex = -1;
+
+        // 查找已存在的同标识卡片
+        if(m_LineCollection.Any(v=> !string.IsNullOrEmpty(v.CustomID) && v.CustomID == newLable.CustomID))
+        {
+            // 查找已存在的卡片
+            Card findParent = m_LineCollection.FirstOrDefault(v => v.CustomID == newLable.CustomID);
+
+            // 记录序号
+            ParentIndex = findParent.MemberIndex;
+
+            // 移除该卡片
+            RemoveCard(findParent);
+        }
+
+        // 设置所有者
+        newLable.Board = this;
+
+        // 沿用原有序号
+        if (ParentIndex >= 0)
+            newLable.PreferredIndex = ParentIndex;
+
+        // 1.添加卡片
+        m_LineCollection.Add(newLable);
+
+        // 2.设置停靠位置
+        if (null != fTemplate)
+            newLable.TemplateType = fTemplate.GetAlignment();
+
+        // None means no zone has been chosen. An explicit strip's alignment wins, then any zone
+        // already set on the card, then the card's default.
+        if(newLable.TemplateType == DockZone.None)
+            newLable.TemplateType = newLable.DefaultTemplateType;
+
+        // 3.添加控件上
+        DockHost currentBlock = m_TeamControlColect[newLable.TemplateType];
+
+        // 判断左右容器的宽度
+        if (newLable.TemplateType == DockZone.Left || newLable.TemplateType == DockZone.Right)
+        {
+            // 左右侧
+            if(currentBlock.Width < newLable.Width)
+                currentBlock.Width = newLable.Width;
+        }
+
+        // 底部最少的高度
+        if(newLable.TemplateType == DockZone.Bottom && currentBlock.Height < newLable.Height)
+            currentBlock.Height = newLable.Height;
+
+        // 添加到容器
+        currentBlock.AddTo(newLable, fTemplate);
+
+        // 触发添加事件
+        if (null != this.OnAddCompleted)
+        {
+            // Listeners are told after the card is registered and hosted, but before it is
+            // selected.
+            OnAddCompleted(this, new CardEventArgs(newLable));
+        }
+
+        // Every add selects the new card, so in a run of adds the last card added ends up
+        // selected.
+        newLable.Select();
+    }
+
+    /// <summary>
+    /// 按指定位置添加卡片
+    /// </summary>
+    /// <param name="newLable"></param>
+    /// <param name="fTemplate"></param>
+    public void PlaceCard(Card newLable, TabStrip fTemplate, DropPosition OrderBy)
+    {
+        // This overload reads fTemplate without a null check, so it needs a real strip. The card
+        // always takes that strip's zone, and no CustomID replacement is done.
+        if (m_LineCollection.Contains(newLable))
+            RemoveCard(newLable);
+
+        // 设置所有者
+        newLable.Board = this;
+
+        // 1.添加卡片
+        m_LineCollection.Add(newLable);
+
+        // 2.设置停靠位置
+        newLable.TemplateType = fTemplate.GetAlignment();
+
+        // 3.添加控件上
+        m_TeamControlColect[fTemplate.GetAlignment()].AddRelative(newLable, fTemplate, OrderBy);
+
+        // 触发添加事件
+        if (null != this.OnAddCompleted)
+        {
+            OnAddCompleted(this, new CardEventArgs(newLable));
+        }
+
+        newLable.Select();
+    }
+
+    /// <summary>
+    /// 删除
+    /// </summary>
+    /// <param name="deleteLable"></param>
+    public void RemoveCard(Card deleteLable)
+    {
+        // 如果当前的卡片集合里面不包含这个卡片
+        if (!m_LineCollection.Contains(deleteLable))
+            return;
+
+        // 移除卡片
+        deleteLable.Board = null;
+        // The card is detached and unlisted before the host removal. Its TemplateType is still
+        // used to find the host it sits in.
+        m_LineCollection.Remove(deleteLable);
+
+        // 1.从所在容器移除
+        m_TeamControlColect[deleteLable.TemplateType].Remove(deleteLable);
+
+
+        // 触发移除事件
+        if(null != this.OnRemoveCompleted)
+        { this.OnRemoveCompleted(this, new CardEventArgs(deleteLable)); }
+    }
+
+    /// <summary>
+    /// 指定卡片是否存在
+    /// </summary>
+    /// <param name="memberName">卡片</param>
+    /// <returns></returns>
+    public bool ContainsCard(Card memberName)
+    {
+        return m_LineCollection.Contains(memberName);
+    }
+
+    /// <summary>
+    /// 返回中间容器的所有卡片
+    /// </summary>
+    /// <returns></returns>
+    public List<Card> GetCards()
+    {
+        return m_TeamControlColect[DockZone.Center].GetAllItems();
+    }
+
+    /// <summary>
+    /// 初始化组件
+    /// </summary>
+    private void InitComponents()
+    {
+        // TabIndex gives the tab order Center 0, Right 1, Bottom 2, Left 3. This order is separate
+        // from the order the hosts are added to Controls.
+        DockHost centerHost = new DockHost(this, DockZone.Center) { TabIndex = 0 };
+        m_TeamControlColect.Add(DockZone.Center, centerHost);
+
+        DockHost leftHost = new DockHost(this, DockZone.Left) { TabIndex = 3 };
+        m_TeamControlColect.Add(DockZone.Left, leftHost);
+
+        DockHost rightHost = new DockHost(this, DockZone.Right) { TabIndex = 1 };
+        m_TeamControlColect.Add(DockZone.Right, rightHost);
+
+        DockHost bottomHost = new DockHost(this, DockZone.Bottom) { TabIndex = 2 };
+        m_TeamControlColect.Add(DockZone.Bottom, bottomHost);
+
+        // The order of Controls.Add sets the z-order of the hosts, which Windows Forms uses when
+        // it lays out docked children.
+        Controls.Add(centerHost);
+        Controls.Add(bottomHost);
+        Controls.Add(leftHost);
+        Controls.Add(rightHost);
+    }
+
+
+    /// <summary>
+    /// 开始排列指定卡片
+    /// </summary>
+    /// <param name="card"></param>
+    public void ArrangeCard(Card card)
+    {
+        CardArranger.BeginSelection(card);
+    }
+
+
+    /// <summary>
+    /// 获取当前布局
+    /// </summary>
+    /// <returns></returns>
+    public ItemHolder BuildLayout()
+    {
+        // The zone entries come first, so the card loop can find each card's zone entry by its
+        // source.
+        ItemHolder treesCollection = new();
+
+        // 添加中间容器
+        treesCollection.GetItems().Add(new PrintLayout(DockZone.Center));
+
+        // 添加其他容器
+        treesCollection.GetItems().Add(new PrintLayout(DockZone.Left, m_TeamControlColect[DockZone.Left].Size));
+        treesCollection.GetItems().Add(new PrintLayout(DockZone.Right, m_TeamControlColect[DockZone.Right].Size));
+        treesCollection.GetItems().Add(new PrintLayout(DockZone.Bottom, m_TeamControlColect[DockZone.Bottom].Size));
+
+        // 按标签栏分组
+        Dictionary<TabStrip, CardGroup> pSpanItems = [];
+
+        // 按序号添加卡片
+        foreach (Card target in m_LineCollection.OrderBy(v => v.MemberIndex))
+        {
+            // 遍历容器
+            foreach (PrintLayout item in treesCollection.GetItems())
+            {
+                // 如果它是相同的
+                if (item.GetSource() != target.TemplateType)
+                    continue;
+
+                // 查找分组
+                CardGroup spanItem = null;
+                // Groups are keyed by the TabStrip instance, so all cards in one strip land in a
+                // single group. Cards go in MemberIndex order; for example, strip cards with
+                // indexes 2 and 0 give names in the order 0, 2.
+                if (pSpanItems.ContainsKey(target.TemplateFile))
+                {
+                    // The group's zone is fixed by the first card seen from that strip.
+                    spanItem = pSpanItems[target.TemplateFile];
+                }
+                else
+                {
+                    // 创建
+                    spanItem = new CardGroup();
+                    // 添加
+                    item.GetItems().Add(spanItem);
+                    // 创建引用
+                    pSpanItems.Add(target.TemplateFile, spanItem);
+                }
+
+                // 添加卡片名称
+                spanItem.GetNames().Add(target.MemberName);
+
+                // 记录选中的卡片
+                spanItem.SetSelectedName(target.TemplateFile.GetSelectedTab().MemberName);
+            }
+        }
+
+        // Only Left, Right and Bottom store a size. Center has none and takes the remaining space.
+        return treesCollection;
+    }
+
+    /// <summary>
+    /// 还原布局
+    /// </summary>
+    public void ApplyLayout(ItemHolder relation, Func<string, Card> createmember)
+    {
+        // 遍历容器
+        foreach (PrintLayout relationNode in relation.GetItems())
+        {
+            // 还原容器大小
+            switch (relationNode.GetSource())
+            {
+                // Center is not resized here, because its saved entry has no size.
+                case DockZone.Left:
+                    m_TeamControlColect[DockZone.Left].Size = relationNode.GetPageSize();
+                    break;
+                case DockZone.Right:
+                    m_TeamControlColect[DockZone.Right].Size = relationNode.GetPageSize();
+                    break;
+                case DockZone.Bottom:
+                    m_TeamControlColect[DockZone.Bottom].Size = relationNode.GetPageSize();
+                    break;
+            }
+
+            // 遍历各个分组，加入到容器中
+            foreach (CardGroup current in relationNode.GetItems())
+            {
+                // 上一个卡片
+                Card leftCurrentMember = null;
+
+                // 选中的卡片
+                Card sameLeftCurrentMember = null;
+
+                // The first card created in a group goes through AddCard to the zone set just
+                // before. Each later card joins the strip of the card before it, which rebuilds
+                // the saved grouping.
+                foreach (string memberID in current.GetNames())
+                {
+                    // 创建这个卡片
+                    Card member = createmember(memberID);
+
+                    // 如果成功创建
+                    if (null != member)
+                    {
+                        // 指定停靠位置
+                        member.TemplateType = relationNode.GetSource();
+
+                        // 与上一个卡片放在同一标签栏
+                        if(null == leftCurrentMember)
+                        { AddCard(member); }
+                        else
+                        { PlaceCard(member, leftCurrentMember.TemplateFile); }
+
+                        // 记录上一个卡片
+                        leftCurrentMember = member;
+                        
+                        // 记录选中的卡片
+                        if(current.GetSelectedName() == memberID)
+                            sameLeftCurrentMember = member;
+                    }
+                }
+
+                // 选择该卡片
+                if(null != sameLeftCurrentMember)
+                {
+                    // Each add selected its own card, so without this the group's last card would
+                    // stay selected rather than the saved one. If createmember returned null for
+                    // the saved name, the last card stays selected.
+                    sameLeftCurrentMember.Select();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,239 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Application-wide message filter that runs a card drag. While a drag is active it swallows mouse
+/// messages, moves the drop preview and applies the drop when the left button is released.
+/// </summary>
+public sealed class DragSelectionFilter : IMessageFilter
+{
+	private BoardControl _board;
+
+	private Card _card;
+
+	private Dg _overlay;
+
+	private bool _active;
+
+	private DockHost _targetHost;
+
+	private TabStrip _targetStrip;
+
+	private DropPosition _position;
+
+	private Dictionary<DockHost, MenuPositioner> _hostPositioners;
+
+	private Dictionary<TabStrip, SH> _stripPositioners;
+
+	public DragSelectionFilter(BoardControl board)
+	{
+		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
+		_stripPositioners = new Dictionary<TabStrip, SH>();
+		_board = board;
+		// A single preview overlay is reused across drags. It is tinted with a palette colour at
+		// 0.6.
+		_overlay = new Dg(ThemeProvider.K().Palette.l(), 0.6);
+	}
+
+	public bool PreFilterMessage(ref Message m)
+	{
+		if (!_active)
+		{
+			return false;
+		}
+		// Messages 512 to 518 are WM_MOUSEMOVE and the left and right button down, up and
+		// double-click messages. Everything else passes through untouched.
+		if (m.Msg != 512 && m.Msg != 513 && m.Msg != 514 && m.Msg != 515 && m.Msg != 516 && m.Msg != 517 && m.Msg != 518)
+		{
+			return false;
+		}
+		if (m.Msg == 512)
+		{
+			// Mouse moves still reach the controls beneath so hover and cursor behaviour keep
+			// working.
+			UpdateTarget();
+			return false;
+		}
+		if (m.Msg == 514)
+		{
+			if (_targetHost != null)
+			{
+				// The card is removed before it is re-added so it is not listed twice.
+				_board.RemoveCard(_card);
+				_card.c = _targetHost.GetZone();
+				_board.AddCard(_card);
+			}
+			else if (_targetStrip != null)
+			{
+				_board.RemoveCard(_card);
+				DropPosition position = _position;
+				if (position == DropPosition.Center)
+				{
+					_board.PlaceCard(_card, _targetStrip);
+				}
+				else if (position == DropPosition.Before || position == DropPosition.After)
+				{
+					_board.PlaceCard(_card, _targetStrip, _position);
+				}
+			}
+			// Ends the drag even when no target was under the cursor, which leaves the card where
+			// it was.
+			EndSelection();
+			return false;
+		}
+		// Other button messages are swallowed so clicks during the drag do not reach the controls.
+		return true;
+	}
+
+	public void BeginSelection(Card card)
+	{
+		// Drop targets are rebuilt on each drag so their bounds reflect the current layout.
+		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
+		_stripPositioners = new Dictionary<TabStrip, SH>();
+		foreach (DockHost host in _board.Lanes.Values)
+		{
+			// The center lane is never a drop target.
+			if (host.GetZone() == DockZone.Center)
+			{
+				continue;
+			}
+			if (!host.Visible)
+			{
+				// A hidden lane offers a single drop area for the lane as a whole. A visible lane
+				// instead offers one area per pane.
+				MenuPositioner positioner = new MenuPositioner(_board, host);
+				_hostPositioners.Add(host, positioner);
+				continue;
+			}
+			foreach (TabStrip strip in host.GetPanes())
+			{
+				SH stripPositioner = new SH(_board, strip);
+				_stripPositioners.Add(strip, stripPositioner);
+			}
+		}
+		_card = card;
+		_active = true;
+	}
+
+	private void EndSelection()
+	{
+		Cursor.Current = Cursors.Default;
+		_overlay.Hide();
+		_card = null;
+		_active = false;
+	}
+
+	private void ShowOverlay(Rectangle bounds)
+	{
+		Cursor.Current = Cursors.SizeAll;
+		_overlay.SuspendLayout();
+		_overlay.Size = new Size(bounds.Width, bounds.Height);
+		_overlay.Location = new Point(bounds.X, bounds.Y);
+		_overlay.ResumeLayout();
+		if (!_overlay.Visible)
+		{
+			_overlay.Show();
+			_overlay.BringToFront();
+		}
+	}
+
+	private void UpdateTarget()
+	{
+		Point cursorPosition = Cursor.Position;
+		// Targets are cleared first so a move onto empty space leaves nothing to drop onto.
+		_position = DropPosition.Center;
+		_targetHost = null;
+		_targetStrip = null;
+		// Hidden lanes are checked first and take precedence over the pane areas.
+		foreach (MenuPositioner positioner in _hostPositioners.Values)
+		{
+			Rectangle rectangle = positioner.PrimaryBounds();
+			if (rectangle.Contains(cursorPosition))
+			{
+				_position = DropPosition.Center;
+				_targetHost = positioner.Layout();
+				ShowOverlay(positioner.SecondaryBounds());
+				return;
+			}
+		}
+		foreach (SH stripPositioner in _stripPositioners.Values)
+		{
+			bool isOwnStrip = false;
+			bool sameProvider = false;
+			bool hasSiblings = false;
+			if (stripPositioner.K().Target() == _card.v)
+			{
+				isOwnStrip = true;
+			}
+			if (stripPositioner.K().Target().GetProvider() == _card.i)
+			{
+				sameProvider = true;
+			}
+			if (_card.v.TabCount() > 1)
+			{
+				hasSiblings = true;
+			}
+			// The before and after areas of the card's own strip are offered only if that strip
+			// also holds other tabs.
+			if (!isOwnStrip || hasSiblings)
+			{
+				bool skipBefore = false;
+				bool skipAfter = false;
+				if (sameProvider && !hasSiblings)
+				{
+					// For a lone card, a neighbouring strip next to it is skipped on the facing
+					// side, because dropping there would leave the order unchanged.
+					if (stripPositioner.s().Target().GetScrollOffset() == _card.v.GetScrollOffset() + 1)
+					{
+						skipBefore = true;
+					}
+					if (stripPositioner.T().Target().GetScrollOffset() == _card.v.GetScrollOffset() - 1)
+					{
+						skipAfter = true;
+					}
+				}
+				if (!skipBefore)
+				{
+					Rectangle rectangle = stripPositioner.s().PrimaryBounds();
+					if (rectangle.Contains(cursorPosition))
+					{
+						_position = DropPosition.Before;
+						_targetStrip = stripPositioner.s().Target();
+						ShowOverlay(stripPositioner.s().SecondaryBounds());
+						return;
+					}
+				}
+				if (!skipAfter)
+				{
+					Rectangle rectangle = stripPositioner.T().PrimaryBounds();
+					if (rectangle.Contains(cursorPosition))
+					{
+						_position = DropPosition.After;
+						_targetStrip = stripPositioner.T().Target();
+						ShowOverlay(stripPositioner.T().SecondaryBounds());
+						return;
+					}
+				}
+			}
+			// A card cannot be dropped onto the center of its own strip.
+			if (!isOwnStrip)
+			{
+				Rectangle rectangle = stripPositioner.K().PrimaryBounds();
+				if (rectangle.Contains(cursorPosition))
+				{
+					_position = DropPosition.Center;
+					_targetStrip = stripPositioner.K().Target();
+					ShowOverlay(stripPositioner.K().SecondaryBounds());
+					return;
+				}
+			}
+		}
+		if (_overlay.Visible)
+		{
+			_overlay.Hide();
+		}
+		// Shown over empty space to signal that releasing here does nothing.
+		Cursor.Current = Cursors.No;
+	}
+}

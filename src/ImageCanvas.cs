@@ -1,0 +1,2189 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using D2Phap;
+using DirectN;
+using ImageGlass.Base;
+using ImageGlass.Viewer;
+using ImageMagick;
+
+public sealed class ImageCanvas : DXCanvas
+{
+	/// <summary>
+	/// Handle of a point in a four point selection.
+	/// </summary>
+	private enum PointHandle
+	{
+		None = -1,
+		TopLeft = 0,
+		TopRight = 1,
+		BottomRight = 2,
+		BottomLeft = 3
+	}
+
+	private IComObject<ID2D1Bitmap1> m_d2dBitmap;
+
+	private IComObject<ID2D1Bitmap1> m_secondEffectedBitmap;
+
+	private IComObject<ID2D1Bitmap1> m_approvedBitmap;
+
+	private IComObject<ID2D1Bitmap1> m_effectedBitmap;
+
+	private PointF m_perfMousePos;
+
+	private MouseButtons _mouseDownAt;
+
+	internal CanvasRenderer renderer;
+
+	internal bool swapAxes;
+
+	internal bool isLoading;
+
+	internal bool isProcessing;
+
+	private bool _warning;
+
+	private bool _fullscreen;
+
+	private bool _selectionActive;
+
+	internal bool isDistorted;
+
+	private Bitmap _bitmap;
+
+	private bool _hasMouseEntered;
+
+	private string m_inputImageFullname = string.Empty;
+
+	private PointF perfLocation = new PointF(0, 0);
+	private const int perfMaxCount = 60;
+	private Queue<(Color, int)> perfPoints = new Queue<(Color, int)>();
+
+	#region Draw design
+	private PointHandle _pointDrag = PointHandle.None;
+	/// <summary>
+	/// Four points of the perspective selection
+	/// </summary>
+	private readonly List<PointF> pointsPoint = new List<PointF>();
+	private PointHandle _cropDrag = PointHandle.None;
+	/// <summary>
+	/// Four points of the crop rectangle
+	/// </summary>
+	private readonly List<PointF> _selectionPoints = new List<PointF>();
+
+	internal string messageText = string.Empty;
+	internal SizeF sourceSize = new SizeF(0, 0);
+
+	internal float maxSelectionSize = 150;
+	private int _markAreaSize = 8;
+	private float _lineSize = 3f;
+	private float _boundingBoxLineSize = 1f;
+	private float _cropCornerRadius = 8f;
+	private Color _fillColor = Color.Black;
+	private Color _shadowColor = Color.White;
+	private Color _borderColor = Color.White;
+
+	public ImageCanvas()
+	{
+		isProcessing = false;
+		isLoading = false;
+		// Stroke widths are scaled by the DPI factor once, when the control is created.
+		SetStrokeWidth(GetStrokeWidth() * DpiScaler.K());
+		SetSelectionStrokeWidth(GetSelectionStrokeWidth() * DpiScaler.K());
+		renderer = new FreehandTool();
+		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.T(new EventHandler(Renderer_Changed));
+		_mouseDownAt = MouseButtons.None;
+		_pointDrag = PointHandle.None;
+		EnableSelection = true;
+		OriginScaleX = DpiScaler.K();
+	}
+
+	/// <summary>
+	/// Test <b>pointsPoint</b> has fewer than 4 items.
+	/// </summary>
+	/// <returns></returns>
+	private bool _isAnnotationCondition()
+	{
+		return pointsPoint.Count < 4;
+	}
+	/// <summary>
+	/// Test <b>_selectionPoints</b> has more than 2 items. (_selectionPoints.Count > 2)
+	/// </summary>
+	/// <returns></returns>
+	private bool _isSelectionCondition_2()
+	{
+		return _selectionPoints.Count > 2;
+	}
+
+	#region Private Properties
+	internal int GetHandleSize()
+	{
+		return _markAreaSize;
+	}
+	internal void SetHandleSize(int value)
+	{
+		_markAreaSize = value;
+	}
+	internal float GetStrokeWidth()
+	{
+		return _lineSize;
+	}
+	internal void SetStrokeWidth(float value)
+	{
+		_lineSize = value;
+	}
+	internal float GetSelectionStrokeWidth()
+	{
+		return _boundingBoxLineSize;
+	}
+	internal void SetSelectionStrokeWidth(float value)
+	{
+		_boundingBoxLineSize = value;
+	}
+	internal float GetBorderWidth()
+	{
+		return _cropCornerRadius;
+	}
+	internal void SetBorderWidth(float value)
+	{
+		_cropCornerRadius = value;
+	}
+	internal Color GetPrimaryColor()
+	{
+		return _fillColor;
+	}
+	internal void SetPrimaryColor(Color value)
+	{
+		_fillColor = value;
+	}
+	internal Color GetSecondaryColor()
+	{
+		return _shadowColor;
+	}
+	internal void SetSecondaryColor(Color value)
+	{
+		_shadowColor = value;
+	}
+	internal Color GetTertiaryColor()
+	{
+		return _borderColor;
+	}
+	internal void SetTertiaryColor(Color value)
+	{
+		_borderColor = value;
+	}
+	#endregion
+	#endregion
+
+	#region Properties
+	internal bool IsWarning()
+	{
+		return _warning;
+	}
+
+	internal void SetWarning(bool value)
+	{
+		if (_warning != value)
+		{
+			// Only the approved bitmap is dropped when the warning state changes; the redraw
+			// happens only when the warning is turned off.
+			DisposeBitmaps(source: false, secondEffected: false, approved: true, effected: false);
+			_warning = value;
+			if (!_warning)
+				Invalidate();
+		}
+	}
+
+	internal bool IsFullscreen()
+	{
+		return _fullscreen;
+	}
+
+	internal void SetFullscreen(bool value)
+	{
+		if (_fullscreen != value)
+		{
+			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			_fullscreen = value;
+		}
+		// The loader is told the fullscreen state on every call, even when the value is unchanged.
+		ImageLoader.GetInstance().SetFlagW(_fullscreen);
+		if (!_fullscreen)
+			Invalidate();
+	}
+
+	/// <summary>
+	/// Gets the point selection mode.
+	/// </summary>
+	internal bool IsSelectionActive()
+	{
+		return _selectionActive;
+	}
+
+	/// <summary>
+	/// Sets the point selection mode.
+	/// </summary>
+	internal void SetSelectionActive(bool value)
+	{
+		if (_selectionActive != value)
+		{
+			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			_selectionActive = value;
+		}
+		// Turning point selection off always clears its points, even if it was already off.
+		if (!_selectionActive)
+			ClearSelectionPoints();
+	}
+	#endregion
+
+	/// <summary>
+	/// Gets the cached <seealso cref="Bitmap" /> of the displayed image, rendering it when needed.
+	/// </summary>
+	internal Bitmap GetCachedBitmap()
+	{
+		if (_bitmap is null || _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined || _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.DontCare)
+			_bitmap = InitBitmap();
+
+		return _bitmap;
+	}
+
+	internal D2D_SIZE_F GetBitmapSize()
+	{
+		if (m_d2dBitmap is null)
+			return new D2D_SIZE_F(0, 0);
+
+		return m_d2dBitmap.GetSize();
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		// Waits for any loading or processing to finish before bitmaps are released, so none is
+		// freed while in use.
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		renderer?.HasMoreStrokes();
+		renderer.l(new EventHandler(Renderer_Changed));
+		base.Dispose(disposing);
+
+		if (m_d2dBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_d2dBitmap);
+
+		if (m_approvedBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_approvedBitmap);
+
+		if (m_secondEffectedBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_secondEffectedBitmap);
+
+		if (m_effectedBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_effectedBitmap);
+	}
+
+	/// <summary>
+	/// Clears all crop selection points
+	/// </summary>
+	public void ClearCropPoints()
+	{
+		_selectionPoints.Clear();
+	}
+
+	private void Renderer_Changed(object sender, EventArgs e)
+	{
+		Invalidate();
+		ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+	}
+
+	internal void SetAlpha(int alpha)
+	{
+		SetSecondaryColor(GetSecondaryColor().WithAlpha(alpha));
+		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+	}
+
+	internal void UpdateCursor(bool drawing)
+	{
+		if (drawing)
+			Cursor = renderer.CreateCursor(ZoomFactor);
+		else
+			Cursor = Cursors.Default;
+	}
+
+	internal void SetRendererStyle(float borderWidth, Color primaryColor, Color secondaryColor, Color tertiaryColor)
+	{
+		SetBorderWidth(borderWidth);
+		SetPrimaryColor(primaryColor);
+		SetSecondaryColor(secondaryColor);
+		SetTertiaryColor(tertiaryColor);
+		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+	}
+
+	internal void RefreshRenderer()
+	{
+		renderer?.Refresh();
+	}
+
+	internal void RedrawRenderer()
+	{
+		renderer?.ClampIndex();
+	}
+
+	/// <summary>
+	/// Loads the <b>input image</b> and copies it to
+	/// <seealso cref="ID2D1Bitmap1" />
+	/// </summary>
+	public override void SetSourceImage(ImageGlass.Base.Photoing.Codecs.IgImgData data)
+	{
+		renderer?.Deactivate();
+		ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+		// Busy flags are polled every 10 ms; this is a spin wait on the calling thread, so callers
+		// must not hold the UI thread if the work needs it.
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+		try
+		{
+			isProcessing = true;
+			// The source bitmap is kept here and replaced below; only the derived bitmaps are
+			// released.
+			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+
+			if (data is null)
+				m_inputImageFullname = string.Empty;
+			else
+				m_inputImageFullname = data.ImageFullname;
+
+			base.SetSourceImage(data);
+
+			if (data is null)
+				return;
+
+			// The copy is a render target so effects can draw into it; BGRA premultiplied at 96
+			// DPI matches the bitmaps made in GetWICtoBitmap.
+			var bitmapProps = new D2D1_BITMAP_PROPERTIES1()
+			{
+				bitmapOptions = D2D1_BITMAP_OPTIONS.D2D1_BITMAP_OPTIONS_TARGET,
+				pixelFormat = new D2D1_PIXEL_FORMAT()
+				{
+					alphaMode = D2D1_ALPHA_MODE.D2D1_ALPHA_MODE_PREMULTIPLIED,
+					format = DXGI_FORMAT.DXGI_FORMAT_B8G8R8A8_UNORM
+				},
+				dpiX = 96,
+				dpiY = 96
+			};
+
+			var size = _imageD2D.GetSize().ToD2D_SIZE_U();
+
+			m_d2dBitmap = ID2D1DeviceContextExtensions.CreateBitmap<ID2D1Bitmap1>(Device, size, bitmapProps);
+
+			m_d2dBitmap.CopyFromBitmap(_imageD2D);
+		}
+		finally
+		{
+			isProcessing = false;
+		}
+	}
+
+	private Bitmap InitBitmap()
+	{
+		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+			return null;
+
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		Bitmap result = null;
+		// Rendering uses the control's render target, so it runs on the UI thread through Invoke.
+		Invoke(new MethodInvoker(() =>
+		{
+			try
+			{
+				isLoading = true;
+				var source = m_d2dBitmap;
+				if (m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
+					source = m_effectedBitmap;
+
+				var size = source.GetSize();
+				var target = RenderTarget.CreateCompatibleRenderTarget(size);
+				try
+				{
+					target.BeginDraw();
+					target.DrawBitmap(source);
+					target.EndDraw();
+					result = GetWICtoBitmap(Device, target, false);
+				}
+				finally
+				{
+					if (target is not null)
+						target.Dispose();
+				}
+			}
+			finally
+			{
+				isLoading = false;
+			}
+		}));
+
+		return result;
+	}
+
+	/// <summary>
+	/// Disposes the selected Direct2D bitmaps and the cached <seealso cref="Bitmap" />
+	/// </summary>
+	internal void DisposeBitmaps(bool source, bool secondEffected, bool approved, bool effected)
+	{
+		if (source && m_d2dBitmap is not null && !m_d2dBitmap.IsDisposed)
+		{
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_d2dBitmap);
+			m_d2dBitmap = null;
+		}
+
+		if (approved && m_approvedBitmap is not null && !m_approvedBitmap.IsDisposed)
+		{
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_approvedBitmap);
+			m_approvedBitmap = null;
+		}
+
+		if (secondEffected && m_secondEffectedBitmap is not null && !m_secondEffectedBitmap.IsDisposed)
+		{
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_secondEffectedBitmap);
+			m_secondEffectedBitmap = null;
+			isDistorted = false;
+		}
+
+		if (effected && m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
+		{
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_effectedBitmap);
+			m_effectedBitmap = null;
+		}
+
+		// The cached GDI+ bitmap is always dropped, whatever flags are passed, because it may show
+		// any of these bitmaps.
+		if (_bitmap is not null && _bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Undefined)
+			_bitmap.Dispose();
+
+		_bitmap = null;
+	}
+
+	/// <summary>
+	/// Loads saved image to <seealso cref="m_approvedBitmap"/>
+	/// </summary>
+	/// <param name="path">Image full path</param>
+	/// <param name="img">Image to load</param>
+	internal void ApplyLoadedBitmap(string path, Bitmap img)
+	{
+		// A result for a different file than the one now loaded is ignored; an empty path is
+		// always accepted.
+		if (!string.IsNullOrEmpty(path) && path != m_inputImageFullname)
+			return;
+
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		if (img is null || img.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined)
+		{
+			m_approvedBitmap = null;
+			Invoke(new MethodInvoker(() => Invalidate()));
+			return;
+		}
+
+		Invoke(new MethodInvoker(() =>
+		{
+			// Checked again on the UI thread because another picture may have been loaded while
+			// waiting.
+			if (!string.IsNullOrEmpty(path) && path != m_inputImageFullname)
+				return;
+
+			try
+			{
+				isProcessing = true;
+				var source = BHelper.ToWicBitmapSource(img);
+				m_approvedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
+				img.Dispose();
+				Invalidate();
+			}
+			finally
+			{
+				isProcessing = false;
+			}
+		}));
+	}
+
+	/// <summary>
+	/// Loads an effected image to <see cref="m_secondEffectedBitmap"/>
+	/// </summary>
+	/// <param name="img">Image to load</param>
+	internal void ApplyEffectBitmap(Bitmap img)
+	{
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		if (img is null || img.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined)
+		{
+			m_secondEffectedBitmap = null;
+			isDistorted = false;
+			return;
+		}
+
+		Invoke(new MethodInvoker(() =>
+		{
+			try
+			{
+				renderer?.Deactivate();
+				ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+				isProcessing = true;
+				// Before the new result is stored, older derived bitmaps are released; the source
+				// stays so the result can be discarded.
+				DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+				var source = BHelper.ToWicBitmapSource(img);
+				try
+				{
+					m_secondEffectedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
+					img.Dispose();
+					var bitmapSource = m_secondEffectedBitmap.GetSize();
+					SourceWidth = bitmapSource.width;
+					SourceHeight = bitmapSource.height;
+					Invalidate();
+				}
+				finally
+				{
+					if (source is not null)
+						source.Dispose();
+				}
+			}
+			finally
+			{
+				isProcessing = false;
+			}
+		}));
+	}
+
+	/// <summary>
+	/// Disposes the effected bitmaps and redraws the source image
+	/// </summary>
+	internal void ClearBitmapsAndRedraw()
+	{
+		DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+		Invalidate();
+	}
+
+	internal void EnableSelectionMode()
+	{
+		StartDrawIfActive(true);
+	}
+
+	internal void StartDrawIfActive(bool applyToSource)
+	{
+		// Nothing happens unless fullscreen is on.
+		if (!_fullscreen)
+			return;
+
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		ApplyDefaultEffect(applyToSource);
+	}
+
+	/// <summary>
+	/// Applies the selected <seealso cref="ImageEffects.EffectType" /> to the bitmap.
+	/// </summary>
+	internal void ApplyEffect(ImageEffects.EffectType FilterNumber)
+	{
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		switch (FilterNumber)
+		{
+			case ImageEffects.EffectType.FlipHorizontal:
+			case ImageEffects.EffectType.FlipVertical:
+			case ImageEffects.EffectType.Rotate90:
+			case ImageEffects.EffectType.Rotate90CCW:
+			case ImageEffects.EffectType.Crop:
+			case ImageEffects.EffectType.Invert:
+			case ImageEffects.EffectType.GrayscaleBT601:
+			case ImageEffects.EffectType.GrayscaleBT709:
+			case ImageEffects.EffectType.GrayscaleBT2100:
+			case ImageEffects.EffectType.Sharpen:
+			case ImageEffects.EffectType.GaussianBlur:
+			case ImageEffects.EffectType.DirectionalBlur:
+			case ImageEffects.EffectType.EdgeDetect:
+			case ImageEffects.EffectType.CropAndFill:
+				{
+					SecondApplyEffect(FilterNumber);
+					break;
+				}
+		}
+	}
+
+	/// <summary>
+	/// Applies the default highlights and shadows effect to the source bitmap or to the preview bitmap.
+	/// </summary>
+	private void ApplyDefaultEffect(bool applyToSource)
+	{
+		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+			return;
+
+		try
+		{
+			isProcessing = true;
+			// All derived bitmaps are released first, so only the new preview or source remains.
+			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+
+			var stopwatch = new Stopwatch();
+
+			stopwatch.Restart();
+
+			var bitmapSource = m_d2dBitmap.GetSize();
+			var renderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
+			try
+			{
+				renderRoot.BeginDraw();
+				renderRoot.DrawBitmap(m_d2dBitmap);
+				renderRoot.EndDraw();
+
+				var bitmap = renderRoot.GetBitmap();
+				try
+				{
+					renderRoot.Dispose();
+					// The compatible target is disposed before the effect uses its bitmap; the
+					// bitmap is released separately in the finally below.
+					if (applyToSource)
+						m_d2dBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+					else
+						m_effectedBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+
+					stopwatch.Stop();
+
+					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
+					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
+					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+
+					if (applyToSource)
+						bitmapSource = m_d2dBitmap.GetSize();
+					else
+						bitmapSource = m_effectedBitmap.GetSize();
+
+					SourceWidth = bitmapSource.width;
+					SourceHeight = bitmapSource.height;
+				}
+				finally
+				{
+					if (bitmap is not null)
+						bitmap.Dispose();
+				}
+			}
+			finally
+			{
+				if (renderRoot is not null)
+					renderRoot.Dispose();
+			}
+		}
+		finally
+		{
+			isProcessing = false;
+		}
+
+		Invalidate();
+	}
+
+
+	/// <summary>
+	/// Applies the selected <seealso cref="ImageEffects.EffectType" /> to the source bitmap.
+	/// </summary>
+	private void SecondApplyEffect(ImageEffects.EffectType FilterNumber)
+	{
+		IComObject<ID2D1BitmapRenderTarget> RenderRoot;
+		D2D_SIZE_F bitmapSource;
+		IComObject<ID2D1Bitmap1> a;
+		Stopwatch stopwatch;
+
+		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+			return;
+
+		try
+		{
+			isProcessing = true;
+			a = m_d2dBitmap;
+			stopwatch = new Stopwatch();
+
+			stopwatch.Restart();
+
+			bitmapSource = a.GetSize();
+
+			RenderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
+
+			try
+			{
+				RenderRoot.BeginDraw();
+
+				RenderRoot.DrawBitmap(a);
+
+				RenderRoot.EndDraw();
+				var bitmap = RenderRoot.GetBitmap();
+				try
+				{
+					DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+
+					// Relies on the four orientation values being next to each other in the enum,
+					// from FlipHorizontal to Rotate90CCW.
+					if (FilterNumber >= ImageEffects.EffectType.FlipHorizontal && FilterNumber <= ImageEffects.EffectType.Rotate90CCW)
+					{
+						m_d2dBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
+
+						renderer?.Deactivate();
+						ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+					}
+
+					if (FilterNumber == ImageEffects.EffectType.Crop || FilterNumber == ImageEffects.EffectType.CropAndFill)
+					{
+						// Without a complete rectangle nothing is cropped; the early return still
+						// runs every finally, so isProcessing is reset, but the derived bitmaps
+						// were already released and no redraw happens.
+						if (_selectionPoints.Count < 4)
+						{
+							return;
+						}
+
+						var p1 = _selectionPoints[0];
+						var x1 = p1.X;
+						var y1 = p1.Y;
+						var p2 = _selectionPoints[2];
+						var x2 = p2.X;
+						var y2 = p2.Y;
+						if (FilterNumber == ImageEffects.EffectType.Crop)
+							m_d2dBitmap = ImageEffects.ApplyCrop(Device, bitmap, x1, y1, x2, y2);
+						else
+							m_d2dBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, x1, y1, x2, y2);
+
+						// The crop rectangle is in coordinates of the old picture, so it is
+						// cleared after use.
+						_selectionPoints.Clear();
+					}
+
+					if (FilterNumber == ImageEffects.EffectType.Invert)
+						m_d2dBitmap = ImageEffects.ApplyInvert(Device, bitmap);
+
+					if (FilterNumber == ImageEffects.EffectType.GrayscaleBT601 || FilterNumber == ImageEffects.EffectType.GrayscaleBT709 || FilterNumber == ImageEffects.EffectType.GrayscaleBT2100)
+						m_d2dBitmap = ImageEffects.ApplyGrayscale(Device, bitmap, FilterNumber);
+
+					if (FilterNumber == ImageEffects.EffectType.Sharpen)
+						m_d2dBitmap = ImageEffects.ApplySharpen(Device, bitmap);
+
+					if (FilterNumber == ImageEffects.EffectType.GaussianBlur)
+						m_d2dBitmap = ImageEffects.ApplyGaussianBlur(Device, bitmap);
+
+					if (FilterNumber == ImageEffects.EffectType.DirectionalBlur)
+						m_d2dBitmap = ImageEffects.ApplyDirectionalBlur(Device, bitmap);
+
+					if (FilterNumber == ImageEffects.EffectType.EdgeDetect)
+					{
+						m_d2dBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
+						renderer?.Deactivate();
+						ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+					}
+
+					stopwatch.Stop();
+
+					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
+					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
+					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+
+					bitmapSource = m_d2dBitmap.GetSize();
+					SourceWidth = bitmapSource.width;
+					SourceHeight = bitmapSource.height;
+				}
+				finally
+				{
+					if (bitmap is not null) bitmap.Dispose();
+				}
+			}
+			finally
+			{
+				if (RenderRoot is not null) RenderRoot.Dispose();
+			}
+		}
+		finally
+		{
+			isProcessing = false;
+		}
+
+		Invalidate();
+	}
+	protected override void OnMouseEnter(EventArgs e)
+	{
+		base.OnMouseEnter(e);
+		_hasMouseEntered = true;
+	}
+
+	protected override void OnMouseLeave(EventArgs e)
+	{
+		base.OnMouseLeave(e);
+		_hasMouseEntered = false;
+		Invalidate();
+	}
+
+	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+	{
+		switch (keyData)
+		{
+			case Keys.Escape:
+				ClearSelectionPoints();
+				break;
+		}
+		return base.ProcessCmdKey(ref msg, keyData);
+	}
+
+	protected override void OnMouseDown(MouseEventArgs e)
+	{
+		if (Source == ImageGlass.Viewer.ImageSource.Null)
+			return;
+		if (!IsReady)
+			return;
+		base.OnMouseDown(e);
+
+		_mouseDownAt = e.Button;
+		if (e.Button == MouseButtons.Left)
+		{
+			Cursor = Cursors.Default;
+			var imgMousePos = PointToImage(e.Location);
+
+			// Selection mode
+			if (EnableSelection)
+			{
+				// Pressing on a corner of an existing crop rectangle keeps it; pressing anywhere
+				// else starts a new rectangle from this point.
+				_cropDrag = CropPointIndex(_selectionPoints, imgMousePos);
+				if (_cropDrag == PointHandle.None)
+				{
+					_selectionPoints.Clear();
+					_selectionPoints.Add(imgMousePos);
+					m_perfMousePos = PointToImage(e.Location);
+
+					return;
+				}
+			}
+			// Point selection mode
+			else if (IsSelectionActive())
+			{
+				if (isDistorted)
+					return;
+
+				// fewer than 4 selection points?
+				if (_isAnnotationCondition())
+					return;
+
+				_pointDrag = CropPointIndex(pointsPoint, imgMousePos);
+				return;
+			}
+		}
+		else if (e.Button == MouseButtons.Right && renderer is not null)
+		{
+			Cursor = renderer.CreateCursor(ZoomFactor);
+			renderer?.BeginStroke(ImageSourceBounds, ImageDestBounds, ZoomFactor, e.Location, Control.ModifierKeys, Control.MouseButtons);
+		}
+	}
+	protected override void OnMouseUp(MouseEventArgs e)
+	{
+		if (Source == ImageGlass.Viewer.ImageSource.Null)
+		{
+			return;
+		}
+		if (!IsReady)
+		{
+			return;
+		}
+		base.OnMouseUp(e);
+		_mouseDownAt = MouseButtons.None;
+
+		if (e.Button == MouseButtons.Left)
+		{
+			Cursor = Cursors.Default;
+			var imgMousePos = PointToImage(e.Location);
+			if (EnableSelection)
+			{
+				// Mouse up after a new press completes the rectangle: points 1, 2 and 3 are built
+				// so that the order is top left, top right, bottom right, bottom left relative to
+				// the press point.
+				if (!_isSelectionCondition_2())
+				{
+					var point = new PointF(imgMousePos.X, _selectionPoints[0].Y);
+					_selectionPoints.Add(point);
+					_selectionPoints.Add(imgMousePos);
+
+					point = new PointF(_selectionPoints[0].X, imgMousePos.Y);
+					_selectionPoints.Add(point);
+				}
+
+				_pointDrag = PointHandle.None;
+			}
+			else if (IsSelectionActive())
+			{
+				if (isDistorted)
+				{
+					return;
+				}
+				// already 4 selection points?
+				if (!_isAnnotationCondition())
+				{
+					return;
+				}
+				// Points are added one per click until there are four; the flag tells the loader
+				// whether all four are placed.
+				pointsPoint.Add(imgMousePos);
+				ImageLoader.GetInstance().SetFlagPairS(!_isAnnotationCondition(), isDistorted);
+				_pointDrag = PointHandle.None;
+			}
+			Invalidate();
+			return;
+		}
+
+		if (e.Button == MouseButtons.Right)
+		{
+			renderer?.EndStroke(e.Location, Control.ModifierKeys, Control.MouseButtons, ZoomFactor);
+		}
+	}
+	protected override void OnMouseMove(MouseEventArgs e)
+	{
+		if (Source == ImageGlass.Viewer.ImageSource.Null)
+		{
+			return;
+		}
+		if (!IsReady)
+		{
+			return;
+		}
+
+		if (CheckFPS)
+		{
+			// The effect keeps at most 60 entries; the oldest is dropped first.
+			if (perfPoints.Count >= perfMaxCount)
+			{
+				perfPoints.Dequeue();
+			}
+
+			var rand = new Random();
+			var a = rand.Next(30, 220);
+			var r = rand.Next(256);
+			var g = rand.Next(256);
+			var b = rand.Next(256);
+			var color = Color.FromArgb(a, r, g, b);
+			var s = rand.Next(10, 300);
+
+			perfPoints.Enqueue((color, s));
+			perfLocation = e.Location;
+			Invalidate();
+		}
+
+		if (_mouseDownAt == MouseButtons.Right)
+		{
+			renderer.ExtendStroke(ImageSourceBounds, ImageDestBounds, ZoomFactor, e.Location, Control.ModifierKeys, Control.MouseButtons);
+			return;
+		}
+
+		// With no point selection active or the picture already distorted, the base pan handling
+		// runs unless crop selection is enabled.
+		if (!IsSelectionActive() || isDistorted)
+		{
+			if (!EnableSelection)
+			{
+				base.OnMouseMove(e);
+				return;
+			}
+		}
+
+		m_perfMousePos = PointToImage(e.Location);
+		// When selection is enabled, or fewer than four points are placed, moving only redraws, so
+		// handles are not dragged in those states.
+		if (IsSelectionActive() && _isAnnotationCondition() || EnableSelection)
+		{
+			Invalidate();
+			return;
+		}
+		if (_mouseDownAt == MouseButtons.Left)
+		{
+			if (MoveCropPoint(_pointDrag, m_perfMousePos))
+				Invalidate();
+		}
+		else if (IsSelectionActive() && !isDistorted)
+		{
+			if (CropPointIndex(pointsPoint, m_perfMousePos) == PointHandle.None)
+			{
+				Cursor = Cursors.Default;
+			}
+			else
+			{
+				Cursor = Cursors.Cross;
+			}
+		}
+	}
+
+	internal void UpdateCursorOnUi()
+	{
+		Invoke(new MethodInvoker(RefreshCursor));
+	}
+	internal void CommitPendingBitmap()
+	{
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		if (m_secondEffectedBitmap is null || m_secondEffectedBitmap.IsDisposed)
+			return;
+
+		try
+		{
+			renderer?.Deactivate();
+			ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+
+			isProcessing = true;
+			ClearSelectionPoints();
+
+			// The pending result becomes the new source; the old source and other derived bitmaps
+			// are released first, and the field is set to null so the bitmap has a single owner.
+			DisposeBitmaps(source: true, secondEffected: false, approved: true, effected: true);
+			m_d2dBitmap = m_secondEffectedBitmap;
+			m_secondEffectedBitmap = null;
+		}
+		finally
+		{
+			isProcessing = false;
+		}
+
+		var bitmapSource = m_d2dBitmap.GetSize();
+		SourceWidth = bitmapSource.width;
+		SourceHeight = bitmapSource.height;
+	}
+
+	/// <summary>
+	/// Disposes the effected bitmaps and refreshes the source size.
+	/// </summary>
+	/// <param name="clearPoints">
+	/// If true, clears the <see cref="pointsPoint" />
+	/// </param>
+	/// <param name="approveChanges">
+	/// If true, disposes the effected bitmaps and updates the source size
+	/// </param>
+	internal void RefreshBitmap(bool clearPoints, bool approveChanges)
+	{
+		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+			return;
+
+		while (isLoading || isProcessing)
+		{
+			Thread.Sleep(10);
+		}
+
+		if (clearPoints)
+		{
+			ClearSelectionPoints();
+		}
+
+		// Dropping the derived bitmaps makes the source bitmap visible again and the source size
+		// is reset to match it.
+		if (approveChanges)
+		{
+			try
+			{
+				renderer?.Deactivate();
+				ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+
+				isProcessing = true;
+
+				DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			}
+			finally
+			{
+				isProcessing = false;
+			}
+			var bitmapSource = m_d2dBitmap.GetSize();
+			SourceWidth = bitmapSource.width;
+			SourceHeight = bitmapSource.height;
+		}
+	}
+
+	private void ClearSelectionPoints()
+	{
+		pointsPoint.Clear();
+		isDistorted = false;
+
+		// Passes false as the first flag here, because pointsPoint was just emptied.
+		ImageLoader.GetInstance().SetFlagPairS(!_isAnnotationCondition(), isDistorted);
+		_mouseDownAt = MouseButtons.None;
+		Invalidate();
+	}
+
+	/// <summary>
+	/// Builds the perspective matrix from <see cref="pointsPoint"/>
+	/// </summary>
+	/// <returns></returns>
+	internal bool TryBuildMatrix(out float AnnotationDestWidth, out float AnnotationDestHeight, out double[] anno_points)
+	{
+		AnnotationDestWidth = 0;
+		AnnotationDestHeight = 0;
+		anno_points = Array.Empty<double>();
+
+		// fewer than 4 selection points?
+		if (_isAnnotationCondition())
+			return false;
+
+		DistanceXYPointToImage(out AnnotationDestWidth, out AnnotationDestHeight);
+
+		// Layout per point: source X, source Y, destination X, destination Y. Point 0 maps to (0,
+		// 0), point 3 to (0, height), point 2 to (width, height) and point 1 to (width, 0); the
+		// unset slots stay 0.
+		var results = new double[16];
+		results[0] = pointsPoint[0].X;
+		results[1] = pointsPoint[0].Y;
+
+		results[4] = pointsPoint[3].X;
+		results[5] = pointsPoint[3].Y;
+		results[7] = AnnotationDestHeight;
+
+		results[8] = pointsPoint[2].X;
+		results[9] = pointsPoint[2].Y;
+
+		results[10] = AnnotationDestWidth;
+		results[11] = AnnotationDestHeight;
+
+		results[12] = pointsPoint[1].X;
+		results[13] = pointsPoint[1].Y;
+		results[14] = AnnotationDestWidth;
+
+		anno_points = results;
+		return true;
+	}
+
+	/// <summary>
+	/// Applies the perspective distortion to the image
+	/// </summary>
+	/// <returns></returns>
+	internal bool RenderDistortedImage(double[] results, int width, int height)
+	{
+		// The cached bitmap is disposed when this block ends, and the next call to GetCachedBitmap
+		// renders a new one because DisposeBitmaps clears the field on its own later calls; the
+		// using here owns the object only for this method.
+		using (var imgSizeObject = GetCachedBitmap())
+		{
+			int imgWidth = imgSizeObject.Width;
+			int imgHeight = imgSizeObject.Height;
+
+			// The canvas is square and as large as the biggest of the picture sides and the
+			// requested output size, so the perspective distortion has room to place pixels before
+			// the crop. Example: a 800x600 picture with a 900x500 output gives a 900x900 canvas.
+			int maxSize = imgWidth;
+			if (maxSize < imgHeight)
+				maxSize = imgHeight;
+
+			if (maxSize < width)
+				maxSize = width;
+			if (maxSize < height)
+				maxSize = height;
+
+			var resizedBitmap = new Bitmap(maxSize, maxSize, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			try
+			{
+				using (var resizedBitmapGraph = Graphics.FromImage(resizedBitmap))
+				{
+					resizedBitmapGraph.DrawImage(imgSizeObject, new Rectangle(0, 0, imgSizeObject.Width, imgSizeObject.Height),
+						0, 0, imgSizeObject.Width, imgSizeObject.Height, GraphicsUnit.Pixel);
+				}
+
+				var bitmapStream = new MemoryStream();
+				try
+				{
+					resizedBitmap.Save(bitmapStream, System.Drawing.Imaging.ImageFormat.Bmp);
+					bitmapStream.Position = 0;
+
+					Bitmap img_bmp = null;
+					var success = false;
+					try
+					{
+						var memoryStream = new MemoryStream();
+						try
+						{
+							using (var img = new MagickImage(bitmapStream))
+							{
+								img.Interpolate = PixelInterpolateMethod.Mesh;
+								img.VirtualPixelMethod = VirtualPixelMethod.Transparent;
+								img.FilterType = FilterType.Robidoux;
+
+								// The 16 values are four pairs of source x, y and destination x,
+								// y, in the order built by TryBuildMatrix.
+								img.Distort(DistortMethod.Perspective, results);
+								// The crop keeps the top left width by height area, which is where
+								// the destination corners were placed.
+								img.Crop((uint)width, (uint)height);
+
+								img.Write(memoryStream, MagickFormat.Bmp);
+							}
+							memoryStream.Position = 0;
+							img_bmp = new Bitmap(memoryStream);
+							// isDistorted is set before ApplyEffectBitmap because that method
+							// resets it to false only when the bitmap is null or has no pixel
+							// format.
+							isDistorted = true;
+							ApplyEffectBitmap(img_bmp);
+							success = true;
+						}
+						finally
+						{
+							memoryStream.Dispose();
+						}
+					}
+					catch
+					{
+					}
+					GC.Collect();
+					return success;
+				}
+				finally
+				{
+					bitmapStream.Dispose();
+				}
+			}
+			finally
+			{
+				resizedBitmap.Dispose();
+			}
+		}
+	}
+
+	private PointHandle CropPointIndex(List<PointF> pointList, PointF pt)
+	{
+		// Hit testing needs all four corners; with three or fewer points no handle is returned.
+		if (pointList.Count <= 3)
+		{
+			return PointHandle.None;
+		}
+		// Half the handle size in screen pixels, turned into image units. Example: a handle of 8
+		// at zoom 2 gives a box of 2 image units on each side of the point.
+		var cropBoundingBoxThickness = GetHandleSize() / 2f / ZoomFactor;
+		// The first corner whose box holds the point wins, so overlapping corners resolve in
+		// TopLeft, TopRight, BottomRight, BottomLeft order.
+		for (var i = PointHandle.TopLeft; i <= PointHandle.BottomLeft; i = i + 1)
+		{
+			var p = pointList[(int)i];
+			if (pt.X >= p.X - cropBoundingBoxThickness &&
+				pt.X <= p.X + cropBoundingBoxThickness &&
+				pt.Y >= p.Y - cropBoundingBoxThickness &&
+				pt.Y <= p.Y + cropBoundingBoxThickness)
+			{
+				return i;
+			}
+		}
+		return PointHandle.None;
+	}
+	private bool MoveCropPoint(PointHandle pointIndex, PointF ptDest)
+	{
+		if (pointIndex == PointHandle.None)
+		{
+			return false;
+		}
+		var diffX = 0.0F;
+		var diffY = 0.0F;
+		// Always indexes pointsPoint, even though CropPointIndex is also used for the crop
+		// rectangle.
+		var p = pointsPoint[(int)pointIndex];
+		diffX = ptDest.X - p.X;
+		diffY = ptDest.Y - p.Y;
+		// Only Control alone locks vertical movement and only Shift alone locks horizontal
+		// movement; with both held neither axis is locked.
+		if (Control.ModifierKeys == Keys.Control)
+		{
+			diffY = 0;
+		}
+		if (Control.ModifierKeys == Keys.Shift)
+		{
+			diffX = 0;
+		}
+		_ = pointsPoint[(int)pointIndex];
+		pointsPoint[(int)pointIndex] = new PointF(p.X + diffX, p.Y + diffY);
+		return true;
+	}
+
+	private void DistanceXYPointToImage(out float AnnotationDestWidth, out float AnnotationDestHeight)
+	{
+		var p = pointsPoint[0];
+		var x0 = p.X;
+		p = pointsPoint[0];
+		var y0 = p.Y;
+		p = pointsPoint[1];
+		var x1 = p.X;
+		p = pointsPoint[1];
+		var y1 = p.Y;
+		var x10 = Math.Abs(x1 - x0);
+		var y10 = Math.Abs(y1 - y0);
+		var d1 = Math.Sqrt(x10 * x10 + y10 * y10);
+
+		p = pointsPoint[1];
+		x0 = p.X;
+		p = pointsPoint[1];
+		y0 = p.Y;
+		p = pointsPoint[2];
+		x1 = p.X;
+		p = pointsPoint[2];
+		y1 = p.Y;
+		var x21 = Math.Abs(x1 - x0);
+		y10 = Math.Abs(y1 - y0);
+		var d2 = Math.Sqrt(x21 * x21 + y10 * y10);
+
+		p = pointsPoint[2];
+		x0 = p.X;
+		p = pointsPoint[2];
+		y0 = p.Y;
+		p = pointsPoint[3];
+		x1 = p.X;
+		p = pointsPoint[3];
+		y1 = p.Y;
+		var x32 = Math.Abs(x1 - x0);
+		y10 = Math.Abs(y1 - y0);
+		var d3 = Math.Sqrt(x32 * x32 + y10 * y10);
+
+		p = pointsPoint[3];
+		x0 = p.X;
+		p = pointsPoint[3];
+		y0 = p.Y;
+		p = pointsPoint[0];
+		x1 = p.X;
+		p = pointsPoint[0];
+		y1 = p.Y;
+		var x13 = Math.Abs(x1 - x0);
+		y10 = Math.Abs(y1 - y0);
+		var d4 = Math.Sqrt(x13 * x13 + y10 * y10);
+
+		// Width is the longer of the top edge (0 to 1) and the bottom edge (2 to 3); height is the
+		// longer of the two side edges. Example: edges of 400 and 380 give a width of 400.
+		AnnotationDestWidth = (float)(d1 > d3 ? d1 : d3);
+		AnnotationDestHeight = (float)(d4 > d2 ? d4 : d2);
+
+		// A source size below 10 in either side keeps the measured edge lengths; otherwise the
+		// source size replaces them, with the sides exchanged when swapAxes is set.
+		if (sourceSize.Width < 10f || sourceSize.Height < 10f)
+		{
+			return;
+		}
+		else if (!swapAxes)
+		{
+			AnnotationDestWidth = sourceSize.Width;
+			AnnotationDestHeight = sourceSize.Height;
+		}
+		else
+		{
+			AnnotationDestWidth = sourceSize.Height;
+			AnnotationDestHeight = sourceSize.Width;
+		}
+	}
+
+	private PointF GetPointFromDestToSource(PointF p)
+	{
+		float x0 = (p.X - this.ImageSourceBounds.X) * this.ZoomFactor + this.ImageDestBounds.X;
+		float y0 = (p.Y - this.ImageSourceBounds.Y) * this.ZoomFactor + this.ImageDestBounds.Y;
+		return new PointF(x0, y0);
+	}
+
+	/// <summary>
+	/// Gets the preview image with the drawn strokes.
+	/// </summary>
+	internal Bitmap GetBitmapOnUiThread()
+	{
+		if (m_d2dBitmap is null)
+			return null;
+
+		while (isLoading || isProcessing)
+			Thread.Sleep(10);
+
+		Bitmap result = null;
+		Invoke(new MethodInvoker(() =>
+		{
+			try
+			{
+				isLoading = true;
+				var source = m_d2dBitmap;
+				if (m_approvedBitmap is not null)
+					source = m_approvedBitmap;
+				else if (m_secondEffectedBitmap is not null)
+					source = m_secondEffectedBitmap;
+
+				var size = source.GetSize();
+				var target = RenderTarget.CreateCompatibleRenderTarget(size);
+				try
+				{
+					target.BeginDraw();
+					target.DrawBitmap(source);
+					var bounds = new RectangleF(0, 0, size.width, size.height);
+					renderer?.DrawStrokesToTarget(target, Direct2DFactory, bounds, bounds, 1f);
+					target.EndDraw();
+					result = GetWICtoBitmap(Device, target, false);
+				}
+				finally
+				{
+					if (target is not null)
+						target.Dispose();
+				}
+			}
+			finally
+			{
+				isLoading = false;
+			}
+		}));
+		return result;
+	}
+
+	/// <summary> Copies the content of a render target to a <see cref="Bitmap"/></summary>
+	private Bitmap GetWICtoBitmap(IComObject<ID2D1DeviceContext6> device, IComObject<ID2D1RenderTarget> RenderTarget, bool IsDisposedSecondEffected)
+	{
+		var bitmapProps = new D2D1_BITMAP_PROPERTIES1()
+		{
+			bitmapOptions = D2D1_BITMAP_OPTIONS.D2D1_BITMAP_OPTIONS_CANNOT_DRAW | D2D1_BITMAP_OPTIONS.D2D1_BITMAP_OPTIONS_CPU_READ,
+			pixelFormat = new D2D1_PIXEL_FORMAT()
+			{
+				alphaMode = D2D1_ALPHA_MODE.D2D1_ALPHA_MODE_PREMULTIPLIED,
+				format = DXGI_FORMAT.DXGI_FORMAT_B8G8R8A8_UNORM
+			},
+			dpiX = 96f,
+			dpiY = 96f
+		};
+
+		var renderTargetSize = RenderTarget.GetSize().ToD2D_SIZE_U();
+		var bitmap = ID2D1DeviceContextExtensions.CreateBitmap<ID2D1Bitmap1>(device, renderTargetSize, bitmapProps);
+
+		try
+		{
+			bitmap.CopyFromRenderTarget(RenderTarget);
+			var mappedRect = bitmap.Map(D2D1_MAP_OPTIONS.D2D1_MAP_OPTIONS_READ);
+			var pitch = mappedRect.pitch;
+			// The buffer covers whole rows including row padding, so each row starts at i * pitch.
+			var bufferSize = (int)(renderTargetSize.height * pitch);
+			var pixels = new byte[bufferSize];
+			Marshal.Copy(mappedRect.bits, pixels, 0, bufferSize);
+			bitmap.Unmap();
+
+			if (IsDisposedSecondEffected)
+			{
+				// When enabled, colour values are divided by alpha to undo premultiplication;
+				// fully opaque pixels are left as they are.
+				for (int i = 0, loopTo = pixels.Length - 1; i <= loopTo; i += 4)
+				{
+					// Because pixels with alpha 255 are skipped, the division here never runs when
+					// alpha is 1.
+					if (pixels[i + 3] != 255)
+					{
+						var alpha = pixels[i + 3] / 255f;
+						pixels[i + 2] = (byte)(pixels[i + 2] / (alpha));
+						pixels[i + 1] = (byte)(pixels[i + 1] / (alpha));
+						pixels[i] = (byte)(pixels[i] / (alpha));
+					}
+				}
+			}
+
+			var img = PixelsToBitmap(pixels, pitch, renderTargetSize.width, renderTargetSize.height);
+			return img;
+		}
+		finally
+		{
+			if (bitmap is not null) bitmap.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Gets <seealso cref="Bitmap" /> from the displayed image
+	/// </summary>
+	/// <returns>
+	/// <seealso cref="Bitmap" /> if succeeded or <b>null</b> if failed.
+	/// </returns>
+	private Bitmap GetImageBitmap()
+	{
+		// No image
+		if (_imageD2D is null)
+			return null;
+
+		if (Source == ImageGlass.Viewer.ImageSource.Direct2D)
+		{
+			return GetBytes(_imageD2D);
+		}
+
+		return null;
+	}
+
+	private Bitmap GetBytes(IComObject<ID2D1Bitmap1> bitmap)
+	{
+		int i;
+		var pixels = ImageGlass.Base.ID2D1Bitmap1Extensions.GetD2DImageBytes(bitmap, this.Device, out uint width, out uint height, out uint pitch);
+
+		// Premultiplied colours are divided by alpha so the GDI+ bitmap holds straight colour
+		// values. Example: alpha 128 and blue 64 give 64 / 0.502, about 127.
+		for (i = 0; i < pixels.Length; i += 4)
+		{
+			float alpha = (pixels[i + 3]) / 255f;
+			pixels[i + 2] = (byte)(pixels[i + 2] / (alpha));
+			pixels[i + 1] = (byte)(pixels[i + 1] / (alpha));
+			pixels[i] = (byte)(pixels[i] / (alpha));
+		}
+
+		var bmp = new Bitmap((int)width, (int)height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+		var rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+		System.Drawing.Imaging.BitmapData? data = null;
+		try
+		{
+			data = bmp.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bmp.PixelFormat);
+			int stride = data.Stride;
+			System.IntPtr ptr = data.Scan0;
+			for (i = 0; i < bmp.Height; i++)
+			{
+				// Each row copies only width * 4 bytes, skipping the source padding, and the
+				// target pointer advances by the GDI+ stride.
+				Marshal.Copy(pixels, (int)(i * pitch), ptr, bmp.Width * 4);
+				ptr += stride;
+			}
+		}
+		finally
+		{
+			if (data is not null)
+			{
+				bmp.UnlockBits(data);
+			}
+		}
+
+		return bmp;
+	}
+
+	private Bitmap GetBytes(IComObject<ID2D1Bitmap> bitmap)
+	{
+		int i;
+		var pixels = ImageGlass.Base.ID2D1Bitmap1Extensions.GetD2DImageBytes(bitmap, this.Device, out uint width, out uint height, out uint pitch);
+
+		for (i = 0; i < pixels.Length; i += 4)
+		{
+			float alpha = (pixels[i + 3]) / 255f;
+			pixels[i + 2] = (byte)(pixels[i + 2] / (alpha));
+			pixels[i + 1] = (byte)(pixels[i + 1] / (alpha));
+			pixels[i] = (byte)(pixels[i] / (alpha));
+		}
+
+		var bmp = new Bitmap((int)width, (int)height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+		var rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+		System.Drawing.Imaging.BitmapData? data = null;
+		try
+		{
+			data = bmp.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bmp.PixelFormat);
+			int stride = data.Stride;
+			System.IntPtr ptr = data.Scan0;
+			for (i = 0; i < bmp.Height; i++)
+			{
+				Marshal.Copy(pixels, (int)(i * pitch), ptr, bmp.Width * 4);
+				ptr += stride;
+			}
+		}
+		finally
+		{
+			if (data is not null)
+			{
+				bmp.UnlockBits(data);
+			}
+		}
+
+		return bmp;
+	}
+
+	private Bitmap PixelsToBitmap(byte[] pixels, uint pitch, uint w, uint h)
+	{
+		var bmp = new Bitmap((int)w, (int)h, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		var rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+		System.Drawing.Imaging.BitmapData? data = null;
+		try
+		{
+			data = bmp.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bmp.PixelFormat);
+			var stride = data.Stride;
+			var ptr = data.Scan0;
+			for (int i = 0, loopTo = bmp.Height - 1; i <= loopTo; i++)
+			{
+				Marshal.Copy(pixels, (int)(i * pitch), ptr, bmp.Width * 4);
+				ptr += stride;
+			}
+		}
+		finally
+		{
+			if (data is not null)
+			{
+				bmp.UnlockBits(data);
+			}
+		}
+		return bmp;
+	}
+
+	/// <summary>
+	/// Copies the selected area of the displayed image to the clipboard as bitmap, PNG and DIB,
+	/// so it can be pasted in most applications.
+	/// </summary>
+	internal void CopyToClipboard()
+	{
+		var img = ImageGlass.Base.ID2D1Bitmap1Extensions.ToWicBitmapSource(_imageD2D, Device);
+
+		if (img is null)
+			return;
+		// Points 0 and 2 are opposite corners of the crop rectangle; this needs at least three
+		// selection points, and if point 2 lies above or left of point 0 the width or height is
+		// negative.
+		var pointStart = _selectionPoints[0];
+		var x = pointStart.X;
+		var y = pointStart.Y;
+		var pointEnd = _selectionPoints[2];
+		var x2 = pointEnd.X;
+		var x2minusX = x2 - x;
+
+		var y2 = pointEnd.Y;
+		var y2minusY = y2 - y;
+		var rectangle = new RectangleF(x, y, x2minusX, y2minusY);
+		var b = BHelper.ToGdiPlusBitmap(BHelper.CropImage(img, rectangle));
+
+		var dataObj = new DataObject();
+
+		// The bitmap, PNG and DIB forms are all placed on one data object so each target
+		// application can pick the format it reads.
+		dataObj.SetData(DataFormats.Bitmap, true, b);
+
+		var byteStream = new MemoryStream();
+		try
+		{
+			b.Save(byteStream, System.Drawing.Imaging.ImageFormat.Png);
+			dataObj.SetData(ResourceStrings.K(1220995233), false, byteStream);
+
+			var dibStream = new MemoryStream();
+			try
+			{
+				var dibData = ConvertImageToArrayDIB(b);
+				dibStream.Write(dibData, 0, dibData.Length);
+				dataObj.SetData(DataFormats.Dib, false, dibStream);
+
+				try
+				{
+					Clipboard.Clear();
+					// Passing true keeps the data on the clipboard after the application exits, so
+					// it is copied now, before the streams are disposed.
+					Clipboard.SetDataObject(dataObj, true);
+					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995243));
+				}
+				catch (ExternalException ex)
+				{
+					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995214) + ex.Message);
+				}
+				catch (Exception ex)
+				{
+					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995301) + ex.Message);
+				}
+			}
+			finally
+			{
+				dibStream.Dispose();
+			}
+		}
+		finally
+		{
+			byteStream.Dispose();
+		}
+	}
+
+	private static byte[] ConvertImageToArrayDIB(Image image)
+	{
+		// 40 is the size of the bitmap info header; 12 more bytes hold the three colour masks that
+		// follow it.
+		const int width = 40;
+		var imageWidth = image.Width;
+		var imageHeight = image.Height;
+		byte[] buffer;
+
+		//Convert to bitmap representation
+		Bitmap b = new(image.Width, image.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		try
+		{
+			using (var g = Graphics.FromImage(b))
+			{
+				g.DrawImage(image, new Rectangle(0, 0, b.Width, b.Height));
+			}
+
+			//Rotate upside down because bitmaps are stored upside down in DIB array
+			b.RotateFlip(RotateFlipType.RotateNoneFlipY);
+
+			//Get pixel information
+			buffer = GetImageBits(b, out _);
+		}
+		finally
+		{
+			b.Dispose();
+		}
+
+		//Set info header
+		var bytes = new byte[width + 12 + buffer.Length];
+		SetIntegerAt(bytes, 0, 4, true, (uint)width);
+		SetIntegerAt(bytes, 4, 4, true, (uint)imageWidth);
+		SetIntegerAt(bytes, 8, 4, true, (uint)imageHeight);
+		// One plane, 32 bits per pixel, compression 3 (bit fields), then the size of the pixel
+		// data.
+		SetIntegerAt(bytes, 12, 2, true, 1);
+		SetIntegerAt(bytes, 14, 2, true, 32);
+		SetIntegerAt(bytes, 16, 4, true, 3);
+		SetIntegerAt(bytes, 20, 4, true, (uint)buffer.Length);
+		// Red, green and blue masks placed straight after the header, matching the BGRA byte order
+		// of the pixels.
+		SetIntegerAt(bytes, width + 0, 4, true, 0xff_0000);
+		SetIntegerAt(bytes, width + 4, 4, true, 0xff00);
+		SetIntegerAt(bytes, width + 8, 4, true, 0xff);
+
+		//Copy in the image
+		Array.Copy(buffer, 0, bytes, width + 12, buffer.Length);
+		return bytes;
+	}
+
+	private static byte[] GetImageBits(Bitmap image, out int stride)
+	{
+		var bits = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, image.PixelFormat);
+		stride = bits.Stride;
+		var buffer = new byte[stride * image.Height];
+
+		Marshal.Copy(bits.Scan0, buffer, 0, buffer.Length);
+
+		image.UnlockBits(bits);
+
+		return buffer;
+	}
+
+	private static void SetIntegerAt(byte[] buffer, int index, int size, bool littleEndian, uint value)
+	{
+		var end = size - 1;
+		// The whole field must fit inside the buffer, or nothing is written.
+		if (buffer.Length < index + size)
+		{
+			throw new ArgumentOutOfRangeException(ResourceStrings.K(1220995270), ResourceStrings.K(1220995275) + size.ToString() + ResourceStrings.K(1220995389) + index.ToString() + ResourceStrings.K(1220997196));
+		}
+
+		var i = 0;
+		while (i < size)
+		{
+			// With littleEndian the lowest byte goes to index; otherwise the bytes are written in
+			// reverse order.
+			var position = index + (littleEndian ? i : end - i);
+			buffer[position] = (byte)(value >> (8 * i));
+			i++;
+		}
+
+	}
+
+	/// <summary>
+	/// Picks the bitmap to display, draws it together with the renderer strokes,
+	/// the selection layers and the message box.
+	/// </summary>
+	protected override void OnRender(D2Phap.IGraphics g)
+	{
+		if (g is not D2Phap.D2DGraphics)
+		{
+			return;
+		}
+		// approved edited img
+		if (m_approvedBitmap is not null && !m_approvedBitmap.IsDisposed)
+		{
+			_imageD2D = m_approvedBitmap;
+		}
+		// result img after last filter
+		else if (m_secondEffectedBitmap is not null && !m_secondEffectedBitmap.IsDisposed)
+		{
+			_imageD2D = m_secondEffectedBitmap;
+		}
+		// preview img
+		else if (m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
+		{
+			_imageD2D = m_effectedBitmap;
+		}
+		// source img loaded from file
+		else
+		{
+			_imageD2D = m_d2dBitmap;
+		}
+		base.OnRender(g);
+
+		if (_imageD2D is null || _imageD2D.IsDisposed)
+			return;
+
+		if (renderer is not null)
+		{
+			var bounds = this.ImageDestBounds;
+
+			var clip = new D2D_RECT_F(bounds.X, bounds.Y, bounds.X + bounds.Width, bounds.Y + bounds.Height);
+			// Strokes are clipped to the image bounds on screen so they never draw over the area
+			// around the picture.
+			RenderTarget.PushAxisAlignedClip(clip, D2D1_ANTIALIAS_MODE.D2D1_ANTIALIAS_MODE_PER_PRIMITIVE);
+
+			this.renderer.DrawWithPreview(RenderTarget, this.Direct2DFactory,
+				this.ImageSourceBounds, this.ImageDestBounds, this.ZoomFactor);
+
+			RenderTarget.PopAxisAlignedClip();
+		}
+
+		if (CheckFPS)
+		{
+			Random rand = new Random();
+			var target = RenderTarget;
+
+			foreach (var point in perfPoints)
+			{
+				var color = point.Item1;
+				var s = point.Item2;
+
+				var w = s * (rand.NextFloat() * 2 - 1);
+				var h = s * (rand.NextFloat() * 2 - 1);
+				var r = rand.Next(2, 16);
+				var x = rand.Next(-s, s);
+				var y = rand.Next(-s, s);
+
+				var m1 = D2D_MATRIX_3X2_F.Rotation(rand.Next(-45, 45), perfLocation.X + w / 2, perfLocation.Y + h / 2);
+				var m2 = D2D_MATRIX_3X2_F.Translation(x, y);
+
+				// The transform is reset to identity after each ellipse so later drawing is not
+				// rotated or moved.
+				var com = target.Object;
+				var m3 = m1 * m2;
+				com.SetTransform(ref m3);
+
+				g.DrawEllipse(new RectangleF(perfLocation.X, perfLocation.Y, w, h), color, null, r);
+
+				com = target.Object;
+				m3 = D2D_MATRIX_3X2_F.Identity();
+				com.SetTransform(ref m3);
+
+			}
+
+		}
+
+		if (EnableSelection)
+			DrawSelectionLayer(g);
+		else if (IsSelectionActive() && !isDistorted)
+			drawMarkLayer(g);
+
+		RenderAnnotationMode(g);
+
+		// With CheckFPS each frame asks for the next one, so the control redraws all the time.
+		if (CheckFPS)
+		{
+			Invalidate();
+		}
+	}
+
+	/// <summary>
+	/// Draws the crop rectangle, the mouse guide lines and the size of the selection
+	/// </summary>
+	protected override void DrawSelectionLayer(D2Phap.IGraphics g)
+	{
+		var col = ImageLoader.GetInstance().BackColor.WithAlpha(200);
+
+		// With no selection or a finished one, the mouse guide lines are drawn; a partial
+		// selection of one point draws a live rectangle to the mouse instead.
+		if (_selectionPoints.Count == 0 || _selectionPoints.Count >= 4)
+		{
+			var selection = ImageSourceBounds;
+
+			if (selection.Contains(m_perfMousePos))
+			{
+				if (_hasMouseEntered)
+				{
+					var mousePoint = ImageToPoint(m_perfMousePos);
+
+					var lineV1 = new PointF(mousePoint.X, 0);
+					var lineV2 = new PointF(mousePoint.X, DrawingArea.Bottom);
+
+					var lineH1 = new PointF(0, mousePoint.Y);
+					var lineH2 = new PointF(DrawingArea.Right, mousePoint.Y);
+
+					// Draw the vertical and horizontal mouse guide lines
+					g.DrawLine(lineV1, lineV2, col, GetSelectionStrokeWidth());
+					g.DrawLine(lineH1, lineH2, col, GetSelectionStrokeWidth());
+				}
+			}
+
+			if (_selectionPoints.Count == 0)
+				return;
+		}
+
+		var cropBackgroundBrushColor = D2Phap.DXHelper.FromColor(col);
+		using var cropBackgroundBrush = ID2D1DeviceContextExtensions.CreateSolidColorBrush(Device, cropBackgroundBrushColor);
+
+		var cropMaskStrokeProps = new D2D1_STROKE_STYLE_PROPERTIES()
+		{
+			startCap = D2D1_CAP_STYLE.D2D1_CAP_STYLE_ROUND,
+			endCap = D2D1_CAP_STYLE.D2D1_CAP_STYLE_ROUND,
+			dashCap = D2D1_CAP_STYLE.D2D1_CAP_STYLE_ROUND,
+			lineJoin = D2D1_LINE_JOIN.D2D1_LINE_JOIN_MITER,
+			miterLimit = 1.0f,
+			dashStyle = D2D1_DASH_STYLE.D2D1_DASH_STYLE_DASH_DOT,
+			dashOffset = 10.0f
+		};
+
+		var cropMaskStroke = Direct2DFactory.CreateStrokeStyle(cropMaskStrokeProps);
+
+		// One point means the user is still dragging: the opposite corner follows the mouse
+		// position.
+		if (_selectionPoints.Count == 1)
+		{
+			var mousePos1 = ImageToPoint(_selectionPoints[0]);
+			var mousePos2 = ImageToPoint(new PointF(m_perfMousePos.X, _selectionPoints[0].Y));
+			var mousePos3 = ImageToPoint(m_perfMousePos);
+			var mousePos4 = ImageToPoint(new PointF(_selectionPoints[0].X, m_perfMousePos.Y));
+
+			// 1______________2
+			// |              |
+			// |              |
+			// 4______________3
+
+			D2D_POINT_2F _1;
+			D2D_POINT_2F _2;
+			D2D_POINT_2F _3;
+			D2D_POINT_2F _4;
+			_1 = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);
+			_2 = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);
+			_3 = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);
+			_4 = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);
+
+			// crop with dashed lines
+			ID2D1DeviceContextExtensions.DrawLine(Device, _1, _2, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _2, _3, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _3, _4, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _4, _1, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+		}
+		else
+		{
+			var mousePos1 = ImageToPoint(_selectionPoints[0]);
+			var mousePos2 = ImageToPoint(_selectionPoints[1]);
+			var mousePos3 = ImageToPoint(_selectionPoints[2]);
+			var mousePos4 = ImageToPoint(_selectionPoints[3]);
+
+			D2D_POINT_2F _1;
+			D2D_POINT_2F _2;
+			D2D_POINT_2F _3;
+			D2D_POINT_2F _4;
+			_1 = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);// left top
+			_2 = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);// right top
+			_3 = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);// right bottom
+			_4 = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);// left bottom
+
+			// crop with dashed lines
+			ID2D1DeviceContextExtensions.DrawLine(Device, _1, _2, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _2, _3, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _3, _4, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, _4, _1, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+		}
+
+		// Box with the width and height of the selection
+		if (_selectionPoints.Count >= 1)
+		{
+			var x1 = _selectionPoints[0].X;
+			var y1 = _selectionPoints[0].Y;
+			var x2 = m_perfMousePos.X;
+			var y2 = m_perfMousePos.Y;
+
+			// A finished selection takes its size from corner 2 instead of the mouse.
+			if (_selectionPoints.Count >= 4)
+			{
+				x2 = _selectionPoints[2].X;
+				y2 = _selectionPoints[2].Y;
+			}
+
+			var selectionWidth = Math.Abs(x2 - x1);
+			var selectionHeight = Math.Abs(y2 - y1);
+
+			var numberFormat = ResourceStrings.K(1220993616);
+			var message = selectionWidth.ToString(numberFormat) + ResourceStrings.K(1220995344) + selectionHeight.ToString(numberFormat);
+
+			var textSize = g.MeasureText(message, Font.Name, 14f, float.MaxValue, float.MaxValue, DeviceDpi, false, false);
+			var messageSize = new Padding(6, 6, 6, 6);
+
+			var centerX = (x1 + x2) / 2;
+			var centerY = (y1 + y2) / 2;
+			// Text size is in screen pixels and is divided by the zoom so the label is centred in
+			// image coordinates before being mapped back to the screen.
+			var mousePos = new PointF(centerX - textSize.Width / ZoomFactor / 2, centerY - textSize.Height / ZoomFactor / 2);
+			mousePos = ImageToPoint(mousePos);
+
+			var textBounds = new RectangleF(
+				mousePos.X - messageSize.Left,
+				mousePos.Y - messageSize.Top,
+				textSize.Width + messageSize.Horizontal,
+				textSize.Height + messageSize.Vertical);
+
+			g.DrawRectangle(textBounds, textSize.Height / 5, col.WithAlpha(200), col.WithAlpha(80), 1f);
+			g.DrawText(message, Font.Name, 14f, mousePos.X, mousePos.Y, Color.White, DeviceDpi, StringAlignment.Near, StringAlignment.Near, false, false);
+		}
+	}
+
+	/// <summary>
+	/// Draws the heading and the message text in a box at the center of the control
+	/// </summary>
+	private void RenderAnnotationMode(D2Phap.IGraphics g)
+	{
+		if (string.IsNullOrEmpty(messageText))
+		{
+			return;
+		}
+
+		var labelText = !string.IsNullOrEmpty(TextHeading);
+		var pointText = !string.IsNullOrEmpty(messageText);
+
+		if (!labelText && !pointText)
+		{
+			return;
+		}
+
+		const int ArrowStrokeHeight = 20;
+		var margin = this.Padding;
+
+		// The extra gap is added only when both the heading and the message are shown.
+		var offsetX = labelText && pointText ? ArrowStrokeHeight : 0;
+		var rectArea = new RectangleF(margin.Horizontal / 2, margin.Vertical / 2, Math.Max(0, Width - margin.Horizontal), Math.Max(0, Height - margin.Vertical));
+		var labelHeight = new SizeF(0, 0);
+		var pointHeight = new SizeF(0, 0);
+		var headingFontSize = Font.Size * 1.5f;
+		var pointFontSize = Font.Size * 1.1f;
+		var multiline = true;
+
+		if (labelText)
+			labelHeight = g.MeasureText(this.TextHeading, this.Font.Name, headingFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
+
+		if (pointText)
+			pointHeight = g.MeasureText(this.messageText, this.Font.Name, pointFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
+
+		var contentX = rectArea.X + rectArea.Width / 2;
+		var contentY = rectArea.Y + rectArea.Height / 2;
+
+		var rectLabelBackground = new RectangleF
+		{
+			X = contentX - labelHeight.Width / 2,
+			Y = contentY - (labelHeight.Height + pointHeight.Height) / 2 - offsetX / 2,
+			Width = labelHeight.Width + margin.Horizontal - rectArea.X * 2 + 1,
+			Height = labelHeight.Height + margin.Vertical / 2 - rectArea.Y
+		};
+
+		var rectPointBackground = new RectangleF
+		{
+			X = contentX - pointHeight.Width / 2,
+			Y = contentY - (labelHeight.Height + pointHeight.Height) / 2 + labelHeight.Height + offsetX / 2,
+			Width = pointHeight.Width + margin.Horizontal - rectArea.X * 2 + 1,
+			Height = pointHeight.Height + margin.Vertical / 2 - rectArea.Y
+		};
+
+		var fillColor = this.ForeColor.InvertBlackOrWhite(60);
+		if (IsWarning())
+			fillColor = Color.LightBlue;
+
+		var rectArrowBackground = new RectangleF
+		{
+			X = Math.Min(rectPointBackground.X, rectLabelBackground.X) - ArrowStrokeHeight / 2,
+			Y = Math.Min(rectPointBackground.Y, rectLabelBackground.Y) - ArrowStrokeHeight / 2,
+			Width = Math.Max(rectPointBackground.Width, rectLabelBackground.Width) + ArrowStrokeHeight,
+			Height = rectPointBackground.Height + rectLabelBackground.Height + ArrowStrokeHeight + offsetX
+		};
+		g.DrawRectangle(rectArrowBackground, MessageBorderRadius, fillColor, fillColor, 1f);
+
+		if (labelText)
+		{
+			var messageColor = this.AccentColor;
+			g.DrawText(this.TextHeading, this.Font.Name, headingFontSize, rectLabelBackground, messageColor, DeviceDpi, StringAlignment.Center, StringAlignment.Near, multiline, false);
+		}
+
+		if (pointText)
+		{
+			var messageColor = this.ForeColor.WithAlpha(230);
+			g.DrawText(this.messageText, this.Font.Name, pointFontSize, rectPointBackground, messageColor, DeviceDpi, StringAlignment.Center, StringAlignment.Near, multiline, false);
+		}
+	}
+
+	/// <summary>
+	/// Draws the points and lines of the perspective selection.
+	/// </summary>
+	private void drawMarkLayer(D2Phap.IGraphics g)
+	{
+		var count = pointsPoint.Count;
+		if (count == 0)
+		{
+			return;
+		}
+
+		var handleSize = GetHandleSize();
+		if (count == 1)
+		{
+			var mousePos1 = ImageToPoint(pointsPoint[0]);
+			var mousePos2 = ImageToPoint(m_perfMousePos);
+			g.DrawLine(mousePos1, mousePos2, Color.Blue.WithAlpha(200), GetStrokeWidth());
+
+			var ellipse = new RectangleF(new PointF(mousePos1.X - handleSize / 2, mousePos1.Y - handleSize / 2), new SizeF(handleSize, handleSize));
+			g.DrawEllipse(ellipse, Color.White.WithAlpha(50), Color.Black.WithAlpha(200), handleSize);
+			g.DrawEllipse(ellipse, AccentColor.WithAlpha(255), Color.White.WithAlpha(200), handleSize / 2);
+			return;
+		}
+
+		PointF mousePos3;
+		PointF mousePos4;
+		RectangleF pointEllipse;
+		// Draws every edge and the start handle of each point except the last one; the last one is
+		// handled below.
+		for (var i = 0; i < count - 1; i++)
+		{
+			mousePos3 = ImageToPoint(pointsPoint[i]);
+			mousePos4 = ImageToPoint(pointsPoint[i + 1]);
+			g.DrawLine(mousePos3, mousePos4, Color.Blue.WithAlpha(200), GetStrokeWidth());
+
+			pointEllipse = new RectangleF(new PointF(mousePos3.X - handleSize / 2, mousePos3.Y - handleSize / 2), new SizeF(handleSize, handleSize));
+			g.DrawEllipse(pointEllipse, Color.White.WithAlpha(50), Color.Black.WithAlpha(200), handleSize);
+			g.DrawEllipse(pointEllipse, AccentColor.WithAlpha(255), Color.White.WithAlpha(200), handleSize / 2);
+		}
+
+		// While fewer than four points exist, a live line runs from the last point to the mouse.
+		if (count < 4)
+		{
+			mousePos3 = ImageToPoint(pointsPoint[count - 1]);
+			mousePos4 = ImageToPoint(m_perfMousePos);
+			g.DrawLine(mousePos3, mousePos4, Color.Blue.WithAlpha(200), GetStrokeWidth());
+
+			pointEllipse = new RectangleF(new PointF(mousePos3.X - handleSize / 2, mousePos3.Y - handleSize / 2), new SizeF(handleSize, handleSize));
+			g.DrawEllipse(pointEllipse, Color.White.WithAlpha(50), Color.Black.WithAlpha(200), handleSize);
+			g.DrawEllipse(pointEllipse, AccentColor.WithAlpha(255), Color.White.WithAlpha(200), handleSize / 2);
+			return;
+		}
+
+		// closing line from the last point back to the first one
+		var lastPoint = ImageToPoint(pointsPoint[3]);
+		var firstPoint = ImageToPoint(pointsPoint[0]);
+		g.DrawLine(lastPoint, firstPoint, Color.Blue.WithAlpha(200), GetStrokeWidth());
+
+		var ellipseLast = new RectangleF(new PointF(lastPoint.X - handleSize / 2, lastPoint.Y - handleSize / 2), new SizeF(handleSize, handleSize));
+		g.DrawEllipse(ellipseLast, Color.White.WithAlpha(50), Color.Black.WithAlpha(200), handleSize);
+		g.DrawEllipse(ellipseLast, AccentColor.WithAlpha(255), Color.White.WithAlpha(200), handleSize / 2);
+
+		DistanceXYPointToImage(out var destWidth, out var destHeight);
+
+		var numberFormat = ResourceStrings.K(1220993616);
+		string message = ResourceStrings.K(1220995354) + destWidth.ToString(numberFormat) + ResourceStrings.K(1220995344) + destHeight.ToString(numberFormat);
+
+		var textSize = g.MeasureText(message, Font.Name, 14f, float.MaxValue, float.MaxValue, DeviceDpi, false, false);
+		var messageSize = new Padding(6, 6, 6, 6);
+
+		var centerX = (pointsPoint[0].X + pointsPoint[1].X + pointsPoint[3].X + pointsPoint[2].X) / 4f;
+		var centerY = (pointsPoint[0].Y + pointsPoint[1].Y + pointsPoint[3].Y + pointsPoint[2].Y) / 4f;
+
+		// The label is raised to 85 percent of the centre's Y value, so how far it moves depends
+		// on the distance from the image top.
+		var textPos = new PointF(centerX - textSize.Width / ZoomFactor / 2, centerY * 0.85f - textSize.Height / ZoomFactor / 2);
+		textPos = ImageToPoint(textPos);
+
+		var textBounds = new RectangleF(textPos.X - messageSize.Left, textPos.Y - messageSize.Top, textSize.Width + messageSize.Horizontal, textSize.Height + messageSize.Vertical);
+		g.DrawRectangle(textBounds, textSize.Height / 5, AccentColor.WithAlpha(100), AccentColor.WithAlpha(200), 1f);
+
+		g.DrawText(message, Font.Name, 14f, textPos.X, textPos.Y, Color.White, DeviceDpi, StringAlignment.Near, StringAlignment.Near, false, false);
+	}
+
+	private void RefreshCursor()
+	{
+		if (Cursor != Cursors.Default && renderer is not null)
+		{
+			Cursor = renderer.CreateCursor(ZoomFactor);
+		}
+	}
+}

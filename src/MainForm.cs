@@ -1,0 +1,1489 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using MetadataExtractor;
+using Microsoft.Win32;
+using Directory = System.IO.Directory;
+
+public sealed class MainForm : FormBase
+{
+	private WindowsFormsSynchronizationContext syncContext;
+
+	private readonly Timer fadeInTimer = new Timer
+	{
+		Interval = 10
+	};
+
+	private readonly FolderBrowserForm folderBrowser;
+
+	private readonly ViewerSettingsPanel viewerSettings;
+
+	private readonly IEventDispatcher eventDispatcher;
+
+	private bool closingConfirmed;
+
+	private string startupFilePath = string.Empty;
+
+	private readonly Guid openFileDialogGuid = new Guid(ResourceStrings.K(1220990612));
+
+	private readonly Guid openFolderDialogGuid = new Guid(ResourceStrings.K(1220990713));
+
+	private bool isPaintingProgress;
+
+	private IContainer components;
+
+	private RendererMenuStrip mainMenu;
+
+	private BoardControl board;
+
+	private ToolStripMenuItem fileMenu;
+
+	private ToolStripMenuItem editMenu;
+
+	private ToolStripMenuItem imageMenu;
+
+	private ToolStripMenuItem settingsMenu;
+
+	private ToolStripMenuItem windowMenu;
+
+	private ToolStripMenuItem helpMenu;
+
+	private ToolStripMenuItem openFileMenuItem;
+
+	private ToolStripSeparator fileSeparator1;
+
+	private ToolStripMenuItem resetViewMenuItem;
+
+	private ToolStripMenuItem resetZoomMenuItem;
+
+	private ToolStripSeparator fileSeparator3;
+
+	private ToolStripMenuItem exitMenuItem;
+
+	private ToolStripMenuItem editMenuItem1;
+
+	private ToolStripMenuItem editMenuItem2;
+
+	private ToolStripSeparator editSeparator1;
+
+	private ToolStripMenuItem editMenuItem4;
+
+	private ToolStripMenuItem rotateRightMenuItem;
+
+	private ToolStripMenuItem editMenuItem5;
+
+	private ToolStripMenuItem editMenuItem3;
+
+	private ToolStripSeparator editSeparator2;
+
+	private ToolStripMenuItem reservedImageMenuItem;
+
+	private ToolStripSeparator imageSeparator2;
+
+	private ToolStripMenuItem rotate90MenuItem;
+
+	private ToolStripMenuItem rotate90CcwMenuItem;
+
+	private ToolStripMenuItem flipHorizontalMenuItem;
+
+	private ToolStripMenuItem flipVerticalMenuItem;
+
+	private ToolStripSeparator imageSeparator4;
+
+	private ToolStripMenuItem hiddenSettingsMenuItem;
+
+	private ToolStripMenuItem themeMenuItem;
+
+	private StatusBar statusBar;
+
+	private ToolStripStatusLabel statusLabel;
+
+	private ToolStripStatusLabel secondaryStatusLabel;
+
+	private ToolStripProgressBar progressBar;
+
+	private ToolStripMenuItem folderBrowserMenuItem;
+
+	private ToolStripMenuItem viewerSettingsMenuItem;
+
+	private ToolStripMenuItem eventPanelMenuItem;
+
+	private ToolStripMenuItem aboutMenuItem;
+
+	private ToolStripMenuItem openFolderMenuItem;
+
+	private ToolStripMenuItem clearMenuItem;
+
+	private ToolStripSeparator fileSeparator2;
+
+	private Label emptyHintLabel;
+
+	private ToolStripMenuItem metadataMenuItem;
+
+	private ToolStripMenuItem updateInfoMenuItem;
+
+	private ToolStripMenuItem imageMenuItem1;
+
+	private ToolStripMenuItem imageMenuItem2;
+
+	private ToolStripMenuItem optimizeMenuItem;
+
+	private ToolStripSeparator imageSeparator1;
+
+	private ToolStripMenuItem grayscaleBt601MenuItem;
+
+	private ToolStripMenuItem invertMenuItem;
+
+	private ToolStripMenuItem viewerFlagMenuItem;
+
+	private ToolStripMenuItem grayscaleBt709MenuItem;
+
+	private ToolStripMenuItem grayscaleBt2100MenuItem;
+
+	private ToolStripMenuItem toolsMenu;
+
+	private ToolStripMenuItem resizeMenuItem;
+
+	private ToolStripSeparator toolsSeparator;
+
+	private ToolStripMenuItem edgeDetectMenuItem;
+
+	private ToolStripMenuItem sharpenMenuItem;
+
+	private ToolStripMenuItem gaussianBlurMenuItem;
+
+	private ToolStripMenuItem directionalBlurMenuItem;
+
+	private ToolStripMenuItem cropMenuItem;
+
+	private ToolStripSeparator imageSeparator3;
+
+	private ToolStripMenuItem cropAndFillMenuItem;
+
+	private MainForm()
+	{
+	}
+
+	public MainForm(string filePath)
+	{
+		InitializeComponent();
+		startupFilePath = filePath;
+		Text = Program.BuildTag;
+		// Starts fully transparent. MainForm_Shown starts the fade-in, and nothing else makes the
+		// window visible.
+		base.Opacity = 0.0;
+		DoubleBuffered = true;
+		fadeInTimer.Tick += FadeInTimer_Tick;
+		((ToolStripItem)progressBar).Alignment = ToolStripItemAlignment.Right;
+		secondaryStatusLabel.Alignment = ToolStripItemAlignment.Right;
+		// Message filters are registered in this order, so the wheel filter sees messages before
+		// the board's arranger and navigator do.
+		Application.AddMessageFilter(new MouseWheelMessageFilter());
+		Application.AddMessageFilter(board.CardArranger);
+		Application.AddMessageFilter(board.Navigator);
+		folderBrowser = new FolderBrowserForm();
+		((Control)folderBrowser).Width = (int)(280f * DpiHelper.DpiScaleX);
+		eventDispatcher = new IEventDispatcher();
+		((Control)eventDispatcher).Width = ((Control)folderBrowser).Width;
+		viewerSettings = new ViewerSettingsPanel();
+		((Control)viewerSettings).Width = viewerSettings.MeasureLabelWidth();
+		board.AddCard(folderBrowser);
+		board.AddCard(viewerSettings);
+		board.AddCard(eventDispatcher);
+		ThemeProvider.K(OnThemeChanged);
+		ImageLoader.GetInstance().Initialize(this, board, folderBrowser, viewerSettings, eventDispatcher);
+		// Calls a non-public Control method by reflection on the hosted progress bar, with
+		// OptimizedDoubleBuffer | UserPaint set to true. The native bar raises Paint only under
+		// UserPaint, so ProgressBar_Paint depends on this.
+		typeof(Control).GetMethod(ResourceStrings.K(1220997247), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(progressBar.ProgressBar, new object[2]
+		{
+			ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint,
+			true
+		});
+		progressBar.ProgressBar.Paint += ProgressBar_Paint;
+		((ToolStripItem)progressBar).Visible = false;
+		ApplyTheme();
+		RefreshStatusText();
+		ImageLoader.GetInstance().SetImageDetail(null);
+	}
+
+	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+	{
+		// The base handler runs first. The loader still sees every key, whether or not a menu
+		// shortcut already handled it.
+		bool result = base.ProcessCmdKey(ref msg, keyData);
+		ImageLoader.GetInstance().HandleKeyPress(keyData);
+		return result;
+	}
+
+	private void MainForm_Load(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().SetToolTip(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+		SetSecondaryStatusText(ResourceStrings.K(1220990754));
+	}
+
+	private void MainForm_Shown(object sender, EventArgs e)
+	{
+		CenterEmptyHint();
+		ImageLoader.GetInstance().SetFlagI(false);
+		StartFadeIn();
+		updateInfoMenuItem.Visible = false;
+		ImageLoader.GetInstance().SetAutoFit(false);
+		Task.Run((Action)UpdateChecker.CheckForUpdates).ContinueWith(delegate
+		{
+			// The menu item and auto-fit are enabled only when LastUpdateTime is later than month
+			// 8 of year 2024. Any earlier value, or the default year 1, leaves both off.
+			if (UpdateChecker.LastUpdateTime.Year > 2024 || (UpdateChecker.LastUpdateTime.Year == 2024 && UpdateChecker.LastUpdateTime.Month > 8))
+			{
+				updateInfoMenuItem.Visible = true;
+				ImageLoader.GetInstance().SetAutoFit(true);
+			}
+		});
+		// The file given at startup is opened only after the form is shown, so the viewer already
+		// has a handle and a size.
+		if (!string.IsNullOrWhiteSpace(startupFilePath))
+		{
+			Cursor = Cursors.WaitCursor;
+			ImageLoader.GetInstance().OpenImageFile(startupFilePath);
+			Cursor = Cursors.Default;
+		}
+	}
+
+	private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+	{
+		// The first close request is cancelled so the window can fade out. FadeOut then calls
+		// Close again, and this flag lets that second request through without waiting again.
+		if (closingConfirmed)
+		{
+			return;
+		}
+		// Waits for running effects before closing, polling every 100 ms. The message shows whole
+		// seconds (num / 10), and after more than 150 polls, about 15 seconds, it gives up and
+		// closes anyway.
+		int num = 0;
+		while (ImageLoader.GetInstance().HasActiveEffect())
+		{
+			num++;
+			System.Threading.Thread.Sleep(100);
+			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220990727) + num / 10);
+			Application.DoEvents();
+			if (num > 150)
+			{
+				ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220990820));
+				break;
+			}
+		}
+		closingConfirmed = true;
+		// Cancelling here is needed. Without it the form would close at once and the fade-out
+		// timer would run against a disposed form.
+		e.Cancel = true;
+		FadeOut();
+	}
+
+	private void FadeOut()
+	{
+		// Lowers opacity by 0.1 every 30 ms, so a fully opaque window closes after about 10 ticks
+		// (roughly 300 ms). The timer disposes itself before calling Close.
+		Timer timer = new Timer();
+		timer.Interval = 30;
+		timer.Tick += delegate
+		{
+			if (base.Opacity > 0.0)
+			{
+				base.Opacity += -0.1;
+			}
+			// Uses "not greater than zero" rather than "equals zero" because the repeated -0.1
+			// steps can overshoot below zero in floating point. Opacity is then pinned to exactly
+			// 0.
+			if (!(base.Opacity > 0.0))
+			{
+				base.Opacity = 0.0;
+				timer.Stop();
+				((Component)timer).Dispose();
+				Close();
+			}
+		};
+		timer.Start();
+	}
+
+	private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+	{
+		// The field can be null, so the dispose call is null-conditional.
+		this.syncContext?.Dispose();
+	}
+
+	/// <summary>
+	/// Raises opacity by 0.05 per 10 ms tick, so the fade-in takes about 20 ticks. It stops and
+	/// snaps to exactly 1.0 once the value reaches or passes 1.
+	/// </summary>
+	private void FadeInTimer_Tick(object sender, EventArgs e)
+	{
+		if (base.Opacity < 1.0)
+		{
+			base.Opacity += 0.05;
+		}
+		if (!(base.Opacity < 1.0))
+		{
+			fadeInTimer.Stop();
+			base.Opacity = 1.0;
+			((Component)fadeInTimer).Dispose();
+		}
+	}
+
+	private void StartFadeIn()
+	{
+		this.fadeInTimer.Start();
+	}
+
+	public void RefreshStatusText()
+	{
+		if (!ImageLoader.GetInstance().IsPhotoBoxBusy())
+		{
+			((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220990010);
+			return;
+		}
+		((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220990841);
+	}
+
+	private void Board_SelectionChanged(object sender, CardEventArgs e)
+	{
+		e.K();
+	}
+
+	private void Board_CardAdded(object sender, CardEventArgs e)
+	{
+		ImageViewerPage page = e.K() as ImageViewerPage;
+		if (page != null)
+		{
+			((Control)emptyHintLabel).Visible = false;
+			ImageLoader.GetInstance().SetFlagI(true);
+		}
+	}
+
+	private void Board_CardRemoved(object sender, CardEventArgs e)
+	{
+		// When no card has focus, the empty hint is shown again and the loader flag is cleared.
+		if (board.FocusedCard == null)
+		{
+			ImageLoader.GetInstance().SetFlagI(false);
+			((Control)emptyHintLabel).Visible = true;
+			RefreshStatusText();
+		}
+		else
+		{
+			((Control)emptyHintLabel).Visible = false;
+		}
+		ImageViewerPage page = e.K() as ImageViewerPage;
+		if (page != null)
+		{
+			// Forces a collection only when the removed card was an image page.
+			GC.Collect();
+		}
+	}
+
+	private void Board_SizeChanged(object sender, EventArgs e)
+	{
+		CenterEmptyHint();
+	}
+
+	/// <summary>
+	/// Places the hint 100 px left of the form's horizontal centre and at half the board height.
+	/// For example, a form 1384 px wide puts it at x = 592.
+	/// </summary>
+	private void CenterEmptyHint()
+	{
+		((Control)emptyHintLabel).Location = new System.Drawing.Point(base.Width / 2 - 100, ((Control)board).Height / 2);
+	}
+
+	/// <summary>
+	/// The flag guards against re-entry, because refreshing the status bar while painting could
+	/// raise Paint again.
+	/// </summary>
+	private void ProgressBar_Paint(object sender, PaintEventArgs e)
+	{
+		if (isPaintingProgress)
+		{
+			return;
+		}
+		isPaintingProgress = true;
+		// The fill width scales with Value, which is 0 to 100. For example, Value 40 on a 100 px
+		// bar fills 40 px. The rectangle is inset 2 px at the top and is 4 px shorter than the
+		// bar.
+		float num = (float)progressBar.Value / 100f * (float)((Control)progressBar.ProgressBar).Width;
+		RectangleF rect = new RectangleF(2f, 2f, num, ((Control)progressBar.ProgressBar).Height - 4);
+		Brush brush = new SolidBrush(((ToolStripItem)progressBar).ForeColor);
+		try
+		{
+			e.Graphics.FillRectangle(brush, rect);
+			ControlPaint.DrawBorder3D(e.Graphics, ((Control)progressBar.ProgressBar).ClientRectangle, Border3DStyle.SunkenOuter);
+		}
+		finally
+		{
+			((IDisposable)brush)?.Dispose();
+		}
+		isPaintingProgress = false;
+	}
+
+	/// <summary>
+	/// Does nothing until the form has a handle, and after it is disposed. Exceptions from Invoke
+	/// during teardown are swallowed.
+	/// </summary>
+	public void SetProgress(int progress)
+	{
+		if (!base.IsHandleCreated || base.IsDisposed || !base.Created)
+		{
+			return;
+		}
+		// Values are clamped to 0..100. For example, -5 becomes 0 and 150 becomes 100. A value of
+		// 0 or less hides the bar and resets it.
+		if (progress < 0)
+		{
+			progress = 0;
+		}
+		if (progress > 100)
+		{
+			progress = 100;
+		}
+		try
+		{
+			Invoke(delegate
+			{
+				if (!((ToolStripItem)progressBar).IsDisposed)
+				{
+					if (progress <= 0)
+					{
+						((ToolStripItem)progressBar).Visible = false;
+						progressBar.Value = 0;
+					}
+					else
+					{
+						progressBar.Value = progress;
+						((ToolStripItem)progressBar).Visible = true;
+					}
+					((Control)statusBar).Refresh();
+				}
+			});
+		}
+		catch
+		{
+		}
+	}
+
+	/// <summary>
+	/// Safe to call from any thread. Off the UI thread the update is marshalled with Invoke. The
+	/// label is skipped once it is disposed.
+	/// </summary>
+	public void SetStatusText(string text)
+	{
+		if (!base.IsHandleCreated || base.IsDisposed || !base.Created)
+		{
+			return;
+		}
+		try
+		{
+			if (base.InvokeRequired)
+			{
+				Invoke(delegate
+				{
+					if (!((ToolStripItem)statusLabel).IsDisposed)
+					{
+						((ToolStripItem)statusLabel).Text = text;
+					}
+					((Control)statusBar).Refresh();
+				});
+			}
+			else
+			{
+				if (!((ToolStripItem)statusLabel).IsDisposed)
+				{
+					((ToolStripItem)statusLabel).Text = text;
+				}
+				((Control)statusBar).Refresh();
+			}
+		}
+		catch
+		{
+		}
+	}
+
+	/// <summary>
+	/// Same threading and lifetime rules as SetStatusText, but for the right-aligned label.
+	/// </summary>
+	public void SetSecondaryStatusText(string text)
+	{
+		if (!base.IsHandleCreated || base.IsDisposed || !base.Created)
+		{
+			return;
+		}
+		try
+		{
+			if (base.InvokeRequired)
+			{
+				Invoke(delegate
+				{
+					if (!((ToolStripItem)secondaryStatusLabel).IsDisposed)
+					{
+						((ToolStripItem)secondaryStatusLabel).Text = text;
+					}
+					((Control)statusBar).Refresh();
+				});
+			}
+			else
+			{
+				if (!((ToolStripItem)secondaryStatusLabel).IsDisposed)
+				{
+					((ToolStripItem)secondaryStatusLabel).Text = text;
+				}
+				((Control)statusBar).Refresh();
+			}
+		}
+		catch
+		{
+		}
+	}
+
+	private void OnThemeChanged()
+	{
+		ApplyTheme();
+	}
+
+	private void ApplyTheme()
+	{
+		folderBrowser.Refresh();
+		eventDispatcher.K();
+		viewerSettings.ApplyColorScheme();
+		((Control)emptyHintLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
+		((Control)emptyHintLabel).ForeColor = ThemeProvider.K().CgZ28hK().m();
+		foreach (Card item in board.GetCards())
+		{
+			((Control)item).BackColor = ThemeProvider.K().CgZ28hK().i();
+		}
+		((ToolStripItem)statusLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
+		((ToolStripItem)secondaryStatusLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
+		((ToolStripItem)statusLabel).ForeColor = ThemeProvider.K().CgZ28hK().O();
+		((ToolStripItem)secondaryStatusLabel).ForeColor = ThemeProvider.K().CgZ28hK().O();
+		((ToolStripItem)progressBar).BackColor = ThemeProvider.K().CgZ28hK().i();
+		((ToolStripItem)progressBar).ForeColor = ThemeProvider.K().CgZ28hK().m();
+		Refresh();
+	}
+
+	private void OpenFileMenuItem_Click(object sender, EventArgs e)
+	{
+		string text = string.Empty;
+		Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
+		openFileDialog.Filter = ResourceStrings.K(1220990147);
+		openFileDialog.CheckFileExists = true;
+		openFileDialog.RestoreDirectory = true;
+		openFileDialog.Multiselect = false;
+		openFileDialog.ClientGuid = openFileDialogGuid;
+		Microsoft.Win32.OpenFileDialog openFileDialog2 = openFileDialog;
+		if (openFileDialog2.ShowDialog().GetValueOrDefault())
+		{
+			text = openFileDialog2.FileName;
+			ImageLoader.GetInstance().LoadImageFile(text);
+		}
+	}
+
+	private void OpenFolderMenuItem_Click(object sender, EventArgs e)
+	{
+		OpenFolderDialog openFolderDialog = new OpenFolderDialog();
+		openFolderDialog.Title = ResourceStrings.K(1220990289);
+		openFolderDialog.Multiselect = false;
+		openFolderDialog.ClientGuid = openFolderDialogGuid;
+		OpenFolderDialog openFolderDialog2 = openFolderDialog;
+		if (openFolderDialog2.ShowDialog().GetValueOrDefault())
+		{
+			string folderName = openFolderDialog2.FolderName;
+			ImageLoader.GetInstance().SetToolTip(folderName);
+		}
+	}
+
+	private void ClearMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ClearStatus();
+	}
+
+	private void ResetViewMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ResetView();
+	}
+
+	private void ResetZoomMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ResetZoom();
+	}
+
+	private void ExitMenuItem_Click(object sender, EventArgs e)
+	{
+		Close();
+	}
+
+	private void RotateRightMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().RotateRight();
+	}
+
+	private void ThemeMenuItem_Click(object sender, EventArgs e)
+	{
+		// CheckOnClick has already flipped Checked before this handler runs, so the test reads the
+		// new state.
+		if (themeMenuItem.Checked)
+		{
+			ThemeProvider.K(new DefaultConfigControl());
+		}
+		else
+		{
+			ThemeProvider.K(new DefaultConfiguration());
+		}
+		Refresh();
+	}
+
+	private void ViewerFlagMenuItem_Click(object sender, EventArgs e)
+	{
+		// This item has no CheckOnClick, so the handler flips Checked itself before passing the
+		// new state on.
+		viewerFlagMenuItem.Checked = !viewerFlagMenuItem.Checked;
+		ImageLoader.GetInstance().SetViewerFlag(viewerFlagMenuItem.Checked);
+	}
+
+	private void FolderBrowserMenuItem_Click(object sender, EventArgs e)
+	{
+		ToggleCard(folderBrowser);
+	}
+
+	private void ViewerSettingsMenuItem_Click(object sender, EventArgs e)
+	{
+		ToggleCard(viewerSettings);
+	}
+
+	private void EventPanelMenuItem_Click(object sender, EventArgs e)
+	{
+		ToggleCard(eventDispatcher);
+	}
+
+	/// <summary>
+	/// A card whose W is set is removed from the board; otherwise it is added. Each menu item
+	/// toggles its panel this way.
+	/// </summary>
+	private void ToggleCard(BaseForm panel)
+	{
+		if (((Card)panel).W != null)
+		{
+			board.RemoveCard(panel);
+			return;
+		}
+		board.AddCard(panel);
+	}
+
+	private void UpdateInfoMenuItem_Click(object sender, EventArgs e)
+	{
+		Process.Start(new ProcessStartInfo(ResourceStrings.K(1220990380))
+		{
+			UseShellExecute = true
+		});
+	}
+
+	private void AboutMenuItem_Click(object sender, EventArgs e)
+	{
+		SplashForm splashForm = new SplashForm();
+		splashForm.Owner = this;
+		splashForm.StartPosition = FormStartPosition.CenterParent;
+		DialogResult dialogResult = splashForm.ShowDialog();
+		splashForm.Dispose();
+	}
+
+	private void ReservedImageMenuItem_Click(object sender, EventArgs e)
+	{
+	}
+
+	private void CropMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.Crop);
+	}
+
+	private void CropAndFillMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.CropAndFill);
+	}
+
+	private void FlipHorizontalMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.FlipHorizontal);
+	}
+
+	private void FlipVerticalMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.FlipVertical);
+	}
+
+	private void Rotate90MenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.Rotate90);
+	}
+
+	private void Rotate90CcwMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.Rotate90CCW);
+	}
+
+	private void GrayscaleBt601MenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.GrayscaleBT601);
+	}
+
+	private void GrayscaleBt709MenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.GrayscaleBT709);
+	}
+
+	private void GrayscaleBt2100MenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.GrayscaleBT2100);
+	}
+
+	private void InvertMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.Invert);
+	}
+
+	private void SharpenMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.Sharpen);
+	}
+
+	private void GaussianBlurMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.GaussianBlur);
+	}
+
+	private void DirectionalBlurMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.DirectionalBlur);
+	}
+
+	private void EdgeDetectMenuItem_Click(object sender, EventArgs e)
+	{
+		ImageLoader.GetInstance().ApplyEffect(ImageEffects.EffectType.EdgeDetect);
+	}
+
+	private void MetadataMenuItem_Click(object sender, EventArgs e)
+	{
+		SetStatusText(ResourceStrings.K(1220990445));
+		SetSecondaryStatusText(string.Empty);
+		string text = ImageLoader.GetInstance().GetImageTitle();
+		// Returns quietly when there is no current image path or the file is gone. In that case
+		// the status text set above stays as it is.
+		if (text == null || !File.Exists(text))
+		{
+			return;
+		}
+		try
+		{
+			IEnumerable<MetadataExtractor.Directory> enumerable = ImageMetadataReader.ReadMetadata(text);
+			StringBuilder stringBuilder = new StringBuilder();
+			// A file with no metadata directories still opens the dialog, just with empty text.
+			if (enumerable != null && enumerable.Any())
+			{
+				foreach (MetadataExtractor.Directory item in enumerable)
+				{
+					stringBuilder.AppendLine(item.Name);
+					foreach (MetadataExtractor.Tag tag in item.Tags)
+					{
+						stringBuilder.AppendLine($"{tag}");
+					}
+					stringBuilder.AppendLine();
+				}
+			}
+			MetadataForm metadataForm = new MetadataForm();
+			metadataForm.Owner = this;
+			metadataForm.StartPosition = FormStartPosition.CenterParent;
+			metadataForm.K(stringBuilder.ToString());
+			metadataForm.ShowDialog();
+			((Component)metadataForm).Dispose();
+		}
+		catch (Exception ex)
+		{
+			MessageDialog.ShowError(ResourceStrings.K(1220990456) + Environment.NewLine + ex, ResourceStrings.K(1220994496));
+		}
+		SetStatusText(string.Empty);
+	}
+
+	private async void ResizeMenuItem_Click(object sender, EventArgs e)
+	{
+		SetStatusText(ResourceStrings.K(1220988995));
+		SetSecondaryStatusText(string.Empty);
+		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		if (imagePath == null || !File.Exists(imagePath))
+		{
+			MessageDialog.ShowError(ResourceStrings.K(1220989020), ResourceStrings.K(1220994496));
+			SetStatusText(ResourceStrings.K(1220989109));
+			return;
+		}
+		int width;
+		int height;
+		while (true)
+		{
+			string text = Microsoft.VisualBasic.Interaction.InputBox(ResourceStrings.K(1220989084) + Environment.NewLine + ResourceStrings.K(1220989143) + Environment.NewLine + ResourceStrings.K(1220989200) + Environment.NewLine + ResourceStrings.K(1220989291) + Environment.NewLine + ResourceStrings.K(1220989278) + Environment.NewLine + ResourceStrings.K(1220989317), ResourceStrings.K(1220989410));
+			// Cancelling the input box, or leaving it empty, ends the command without resizing.
+			if (string.IsNullOrEmpty(text))
+			{
+				SetStatusText(ResourceStrings.K(1220989427));
+				SetSecondaryStatusText(string.Empty);
+				return;
+			}
+			// A full-width comma is treated like an ASCII comma, so "800，600" parses the same as
+			// "800,600".
+			text = text.Replace('，', ',').Trim();
+			string[] array = text.Split(',');
+			// An empty part counts as 0 instead of an error. So "800," gives 800×0 and ",600"
+			// gives 0×600. Any other text that is not a number asks again.
+			if (!int.TryParse(array[0], out width) && array[0].Length > 0)
+			{
+				MessageDialog.ShowError(ResourceStrings.K(1220989384), ResourceStrings.K(1220990519));
+				continue;
+			}
+			height = 0;
+			if (array.Length > 1 && !int.TryParse(array[1], out height) && array[1].Length > 0)
+			{
+				MessageDialog.ShowError(ResourceStrings.K(1220989384), ResourceStrings.K(1220990519));
+				continue;
+			}
+			// Both sizes must be non-negative and at least one must be non-zero. For example,
+			// "0,0" and "-1,200" are rejected and the prompt repeats.
+			if (width >= 0 && height >= 0 && (width != 0 || height != 0))
+			{
+				break;
+			}
+			MessageDialog.ShowError(ResourceStrings.K(1220989384), ResourceStrings.K(1220990519));
+		}
+		SetStatusText(ResourceStrings.K(1220990468));
+		string directoryName = Path.GetDirectoryName(imagePath);
+		string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(imagePath);
+		string extension = Path.GetExtension(imagePath);
+		// The output goes next to the source file, using the same extension and a suffix added to
+		// the name, so the original file is not overwritten.
+		string outputName = fileNameWithoutExtension + ResourceStrings.K(1220990569);
+		string outputFile = $"{directoryName}{Path.DirectorySeparatorChar}{outputName}{extension}";
+		Stopwatch stopwatch = new Stopwatch();
+		stopwatch.Restart();
+		PhotoSauce.MagicScaler.ProcessImageResult processImageResult = null;
+		try
+		{
+			processImageResult = await ImageLoader.GetInstance().ProcessImageAsync(imagePath, width, height, outputFile, PhotoSauce.MagicScaler.CropScaleMode.Max);
+			SetStatusText(ResourceStrings.K(1220990591) + outputFile);
+		}
+		catch (Exception ex)
+		{
+			SetStatusText(Path.GetFileName(imagePath) + ResourceStrings.K(1220990554) + ex.Message);
+			SetSecondaryStatusText(string.Empty);
+		}
+		stopwatch.Stop();
+		// Converts stopwatch ticks to milliseconds. For example, 5,000,000 ticks at a frequency of
+		// 10,000,000 gives 500 ms. The timing is shown only when processing returned a result.
+		float elapsedMs = (float)stopwatch.ElapsedTicks * 1000f / (float)Stopwatch.Frequency;
+		if (processImageResult != null)
+		{
+			SetSecondaryStatusText(ResourceStrings.K(1220990653) + elapsedMs.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+		}
+	}
+
+	private async void OptimizeMenuItem_Click(object sender, EventArgs e)
+	{
+		SetStatusText(ResourceStrings.K(1220989826));
+		SetSecondaryStatusText(string.Empty);
+		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		if (imagePath != null && File.Exists(imagePath))
+		{
+			SetStatusText(ResourceStrings.K(1220989851));
+			Stopwatch stopwatch = new Stopwatch();
+			stopwatch.Restart();
+			(bool, string) valueTuple = await ImageLoader.GetInstance().OptimizeFileAsync(imagePath);
+			bool item = valueTuple.Item1;
+			string item2 = valueTuple.Item2;
+			stopwatch.Stop();
+			// Unlike the resize timing, this value is in seconds, not milliseconds.
+			float num = (float)stopwatch.ElapsedTicks / (float)Stopwatch.Frequency;
+			// The tuple reads as follows. A true flag is a success, with the text shown in the
+			// message. A false flag with empty text gets its own message. A false flag with text
+			// shows that text in a different message.
+			if (item)
+			{
+				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989915) + item2 + ResourceStrings.K(1220988986));
+				SetSecondaryStatusText(ResourceStrings.K(1220988941) + num.ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220988952));
+			}
+			else if (string.IsNullOrEmpty(item2))
+			{
+				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989027));
+			}
+			else
+			{
+				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989040) + item2 + ResourceStrings.K(1220988986));
+			}
+		}
+	}
+
+	protected override void WndProc(ref Message m)
+	{
+		// 74 is the Windows WM_COPYDATA message, which another running copy uses to hand over a
+		// file. Only payloads of the form "tag,path", with the expected tag, are acted on.
+		if (m.Msg == 74)
+		{
+			InstanceRelay.K().K(m, out var text);
+			string[] array = text.Split(',');
+			if (array.Length > 1 && array[0] == ResourceStrings.K(1220990419))
+			{
+				string filePath = array[1];
+				// The existence check and the status updates run off the UI thread. The open
+				// itself is marshalled back with Invoke, because it touches controls and the
+				// cursor.
+				Task.Factory.StartNew(delegate
+				{
+					if (File.Exists(filePath))
+					{
+						SetStatusText(ResourceStrings.K(1220989780) + filePath);
+						Invoke(delegate
+						{
+							Cursor = Cursors.WaitCursor;
+							ImageLoader.GetInstance().OpenImageFile(filePath);
+							Cursor = Cursors.Default;
+						});
+						SetStatusText(ResourceStrings.K(1220989867) + filePath);
+					}
+				});
+			}
+		}
+		// Every message, including 74, still goes to the base handler.
+		base.WndProc(ref m);
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && this.components != null)
+		{
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent()
+	{
+		System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
+		mainMenu = new RendererMenuStrip();
+		fileMenu = new ToolStripMenuItem();
+		openFileMenuItem = new ToolStripMenuItem();
+		openFolderMenuItem = new ToolStripMenuItem();
+		fileSeparator1 = new ToolStripSeparator();
+		clearMenuItem = new ToolStripMenuItem();
+		fileSeparator2 = new ToolStripSeparator();
+		resetViewMenuItem = new ToolStripMenuItem();
+		resetZoomMenuItem = new ToolStripMenuItem();
+		fileSeparator3 = new ToolStripSeparator();
+		exitMenuItem = new ToolStripMenuItem();
+		editMenu = new ToolStripMenuItem();
+		editMenuItem1 = new ToolStripMenuItem();
+		editMenuItem2 = new ToolStripMenuItem();
+		editSeparator1 = new ToolStripSeparator();
+		editMenuItem3 = new ToolStripMenuItem();
+		editSeparator2 = new ToolStripSeparator();
+		editMenuItem4 = new ToolStripMenuItem();
+		rotateRightMenuItem = new ToolStripMenuItem();
+		editMenuItem5 = new ToolStripMenuItem();
+		imageMenu = new ToolStripMenuItem();
+		imageSeparator1 = new ToolStripSeparator();
+		reservedImageMenuItem = new ToolStripMenuItem();
+		imageSeparator2 = new ToolStripSeparator();
+		cropMenuItem = new ToolStripMenuItem();
+		cropAndFillMenuItem = new ToolStripMenuItem();
+		imageSeparator3 = new ToolStripSeparator();
+		rotate90MenuItem = new ToolStripMenuItem();
+		rotate90CcwMenuItem = new ToolStripMenuItem();
+		flipHorizontalMenuItem = new ToolStripMenuItem();
+		flipVerticalMenuItem = new ToolStripMenuItem();
+		imageSeparator4 = new ToolStripSeparator();
+		grayscaleBt601MenuItem = new ToolStripMenuItem();
+		grayscaleBt709MenuItem = new ToolStripMenuItem();
+		grayscaleBt2100MenuItem = new ToolStripMenuItem();
+		invertMenuItem = new ToolStripMenuItem();
+		sharpenMenuItem = new ToolStripMenuItem();
+		gaussianBlurMenuItem = new ToolStripMenuItem();
+		directionalBlurMenuItem = new ToolStripMenuItem();
+		edgeDetectMenuItem = new ToolStripMenuItem();
+		imageMenuItem1 = new ToolStripMenuItem();
+		imageMenuItem2 = new ToolStripMenuItem();
+		toolsMenu = new ToolStripMenuItem();
+		metadataMenuItem = new ToolStripMenuItem();
+		toolsSeparator = new ToolStripSeparator();
+		resizeMenuItem = new ToolStripMenuItem();
+		optimizeMenuItem = new ToolStripMenuItem();
+		settingsMenu = new ToolStripMenuItem();
+		hiddenSettingsMenuItem = new ToolStripMenuItem();
+		themeMenuItem = new ToolStripMenuItem();
+		viewerFlagMenuItem = new ToolStripMenuItem();
+		windowMenu = new ToolStripMenuItem();
+		folderBrowserMenuItem = new ToolStripMenuItem();
+		viewerSettingsMenuItem = new ToolStripMenuItem();
+		eventPanelMenuItem = new ToolStripMenuItem();
+		helpMenu = new ToolStripMenuItem();
+		updateInfoMenuItem = new ToolStripMenuItem();
+		aboutMenuItem = new ToolStripMenuItem();
+		board = new BoardControl();
+		statusBar = new StatusBar();
+		statusLabel = new ToolStripStatusLabel();
+		secondaryStatusLabel = new ToolStripStatusLabel();
+		progressBar = new ToolStripProgressBar();
+		emptyHintLabel = new Label();
+		((Control)mainMenu).SuspendLayout();
+		((Control)statusBar).SuspendLayout();
+		base.SuspendLayout();
+		((ToolStrip)mainMenu).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStrip)mainMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStrip)mainMenu).Items.AddRange(new ToolStripItem[7] { fileMenu, editMenu, imageMenu, toolsMenu, settingsMenu, windowMenu, helpMenu });
+		((Control)mainMenu).Location = new System.Drawing.Point(0, 0);
+		((Control)mainMenu).Name = ResourceStrings.K(1220991539);
+		((Control)mainMenu).Padding = new Padding(3, 2, 0, 2);
+		((Control)mainMenu).Size = new System.Drawing.Size(1384, 25);
+		((Control)mainMenu).TabIndex = 0;
+		((Control)mainMenu).Text = ResourceStrings.K(1220991539);
+		((ToolStripItem)fileMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)fileMenu).DropDownItems.AddRange(new ToolStripItem[9] { openFileMenuItem, openFolderMenuItem, fileSeparator1, clearMenuItem, fileSeparator2, resetViewMenuItem, resetZoomMenuItem, fileSeparator3, exitMenuItem });
+		((ToolStripItem)fileMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)fileMenu).Name = ResourceStrings.K(1220991497);
+		fileMenu.ShortcutKeyDisplayString = string.Empty;
+		((ToolStripItem)fileMenu).Size = new System.Drawing.Size(58, 21);
+		((ToolStripItem)fileMenu).Text = ResourceStrings.K(1220991518);
+		((ToolStripItem)openFileMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)openFileMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)openFileMenuItem).Name = ResourceStrings.K(1220991595);
+		openFileMenuItem.ShortcutKeys = Keys.O | Keys.Control;
+		((ToolStripItem)openFileMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)openFileMenuItem).Text = ResourceStrings.K(1220991556);
+		((ToolStripItem)openFileMenuItem).Click += OpenFileMenuItem_Click;
+		((ToolStripItem)openFolderMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)openFolderMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)openFolderMenuItem).Name = ResourceStrings.K(1220991573);
+		openFolderMenuItem.ShortcutKeys = Keys.D | Keys.Control;
+		((ToolStripItem)openFolderMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)openFolderMenuItem).Text = ResourceStrings.K(1220991660);
+		((ToolStripItem)openFolderMenuItem).Click += OpenFolderMenuItem_Click;
+		((ToolStripItem)fileSeparator1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)fileSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)fileSeparator1).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)fileSeparator1).Name = ResourceStrings.K(1220991677);
+		((ToolStripItem)fileSeparator1).Size = new System.Drawing.Size(187, 6);
+		((ToolStripItem)clearMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)clearMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)clearMenuItem).Name = ResourceStrings.K(1220991639);
+		clearMenuItem.ShortcutKeys = Keys.F2;
+		((ToolStripItem)clearMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)clearMenuItem).Text = ResourceStrings.K(1220991725);
+		((ToolStripItem)clearMenuItem).Click += ClearMenuItem_Click;
+		((ToolStripItem)fileSeparator2).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)fileSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)fileSeparator2).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)fileSeparator2).Name = ResourceStrings.K(1220991734);
+		((ToolStripItem)fileSeparator2).Size = new System.Drawing.Size(187, 6);
+		((ToolStripItem)resetViewMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)resetViewMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)resetViewMenuItem).Name = ResourceStrings.K(1220991688);
+		resetViewMenuItem.ShortcutKeys = Keys.S | Keys.Control;
+		((ToolStripItem)resetViewMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)resetViewMenuItem).Text = ResourceStrings.K(1220991781);
+		((ToolStripItem)resetViewMenuItem).Click += ResetViewMenuItem_Click;
+		((ToolStripItem)resetZoomMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)resetZoomMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)resetZoomMenuItem).Name = ResourceStrings.K(1220991790);
+		resetZoomMenuItem.ShortcutKeys = Keys.S | Keys.Control | Keys.Shift;
+		((ToolStripItem)resetZoomMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)resetZoomMenuItem).Text = ResourceStrings.K(1220991749);
+		((ToolStripItem)resetZoomMenuItem).Click += ResetZoomMenuItem_Click;
+		((ToolStripItem)fileSeparator3).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)fileSeparator3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)fileSeparator3).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)fileSeparator3).Name = ResourceStrings.K(1220991752);
+		((ToolStripItem)fileSeparator3).Size = new System.Drawing.Size(187, 6);
+		((ToolStripItem)exitMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)exitMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)exitMenuItem).Name = ResourceStrings.K(1220991842);
+		exitMenuItem.ShortcutKeys = Keys.Q | Keys.Control;
+		((ToolStripItem)exitMenuItem).Size = new System.Drawing.Size(190, 22);
+		((ToolStripItem)exitMenuItem).Text = ResourceStrings.K(1220991871);
+		((ToolStripItem)exitMenuItem).Click += ExitMenuItem_Click;
+		((ToolStripItem)editMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)editMenu).DropDownItems.AddRange(new ToolStripItem[8] { editMenuItem1, editMenuItem2, editSeparator1, editMenuItem3, editSeparator2, editMenuItem4, rotateRightMenuItem, editMenuItem5 });
+		((ToolStripItem)editMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenu).Name = ResourceStrings.K(1220991808);
+		((ToolStripItem)editMenu).Size = new System.Drawing.Size(59, 21);
+		((ToolStripItem)editMenu).Text = ResourceStrings.K(1220991837);
+		((ToolStripItem)editMenuItem1).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editMenuItem1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenuItem1).Name = ResourceStrings.K(1220991918);
+		((ToolStripItem)editMenuItem1).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)editMenuItem1).Text = ResourceStrings.K(1220991931);
+		((ToolStripItem)editMenuItem1).Visible = false;
+		((ToolStripItem)editMenuItem2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editMenuItem2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenuItem2).Name = ResourceStrings.K(1220991884);
+		((ToolStripItem)editMenuItem2).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)editMenuItem2).Text = ResourceStrings.K(1220991897);
+		((ToolStripItem)editMenuItem2).Visible = false;
+		((ToolStripItem)editSeparator1).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editSeparator1).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)editSeparator1).Name = ResourceStrings.K(1220991970);
+		((ToolStripItem)editSeparator1).Size = new System.Drawing.Size(142, 6);
+		((ToolStripItem)editSeparator1).Visible = false;
+		((ToolStripItem)editMenuItem3).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editMenuItem3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenuItem3).Name = ResourceStrings.K(1220991940);
+		((ToolStripItem)editMenuItem3).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)editMenuItem3).Text = ResourceStrings.K(1220991964);
+		((ToolStripItem)editMenuItem3).Visible = false;
+		((ToolStripItem)editSeparator2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editSeparator2).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)editSeparator2).Name = ResourceStrings.K(1220991009);
+		((ToolStripItem)editSeparator2).Size = new System.Drawing.Size(142, 6);
+		((ToolStripItem)editSeparator2).Visible = false;
+		((ToolStripItem)editMenuItem4).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editMenuItem4).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenuItem4).Name = ResourceStrings.K(1220991035);
+		((ToolStripItem)editMenuItem4).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)editMenuItem4).Text = ResourceStrings.K(1220990997);
+		((ToolStripItem)editMenuItem4).Visible = false;
+		((ToolStripItem)rotateRightMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)rotateRightMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)rotateRightMenuItem).Name = ResourceStrings.K(1220991006);
+		rotateRightMenuItem.ShortcutKeys = Keys.C | Keys.Control;
+		((ToolStripItem)rotateRightMenuItem).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)rotateRightMenuItem).Text = ResourceStrings.K(1220991083);
+		((ToolStripItem)rotateRightMenuItem).Click += RotateRightMenuItem_Click;
+		((ToolStripItem)editMenuItem5).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)editMenuItem5).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)editMenuItem5).Name = ResourceStrings.K(1220991100);
+		((ToolStripItem)editMenuItem5).Size = new System.Drawing.Size(145, 22);
+		((ToolStripItem)editMenuItem5).Text = ResourceStrings.K(1220991048);
+		((ToolStripItem)editMenuItem5).Visible = false;
+		((ToolStripItem)imageMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)imageMenu).DropDownItems.AddRange(new ToolStripItem[21]
+		{
+			imageSeparator1, reservedImageMenuItem, imageSeparator2, cropMenuItem, cropAndFillMenuItem, imageSeparator3, rotate90MenuItem, rotate90CcwMenuItem, flipHorizontalMenuItem, flipVerticalMenuItem,
+			imageSeparator4, grayscaleBt601MenuItem, grayscaleBt709MenuItem, grayscaleBt2100MenuItem, invertMenuItem, sharpenMenuItem, gaussianBlurMenuItem, directionalBlurMenuItem, edgeDetectMenuItem, imageMenuItem1,
+			imageMenuItem2
+		});
+		((ToolStripItem)imageMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageMenu).Name = ResourceStrings.K(1220991069);
+		((ToolStripItem)imageMenu).Size = new System.Drawing.Size(68, 21);
+		((ToolStripItem)imageMenu).Text = ResourceStrings.K(1220991147);
+		((ToolStripItem)imageSeparator1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)imageSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageSeparator1).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)imageSeparator1).Name = ResourceStrings.K(1220991110);
+		((ToolStripItem)imageSeparator1).Size = new System.Drawing.Size(223, 6);
+		((ToolStripItem)imageSeparator1).Visible = false;
+		((ToolStripItem)reservedImageMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)reservedImageMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)reservedImageMenuItem).Name = ResourceStrings.K(1220991131);
+		reservedImageMenuItem.ShortcutKeys = Keys.I | Keys.Control;
+		((ToolStripItem)reservedImageMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)reservedImageMenuItem).Text = ResourceStrings.K(1220991222);
+		((ToolStripItem)reservedImageMenuItem).Visible = false;
+		((ToolStripItem)reservedImageMenuItem).Click += ReservedImageMenuItem_Click;
+		((ToolStripItem)imageSeparator2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)imageSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageSeparator2).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)imageSeparator2).Name = ResourceStrings.K(1220991175);
+		((ToolStripItem)imageSeparator2).Size = new System.Drawing.Size(223, 6);
+		((ToolStripItem)cropMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)cropMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)cropMenuItem).Name = ResourceStrings.K(1220991193);
+		cropMenuItem.ShortcutKeys = Keys.Y | Keys.Control;
+		((ToolStripItem)cropMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)cropMenuItem).Text = ResourceStrings.K(1220991283);
+		((ToolStripItem)cropMenuItem).Click += CropMenuItem_Click;
+		((ToolStripItem)cropAndFillMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)cropAndFillMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)cropAndFillMenuItem).Name = ResourceStrings.K(1220991232);
+		cropAndFillMenuItem.ShortcutKeys = Keys.Y | Keys.Control | Keys.Shift;
+		((ToolStripItem)cropAndFillMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)cropAndFillMenuItem).Text = ResourceStrings.K(1220991331);
+		((ToolStripItem)cropAndFillMenuItem).Click += CropAndFillMenuItem_Click;
+		((ToolStripItem)imageSeparator3).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)imageSeparator3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageSeparator3).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)imageSeparator3).Name = ResourceStrings.K(1220991346);
+		((ToolStripItem)imageSeparator3).Size = new System.Drawing.Size(223, 6);
+		((ToolStripItem)rotate90MenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)rotate90MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)rotate90MenuItem).Name = ResourceStrings.K(1220991319);
+		rotate90MenuItem.ShortcutKeyDisplayString = ResourceStrings.K(1220991404);
+		rotate90MenuItem.ShortcutKeys = Keys.OemQuestion | Keys.Control;
+		((ToolStripItem)rotate90MenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)rotate90MenuItem).Text = ResourceStrings.K(1220991419);
+		((ToolStripItem)rotate90MenuItem).Click += Rotate90MenuItem_Click;
+		((ToolStripItem)rotate90CcwMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)rotate90CcwMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)rotate90CcwMenuItem).Name = ResourceStrings.K(1220991380);
+		rotate90CcwMenuItem.ShortcutKeyDisplayString = ResourceStrings.K(1220991470);
+		rotate90CcwMenuItem.ShortcutKeys = Keys.Oemcomma | Keys.Control;
+		((ToolStripItem)rotate90CcwMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)rotate90CcwMenuItem).Text = ResourceStrings.K(1220991429);
+		((ToolStripItem)rotate90CcwMenuItem).Click += Rotate90CcwMenuItem_Click;
+		((ToolStripItem)flipHorizontalMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)flipHorizontalMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)flipHorizontalMenuItem).Name = ResourceStrings.K(1220991446);
+		((ToolStripItem)flipHorizontalMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)flipHorizontalMenuItem).Text = ResourceStrings.K(1220992565);
+		((ToolStripItem)flipHorizontalMenuItem).Click += FlipHorizontalMenuItem_Click;
+		((ToolStripItem)flipVerticalMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)flipVerticalMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)flipVerticalMenuItem).Name = ResourceStrings.K(1220992570);
+		((ToolStripItem)flipVerticalMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)flipVerticalMenuItem).Text = ResourceStrings.K(1220992543);
+		((ToolStripItem)flipVerticalMenuItem).Click += FlipVerticalMenuItem_Click;
+		((ToolStripItem)imageSeparator4).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)imageSeparator4).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageSeparator4).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)imageSeparator4).Name = ResourceStrings.K(1220992620);
+		((ToolStripItem)imageSeparator4).Size = new System.Drawing.Size(223, 6);
+		((ToolStripItem)imageSeparator4).Visible = false;
+		((ToolStripItem)grayscaleBt601MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)grayscaleBt601MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)grayscaleBt601MenuItem).Name = ResourceStrings.K(1220992582);
+		((ToolStripItem)grayscaleBt601MenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)grayscaleBt601MenuItem).Text = ResourceStrings.K(1220992677);
+		((ToolStripItem)grayscaleBt601MenuItem).Visible = false;
+		((ToolStripItem)grayscaleBt601MenuItem).Click += GrayscaleBt601MenuItem_Click;
+		((ToolStripItem)grayscaleBt709MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)grayscaleBt709MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)grayscaleBt709MenuItem).Name = ResourceStrings.K(1220992690);
+		((ToolStripItem)grayscaleBt709MenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)grayscaleBt709MenuItem).Text = ResourceStrings.K(1220992657);
+		((ToolStripItem)grayscaleBt709MenuItem).Click += GrayscaleBt709MenuItem_Click;
+		((ToolStripItem)grayscaleBt2100MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)grayscaleBt2100MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)grayscaleBt2100MenuItem).Name = ResourceStrings.K(1220992750);
+		((ToolStripItem)grayscaleBt2100MenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)grayscaleBt2100MenuItem).Text = ResourceStrings.K(1220992716);
+		((ToolStripItem)grayscaleBt2100MenuItem).Visible = false;
+		((ToolStripItem)grayscaleBt2100MenuItem).Click += GrayscaleBt2100MenuItem_Click;
+		((ToolStripItem)invertMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)invertMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)invertMenuItem).Name = ResourceStrings.K(1220992807);
+		((ToolStripItem)invertMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)invertMenuItem).Text = ResourceStrings.K(1220992818);
+		((ToolStripItem)invertMenuItem).Click += InvertMenuItem_Click;
+		((ToolStripItem)sharpenMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)sharpenMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)sharpenMenuItem).Name = ResourceStrings.K(1220992775);
+		sharpenMenuItem.ShortcutKeys = Keys.R | Keys.Control;
+		((ToolStripItem)sharpenMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)sharpenMenuItem).Text = ResourceStrings.K(1220992797);
+		((ToolStripItem)sharpenMenuItem).Click += SharpenMenuItem_Click;
+		((ToolStripItem)gaussianBlurMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)gaussianBlurMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)gaussianBlurMenuItem).Name = ResourceStrings.K(1220992870);
+		((ToolStripItem)gaussianBlurMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)gaussianBlurMenuItem).Text = ResourceStrings.K(1220992891);
+		((ToolStripItem)gaussianBlurMenuItem).Click += GaussianBlurMenuItem_Click;
+		((ToolStripItem)directionalBlurMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)directionalBlurMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)directionalBlurMenuItem).Name = ResourceStrings.K(1220992840);
+		((ToolStripItem)directionalBlurMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)directionalBlurMenuItem).Text = ResourceStrings.K(1220992942);
+		((ToolStripItem)directionalBlurMenuItem).Click += DirectionalBlurMenuItem_Click;
+		((ToolStripItem)edgeDetectMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)edgeDetectMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)edgeDetectMenuItem).Name = ResourceStrings.K(1220992959);
+		((ToolStripItem)edgeDetectMenuItem).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)edgeDetectMenuItem).Text = ResourceStrings.K(1220992918);
+		((ToolStripItem)edgeDetectMenuItem).Click += EdgeDetectMenuItem_Click;
+		((ToolStripItem)imageMenuItem1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)imageMenuItem1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageMenuItem1).Name = ResourceStrings.K(1220992999);
+		imageMenuItem1.ShortcutKeys = Keys.E | Keys.Control;
+		((ToolStripItem)imageMenuItem1).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)imageMenuItem1).Text = ResourceStrings.K(1220992967);
+		((ToolStripItem)imageMenuItem1).ToolTipText = ResourceStrings.K(1220992976);
+		((ToolStripItem)imageMenuItem1).Visible = false;
+		((ToolStripItem)imageMenuItem2).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)imageMenuItem2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)imageMenuItem2).Name = ResourceStrings.K(1220992011);
+		imageMenuItem2.ShortcutKeys = Keys.E | Keys.Control | Keys.Shift;
+		((ToolStripItem)imageMenuItem2).Size = new System.Drawing.Size(226, 22);
+		((ToolStripItem)imageMenuItem2).Text = ResourceStrings.K(1220992117);
+		((ToolStripItem)imageMenuItem2).ToolTipText = ResourceStrings.K(1220992070);
+		((ToolStripItem)imageMenuItem2).Visible = false;
+		((ToolStripItem)toolsMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)toolsMenu).DropDownItems.AddRange(new ToolStripItem[4] { metadataMenuItem, toolsSeparator, resizeMenuItem, optimizeMenuItem });
+		((ToolStripItem)toolsMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)toolsMenu).Name = ResourceStrings.K(1220992179);
+		((ToolStripItem)toolsMenu).Size = new System.Drawing.Size(71, 21);
+		((ToolStripItem)toolsMenu).Text = ResourceStrings.K(1220992142);
+		((ToolStripItem)metadataMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)metadataMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)metadataMenuItem).Name = ResourceStrings.K(1220992155);
+		metadataMenuItem.ShortcutKeys = Keys.M | Keys.Control;
+		((ToolStripItem)metadataMenuItem).Size = new System.Drawing.Size(295, 22);
+		((ToolStripItem)metadataMenuItem).Text = ResourceStrings.K(1220992240);
+		((ToolStripItem)metadataMenuItem).ToolTipText = ResourceStrings.K(1220992203);
+		((ToolStripItem)metadataMenuItem).Click += MetadataMenuItem_Click;
+		((ToolStripItem)toolsSeparator).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)toolsSeparator).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)toolsSeparator).Margin = new Padding(0, 0, 0, 1);
+		((ToolStripItem)toolsSeparator).Name = ResourceStrings.K(1220992296);
+		((ToolStripItem)toolsSeparator).Size = new System.Drawing.Size(292, 6);
+		((ToolStripItem)resizeMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)resizeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)resizeMenuItem).Name = ResourceStrings.K(1220992258);
+		resizeMenuItem.ShortcutKeys = Keys.I | Keys.Control | Keys.Shift;
+		((ToolStripItem)resizeMenuItem).Size = new System.Drawing.Size(295, 22);
+		((ToolStripItem)resizeMenuItem).Text = ResourceStrings.K(1220992352);
+		((ToolStripItem)resizeMenuItem).ToolTipText = ResourceStrings.K(1220992321);
+		((ToolStripItem)resizeMenuItem).Click += ResizeMenuItem_Click;
+		((ToolStripItem)optimizeMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)optimizeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)optimizeMenuItem).Name = ResourceStrings.K(1220992390);
+		optimizeMenuItem.ShortcutKeys = Keys.I | Keys.Control | Keys.Alt;
+		((ToolStripItem)optimizeMenuItem).Size = new System.Drawing.Size(295, 22);
+		((ToolStripItem)optimizeMenuItem).Text = ResourceStrings.K(1220992485);
+		((ToolStripItem)optimizeMenuItem).ToolTipText = ResourceStrings.K(1220992506);
+		((ToolStripItem)optimizeMenuItem).Click += OptimizeMenuItem_Click;
+		((ToolStripItem)settingsMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)settingsMenu).DropDownItems.AddRange(new ToolStripItem[3] { hiddenSettingsMenuItem, themeMenuItem, viewerFlagMenuItem });
+		((ToolStripItem)settingsMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)settingsMenu).Name = ResourceStrings.K(1220985443);
+		((ToolStripItem)settingsMenu).Size = new System.Drawing.Size(59, 21);
+		((ToolStripItem)settingsMenu).Text = ResourceStrings.K(1220985467);
+		((ToolStripItem)hiddenSettingsMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((ToolStripItem)hiddenSettingsMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)hiddenSettingsMenuItem).Name = ResourceStrings.K(1220985418);
+		hiddenSettingsMenuItem.ShortcutKeys = Keys.K | Keys.Control;
+		((ToolStripItem)hiddenSettingsMenuItem).Size = new System.Drawing.Size(157, 22);
+		((ToolStripItem)hiddenSettingsMenuItem).Text = ResourceStrings.K(1220985531);
+		((ToolStripItem)hiddenSettingsMenuItem).Visible = false;
+		((ToolStripItem)themeMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		themeMenuItem.CheckOnClick = true;
+		((ToolStripItem)themeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)themeMenuItem).Name = ResourceStrings.K(1220985486);
+		((ToolStripItem)themeMenuItem).Size = new System.Drawing.Size(157, 22);
+		((ToolStripItem)themeMenuItem).Text = ResourceStrings.K(1220985498);
+		((ToolStripItem)themeMenuItem).Click += ThemeMenuItem_Click;
+		((ToolStripItem)viewerFlagMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)viewerFlagMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)viewerFlagMenuItem).Name = ResourceStrings.K(1220985579);
+		((ToolStripItem)viewerFlagMenuItem).Size = new System.Drawing.Size(157, 22);
+		((ToolStripItem)viewerFlagMenuItem).Text = ResourceStrings.K(1220985536);
+		((ToolStripItem)viewerFlagMenuItem).ToolTipText = ResourceStrings.K(1220985555);
+		((ToolStripItem)viewerFlagMenuItem).Click += ViewerFlagMenuItem_Click;
+		((ToolStripItem)windowMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)windowMenu).DropDownItems.AddRange(new ToolStripItem[3] { folderBrowserMenuItem, viewerSettingsMenuItem, eventPanelMenuItem });
+		((ToolStripItem)windowMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)windowMenu).Name = ResourceStrings.K(1220985656);
+		((ToolStripItem)windowMenu).Size = new System.Drawing.Size(64, 21);
+		((ToolStripItem)windowMenu).Text = ResourceStrings.K(1220985610);
+		((ToolStripItem)folderBrowserMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)folderBrowserMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)folderBrowserMenuItem).Name = ResourceStrings.K(1220985701);
+		((ToolStripItem)folderBrowserMenuItem).Size = new System.Drawing.Size(148, 22);
+		((ToolStripItem)folderBrowserMenuItem).Text = ResourceStrings.K(1220996297);
+		((ToolStripItem)folderBrowserMenuItem).Click += FolderBrowserMenuItem_Click;
+		((ToolStripItem)viewerSettingsMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)viewerSettingsMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)viewerSettingsMenuItem).Name = ResourceStrings.K(1220985724);
+		((ToolStripItem)viewerSettingsMenuItem).Size = new System.Drawing.Size(148, 22);
+		((ToolStripItem)viewerSettingsMenuItem).Text = ResourceStrings.K(1220985693);
+		((ToolStripItem)viewerSettingsMenuItem).Click += ViewerSettingsMenuItem_Click;
+		((ToolStripItem)eventPanelMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)eventPanelMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)eventPanelMenuItem).Name = ResourceStrings.K(1220985772);
+		((ToolStripItem)eventPanelMenuItem).Size = new System.Drawing.Size(148, 22);
+		((ToolStripItem)eventPanelMenuItem).Text = ResourceStrings.K(1220985728);
+		((ToolStripItem)eventPanelMenuItem).Click += EventPanelMenuItem_Click;
+		((ToolStripItem)helpMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripDropDownItem)helpMenu).DropDownItems.AddRange(new ToolStripItem[2] { updateInfoMenuItem, aboutMenuItem });
+		((ToolStripItem)helpMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)helpMenu).Name = ResourceStrings.K(1220985757);
+		((ToolStripItem)helpMenu).Size = new System.Drawing.Size(61, 21);
+		((ToolStripItem)helpMenu).Text = ResourceStrings.K(1220985826);
+		((ToolStripItem)updateInfoMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)updateInfoMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)updateInfoMenuItem).Name = ResourceStrings.K(1220985853);
+		updateInfoMenuItem.ShortcutKeys = Keys.U | Keys.Control;
+		((ToolStripItem)updateInfoMenuItem).Size = new System.Drawing.Size(170, 22);
+		((ToolStripItem)updateInfoMenuItem).Text = ResourceStrings.K(1220985800);
+		((ToolStripItem)updateInfoMenuItem).Click += UpdateInfoMenuItem_Click;
+		((ToolStripItem)aboutMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)aboutMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStripItem)aboutMenuItem).Name = ResourceStrings.K(1220985817);
+		((ToolStripItem)aboutMenuItem).Size = new System.Drawing.Size(170, 22);
+		((ToolStripItem)aboutMenuItem).Text = ResourceStrings.K(1220984885);
+		((ToolStripItem)aboutMenuItem).Click += AboutMenuItem_Click;
+		((Control)board).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		((Control)board).Dock = DockStyle.Fill;
+		((Control)board).Location = new System.Drawing.Point(0, 25);
+		((Control)board).Name = ResourceStrings.K(1220984894);
+		((Control)board).Size = new System.Drawing.Size(1384, 822);
+		((Control)board).TabIndex = 1;
+		board.AddSelectionChanged(Board_SelectionChanged);
+		board.AddCardAdded(Board_CardAdded);
+		board.AddCardRemoved(Board_CardRemoved);
+		((Control)board).SizeChanged += Board_SizeChanged;
+		((Control)statusBar).AutoSize = false;
+		((ToolStrip)statusBar).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStrip)statusBar).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		((ToolStrip)statusBar).Items.AddRange(new ToolStripItem[3] { statusLabel, secondaryStatusLabel, progressBar });
+		((ToolStrip)statusBar).LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+		((Control)statusBar).Location = new System.Drawing.Point(0, 847);
+		((Control)statusBar).Name = ResourceStrings.K(1220984846);
+		((ToolStrip)statusBar).Padding = new Padding(0, 5, 0, 3);
+		((Control)statusBar).Size = new System.Drawing.Size(1384, 34);
+		statusBar.SizingGrip = false;
+		((Control)statusBar).TabIndex = 2;
+		((Control)statusBar).Text = ResourceStrings.K(1220984846);
+		((ToolStripItem)statusLabel).Name = ResourceStrings.K(1220984934);
+		((ToolStripItem)statusLabel).Size = new System.Drawing.Size(56, 21);
+		((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220984956);
+		((ToolStripLabel)secondaryStatusLabel).LinkColor = System.Drawing.Color.DodgerBlue;
+		((ToolStripItem)secondaryStatusLabel).Name = ResourceStrings.K(1220984909);
+		((ToolStripItem)secondaryStatusLabel).Size = new System.Drawing.Size(0, 21);
+		((ToolStripItem)progressBar).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		((ToolStripItem)progressBar).ForeColor = System.Drawing.Color.Gray;
+		((ToolStripItem)progressBar).Name = ResourceStrings.K(1220984996);
+		((ToolStripItem)progressBar).Size = new System.Drawing.Size(100, 20);
+		((Control)emptyHintLabel).AutoSize = true;
+		((Control)emptyHintLabel).Location = new System.Drawing.Point(509, 315);
+		((Control)emptyHintLabel).Name = ResourceStrings.K(1220985020);
+		((Control)emptyHintLabel).Size = new System.Drawing.Size(296, 17);
+		((Control)emptyHintLabel).TabIndex = 3;
+		((Control)emptyHintLabel).Text = ResourceStrings.K(1220984970);
+		base.AutoScaleDimensions = new System.Drawing.SizeF(7f, 17f);
+		base.AutoScaleMode = AutoScaleMode.Font;
+		base.ClientSize = new System.Drawing.Size(1384, 881);
+		base.Controls.Add((Control)emptyHintLabel);
+		base.Controls.Add((Control)board);
+		base.Controls.Add((Control)mainMenu);
+		base.Controls.Add((Control)statusBar);
+		base.Icon = (Icon)componentResourceManager.GetObject(ResourceStrings.K(1220989796));
+		base.MainMenuStrip = mainMenu;
+		base.Name = ResourceStrings.K(1220985027);
+		base.StartPosition = FormStartPosition.CenterScreen;
+		Text = ResourceStrings.K(1220985042);
+		base.FormClosing += MainForm_FormClosing;
+		base.FormClosed += MainForm_FormClosed;
+		base.Load += MainForm_Load;
+		base.Shown += MainForm_Shown;
+		((Control)mainMenu).ResumeLayout(performLayout: false);
+		((Control)mainMenu).PerformLayout();
+		((Control)statusBar).ResumeLayout(performLayout: false);
+		((Control)statusBar).PerformLayout();
+		ResumeLayout(performLayout: false);
+		PerformLayout();
+	}
+}

@@ -1,0 +1,171 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+[ToolboxItem(false)]
+public sealed class ScrollableView: Card {
+    private EventHandler? viewportChanged;
+    private EventHandler? contentSizeChanged;
+    protected readonly ScrollBar VerticalScrollBar;
+    protected readonly ScrollBar HorizontalScrollBar;
+    private Size viewportSize;
+    private Size contentSize;
+    private Rectangle visibleArea;
+
+    public ScrollableView() {
+        BackColor = ThemeProvider.K().CgZ28hK().i();
+        base.l = DockZone.Bottom;
+    }
+
+    /// <summary>
+    /// Delegates are immutable, so Combine builds a new list. CompareExchange publishes it only if
+    /// no other thread replaced the field since it was read. Otherwise the loop retries with the
+    /// newer value, so no concurrent add or remove is lost.
+    /// </summary>
+    public void AddViewportChanged(EventHandler handler) {
+        EventHandler? original, current = viewportChanged;
+        do {
+            original = current;
+            EventHandler combined = (EventHandler)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref viewportChanged, combined, original);
+        } while (current != original);
+    }
+
+    public void RemoveViewportChanged(EventHandler handler) {
+        EventHandler? original, current = viewportChanged;
+        do {
+            original = current;
+            EventHandler combined = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref viewportChanged, combined, original);
+        } while (current != original);
+    }
+
+    public void AddContentSizeChanged(EventHandler handler) {
+        EventHandler? original, current = contentSizeChanged;
+        do {
+            original = current;
+            EventHandler combined = (EventHandler)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref contentSizeChanged, combined, original);
+        } while (current != original);
+    }
+
+    public void RemoveContentSizeChanged(EventHandler handler) {
+        EventHandler? original, current = contentSizeChanged;
+        do {
+            original = current;
+            EventHandler combined = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref contentSizeChanged, combined, original);
+        } while (current != original);
+    }
+
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public DockZone Mode => base.l;
+
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Size ContentSize {
+        get => contentSize;
+        set {
+            contentSize = value;
+            UpdateLayout();
+            // The handler is copied to a local so a concurrent remove cannot null the field
+            // between the check and the call. Listeners receive null event args.
+            var handler = contentSizeChanged;
+            handler?.Invoke(this, null!);
+        }
+    }
+
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Rectangle VisibleArea {
+        get => visibleArea;
+        private set {
+            visibleArea = value;
+            var handler = viewportChanged;
+            handler?.Invoke(this, null!);
+        }
+    }
+
+    private void UpdateLayout() {
+        Size size;
+        // Assigns only on a change, so an unchanged content size does not touch the bar.
+        if (VerticalScrollBar.l != (size = ContentSize).Height) {
+            VerticalScrollBar.l = size.Height;
+        }
+        if (HorizontalScrollBar.l != (size = ContentSize).Width) {
+            HorizontalScrollBar.l = size.Width;
+        }
+        int barThickness = ThemeProvider.K().CgZ28hK().s();
+        VerticalScrollBar.Location = new Point(base.ClientSize.Width - barThickness, 0);
+        VerticalScrollBar.Size = new Size(barThickness, base.ClientSize.Height);
+        HorizontalScrollBar.Location = new Point(0, base.ClientSize.Height - barThickness);
+        HorizontalScrollBar.Size = new Size(base.ClientSize.Width, barThickness);
+        // In the designer only the bars are placed. Viewport and visible-area work stops here.
+        if (base.DesignMode) {
+            return;
+        }
+             
+        // UpdateViewportSize reads the bars' state and UpdateScrollBarState derives that state
+        // from the viewport, so each depends on the other. Running the pair twice lets a bar
+        // enabled in the first pass shrink the viewport before the final state is set.
+        UpdateViewportSize();
+        UpdateScrollBarState();
+        UpdateViewportSize();
+        UpdateScrollBarState();
+        // Both bars start at full client length. Each one is shortened by a bar thickness when the
+        // other bar applies, so they do not overlap in the corner.
+        if (VerticalScrollBar.abc()) {
+            HorizontalScrollBar.Width -= barThickness;
+        }
+        if (HorizontalScrollBar.abc()) {
+            VerticalScrollBar.Height -= barThickness;
+        }
+        // These take the final viewport size from the second pass.
+        VerticalScrollBar.n = viewportSize.Height;
+        HorizontalScrollBar.n = viewportSize.Width;
+        UpdateVisibleArea();
+    }
+
+    private void UpdateScrollBarState() {
+        Size size;
+        VerticalScrollBar.Enabled = viewportSize.Height < (size = ContentSize).Height;
+        HorizontalScrollBar.Enabled = viewportSize.Width < size.Width;
+        VerticalScrollBar.K(VerticalScrollBar.Enabled);
+        HorizontalScrollBar.K(HorizontalScrollBar.Enabled);
+    }
+
+    private void UpdateViewportSize() {
+        Size size;
+        int barThickness = ThemeProvider.K().CgZ28hK().s();
+        viewportSize = new Size((size = base.ClientSize).Width, size.Height);
+        if (VerticalScrollBar.abc()) {
+            viewportSize.Width -= barThickness;
+        }
+        if (HorizontalScrollBar.abc()) {
+            viewportSize.Height -= barThickness;
+        }
+    }
+
+    /// <summary>
+    /// The origin comes from the bar scroll positions. The size is the client area minus any bar
+    /// that applies.
+    /// </summary>
+    private void UpdateVisibleArea() {
+        int x = 0, y = 0;
+        int width = base.ClientSize.Width;
+        int height = base.ClientSize.Height;
+        if (HorizontalScrollBar.abc()) {
+            x = HorizontalScrollBar.s;
+            height -= HorizontalScrollBar.Height;
+        }
+        if (VerticalScrollBar.abc()) {
+            y = VerticalScrollBar.s;
+            width -= VerticalScrollBar.Width;
+        }
+        VisibleArea = new Rectangle(x, y, width, height);
+        Invalidate();
+    }
+}

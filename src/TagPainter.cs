@@ -1,0 +1,93 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+
+/// <summary>
+/// Paints a row of rounded tag chips for one item, left to right from the left edge of the bounds.
+/// </summary>
+internal static class TagPainter
+{ 
+    private static readonly Font TagFont = new Font("宋体", 10, FontStyle.Bold);
+    private static readonly Font SmallTagFont = new Font("宋体", 7, FontStyle.Bold);
+    private static readonly int TagSpacing = 5;
+     
+    public static void DrawTags(Graphics g, Rectangle bounds, CellTemplate item)
+    {
+        // The scope is taken before the quality settings below are changed, so they last only for
+        // this call.
+        using var scope = new GraphicsScope(g);
+
+        g.CompositingQuality = CompositingQuality.HighQuality;
+        g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+        g.SmoothingMode = SmoothingMode.AntiAlias;
+
+        int x = bounds.X;
+        foreach (var label in item.GetLabels())
+        {
+            // This ends the whole row rather than skipping the label, so no tag after the first
+            // hidden or empty label is drawn.
+            if (!label.IsVisible() || string.IsNullOrEmpty(label.GetText()))
+            {
+                return;
+            }
+
+            // A label with no color set of the same name gets the fixed fallback colors.
+            var bgColor = item.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetPrimaryColor() ??
+                          ColorTranslator.FromHtml(ResourceStrings.Get(1220997458));
+
+            var textColor = item.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetTertiaryColor() ??
+                            ColorTranslator.FromHtml(ResourceStrings.Get(1220997536));
+
+            using (var pen = new Pen(ThemeProvider.Current().Reference().BorderColor()))
+            using (var bgBrush = new SolidBrush(bgColor))
+            using (var textBrush = new SolidBrush(textColor))
+            {
+                var x2 = Math.Max(x, bounds.X);
+                var titleSize = g.MeasureString(label.GetText(), TagFont);
+                // The 10 pixels give 5 pixels of room on each side, matching the text origin at X
+                // + 5 below.
+                titleSize.Width += 10;
+
+                var titleBounds = new Rectangle(x2, bounds.Y, (int)titleSize.Width, 18);
+
+                // skip labels that are too long
+                if (titleBounds.Width > bounds.Width)
+                {
+                    // A label wider than the whole bounds is skipped and x stays put, so the next
+                    // label takes its place.
+                    continue;
+                }
+
+                var gPath = RoundedPaths.Create(titleBounds, 12);
+
+                DrawTag(g, gPath, bgColor, textColor, label.GetText(),
+                    new Point(titleBounds.X + 5, titleBounds.Y + 2), TagFont);
+
+                // Example: a 40-pixel chip starting at x = 100 puts the next one at 145.
+                x = x + titleBounds.Width + TagSpacing;
+            }
+        }
+ 
+    }
+
+    /// <summary>
+    /// Fills the path first so the outline drawn after it stays visible, then draws the text on
+    /// top.
+    /// </summary>
+    private static void DrawTag(Graphics g, GraphicsPath path, Color bg, Color fg, string text, Point p, Font font)
+    {
+        using var bgBrush = new SolidBrush(bg);
+        using var fgBrush = new SolidBrush(fg);
+        using var pen = new Pen(ThemeProvider.Current().Reference().BorderColor());
+
+        // fill
+        g.FillPath(bgBrush, path);
+
+        // pen
+        g.DrawPath(pen, path);
+
+        // text
+        g.DrawString(text, font, fgBrush, p);
+    }
+}
