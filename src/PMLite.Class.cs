@@ -95,25 +95,25 @@ public abstract class ColorThemeBase : ThemeBase
         Palette.f(Color.FromArgb(0, 192, 0));
 
         // These four sizes are fixed pixel counts and do not scale with the measured text.
-        Metrics.ItemPadding = 10;
+        Metrics.ItemPadding(10);
 
-        Metrics.HeaderHeight = 15;
+        Metrics.HeaderHeight(15);
 
-        Metrics.FooterHeight = 15;
+        Metrics.FooterHeight(15);
 
-        Metrics.IconSize = 11;
+        Metrics.IconSize(11);
 
         // Derived from the text height. With a measured height of 20, the border width and text
         // offset are each 12, and the three sizes below are each 24.
-        Metrics.BorderWidth = (int)(textSize.Height * 0.6);
+        Metrics.BorderWidth((int)(textSize.Height * 0.6));
 
-        Metrics.TextOffset = (int)(textSize.Height * 0.6);
+        Metrics.TextOffset((int)(textSize.Height * 0.6));
 
-        Metrics.ScrollbarWidth = (int)(textSize.Height + 4f);
+        Metrics.ScrollbarWidth((int)(textSize.Height + 4f));
 
-        Metrics.ButtonSize = (int)(textSize.Height + 4f);
+        Metrics.ButtonSize((int)(textSize.Height + 4f));
 
-        Metrics.SpacingX = (int)(textSize.Height + 4f);
+        Metrics.SpacingX((int)(textSize.Height + 4f));
     }
 
     public LayoutMetrics Metrics

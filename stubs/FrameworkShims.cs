@@ -1,0 +1,83 @@
+// Shims for the .NET 5+ and Windows-only APIs that the program calls and .NET Framework 4.8 under
+// Mono lacks. Static and property members are C# 14 extension members, so the calling lines stay
+// as they are. Only the members that the program calls are here.
+using System.ComponentModel;
+
+namespace System.Runtime.Versioning
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = false)]
+    internal sealed class SupportedOSPlatformAttribute : Attribute
+    {
+        public SupportedOSPlatformAttribute(string platformName) { PlatformName = platformName; }
+
+        public string PlatformName { get; }
+    }
+}
+
+namespace System.Diagnostics.CodeAnalysis
+{
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property, Inherited = false)]
+    internal sealed class AllowNullAttribute : Attribute
+    {
+    }
+}
+
+namespace System.Windows.Forms
+{
+    public enum HighDpiMode
+    {
+        DpiUnaware,
+        SystemAware,
+        PerMonitor,
+        PerMonitorV2,
+        DpiUnawareGdiScaled,
+    }
+
+    // The drop-description members of newer Windows Forms. Mono draws no drop description, so
+    // the values set are not shown.
+    public enum DropImageType
+    {
+        Invalid = -1,
+        None = 0,
+        Copy = 1,
+        Move = 2,
+        Link = 4,
+        Label = 6,
+        Warning = 7,
+        NoImage = 8,
+    }
+}
+
+internal static class FrameworkShims
+{
+    extension(Application)
+    {
+        // Mono's Windows Forms has no DPI awareness modes; the call is accepted and changes nothing.
+        public static bool SetHighDpiMode(HighDpiMode highDpiMode) => false;
+    }
+
+    extension(Environment)
+    {
+        // The program file itself: under Mono the process is the runtime, so the entry assembly stands for it.
+        public static string ProcessPath => Application.ExecutablePath;
+    }
+
+    extension(Control control)
+    {
+        public object Invoke(Action method) => control.Invoke((Delegate)method);
+    }
+
+    extension(string text)
+    {
+        public string[] Split(string separator, StringSplitOptions options) => text.Split(new[] { separator }, options);
+    }
+
+    extension(DragEventArgs e)
+    {
+        public DropImageType DropImageType { set { } }
+
+        public string Message { set { } }
+
+        public string MessageReplacementToken { set { } }
+    }
+}
