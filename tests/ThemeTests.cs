@@ -1,6 +1,5 @@
 // Switching the theme through ThemeProvider: subscribers hear of it, and every way the files
 // reach the palette gives the new theme's colours.
-[Collection("UI")]
 public class ThemeTests
 {
     [Fact]
