@@ -46,7 +46,7 @@ internal static class Program
                 UpdateChecker.IsConnected = true;
                 if (monitor.GetAdapters().Count > 0)
                 {
-                    dt = monitor.GetAdapters()[0].aev().alm();
+                    dt = monitor.GetAdapters()[0].GetStatistics().ExpiresAt;
                     UpdateChecker.LastUpdateTime = dt.DateTime;
                 }
 
@@ -215,7 +215,7 @@ internal static class Program
             }
         }
 
-        DpiScaler.K(DpiHelper.DpiScaleX(), DpiHelper.DpiScaleY(), DpiHelper.ScreenSize());
+        DpiScaler.K(DpiHelper.DpiScaleX, DpiHelper.DpiScaleY, DpiHelper.ScreenSize);
 
         if (IsAdministrator())
             BuildTag += ResourceStrings.K(1220987637);

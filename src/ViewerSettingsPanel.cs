@@ -196,7 +196,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// The width is measured from the label's current text before that text is replaced, so the
 		// result matches what was on screen. Example: the slider ends at 183, the text is 96 wide,
 		// and at 100% scaling the padding is 30, which gives 309.
-		int result = this.scaleSlider.Right + size.Width + (int)(30f * DpiHelper.DpiScaleX());
+		int result = this.scaleSlider.Right + size.Width + (int)(30f * DpiHelper.DpiScaleX);
 		this.scaleLabel.Text = ResourceStrings.K(1220987769);
 		return result;
 	}
