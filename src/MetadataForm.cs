@@ -1,5 +1,5 @@
 /// <summary>
-/// Shows an image's metadata as read-only text (Image › metadata item); K(string) sets the text.
+/// Shows the open image's metadata directories and tags as read-only text; K(string) sets it.
 /// </summary>
 public sealed class MetadataForm : Form
 {
