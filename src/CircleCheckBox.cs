@@ -259,7 +259,7 @@ public sealed class CircleCheckBox : CheckBox {
         Size heightSize = base.ClientSize;
         int g = heightSize.Height;
         Rectangle R = new Rectangle(x, y, w, g);
-        int size = ThemeProvider.K().CgZ28hK().n();
+        int size = ThemeProvider.K().GetMetrics().IconSize();
         
         Color textColor = ThemeProvider.K().CgZ28hK().O();
         Color borderColor = ThemeProvider.K().CgZ28hK().O();
@@ -302,9 +302,8 @@ public sealed class CircleCheckBox : CheckBox {
                         // border stays visible around it.
                         graphics.FillPath(f, RoundedPaths.K(new Rectangle(1, R.Height / 2 - size / 2 + 1, size - 1, size - 1), 2));
                         Rectangle rCheck = new Rectangle(1, R.Height / 2 - size / 2, size, size);
-                        // The tick image is chosen by comparing the theme object with
-                        // ThemeType.Light.
-                        if (ThemeProvider.K().CgZ28hK() == ThemeType.Light) {
+                        // The tick image is chosen by the theme's kind.
+                        if (ThemeProvider.K().Mode == ThemeType.Light) {
                             graphics.DrawImage(CheckImages.s(), rCheck);
                         } else {
                             graphics.DrawImage(CheckImages.alj(), rCheck);

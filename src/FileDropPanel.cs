@@ -143,7 +143,7 @@ public sealed class FileDropPanel : UserControl
         foreach (var f in files)
         {
             // keep the files with an allowed extension
-            if (GetExtensions().Any(x => f.EndsWith(x)))
+            if (GetExtensions().Any(x => f.EndsWith(x, StringComparison.OrdinalIgnoreCase)))
             {
                 lst.Add(f);
             }

@@ -57,7 +57,7 @@ public sealed class MessageDialog : ButtonDialog
 		return ShowMessage(message, caption, MessageKind.Warning, icon);
 	}
 
-	public static DialogResult ShowError(string message, string caption, MessageIcon icon)
+	public static DialogResult ShowError(string message, string caption, MessageIcon icon = MessageIcon.Ok)
 	{
 		return ShowMessage(message, caption, MessageKind.Error, icon);
 	}
@@ -115,7 +115,7 @@ public sealed class MessageDialog : ButtonDialog
 		int preferredWidth;
 		Size captionSize = TextRenderer.MeasureText(Text, this.messageLabel.Font);
 		// Example: label right 240, caption 300 wide, form 260 wide gives 240 + 25 + 40 = 305.
-		preferredWidth = this.messageLabel.Right + 25 + Math.Abs(captionSize.Width - base.Size.Width);
+		preferredWidth = this.messageLabel.Right + 25 + Math.Max(captionSize.Width - base.Size.Width, 0);
 		if (preferredWidth < maxWidth)
 		{
 			width = preferredWidth;

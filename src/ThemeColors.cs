@@ -118,12 +118,15 @@ public sealed class ThemeColors
 
     public void w(Color value) => Set(28, value);
     public void SetMenuBackground(Color value) => Set(28, value);
+    public Color MenuBackground() => Get(28);
 
     public void D(Color value) => Set(29, value);
     public void SetMenuText(Color value) => Set(29, value);
+    public Color MenuText() => Get(29);
 
     public void y(Color value) => Set(30, value);
     public void SetSeparatorColor(Color value) => Set(30, value);
+    public Color SeparatorColor() => Get(30);
 
     public void m(Color value) => Set(31, value);
     public void SetSuccessColor(Color value) => Set(31, value);

@@ -59,6 +59,8 @@ public abstract class ThemeBase
 {
     public abstract ThemeColors CgZ28hK();
 
+    public abstract LayoutMetrics GetMetrics();
+
     public virtual ThemeKind Mode => ThemeKind.Light;
 
     public ThemeColors Palette => CgZ28hK();
@@ -76,6 +78,8 @@ public abstract class ThemeBase
 public sealed class DefaultConfigControl : ColorThemeBase
 {
     public override ThemeColors CgZ28hK() => Palette;
+
+    public override LayoutMetrics GetMetrics() => Metrics;
 }
 
 /// <summary>
@@ -84,6 +88,8 @@ public sealed class DefaultConfigControl : ColorThemeBase
 public sealed class DefaultConfiguration : ThemedFormBase
 {
     public override ThemeColors CgZ28hK() => Reference();
+
+    public override LayoutMetrics GetMetrics() => Settings();
 
     public override ThemeKind Mode => Report();
 }

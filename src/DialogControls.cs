@@ -1,0 +1,190 @@
+using System.ComponentModel;
+using System.Drawing.Drawing2D;
+
+/// <summary>
+/// The button sets of ButtonDialog. None is what callers pass when they want no particular set:
+/// the dialog then closes with one button that answers Enter and Escape.
+/// </summary>
+public enum MessageIcon
+{
+    Ok = 0,
+    Close,
+    OkCancel,
+    AbortRetryIgnore,
+    RetryCancel,
+    YesNo,
+    YesNoCancel,
+    None = Close,
+}
+
+/// <summary>
+/// The icon of MessageDialog.
+/// </summary>
+public enum MessageKind
+{
+    None,
+    Information,
+    Warning,
+    Error,
+}
+
+/// <summary>
+/// How a DialogButton is filled: general_primary with the accent colour, K with the control colour.
+/// </summary>
+public enum ButtonStyle
+{
+    K,
+    general_primary,
+}
+
+/// <summary>
+/// The methods named K of DialogButton; the property K (its style) is declared in DialogButton,
+/// which C# allows only this way round.
+/// </summary>
+public class DialogButtonBase : Button
+{
+    private bool toggled;
+
+    public void K(string text)
+    {
+        Text = text;
+    }
+
+    /// <summary>
+    /// Sets the toggle state; a toggled button is drawn as pressed.
+    /// </summary>
+    public void K(bool value)
+    {
+        toggled = value;
+        Invalidate();
+    }
+
+    public bool ana()
+    {
+        return toggled;
+    }
+}
+
+/// <summary>
+/// A rounded, theme-coloured push button.
+/// </summary>
+public class DialogButton : DialogButtonBase
+{
+    private ButtonStyle style;
+
+    private int radius = 16;
+
+    private bool hover;
+
+    public DialogButton()
+    {
+        SetStyle(ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
+    }
+
+    [DefaultValue(ButtonStyle.K)]
+    public new ButtonStyle K
+    {
+        get { return style; }
+        set { style = value; Invalidate(); }
+    }
+
+    /// <summary>
+    /// The corner radius.
+    /// </summary>
+    [DefaultValue(16)]
+    public int s
+    {
+        get { return radius; }
+        set { radius = value; Invalidate(); }
+    }
+
+    protected override void OnMouseEnter(EventArgs e)
+    {
+        base.OnMouseEnter(e);
+        hover = true;
+        Invalidate();
+    }
+
+    protected override void OnMouseLeave(EventArgs e)
+    {
+        base.OnMouseLeave(e);
+        hover = false;
+        Invalidate();
+    }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        var palette = ThemeProvider.K().CgZ28hK();
+        Color fill = style == ButtonStyle.general_primary ? palette.s() : palette.i();
+        if (ana() || hover)
+        {
+            fill = palette.A();
+        }
+        if (!Enabled)
+        {
+            fill = palette.n();
+        }
+        e.Graphics.Clear(Parent?.BackColor ?? BackColor);
+        e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+        var bounds = new Rectangle(0, 0, Width - 1, Height - 1);
+        using (var path = RoundedPaths.K(bounds, Math.Min(radius / 2, Height / 2)))
+        using (var brush = new SolidBrush(fill))
+        using (var pen = new Pen(Focused ? palette.h() : palette.O()))
+        {
+            e.Graphics.FillPath(brush, path);
+            e.Graphics.DrawPath(pen, path);
+        }
+        TextRenderer.DrawText(e.Graphics, Text, Font, bounds, palette.k(), TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+    }
+}
+
+/// <summary>
+/// A label that can size itself to its text: SetAutoSize fits both sides on one line, AutoHeight
+/// keeps the width and wraps the text, growing the height to fit.
+/// </summary>
+public class AutoHeightLabel : Label
+{
+    private bool autoHeight;
+
+    public void SetAutoSize(bool value)
+    {
+        AutoSize = value;
+    }
+
+    [DefaultValue(false)]
+    public bool AutoHeight
+    {
+        get { return autoHeight; }
+        set
+        {
+            autoHeight = value;
+            if (value)
+            {
+                AutoSize = false;
+            }
+            FitHeight();
+        }
+    }
+
+    protected override void OnTextChanged(EventArgs e)
+    {
+        base.OnTextChanged(e);
+        FitHeight();
+    }
+
+    protected override void OnSizeChanged(EventArgs e)
+    {
+        base.OnSizeChanged(e);
+        FitHeight();
+    }
+
+    private void FitHeight()
+    {
+        if (!autoHeight)
+        {
+            return;
+        }
+        var text = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak);
+        Height = text.Height + Padding.Vertical;
+    }
+}

@@ -1,0 +1,98 @@
+/// <summary>
+/// What the mouse last did on a slider. ViewerSettingsPanel names the dragging state e and the
+/// release L.
+/// </summary>
+public enum MouseState
+{
+    Leave,
+    Enter,
+    Down,
+    Move,
+    Up,
+    Wheel,
+    e = Move,
+    L = Up,
+}
+
+/// <summary>
+/// The press feedback of CircleCheckBox.
+/// </summary>
+public enum PressState
+{
+    Normal,
+    Hover,
+    Pressed,
+}
+
+/// <summary>
+/// Whether TagFlowPanel checks many tags or one at a time.
+/// </summary>
+public enum SelectionKind
+{
+    Multiple,
+    Single,
+}
+
+/// <summary>
+/// A ValueSlider's new value and the mouse state that set it.
+/// </summary>
+public sealed class ValueChangedEventArgs : EventArgs
+{
+    private readonly int value;
+
+    private readonly MouseState state;
+
+    public ValueChangedEventArgs(int value, MouseState state)
+    {
+        this.value = value;
+        this.state = state;
+    }
+
+    public int K() => value;
+
+    public MouseState abo() => state;
+}
+
+/// <summary>
+/// A TripleSlider's three values (K left, s middle, T right) and the mouse state that set them.
+/// </summary>
+public sealed class TripleValueChangedEventArgs : EventArgs
+{
+    private readonly int left;
+
+    private readonly int middle;
+
+    private readonly int right;
+
+    private readonly MouseState state;
+
+    public TripleValueChangedEventArgs(int left, int middle, int right, MouseState state)
+    {
+        this.left = left;
+        this.middle = middle;
+        this.right = right;
+        this.state = state;
+    }
+
+    public int K() => left;
+
+    public int s() => middle;
+
+    public int T() => right;
+
+    public MouseState ako() => state;
+}
+
+public sealed partial class TripleSlider
+{
+    /// <summary>
+    /// The handles, in the order of the values array.
+    /// </summary>
+    private enum SliderThumb
+    {
+        Left = 0,
+        Middle = 1,
+        Right = 2,
+        None = -1,
+    }
+}
