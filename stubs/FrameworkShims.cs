@@ -62,11 +62,6 @@ internal static class FrameworkShims
         public static string ProcessPath => Application.ExecutablePath;
     }
 
-    extension(Control control)
-    {
-        public object Invoke(Action method) => control.Invoke((Delegate)method);
-    }
-
     extension(string text)
     {
         public string[] Split(string separator, StringSplitOptions options) => text.Split(new[] { separator }, options);
