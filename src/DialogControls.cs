@@ -98,6 +98,20 @@ public class DialogButton : DialogButtonBase
         set { radius = value; Invalidate(); }
     }
 
+    /// <summary>
+    /// The dialog's default button takes the focus, so that Enter answers with it rather than with
+    /// a button earlier in the tab order.
+    /// </summary>
+    public override void NotifyDefault(bool value)
+    {
+        base.NotifyDefault(value);
+        var form = FindForm();
+        if (value && form != null)
+        {
+            form.ActiveControl = this;
+        }
+    }
+
     protected override void OnMouseEnter(EventArgs e)
     {
         base.OnMouseEnter(e);
