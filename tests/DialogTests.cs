@@ -48,9 +48,9 @@ public class DialogTests
         Assert.Equal(DialogResult.OK, Answer(() => MessageDialog.ShowError("short", "caption"), d => small = d.Size, Keys.Escape, Keys.Enter));
         var text = string.Join(" ", Enumerable.Repeat("a long message", 40));
         Answer(() => MessageDialog.ShowInfo(text, "caption", MessageIcon.Ok), d => large = d.Size, Keys.Enter);
-        // A short message with a short caption gives a narrow box; a long one wraps at 350 wide
-        // and grows taller.
-        Assert.InRange(small.Width, 260, 349);
+        // A short message with a short caption gives the narrowest box; a long one wraps at 350
+        // wide and grows taller.
+        Assert.Equal(260, small.Width);
         Assert.Equal(350, large.Width);
         Assert.True(large.Height > small.Height + 40);
     }
