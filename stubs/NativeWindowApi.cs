@@ -5,11 +5,15 @@
 internal static class NativeWindowApi
 {
     /// <summary>
-    /// The handle of the innermost visible control of the program's forms under a screen point, or
-    /// 0 when none of them is there. The last opened form is taken as the topmost.
+    /// The handle of the innermost visible control of the program's forms under the cursor, or 0
+    /// when none of them is there. The last opened form is taken as the topmost.
     /// </summary>
     public static nint WindowFromPoint(Point point)
     {
+        // The one caller passes the point of a wheel message, which on Windows is the cursor's
+        // screen position; Mono puts the position within the window under the cursor there, so
+        // the cursor's position is read instead.
+        point = Cursor.Position;
         for (int index = Application.OpenForms.Count - 1; index >= 0; index--)
         {
             Control form = Application.OpenForms[index];

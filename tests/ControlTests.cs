@@ -164,6 +164,7 @@ public class ControlTests
             int delta = 0;
             under.MouseWheel += (s, e) => delta += e.Delta;
             var screen = under.PointToScreen(new Point(50, 50));
+            Cursor.Position = screen;
             var message = Message.Create(focused.Handle, 0x020A, (IntPtr)(120 << 16), (IntPtr)((screen.Y << 16) | screen.X));
             Assert.True(new MouseWheelMessageFilter().PreFilterMessage(ref message));
             Assert.Equal(120, delta);
