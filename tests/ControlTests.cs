@@ -139,6 +139,22 @@ public class ControlTests
     }
 
     [Fact]
+    public void MenusAndToolStripPaintInTheThemeMenuColour()
+    {
+        foreach (ToolStrip strip in new ToolStrip[] { new RendererMenuStrip(), new StyledToolStrip(), new ThemedContextMenu() })
+        {
+            strip.Items.Add("item");
+            strip.Size = new Size(120, 28);
+            using (var image = new Bitmap(120, 28))
+            {
+                strip.DrawToBitmap(image, new Rectangle(0, 0, 120, 28));
+                Assert.Equal(ThemeProvider.K().CgZ28hK().MenuBackground().ToArgb(), image.GetPixel(100, 14).ToArgb());
+            }
+            strip.Dispose();
+        }
+    }
+
+    [Fact]
     public void DropPanelPassesOnOnlyFilesWithItsExtensions()
     {
         var panel = new FileDropPanel();
