@@ -1,0 +1,28 @@
+namespace ImageGlass.Base.PhotoBox
+{
+    /// <summary>
+    /// How the canvas sizes the image: to fit inside the view, to fill it, to its width or height,
+    /// or keeping the zoom it has.
+    /// </summary>
+    public enum ZoomMode
+    {
+        ScaleToFit,
+        ScaleToFill,
+        ScaleToWidth,
+        ScaleToHeight,
+        LockZoom,
+    }
+
+    /// <summary>
+    /// The auto-zoom setting. ViewerSettingsPanel steps through it from its first value (c) to its
+    /// last (K); ImageLoader names the same values.
+    /// </summary>
+    public enum AutoZoomMode
+    {
+        OriginalSize,
+        ShrinkToClientSize,
+        ShrinkAndEnlargeToClientSize,
+        c = OriginalSize,
+        K = ShrinkAndEnlargeToClientSize,
+    }
+}
