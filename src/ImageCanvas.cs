@@ -268,7 +268,7 @@ public sealed class ImageCanvas : DXCanvas
 		while (isLoading || isProcessing)
 			Thread.Sleep(10);
 
-		renderer?.HasMoreStrokes();
+		renderer?.Release();
 		renderer.l(new EventHandler(Renderer_Changed));
 		base.Dispose(disposing);
 
@@ -296,7 +296,7 @@ public sealed class ImageCanvas : DXCanvas
 	private void Renderer_Changed(object sender, EventArgs e)
 	{
 		Invalidate();
-		ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+		ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 	}
 
 	internal void SetAlpha(int alpha)
@@ -339,7 +339,7 @@ public sealed class ImageCanvas : DXCanvas
 	public override void SetSourceImage(ImageGlass.Base.Photoing.Codecs.IgImgData data)
 	{
 		renderer?.Deactivate();
-		ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+		ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 		// Busy flags are polled every 10 ms; this is a spin wait on the calling thread, so callers
 		// must not hold the UI thread if the work needs it.
 		while (isLoading || isProcessing)
@@ -533,7 +533,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				renderer?.Deactivate();
-				ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+				ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 				isProcessing = true;
 				// Before the new result is stored, older derived bitmaps are released; the source
 				// stays so the result can be discarded.
@@ -734,7 +734,7 @@ public sealed class ImageCanvas : DXCanvas
 						m_d2dBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
 
 						renderer?.Deactivate();
-						ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
 
 					if (FilterNumber == ImageEffects.EffectType.Crop || FilterNumber == ImageEffects.EffectType.CropAndFill)
@@ -782,7 +782,7 @@ public sealed class ImageCanvas : DXCanvas
 					{
 						m_d2dBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
 						renderer?.Deactivate();
-						ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
 
 					stopwatch.Stop();
@@ -1035,7 +1035,7 @@ public sealed class ImageCanvas : DXCanvas
 		try
 		{
 			renderer?.Deactivate();
-			ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+			ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 
 			isProcessing = true;
 			ClearSelectionPoints();
@@ -1087,7 +1087,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				renderer?.Deactivate();
-				ImageLoader.GetInstance().SetFlagPair(renderer.ResetStrokes(), renderer.HasMoreStrokes());
+				ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 
 				isProcessing = true;
 

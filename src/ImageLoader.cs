@@ -71,7 +71,7 @@ internal sealed class ImageLoader
 
     public AutoZoomMode GetZoomMode() => this.settingsPanel.ToggleModeIndex;
 
-    public bool IsPhotoBoxBusy() => this.settingsPanel.K();
+    public bool IsPhotoBoxBusy() => this.settingsPanel.IsUiControlChecked();
 
     public bool IsImageLoaded() => this.settingsPanel.IsOverlayChecked();
 

@@ -202,7 +202,7 @@ public sealed class MainForm : FormBase
 		// Calls a non-public Control method by reflection on the hosted progress bar, with
 		// OptimizedDoubleBuffer | UserPaint set to true. The native bar raises Paint only under
 		// UserPaint, so ProgressBar_Paint depends on this.
-		typeof(Control).GetMethod(ResourceStrings.K(1220997247), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(progressBar.ProgressBar, new object[2]
+		typeof(Control).GetMethod(nameof(SetStyle), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(progressBar.ProgressBar, new object[2]
 		{
 			ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint,
 			true
