@@ -148,12 +148,12 @@ public sealed class DragSelectionFilter : IMessageFilter
 		// Hidden lanes are checked first and take precedence over the pane areas.
 		foreach (MenuPositioner positioner in _hostPositioners.Values)
 		{
-			Rectangle rectangle = positioner.PrimaryBounds();
+			Rectangle rectangle = positioner.PrimaryBounds;
 			if (rectangle.Contains(cursorPosition))
 			{
 				_position = DropPosition.Center;
-				_targetHost = positioner.Layout();
-				ShowOverlay(positioner.SecondaryBounds());
+				_targetHost = positioner.Layout;
+				ShowOverlay(positioner.SecondaryBounds);
 				return;
 			}
 		}
@@ -162,11 +162,11 @@ public sealed class DragSelectionFilter : IMessageFilter
 			bool isOwnStrip = false;
 			bool sameProvider = false;
 			bool hasSiblings = false;
-			if (stripPositioner.K().Target() == _card.v)
+			if (stripPositioner.K().Target == _card.v)
 			{
 				isOwnStrip = true;
 			}
-			if (stripPositioner.K().Target().GetProvider() == _card.i)
+			if (stripPositioner.K().Target.GetProvider() == _card.i)
 			{
 				sameProvider = true;
 			}
@@ -184,34 +184,34 @@ public sealed class DragSelectionFilter : IMessageFilter
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
-					if (stripPositioner.s().Target().GetScrollOffset() == _card.v.GetScrollOffset() + 1)
+					if (stripPositioner.s().Target.GetScrollOffset() == _card.v.GetScrollOffset() + 1)
 					{
 						skipBefore = true;
 					}
-					if (stripPositioner.T().Target().GetScrollOffset() == _card.v.GetScrollOffset() - 1)
+					if (stripPositioner.T().Target.GetScrollOffset() == _card.v.GetScrollOffset() - 1)
 					{
 						skipAfter = true;
 					}
 				}
 				if (!skipBefore)
 				{
-					Rectangle rectangle = stripPositioner.s().PrimaryBounds();
+					Rectangle rectangle = stripPositioner.s().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.Before;
-						_targetStrip = stripPositioner.s().Target();
-						ShowOverlay(stripPositioner.s().SecondaryBounds());
+						_targetStrip = stripPositioner.s().Target;
+						ShowOverlay(stripPositioner.s().SecondaryBounds);
 						return;
 					}
 				}
 				if (!skipAfter)
 				{
-					Rectangle rectangle = stripPositioner.T().PrimaryBounds();
+					Rectangle rectangle = stripPositioner.T().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.After;
-						_targetStrip = stripPositioner.T().Target();
-						ShowOverlay(stripPositioner.T().SecondaryBounds());
+						_targetStrip = stripPositioner.T().Target;
+						ShowOverlay(stripPositioner.T().SecondaryBounds);
 						return;
 					}
 				}
@@ -219,12 +219,12 @@ public sealed class DragSelectionFilter : IMessageFilter
 			// A card cannot be dropped onto the center of its own strip.
 			if (!isOwnStrip)
 			{
-				Rectangle rectangle = stripPositioner.K().PrimaryBounds();
+				Rectangle rectangle = stripPositioner.K().PrimaryBounds;
 				if (rectangle.Contains(cursorPosition))
 				{
 					_position = DropPosition.Center;
-					_targetStrip = stripPositioner.K().Target();
-					ShowOverlay(stripPositioner.K().SecondaryBounds());
+					_targetStrip = stripPositioner.K().Target;
+					ShowOverlay(stripPositioner.K().SecondaryBounds);
 					return;
 				}
 			}
