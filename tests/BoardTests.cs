@@ -1,0 +1,183 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+
+// The board: cards join, leave and get selected with the events MainForm hears; a tab dragged
+// with the real mouse docks in the zone or beside the strip under it; a saved layout comes back.
+public class BoardTests
+{
+    private static (Form, BoardControl) ShowBoard()
+    {
+        var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(1000, 700) };
+        var board = new BoardControl { Dock = DockStyle.Fill };
+        form.Controls.Add(board);
+        form.Show();
+        Pump();
+        return (form, board);
+    }
+
+    private static Card NewCard(string name, DockZone zone) => new Card { Name = name, s = name, l = zone };
+
+    private static void Pump(int ms = 150)
+    {
+        var watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < ms)
+            Application.DoEvents();
+    }
+
+    private static void Mouse(params string[] args)
+    {
+        using (var p = Process.Start(new ProcessStartInfo("xdotool", string.Join(" ", args)) { UseShellExecute = false }))
+            p.WaitForExit();
+        Pump();
+    }
+
+    private static Point TabPoint(Card card) => card.v.PointToScreen(new Point(12, 12));
+
+    private static void DragTab(Card card, Point to)
+    {
+        Point from = TabPoint(card);
+        Mouse("mousemove", from.X + "", from.Y + "");
+        Mouse("mousedown", "1");
+        Mouse("mousemove", from.X + 15 + "", from.Y + 15 + "");
+        Mouse("mousemove", to.X + "", to.Y + "");
+        Mouse("mousemove", to.X + 1 + "", to.Y + 1 + "");
+        Mouse("mouseup", "1");
+    }
+
+    private static string[] Strips(BoardControl board, DockZone zone) =>
+        board.Lanes[zone].GetPanes().OrderBy(s => s.GetScrollOffset())
+            .Select(s => string.Join(",", s.GetTabsInOrder().Select(c => c.MemberName)) + ":" + s.GetSelectedTab().MemberName).ToArray();
+
+    [Fact]
+    public void CardsAddedPlacedRemovedAndSelectedRaiseEventsAndLandInTheirHosts()
+    {
+        var (form, board) = ShowBoard();
+        var events = new List<string>();
+        board.AddCardAdded((o, e) => events.Add("+" + e.K().Name));
+        board.AddCardRemoved((o, e) => events.Add("-" + e.K().Name));
+        board.AddSelectionChanged((o, e) => events.Add("*" + e.K().Name));
+
+        Card doc = NewCard("doc", DockZone.Center), panel = NewCard("panel", DockZone.W), side = NewCard("side", DockZone.Left);
+        board.AddCard(doc);
+        board.AddCard(panel);
+        Assert.Equal(new[] { "+doc", "*doc", "+panel", "*panel" }, events);
+        Assert.Same(board.Lanes[DockZone.Center], doc.Host);
+        Assert.Same(doc, board.FocusedCard);
+        Assert.Equal(new[] { doc }, board.GetCards());
+        Assert.True(board.Lanes[DockZone.Right].Visible);
+        Assert.Same(board, panel.W);
+
+        // Placed into the panel's strip the card takes the strip's zone, not its own default.
+        events.Clear();
+        board.PlaceCard(side, panel.v);
+        Assert.Equal(new[] { "+side", "*side" }, events);
+        Assert.Same(panel.v, side.v);
+        Assert.Equal(DockZone.Right, side.TemplateType);
+        Assert.Same(side, board.SelectedCard);
+
+        // Beside the strip: Before and After give a new strip on that side of it.
+        Card before = NewCard("before", DockZone.Left), after = NewCard("after", DockZone.Left);
+        board.PlaceCard(after, panel.v, DropPosition.After);
+        board.PlaceCard(before, panel.v, DropPosition.Before);
+        Assert.Equal(new[] { "before:before", "panel,side:side", "after:after" }, Strips(board, DockZone.Right));
+
+        // A card with the CustomID of one on the board replaces it at its tab place.
+        panel.CustomID = "p";
+        var again = new Card { Name = "again", CustomID = "p", l = DockZone.Right };
+        events.Clear();
+        board.PlaceCard(again, side.v);
+        Assert.Equal(new[] { "-panel", "+again", "*again" }, events);
+        Assert.Equal(new[] { "again", "side" }, side.v.GetTabsInOrder().Select(c => c.Name));
+        Assert.Null(panel.W);
+
+        // Removing the selected card hands the selection to its tab neighbour; the last card of
+        // a side zone hides the zone.
+        events.Clear();
+        board.RemoveCard(again);
+        Assert.Equal(new[] { "*side", "-again" }, events);
+        Assert.Null(again.Host);
+        Assert.Equal(DockZone.None, again.TemplateType);
+        foreach (var card in new[] { side, before, after })
+            board.RemoveCard(card);
+        Assert.False(board.Lanes[DockZone.Right].Visible);
+        Assert.Empty(board.Panes);
+        board.RemoveCard(doc);
+        Assert.Null(board.FocusedCard);
+        Assert.True(board.Lanes[DockZone.Center].Visible);
+        form.Dispose();
+    }
+
+    [Fact]
+    public void DraggingATabDocksTheCardInTheZoneOrBesideTheStripUnderTheMouse()
+    {
+        var (form, board) = ShowBoard();
+        Application.AddMessageFilter(board.CardArranger);
+        try
+        {
+            Card doc = NewCard("doc", DockZone.Center), one = NewCard("one", DockZone.Right), two = NewCard("two", DockZone.Right);
+            foreach (var card in new[] { doc, one, two })
+                board.AddCard(card);
+            Pump();
+
+            // A click on a tab selects its card.
+            Point tab = TabPoint(one);
+            Mouse("mousemove", tab.X + "", tab.Y + "");
+            Mouse("click", "1");
+            Assert.Same(one, board.SelectedCard);
+
+            // Onto the hidden left zone's band at the board's left edge.
+            DragTab(one, board.PointToScreen(new Point(100, 300)));
+            Assert.Same(board.Lanes[DockZone.Left], one.i);
+            Assert.True(board.Lanes[DockZone.Left].Visible);
+
+            // Onto the trailing quarter of that strip: a new strip after it.
+            Pump();
+            Point end = one.v.PointToScreen(new Point(one.v.Width / 2, one.v.Height - 10));
+            DragTab(two, end);
+            Assert.Equal(new[] { "one:one", "two:two" }, Strips(board, DockZone.Left));
+            Assert.False(board.Lanes[DockZone.Right].Visible);
+
+            // Onto the whole of the first strip: the card joins it.
+            Pump();
+            DragTab(two, one.v.PointToScreen(new Point(one.v.Width / 2, one.v.Height / 2)));
+            Assert.Equal(new[] { "one,two:two" }, Strips(board, DockZone.Left));
+            Assert.Same(two, board.SelectedCard);
+        }
+        finally
+        {
+            Application.RemoveMessageFilter(board.CardArranger);
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void BuildLayoutThenApplyLayoutRestoresTheArrangement()
+    {
+        var (form, board) = ShowBoard();
+        Card a = NewCard("a", DockZone.Center), b = NewCard("b", DockZone.Center), l1 = NewCard("l1", DockZone.Left),
+            l2 = NewCard("l2", DockZone.Left), l3 = NewCard("l3", DockZone.Left), bt = NewCard("bt", DockZone.Bottom);
+        foreach (var card in new[] { a, b, l1, bt })
+            board.AddCard(card);
+        board.PlaceCard(l2, l1.v);
+        board.PlaceCard(l3, l1.v, DropPosition.After);
+        a.Select();
+        l1.Select();
+        board.Lanes[DockZone.Left].Width = 260;
+        board.Lanes[DockZone.Bottom].Height = 180;
+        var zones = new[] { DockZone.Center, DockZone.Left, DockZone.Right, DockZone.Bottom };
+        var saved = zones.Select(z => Strips(board, z)).ToArray();
+
+        ItemHolder layout = board.BuildLayout();
+        var (form2, board2) = ShowBoard();
+        board2.ApplyLayout(layout, name => NewCard(name, DockZone.Center));
+        Pump();
+
+        Assert.Equal(saved, zones.Select(z => Strips(board2, z)).ToArray());
+        Assert.Equal(new[] { "a,b:a" }, saved[0]);
+        Assert.Equal(260, board2.Lanes[DockZone.Left].Width);
+        Assert.Equal(180, board2.Lanes[DockZone.Bottom].Height);
+        form.Dispose();
+        form2.Dispose();
+    }
+}
