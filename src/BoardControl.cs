@@ -491,7 +491,7 @@ public class BoardControl : UserControl
         Dictionary<TabStrip, CardGroup> pSpanItems = [];
 
         // 按序号添加卡片
-        foreach (Card target in m_LineCollection.OrderBy(v => v.MemberIndex))
+        foreach (Card target in m_LineCollection.OrderBy(v => v.TemplateFile.GetScrollOffset()).ThenBy(v => v.MemberIndex))
         {
             // 遍历容器
             foreach (PrintLayout item in treesCollection.GetItems())
@@ -503,7 +503,7 @@ public class BoardControl : UserControl
                 // 查找分组
                 CardGroup spanItem = null;
                 // Groups are keyed by the TabStrip instance, so all cards in one strip land in a
-                // single group. Cards go in MemberIndex order; for example, strip cards with
+                // single group. Cards go in strip order, then MemberIndex order; for example, strip cards with
                 // indexes 2 and 0 give names in the order 0, 2.
                 if (pSpanItems.ContainsKey(target.TemplateFile))
                 {

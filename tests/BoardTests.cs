@@ -160,7 +160,7 @@ public class BoardTests
         foreach (var card in new[] { a, b, l1, bt })
             board.AddCard(card);
         board.PlaceCard(l2, l1.v);
-        board.PlaceCard(l3, l1.v, DropPosition.After);
+        board.PlaceCard(l3, l1.v, DropPosition.Before);
         a.Select();
         l1.Select();
         board.Lanes[DockZone.Left].Width = 260;
