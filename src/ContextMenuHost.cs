@@ -251,7 +251,7 @@ sealed class ContextMenuHost
             fourthItem.Click += OnMenuItemClick;
 
             actionItems.Add(firstItem);
-            actionItems.Add(firstItem);
+            actionItems.Add(secondItem);
             actionItems.Add(thirdItem);
             actionItems.Add(fourthItem);
 
