@@ -181,3 +181,24 @@ public class BoardTests
         form2.Dispose();
     }
 }
+
+// A scrollable card: its bars apply when the content outgrows it and scrolling moves the view.
+public class ScrollableViewTests
+{
+    [Fact]
+    public void BarsApplyOnlyWhenContentOutgrowsTheViewAndScrollingMovesIt()
+    {
+        var view = new ScrollableView { Size = new Size(200, 100) };
+        var seen = new List<Rectangle>();
+        view.AddViewportChanged((o, e) => seen.Add(view.VisibleArea));
+        view.ContentSize = new Size(150, 80);
+        Assert.Equal(new Rectangle(0, 0, 200, 100), view.VisibleArea);
+
+        view.ContentSize = new Size(150, 400);
+        int bar = ThemeProvider.K().GetMetrics().ScrollbarWidth();
+        Assert.Equal(new Rectangle(0, 0, 200 - bar, 100), view.VisibleArea);
+        var vertical = view.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Vertical);
+        vertical.s = 50;
+        Assert.Equal(new Rectangle(0, 50, 200 - bar, 100), seen.Last());
+    }
+}
