@@ -190,9 +190,9 @@ public sealed partial class NavItem
     /// </summary>
     public NavItem()
     {
-        // The back colour is read from the theme that is current when the item is built. Later
+        // The text colour is read from the theme that is current when the item is built. Later
         // theme changes do not update existing items.
-        color = ThemeProvider.GetCurrent().GetColors().GetBackColor();
+        color = ThemeProvider.GetCurrent().GetColors().GetListItemTextColor();
         // SetChildren hooks the list's add and remove events, so the constructor must run it
         // before any child is added.
         SetChildren(new ItemList<NavItem>());
@@ -723,12 +723,12 @@ public sealed partial class NavItem
         // Changing a title can change an item's place among its siblings, so the list that holds
         // this item is sorted again. Nothing is sorted unless the item is hosted and the host has
         // a comparer. Root items have no parent, so the host's Nodes are sorted instead.
-        if (GetHost() != null && GetHost().Comparer != null)
+        if (GetHost() != null && GetHost().NodeComparer != null)
         {
             if (GetParent() != null)
-                GetParent().GetChildren().Sort(GetHost().Comparer);
+                GetParent().GetChildren().Sort(GetHost().NodeComparer);
             else
-                GetHost().Nodes.Sort(GetHost().Comparer);
+                GetHost().Nodes.Sort(GetHost().NodeComparer);
         }
 
         // The event is raised after the sort, so handlers see the new order.
@@ -750,8 +750,8 @@ public sealed partial class NavItem
 
         // The whole child list is sorted again each time items are added, so the order always
         // follows the host comparer, whatever index they were added at.
-        if (GetHost() != null && GetHost().Comparer != null)
-            GetChildren().Sort(GetHost().Comparer);
+        if (GetHost() != null && GetHost().NodeComparer != null)
+            GetChildren().Sort(GetHost().NodeComparer);
 
         // Trigger event
         ChildrenAdded?.Invoke(this, e);

@@ -380,9 +380,8 @@ public sealed class NodeTreeView : CustomPaintControl
     {
         foreach (var node in e.GetItems())
         {
-            node.SetHost(this);
-            node.SetEnabled(true);
-            AddSubTreeNode(node);
+            SelectedNodes.Remove(node);
+            RemoveSubTreeNode(node);
         }
 
         if (OrderNodes)
@@ -515,6 +514,14 @@ public sealed class NodeTreeView : CustomPaintControl
             return;
         }
 
+        if (e.Button == MouseButtons.Left || (e.Button == MouseButtons.Right && allowContextMenu))
+        {
+            foreach (var node in Nodes)
+            {
+                ClickNodes(node, MouseLocation, e.Button);
+            }
+        }
+
         base.OnMouseDown(e);
     }
 
@@ -530,21 +537,13 @@ public sealed class NodeTreeView : CustomPaintControl
 
                 // Only a release at the exact press point narrows the selection to the pressed
                 // node. Any movement has already turned the press into a drag.
-                if (MouseLocation == p)
+                if (MouseLocation == p && SelectedNodes.Count > 1)
                 {
                     SelectNode(_pressedNode);
                 }
             }
 
             _mousePressed = false;
-        }
-
-        if (e.Button == MouseButtons.Left || (e.Button == MouseButtons.Right && allowContextMenu))
-        {
-            foreach (var node in Nodes)
-            {
-                ClickNodes(node, MouseLocation, e.Button);
-            }
         }
 
         // Show the ContextMenuStrip on right click
@@ -890,6 +889,7 @@ public sealed class NodeTreeView : CustomPaintControl
         index = index + 1;
 
         node.SetPreviousItem(previous);
+        node.SetNextItem(null);
         if (previous != null)
         {
             previous.SetNextItem(node);

@@ -25,11 +25,10 @@ internal static class TagPainter
         int x = bounds.X;
         foreach (var label in item.GetLabels())
         {
-            // This ends the whole row rather than skipping the label, so no tag after the first
-            // hidden or empty label is drawn.
+            // A hidden or empty label is skipped; the labels after it are still drawn.
             if (!label.IsVisible() || string.IsNullOrEmpty(label.GetText()))
             {
-                return;
+                continue;
             }
 
             // A label with no color set of the same name gets the fixed fallback colors.
