@@ -165,7 +165,7 @@ public abstract class ControlCore : Control
         Invalidate();
     }
 
-    private static void SetBar(ScrollBar bar, bool visible, Rectangle bounds, int content, int view, int value)
+    private static void SetBar(System.Windows.Forms.ScrollBar bar, bool visible, Rectangle bounds, int content, int view, int value)
     {
         if (visible)
         {
