@@ -22,7 +22,7 @@ public class CanvasTests
     public void EachZoomModeFitsTheImageAndCentresIt()
     {
         using var canvas = Canvas();
-        Assert.Equal(ImageSource.Direct2D, canvas.Source);
+        Assert.Equal(ImageGlass.Viewer.ImageSource.Direct2D, canvas.Source);
 
         canvas.ZoomMode = ZoomMode.ScaleToFit;
         Assert.Equal(0.5f, canvas.ZoomFactor);
@@ -47,7 +47,7 @@ public class CanvasTests
         Assert.Equal(2f, canvas.ZoomFactor);
 
         canvas.SetSourceImage(null);
-        Assert.Equal(ImageSource.Unknown, canvas.Source);
+        Assert.Equal(ImageGlass.Viewer.ImageSource.Unknown, canvas.Source);
     }
 
     [Fact]
