@@ -52,9 +52,9 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.DragDrop += this.TreeView_DragDrop;
         this.treeView.DragEnter += this.TreeView_DragEnter;
         this.treeView.DragOver += this.TreeView_DragOver;
-        this.treeView.T(this.TreeView_NodeExpanded);
-        this.treeView.n(this.TreeView_SelectionReset);
-        this.treeView.K(this.TreeView_SelectionChanged);
+        this.treeView.ChildrenRemoved += this.TreeView_NodeExpanded;
+        this.treeView.Collapsed += this.TreeView_SelectionReset;
+        this.treeView.SelectionChanged += this.TreeView_SelectionChanged;
         this.treeView.allowContextMenu = false;
     }
 
@@ -201,9 +201,9 @@ public sealed class FolderBrowserForm : BaseForm
                         bool flag2 = (child.GetData() as ImageEntry).Title == path;
                         if (flag2)
                         {
-                            this.treeView.l(node);
-                            this.treeView.l(child);
-                            this.treeView.Y();
+                            this.treeView.SelectNode(node);
+                            this.treeView.SelectNode(child);
+                            this.treeView.ScrollToSelection();
                             // This break only leaves the inner child loop; the scan over the
                             // remaining top-level nodes goes on.
                             break;
@@ -215,8 +215,8 @@ public sealed class FolderBrowserForm : BaseForm
                     bool flag3 = entry.Title == path;
                     if (flag3)
                     {
-                        this.treeView.l(node);
-                        this.treeView.Y();
+                        this.treeView.SelectNode(node);
+                        this.treeView.ScrollToSelection();
                         break;
                     }
                 }
@@ -244,9 +244,9 @@ public sealed class FolderBrowserForm : BaseForm
             GC.Collect();
             // aap/aaq bracket the reload as a pair; an exception thrown between them would skip
             // aaq.
-            this.treeView.aap();
+            this.treeView.BeginUpdate();
             this.LoadFolder(folder);
-            this.treeView.aaq();
+            this.treeView.EndUpdate();
             this.treeView.Select();
         }
     }
@@ -288,9 +288,9 @@ public sealed class FolderBrowserForm : BaseForm
             this.treeView.SelectedNodes.Clear();
             this.treeView.Nodes.Clear();
             GC.Collect();
-            this.treeView.aap();
+            this.treeView.BeginUpdate();
             this.LoadFolder(this.currentFolder);
-            this.treeView.aaq();
+            this.treeView.EndUpdate();
             this.treeView.Select();
             bool flag5 = dictionary.Count > 0;
             if (flag5)
@@ -303,7 +303,7 @@ public sealed class FolderBrowserForm : BaseForm
                         // Finds the node again by path in the new tree. A path that no longer
                         // exists is treated as a lost selection, and the loader is called with
                         // null.
-                        NavItem restored = this.treeView.K(keyValuePair.Key);
+                        NavItem restored = this.treeView.FindByPath(keyValuePair.Key);
                         bool flag6 = restored != null;
                         if (flag6)
                         {
@@ -314,7 +314,7 @@ public sealed class FolderBrowserForm : BaseForm
                                 // that folder's children before the node is selected.
                                 restored.SetExpanded(true);
                             }
-                            this.treeView.l(restored);
+                            this.treeView.SelectNode(restored);
                         }
                         else
                         {
@@ -322,7 +322,7 @@ public sealed class FolderBrowserForm : BaseForm
                         }
                     }
                 }
-                this.treeView.Y();
+                this.treeView.ScrollToSelection();
             }
         }
     }
@@ -433,11 +433,11 @@ public sealed class FolderBrowserForm : BaseForm
         bool flag = (node.GetData() as ImageEntry).Source == ImageSource.Folder;
         if (flag)
         {
-            this.treeView.aap();
+            this.treeView.BeginUpdate();
             this.LoadChildFolders(node.GetChildren());
-            this.treeView.aaq();
+            this.treeView.EndUpdate();
         }
-        this.treeView.l(node);
+        this.treeView.SelectNode(node);
     }
 
     private void TreeView_SelectionReset(object sender, EventArgs e)
@@ -708,7 +708,7 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     public void ShowPath(string path)
     {
-        this.treeView.aap();
+        this.treeView.BeginUpdate();
 
         NavItem found = null;
         bool flag = Directory.Exists(path);
@@ -734,7 +734,7 @@ public sealed class FolderBrowserForm : BaseForm
                 if (flag4)
                 {
                     flag3 = true;
-                    this.treeView.l(node2);
+                    this.treeView.SelectNode(node2);
                     break;
                 }
             }
@@ -769,10 +769,10 @@ public sealed class FolderBrowserForm : BaseForm
         bool flag8 = found != null;
         if (flag8)
         {
-            this.treeView.l(found);
-            this.treeView.Y();
+            this.treeView.SelectNode(found);
+            this.treeView.ScrollToSelection();
         }
-        this.treeView.aaq();
+        this.treeView.EndUpdate();
     }
 
     /// <summary>
@@ -890,13 +890,13 @@ public sealed class FolderBrowserForm : BaseForm
         this.imageList = new ImageList(this.components);
         base.SuspendLayout();
         this.treeView.AllowDrop = true;
-        this.treeView.s = null;
+        this.treeView.NodeComparer = null;
         this.treeView.Dock = DockStyle.Fill;
         this.treeView.Location = new Point(0, 25);
         ((ControlCore)this.treeView).l = 20;
         this.treeView.Name = ResourceStrings.K(1220996183);
         this.treeView.ShowIcons = true;
-        this.treeView.k = true;
+        this.treeView.MultiSelect = true;
         this.treeView.Size = new Size(260, 563);
         this.treeView.TabIndex = 2;
         this.treeView.Text = ResourceStrings.K(1220996258);

@@ -323,7 +323,7 @@ public sealed class ImageViewerPage : HolderBase
     /// </summary>
     internal void RenderImageInBackground(string filePath, bool keepRendering)
     {
-        if (xDXControl1.Source == ImageSource.Unknown)
+        if (xDXControl1.Source == ImageGlass.Viewer.ImageSource.Unknown)
             return;
 
         // Does nothing when the setting is off or when a transform is still running after the wait
@@ -505,7 +505,7 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ExecuteCommand(string command)
     {
-        if (xDXControl1.Source == ImageSource.Unknown)
+        if (xDXControl1.Source == ImageGlass.Viewer.ImageSource.Unknown)
             return;
 
         if (command == ResourceStrings.K(1220993755))

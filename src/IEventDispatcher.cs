@@ -1,0 +1,5 @@
+public class IEventDispatcher : BaseForm
+{
+    public void K() { }
+    public void K(ItemList<NavItem> items) { }
+}
