@@ -108,7 +108,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		selectedCellStyle = CreateCellStyle(true, false, false);
 		selectedAlternatingCellStyle = CreateCellStyle(true, true, false);
 		headerCellStyle = CreateCellStyle(true, true, true);
-		doubleBufferProperty = typeof(DataGridView).GetProperty($"dg{DateAndTime.TimeOfDay.Hour}{DateAndTime.TimeOfDay.Minute}{DateAndTime.TimeOfDay.Second}", BindingFlags.Instance | BindingFlags.NonPublic);
+		doubleBufferProperty = typeof(DataGridView).GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic);
 		hatchBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent50, Color.Transparent, Color.LightGray);
 	}
 

@@ -56,17 +56,17 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
         if (previous != null)
         {
             DataGridView.InvalidateCell(base.ColumnIndex, previous.Value);
-            DataGridView.InvalidateCell(base.ColumnIndex, base.RowIndex);
+            DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
         }
 
-        DataGridView.InvalidateCell(base.ColumnIndex, base.RowIndex);
+        DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
     }
 
     protected override void OnMouseLeave(int rowIndex)
     {
         base.OnMouseLeave(rowIndex);
         hoveredRowIndex = null;
-        DataGridView.InvalidateCell(base.ColumnIndex, base.RowIndex);
+        DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
     }
 
     /// <summary>

@@ -1,0 +1,29 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+public sealed partial class GridEventBridge : UserControl, ISupportInitialize
+{
+	/// <summary>
+	/// Theme-change handler registered by the constructor: applies the new theme's colours as the
+	/// constructor does, with cell styles built anew from the current palette. The provider keeps
+	/// every grid it was given, disposed ones too, so those are passed over.
+	/// </summary>
+	private void abq()
+	{
+		if (IsDisposed)
+			return;
+		verticalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
+		horizontalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
+		this.ControlBackColor = ThemeProvider.K().CgZ28hK().G();
+		dataGrid.BackgroundColor = ThemeProvider.K().CgZ28hK().i();
+		dataGrid.BackColor = dataGrid.BackgroundColor;
+		dataGrid.GridColor = ThemeProvider.K().CgZ28hK().Z();
+		if (dataGrid.Focused)
+			ApplySelectedStyles(this, EventArgs.Empty);
+		else
+			ApplyNormalStyles(this, EventArgs.Empty);
+		dataGrid.ColumnHeadersDefaultCellStyle = CreateCellStyle(true, true, true);
+		dataGrid.RowHeadersDefaultCellStyle = dataGrid.ColumnHeadersDefaultCellStyle;
+		LayoutScrollBars();
+	}
+}
