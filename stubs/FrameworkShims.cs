@@ -81,3 +81,17 @@ internal static class FrameworkShims
         public string MessageReplacementToken { set { } }
     }
 }
+
+/// <summary>
+/// The .NET Framework grid reads a default cell style's unset font as the grid's own font; Mono's
+/// grid keeps it unset, and header cells then paint with no font. In the global namespace, so the
+/// files' DataGridView is this one.
+/// </summary>
+public class DataGridView : System.Windows.Forms.DataGridView
+{
+    protected override void OnDefaultCellStyleChanged(EventArgs e)
+    {
+        DefaultCellStyle.Font ??= Font;
+        base.OnDefaultCellStyleChanged(e);
+    }
+}
