@@ -23,6 +23,7 @@ public sealed class ThemeColors
 
     public void s(Color value) => Set(2, value);
     public void SetAccentBackground(Color value) => Set(2, value);
+    public Color AccentBackground() => Get(2);
     // Read as the custom scroll bars' thickness (GridEventBridge, ScrollableView), not as slot 2.
     public int s() => System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
 
@@ -119,12 +120,15 @@ public sealed class ThemeColors
 
     public void w(Color value) => Set(28, value);
     public void SetMenuBackground(Color value) => Set(28, value);
+    public Color MenuBackground() => Get(28);
 
     public void D(Color value) => Set(29, value);
     public void SetMenuText(Color value) => Set(29, value);
+    public Color MenuText() => Get(29);
 
     public void y(Color value) => Set(30, value);
     public void SetSeparatorColor(Color value) => Set(30, value);
+    public Color SeparatorColor() => Get(30);
 
     public void m(Color value) => Set(31, value);
     public void SetSuccessColor(Color value) => Set(31, value);
