@@ -1,19 +1,26 @@
 /// <summary>
-/// The display scale that Program.Main reads once at start from DpiHelper. The canvas scales its
-/// stroke widths by K(). Until the start sets it, the scale is 1. The files read nothing back of
-/// the vertical scale or the screen size that the start also passes.
+/// The display scale that Program.Main records once at start from DpiHelper. FreehandTool and
+/// ImageCanvas read the horizontal (K) and vertical (s) factors; until the start sets them they are 1.
 /// </summary>
 internal static class DpiScaler
 {
     private static float scaleX = 1f;
 
+    private static float scaleY = 1f;
+
     public static void K(float dpiScaleX, float dpiScaleY, Size screenSize)
     {
         scaleX = dpiScaleX;
+        scaleY = dpiScaleY;
     }
 
     public static float K()
     {
         return scaleX;
+    }
+
+    public static float s()
+    {
+        return scaleY;
     }
 }
