@@ -129,7 +129,7 @@ public class DialogButton : DialogButtonBase
     protected override void OnPaint(PaintEventArgs e)
     {
         var palette = ThemeProvider.K().CgZ28hK();
-        Color fill = style == ButtonStyle.general_primary ? palette.AccentBackground() : palette.i();
+        Color fill = style == ButtonStyle.general_primary ? palette.s() : palette.i();
         if (ana() || hover)
         {
             fill = palette.A();

@@ -124,7 +124,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
 	private int GetScrollBarThickness()
 	{
-		return ThemeProvider.K().CgZ28hK().s();
+		return ThemeProvider.K().GetMetrics().ScrollbarWidth();
 	}
 
 	private void ApplySelectionForeColor(object sender, DataGridViewCellFormattingEventArgs e)

@@ -23,9 +23,7 @@ public sealed class ThemeColors
 
     public void s(Color value) => Set(2, value);
     public void SetAccentBackground(Color value) => Set(2, value);
-    public Color AccentBackground() => Get(2);
-    // Read as the custom scroll bars' thickness (GridEventBridge, ScrollableView), not as slot 2.
-    public int s() => System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
+    public Color s() => Get(2);
 
     public void l(Color value) => Set(3, value);
     public void SetDarkAccentBackground(Color value) => Set(3, value);
