@@ -1,0 +1,163 @@
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using static StartupTests;
+
+// The three panels as the program joins them: the folder browser, the viewer settings panel and
+// the event panel, run from Program.Main on a folder the test makes.
+public class PanelJobTests : IDisposable
+{
+    private readonly string root = Path.Combine(Path.GetTempPath(), "panels" + Guid.NewGuid().ToString("N"));
+
+    public PanelJobTests()
+    {
+        Directory.CreateDirectory(Path.Combine(root, "b", "deep", "deeper"));
+        Directory.CreateDirectory(Path.Combine(root, "a"));
+        using (var bitmap = new Bitmap(40, 30)) bitmap.Save(Path.Combine(root, "b", "pic.png"), ImageFormat.Png);
+    }
+
+    public void Dispose() => Directory.Delete(root, true);
+
+    private static NodeTreeView Tree(MainForm main) => Field<NodeTreeView>(Field<FolderBrowserForm>(main, "folderBrowser"), "treeView");
+
+    private static string[] Titles(ItemList<NavItem> nodes) => nodes.Select(n => n.GetTitle()).ToArray();
+
+    // J30: File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
+    // it expanded with its subfolders sorted by name. Files are not listed: the file-type list is a
+    // hidden string (FolderBrowserForm.cs:571), so pic.png never joins the tree.
+    [Fact]
+    public void OpenFolderShowsTheFolderTreeWithoutItsFiles()
+    {
+        RunProgram(new string[0], main =>
+        {
+            ImageLoader.GetInstance().SetToolTip(root);
+            var top = Assert.Single(Tree(main).Nodes);
+            Assert.Equal(Path.GetFileName(root), top.GetTitle());
+            Assert.True(top.GetExpanded());
+            Assert.Equal(new[] { "a", "b" }, Titles(top.GetChildren()));
+            Assert.Equal(new[] { "deep" }, Titles(top.GetChildren()[1].GetChildren()));
+        });
+    }
+
+    // J31: a folder's grandchildren load when it is expanded; F2 rebuilds the tree and keeps the
+    // selected root expanded and selected; a folder dropped on the tree joins it as a root; a file
+    // node (as the tree would list it) opens its image in the viewer when selected.
+    [Fact]
+    public void FolderBrowserLoadsLazilyRebuildsAndTakesDrops()
+    {
+        RunProgram(new string[0], main =>
+        {
+            var tree = Tree(main);
+            ImageLoader.GetInstance().SetToolTip(root);
+            var b = tree.Nodes[0].GetChildren()[1];
+            var deep = b.GetChildren()[0];
+            Assert.Empty(deep.GetChildren());
+            b.SetExpanded(true);
+            Assert.Equal(new[] { "deeper" }, Titles(deep.GetChildren()));
+            Assert.Same(b, tree.SelectedNodes.Last());
+
+            tree.SelectNode(tree.Nodes[0]);
+            Field<ToolStripMenuItem>(main, "clearMenuItem").PerformClick();
+            var rebuilt = Assert.Single(tree.SelectedNodes);
+            Assert.NotSame(b.GetParent(), rebuilt);
+            Assert.Same(tree.Nodes[0], rebuilt);
+            Assert.True(rebuilt.GetExpanded());
+
+            var other = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(root), Path.GetFileName(root) + "x")).FullName;
+            try
+            {
+                var drop = new DataObject(DataFormats.FileDrop, new[] { other });
+                typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Equal(2, tree.Nodes.Count);
+                Assert.Equal(Path.GetFileName(other), tree.SelectedNodes.Last().GetTitle());
+            }
+            finally { Directory.Delete(other); }
+
+            var file = new NavItem("pic");
+            file.SetData(new ImageEntry { Source = ImageSource.File, Title = Path.Combine(root, "b", "pic.png") });
+            tree.Nodes[0].GetChildren().W(file);
+            tree.SelectNode(file);
+            Assert.Equal(file.GetData() is ImageEntry e ? e.Title : null, ImageLoader.GetInstance().GetImageTitle());
+        });
+    }
+
+    // The sort modes the zoom-preset label steps through order the tree: mode 1 is by name, reversed.
+    [Fact]
+    public void SortModeOrdersTheTree()
+    {
+        RunProgram(new string[0], main =>
+        {
+            Field<ViewerSettingsPanel>(main, "viewerSettings").PanelLayoutMode = (PhotoBoxSettings)1;
+            ImageLoader.GetInstance().SetToolTip(root);
+            Assert.Equal(new[] { "b", "a" }, Titles(Tree(main).Nodes[0].GetChildren()));
+        });
+    }
+
+    // J32: the settings panel's controls reach the viewer through ImageLoader: zoom slider, pen
+    // width and colour, selection and its colour; the image details fill in after a load.
+    [Fact]
+    public void SettingsPanelControlsReachTheViewer()
+    {
+        RunProgram(new string[0], main =>
+        {
+            var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
+            Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
+            var page = (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
+            var canvas = Field<ImageCanvas>(page, "xDXControl1");
+            Assert.NotEqual(ResourceStrings.K(1220986974), Field<AutoHeightLabel>(panel, "formatLabel").Text);
+
+            var zoom = canvas.ZoomFactor;
+            Field<ValueSlider>(panel, "opacitySlider").Value = 0;
+            Assert.True(canvas.ZoomFactor < zoom);
+
+            Field<ValueSlider>(panel, "transparencyOpacitySlider").Value = 30;
+            Field<pH>(panel, "redGridRadio").Checked = true;
+            Assert.Equal(30f, canvas.GetBorderWidth());
+            Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
+
+            Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
+            Field<pH>(panel, "blueBackRadio").Checked = true;
+            Assert.True(canvas.EnableSelection);
+            Assert.Equal(Color.Blue, ImageLoader.GetInstance().BackColor);
+        });
+    }
+
+    // The tone sliders' thumbs become the highlights-and-shadows parameters that ImageEffects reads.
+    [Fact]
+    public void ToneSliderValuesBecomeEffectParameters()
+    {
+        RunProgram(new string[0], main =>
+        {
+            var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
+            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
+            var slider = Field<TripleSlider>(panel, "scaleSlider");
+            slider.LeftValue = -50;
+            slider.MiddleValue = 100;
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetMaxZoom());
+            Assert.Equal(0f, ImageLoader.GetInstance().GetMinZoom());
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetZoomStep());
+        });
+    }
+
+    // J33: selecting a folder in the tree lists its items in the event panel, which follows the theme.
+    [Fact]
+    public void EventPanelListsTheSelectedFolderAndFollowsTheTheme()
+    {
+        RunProgram(new string[0], main =>
+        {
+            ImageLoader.GetInstance().SetToolTip(root);
+            var tree = Tree(main);
+            tree.SelectNode(tree.Nodes[0]);
+            var events = Field<IEventDispatcher>(main, "eventDispatcher");
+            var grid = Field<GridEventBridge>(events, "grid");
+            Assert.Equal(2, grid.GetRows().Count);
+            Assert.Equal("a", grid.GetRows()[0].Cells[0].Value);
+
+            var before = events.BackColor;
+            Field<ToolStripMenuItem>(main, "themeMenuItem").PerformClick();
+            Assert.NotEqual(before, events.BackColor);
+            Assert.Equal(ThemeProvider.K().CgZ28hK().i(), events.BackColor);
+        });
+    }
+}
