@@ -154,6 +154,7 @@ public class PanelJobTests : IDisposable
             Assert.Equal(2, grid.GetRows().Count);
             Assert.Equal("a", grid.GetRows()[0].Cells[0].Value);
 
+            ThemeProvider.K(new DefaultConfiguration()); // the theme the program starts with
             var before = events.BackColor;
             Field<ToolStripMenuItem>(main, "themeMenuItem").PerformClick();
             Assert.NotEqual(before, events.BackColor);
