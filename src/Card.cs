@@ -84,7 +84,8 @@ public class Card : UserControl
     public BoardControl W => board;
 
     /// <summary>The title shown on the card's tab.</summary>
-    public string s { get; set; } = string.Empty;
+    public string s { get => title; set { title = value; strip?.Invalidate(); } }
+    private string title = string.Empty;
     [Browsable(false)]
     public string Title => s;
 

@@ -268,6 +268,7 @@ public sealed class ImageViewerPage : HolderBase
         // check for NULL values
         if (String.IsNullOrEmpty(imageFile) || image == null)
         {
+            _imagePath = null;
             xDXControl1.SetSourceImage((IgImgData?)null);
             xDXControl1.Text = ResourceStrings.K(1220993768);
             ImageLoader.GetInstance().SetImageDetail(null);
