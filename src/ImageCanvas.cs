@@ -740,10 +740,11 @@ public sealed class ImageCanvas : DXCanvas
 					if (FilterNumber == ImageEffects.EffectType.Crop || FilterNumber == ImageEffects.EffectType.CropAndFill)
 					{
 						// Without a complete rectangle nothing is cropped; the early return still
-						// runs every finally, so isProcessing is reset, but the derived bitmaps
-						// were already released and no redraw happens.
+						// runs every finally, so isProcessing is reset, and the released derived
+						// bitmaps are redrawn away.
 						if (_selectionPoints.Count < 4)
 						{
+							Invalidate();
 							return;
 						}
 
@@ -754,9 +755,9 @@ public sealed class ImageCanvas : DXCanvas
 						var x2 = p2.X;
 						var y2 = p2.Y;
 						if (FilterNumber == ImageEffects.EffectType.Crop)
-							m_d2dBitmap = ImageEffects.ApplyCrop(Device, bitmap, x1, y1, x2, y2);
+							m_d2dBitmap = ImageEffects.ApplyCrop(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
 						else
-							m_d2dBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, x1, y1, x2, y2);
+							m_d2dBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
 
 						// The crop rectangle is in coordinates of the old picture, so it is
 						// cleared after use.
@@ -1621,11 +1622,9 @@ public sealed class ImageCanvas : DXCanvas
 	{
 		var img = ImageGlass.Base.ID2D1Bitmap1Extensions.ToWicBitmapSource(_imageD2D, Device);
 
-		if (img is null)
+		if (img is null || _selectionPoints.Count < 4)
 			return;
-		// Points 0 and 2 are opposite corners of the crop rectangle; this needs at least three
-		// selection points, and if point 2 lies above or left of point 0 the width or height is
-		// negative.
+		// Points 0 and 2 are opposite corners of the crop rectangle, in either order.
 		var pointStart = _selectionPoints[0];
 		var x = pointStart.X;
 		var y = pointStart.Y;
@@ -1635,7 +1634,7 @@ public sealed class ImageCanvas : DXCanvas
 
 		var y2 = pointEnd.Y;
 		var y2minusY = y2 - y;
-		var rectangle = new RectangleF(x, y, x2minusX, y2minusY);
+		var rectangle = new RectangleF(Math.Min(x, x2), Math.Min(y, y2), Math.Abs(x2minusX), Math.Abs(y2minusY));
 		var b = BHelper.ToGdiPlusBitmap(BHelper.CropImage(img, rectangle));
 
 		var dataObj = new DataObject();
