@@ -95,4 +95,17 @@ public sealed partial class TripleSlider
         Right = 2,
         None = -1,
     }
+
+    /// <summary>
+    /// Mono stand-in: the constructor makes the handle before the slider has a parent, and Mono keeps
+    /// that window parked. While it has one, Mono's ToolTip.SetToolTip makes the new parent's handle
+    /// too (parked as well), and a panel hidden then is never moved into its own parent, so it shows
+    /// empty. Dropping the early handle here lets both be made later inside their parents.
+    /// </summary>
+    protected override void OnParentChanged(EventArgs e)
+    {
+        if (this.IsHandleCreated && this.Parent != null && !this.Parent.IsHandleCreated)
+            this.DestroyHandle();
+        base.OnParentChanged(e);
+    }
 }

@@ -140,6 +140,22 @@ public class PanelJobTests : IDisposable
         });
     }
 
+    // Ticking the tone preview shows the five sliders inside their panel: no window of the chain may
+    // stay parked outside its parent (a slider's screen place is its parent's place plus its location).
+    [Fact]
+    public void TonePreviewShowsTheSlidersInsideTheirPanel()
+    {
+        RunProgram(new string[0], main =>
+        {
+            var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
+            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
+            Application.DoEvents();
+            var slider = Field<TripleSlider>(panel, "precompressionSlider");
+            foreach (Control c in new Control[] { slider, slider.Parent })
+                Assert.Equal(c.Parent.PointToScreen(c.Location), c.PointToScreen(Point.Empty));
+        });
+    }
+
     // J33: selecting a folder in the tree lists its items in the event panel, which follows the theme.
     [Fact]
     public void EventPanelListsTheSelectedFolderAndFollowsTheTheme()
