@@ -55,7 +55,7 @@ public class MenuJobTests
                         refused++;
                         form.Close();
                     }
-                    else if (box != null && answers != null && form.GetType().Namespace != null)
+                    else if (box != null && answers != null)
                     {
                         box.Text = answers.Dequeue();
                         form.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
