@@ -824,7 +824,7 @@ internal sealed class ImageLoader
         }
 
         // LosslessCompress rewrites the file in place and runs off the UI thread. An exception
-        // becomes success = false, and the error text is not returned to the caller.
+        // becomes success = false, and its text is returned in place of the saving.
         var result = await Task.Run(() =>
         {
             bool success = false;
@@ -858,7 +858,7 @@ internal sealed class ImageLoader
             }
         }
 
-        return (result.success, savedMessage);
+        return (result.success, result.success ? savedMessage : result.errorMessage);
     }
 
     /// <summary>

@@ -312,6 +312,9 @@ public class MenuJobTests
             Assert.StartsWith(ResourceStrings.K(1220988941), Status(main, "secondaryStatusLabel"));
             // Already as small as it gets, and a format the optimizer does not take: it says it cannot.
             Assert.Equal(prefix + ResourceStrings.K(1220989027), Optimize());
+            // A file the optimizer takes but cannot read: it says why.
+            File.WriteAllText(png, "not an image");
+            Assert.StartsWith(prefix + ResourceStrings.K(1220989040), Optimize());
             Open(bmp);
             Assert.Equal(ResourceStrings.K(1220989898) + "plain.bmp" + ResourceStrings.K(1220989027), Optimize());
         });
