@@ -26,25 +26,14 @@ namespace System.Windows.Forms
 {
     public enum HighDpiMode
     {
-        DpiUnaware,
-        SystemAware,
-        PerMonitor,
-        PerMonitorV2,
-        DpiUnawareGdiScaled,
+        PerMonitorV2 = 3,
     }
 
     // The drop-description members of newer Windows Forms. Mono draws no drop description, so
     // the values set are not shown.
     public enum DropImageType
     {
-        Invalid = -1,
-        None = 0,
-        Copy = 1,
-        Move = 2,
         Link = 4,
-        Label = 6,
-        Warning = 7,
-        NoImage = 8,
     }
 }
 
