@@ -1217,7 +1217,7 @@ public sealed class ImageCanvas : DXCanvas
 								// the destination corners were placed.
 								img.Crop((uint)width, (uint)height);
 
-								img.Write(memoryStream, MagickFormat.Bmp);
+								img.Write(memoryStream, MagickFormat.Bmp3);
 							}
 							memoryStream.Position = 0;
 							img_bmp = new Bitmap(memoryStream);

@@ -484,6 +484,12 @@ public sealed partial class TripleSlider : Control
         break;
     }
     this.Invalidate();
+    if (this.SuppressEvents)
+      return;
+    TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
+    if (handler == null)
+      return;
+    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   protected override void OnMouseUp(MouseEventArgs e)
@@ -540,6 +546,12 @@ public sealed partial class TripleSlider : Control
       }
     }
     this.Invalidate();
+    if (this.SuppressEvents)
+      return;
+    TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
+    if (handler == null)
+      return;
+    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   protected override void OnMouseEnter(EventArgs e)

@@ -78,4 +78,19 @@ public class DataGridView : System.Windows.Forms.DataGridView
         DefaultCellStyle.Font ??= Font;
         base.OnDefaultCellStyleChanged(e);
     }
+
+    /// <summary>
+    /// The .NET Framework grid scrolls to this row; Mono's only stores it and scrolls from its own
+    /// bar, which its resize step applies: the bar is put at the row's offset, then that step runs.
+    /// </summary>
+    public new int FirstDisplayedScrollingRowIndex
+    {
+        get => base.FirstDisplayedScrollingRowIndex;
+        set
+        {
+            base.FirstDisplayedScrollingRowIndex = value;
+            VerticalScrollBar.Value = Math.Min(Rows.Cast<DataGridViewRow>().Take(value).Where(r => r.Visible).Sum(r => r.Height), VerticalScrollBar.Maximum);
+            OnResize(EventArgs.Empty);
+        }
+    }
 }

@@ -66,7 +66,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void TripleSliderMovesTheGrabbedHandleOnceEachStep()
+    public void TripleSliderMovesTheGrabbedHandleAndRaisesFromTheSetterAndAgainFromMoveAndWheel()
     {
         var slider = new TripleSlider { Width = 416 };
         var heard = new List<(int, int, int, MouseState)>();
@@ -76,11 +76,16 @@ public class ControlTests
         // Width 416, thumb 16, -200..200: the left handle (-100) sits at x 108; x 58 is -150.
         Send(slider, "OnMouseDown", Mouse(108));
         Send(slider, "OnMouseMove", Mouse(58));
+        // A drag that leaves the value as it is raises once, from the move alone.
+        Send(slider, "OnMouseMove", Mouse(58));
         Send(slider, "OnMouseUp", Mouse(58));
         Send(slider, "OnMouseWheel", Mouse(58, -120));
         // The left handle stops at the middle of the range.
         slider.LeftValue = 50;
-        Assert.Equal(new[] { (-100, 1, 100, MouseState.Wheel), (-150, 1, 100, MouseState.Move), (-150, 1, 100, MouseState.Up), (-151, 1, 100, MouseState.Wheel), (0, 1, 100, MouseState.Wheel) }, heard);
+        var wheel = (-100, 1, 100, MouseState.Wheel);
+        var move = (-150, 1, 100, MouseState.Move);
+        var back = (-151, 1, 100, MouseState.Wheel);
+        Assert.Equal(new[] { wheel, wheel, move, move, move, (-150, 1, 100, MouseState.Up), back, back, (0, 1, 100, MouseState.Wheel) }, heard);
     }
 
     [Fact]

@@ -40,6 +40,10 @@ public class GridTests
             Raise(inner, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120));
             Assert.Equal(1, inner.FirstDisplayedScrollingRowIndex);
             Assert.Equal(1, bar.s);
+            // Moving the panel's own bar scrolls the rows, not only the stored index.
+            bar.s = 10;
+            Application.DoEvents();
+            Assert.Equal(10, inner.HitTest(5, inner.ColumnHeadersHeight + 2).RowIndex);
         }
     }
 

@@ -213,11 +213,16 @@ public class ViewerJobTests
             ImageLoader.GetInstance().HandleKeyPress(Keys.F7);
             var points = Field<List<PointF>>(canvas, "pointsPoint");
             Xdo(To(canvas, 10, 10) + "click 1 " + To(canvas, 90, 12) + "click 1 " + To(canvas, 95, 60) + "click 1 " + To(canvas, 8, 55) + "click 1");
-Assert.Equal(4, points.Count);
+            Assert.Equal(4, points.Count);
             Assert.True(Panel<Control>(main, "applyButton").Enabled);
             Assert.True(canvas.TryBuildMatrix(out var width, out var height, out _));
             Assert.InRange(width * canvas.ZoomFactor, 80, 90);
             Assert.InRange(height * canvas.ZoomFactor, 43, 50);
+
+            // The panel's apply button warps the image to the size the points give.
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Panel<Control>(main, "applyButton"), new object[] { EventArgs.Empty });
+            Pump();
+            Assert.Equal(((int)(width + 0.5f), (int)(height + 0.5f)), ((int)canvas.SourceWidth, (int)canvas.SourceHeight));
 
             var esc = Message.Create(canvas.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
             canvas.PreProcessMessage(ref esc);
