@@ -157,12 +157,12 @@ public sealed class FolderBrowserForm : BaseForm
                     // and is caught below, so no effect is set.
                     string text = array2[0];
 
-                    // Prefers Move when the source allows it and falls back to Copy. Either one is
-                    // enough to let the drop happen.
+                    // Copy either way: the drop only shows the paths, so the source is never told
+                    // of a move that would let it remove its files.
                     bool flag3 = (e.AllowedEffect & DragDropEffects.Move) == DragDropEffects.Move;
                     if (flag3)
                     {
-                        e.Effect = DragDropEffects.Move;
+                        e.Effect = DragDropEffects.Copy;
                     }
                     else
                     {

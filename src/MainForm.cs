@@ -242,8 +242,11 @@ public sealed class MainForm : FormBase
 			// 8 of year 2024. Any earlier value, or the default year 1, leaves both off.
 			if (UpdateChecker.LastUpdateTime.Year > 2024 || (UpdateChecker.LastUpdateTime.Year == 2024 && UpdateChecker.LastUpdateTime.Month > 8))
 			{
-				updateInfoMenuItem.Visible = true;
-				ImageLoader.GetInstance().SetAutoFit(true);
+				Invoke(delegate
+				{
+					updateInfoMenuItem.Visible = true;
+					ImageLoader.GetInstance().SetAutoFit(true);
+				});
 			}
 		});
 		// The file given at startup is opened only after the form is shown, so the viewer already
@@ -932,11 +935,12 @@ public sealed class MainForm : FormBase
 	protected override void WndProc(ref Message m)
 	{
 		// 74 is the Windows WM_COPYDATA message, which another running copy uses to hand over a
-		// file. Only payloads of the form "tag,path", with the expected tag, are acted on.
+		// file. Only payloads of the form "tag,path", with the expected tag, are acted on; the path
+		// is all the text after the first comma.
 		if (m.Msg == 74)
 		{
 			InstanceRelay.K().K(m, out var text);
-			string[] array = text.Split(',');
+			string[] array = text.Split(new char[] { ',' }, 2);
 			if (array.Length > 1 && array[0] == ResourceStrings.K(1220990419))
 			{
 				string filePath = array[1];

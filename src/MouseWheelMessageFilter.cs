@@ -11,7 +11,7 @@ public sealed class MouseWheelMessageFilter : IMessageFilter
 
     /// <summary>
     /// Re-sends wheel input to the window under the cursor so it scrolls without focus. Returns
-    /// false when that window already receives it.
+    /// false when that window already receives it, or when it is none of this program's controls.
     /// </summary>
     public bool PreFilterMessage(ref Message m)
     {
@@ -21,7 +21,7 @@ public sealed class MouseWheelMessageFilter : IMessageFilter
             // LParam carries the cursor position in screen coordinates.
             nint underWindow = NativeWindowApi.WindowFromPoint(new Point((int)m.LParam));
 
-            if (underWindow == m.HWnd)
+            if (underWindow == m.HWnd || Control.FromHandle(underWindow) == null)
                 return false;
 
             NativeWindowApi.SendMessage(underWindow, (uint)m.Msg, m.WParam, m.LParam);

@@ -277,7 +277,7 @@ internal static class Program
     private static bool TryPing(string host, out string result, int timeout)
     {
         var success = false;
-        var ping = new Ping();
+        using var ping = new Ping();
         // TTL 128 with an empty payload.
         var options = new PingOptions(128, dontFragment: true);
         var buff = new byte[0];

@@ -20,9 +20,8 @@ public sealed class SplashForm : FormBase
         DoubleBuffered = true;
 
         txtSoftwareInfo.Text = GetSoftwareInfo();
-        // Appended to the designer text, so the name reads as "PMLite" followed directly by the
-        // version.
-        lblProductName.Text += "v" + Application.ProductVersion;
+        // The version goes on its own label, below the name and the title.
+        lblProductVersion.Text = "v" + Application.ProductVersion;
     }
 
     private void AppInfo_Shown(object sender, EventArgs e)

@@ -66,7 +66,7 @@ public class DialogTests
                 Application.DoEvents();
             var labels = about.Controls[0].Controls[0].Controls.OfType<AutoHeightLabel>().ToList();
             Assert.Equal(1.0, about.Opacity);
-            Assert.EndsWith("v" + Application.ProductVersion, labels[0].Text);
+            Assert.Equal("v" + Application.ProductVersion, labels[2].Text);
             Assert.Contains(WindowsVersionInfo.GetOsFullName(), labels[3].Text);
             Assert.Contains(FrameworkDetector.GetProcessArchitecture().ToString(), labels[3].Text);
         }

@@ -100,7 +100,8 @@ public class MenuJobTests
     [Fact]
     public void J03_TheHandOverMessageOpensTheFileWhileMonoGivesTheSenderNoWindowToSendTo()
     {
-        var path = NewImage("second.png");
+        // A comma in the name stays part of the path.
+        var path = NewImage("second,copy.png");
         RunProgram(new string[0], main =>
         {
             // Under Mono no process reports a main window, so the second copy's relay sends nothing.
@@ -204,7 +205,16 @@ public class MenuJobTests
         UpdateChecker.LastUpdateTime = new DateTime(2024, 9, 1);
         try
         {
-            RunProgram(new string[0], main => Pump(() => Item(main, "updateInfoMenuItem").Available));
+            RunProgram(new string[0], main =>
+            {
+                Pump(() => Item(main, "updateInfoMenuItem").Available);
+                // Shown again: the gate's answer comes on a pool thread, the item changes on this one.
+                var threads = new List<System.Threading.Thread>();
+                Item(main, "updateInfoMenuItem").VisibleChanged += delegate { lock (threads) threads.Add(System.Threading.Thread.CurrentThread); };
+                typeof(MainForm).GetMethod("MainForm_Shown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
+                Pump(() => Item(main, "updateInfoMenuItem").Available && threads.Count == 2);
+                Assert.All(threads, t => Assert.Same(System.Threading.Thread.CurrentThread, t));
+            });
         }
         finally
         {
