@@ -157,12 +157,12 @@ public sealed class FolderBrowserForm : BaseForm
                     // and is caught below, so no effect is set.
                     string text = array2[0];
 
-                    // Copy either way: the drop only shows the paths, so the source is never told
-                    // of a move that would let it remove its files.
-                    bool flag3 = (e.AllowedEffect & DragDropEffects.Move) == DragDropEffects.Move;
+                    // Prefers Copy when the source allows it, since the drop only shows the paths,
+                    // and falls back to Move. Either one is enough to let the drop happen.
+                    bool flag3 = (e.AllowedEffect & DragDropEffects.Copy) != DragDropEffects.Copy;
                     if (flag3)
                     {
-                        e.Effect = DragDropEffects.Copy;
+                        e.Effect = DragDropEffects.Move;
                     }
                     else
                     {
