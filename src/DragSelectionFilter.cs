@@ -121,6 +121,8 @@ public sealed class DragSelectionFilter : IMessageFilter
 		Cursor.Current = Cursors.Default;
 		_overlay.Hide();
 		_card = null;
+		_targetHost = null;
+		_targetStrip = null;
 		_active = false;
 	}
 

@@ -519,7 +519,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				}
 
 				int totalWidth = GetTotalColumnWidth();
-				int currentWidth = clientSize.Width - 2;
+				int currentWidth = rvaspace.Width;
 				var hbvis = (gridScrollBars & ScrollBars.Horizontal) == ScrollBars.Horizontal && currentWidth < totalWidth;
 				if (hbvis)
 				{

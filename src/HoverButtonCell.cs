@@ -56,7 +56,6 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
         if (previous != null)
         {
             DataGridView.InvalidateCell(base.ColumnIndex, previous.Value);
-            DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
         }
 
         DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);

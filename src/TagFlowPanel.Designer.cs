@@ -155,7 +155,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
                         if (rectangle.Width <= this.contentBounds.Width)
                         {
-                            if (x + rectangle.Width > this.contentBounds.Width)
+                            if (x + rectangle.Width + (tag.Hot() ? CheckImages.s().Width : 0) > this.contentBounds.Right)
                             {
                                 y += this.rowHeight;
                                 x = this.contentBounds.X;
@@ -175,7 +175,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                                 rectangle.Width += CheckImages.s().Width;
                             }
 
-                            GraphicsPath path = RoundedPaths.K(rectangle, 12);
+                            using GraphicsPath path = RoundedPaths.K(rectangle, 12);
 
                             if (rectangle.Bottom > 0 && rectangle.Top < base.Bounds.Height)
                             {
@@ -350,7 +350,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
         if (hit != null && hit.Bounds() != Rectangle.Empty && this.IsSelectionShown())
         {
-            hit.Selected(true);
+            this.Tags.ForEach(tag => tag.Selected(tag == hit));
         }
         else
         {
@@ -425,6 +425,11 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         if (disposing && this.components != null)
         {
             this.components.Dispose();
+        }
+
+        if (disposing)
+        {
+            this.tagFont.Dispose();
         }
 
         base.Dispose(disposing);

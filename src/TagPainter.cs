@@ -51,14 +51,14 @@ internal static class TagPainter
                 var titleBounds = new Rectangle(x2, bounds.Y, (int)titleSize.Width, 18);
 
                 // skip labels that are too long
-                if (titleBounds.Width > bounds.Width)
+                if (titleBounds.Right > bounds.Right)
                 {
-                    // A label wider than the whole bounds is skipped and x stays put, so the next
-                    // label takes its place.
+                    // A label wider than the room left in the bounds is skipped and x stays put, so
+                    // the next label takes its place.
                     continue;
                 }
 
-                var gPath = RoundedPaths.Create(titleBounds, 12);
+                using var gPath = RoundedPaths.Create(titleBounds, 12);
 
                 DrawTag(g, gPath, bgColor, textColor, label.GetText(),
                     new Point(titleBounds.X + 5, titleBounds.Y + 2), TagFont);

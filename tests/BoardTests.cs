@@ -131,6 +131,14 @@ public class BoardTests
             Assert.Same(board.Lanes[DockZone.Left], one.i);
             Assert.True(board.Lanes[DockZone.Left].Visible);
 
+            // A drag released before the mouse moves on leaves the card where it was.
+            Point at = TabPoint(two);
+            Mouse("mousemove", at.X + "", at.Y + "");
+            Mouse("mousedown", "1");
+            Mouse("mousemove", at.X + 15 + "", at.Y + 15 + "");
+            Mouse("mouseup", "1");
+            Assert.Same(board.Lanes[DockZone.Right], two.i);
+
             // Onto the trailing quarter of that strip: a new strip after it.
             Pump();
             Point end = one.v.PointToScreen(new Point(one.v.Width / 2, one.v.Height - 10));

@@ -144,6 +144,24 @@ public class ControlTests
     }
 
     [Fact]
+    public void TagPainterLeavesOutTagsThatCrossTheRightEdge()
+    {
+        var item = new CellTemplate(new ItemPainter());
+        item.Palette.K("t", Color.Red, Color.Red);
+        item.K("t", "abcd", "c");
+        item.K("t", "abcd", "c");
+        using (var image = new Bitmap(200, 20))
+        using (var g = Graphics.FromImage(image))
+        {
+            g.Clear(Color.White);
+            // The first chip fits the 60 px; the second, after it, would cross the right edge.
+            TagPainter.DrawTags(g, new Rectangle(0, 0, 60, 18), item);
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(15, 9).ToArgb());
+            Assert.All(Enumerable.Range(60, 140), x => Assert.Equal(Color.White.ToArgb(), image.GetPixel(x, 9).ToArgb()));
+        }
+    }
+
+    [Fact]
     public void MenusAndToolStripPaintInTheThemeMenuColour()
     {
         foreach (ToolStrip strip in new ToolStrip[] { new RendererMenuStrip(), new StyledToolStrip(), new ThemedContextMenu() })

@@ -44,6 +44,9 @@ public class GridTests
             bar.s = 10;
             Application.DoEvents();
             Assert.Equal(10, inner.HitTest(5, inner.ColumnHeadersHeight + 2).RowIndex);
+            // Columns that fit inside the border but not beside the vertical bar need the other bar.
+            inner.Columns[1].Width = 297 - inner.Columns[0].Width;
+            Assert.True(grid.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Horizontal).abc());
         }
     }
 
