@@ -56,6 +56,7 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
         if (previous != null)
         {
             DataGridView.InvalidateCell(base.ColumnIndex, previous.Value);
+            DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
         }
 
         DataGridView.InvalidateCell(base.ColumnIndex, rowIndex);
