@@ -1547,13 +1547,13 @@ public sealed class NodeTreeView : CustomPaintControl
             _draggedNodes.Add(node);
         }
 
-        // Remove any child nodes of selected nodes
+        // Remove any descendants of selected nodes
         foreach (var node in _draggedNodes.ToList())
         {
-            // Only a node whose direct parent is also dragged is dropped here. Moving the parent
-            // carries its children along, so moving the child as well would detach it from that
-            // parent.
-            if (node.GetParent() != null && _draggedNodes.Contains(node.GetParent()))
+            // A node with any dragged ancestor is dropped here. Moving the ancestor carries its
+            // descendants along, so moving the descendant as well would detach it from that
+            // subtree.
+            if (_draggedNodes.Any(node.HasAncestor))
             {
                 _draggedNodes.Remove(node);
             }
@@ -1665,8 +1665,8 @@ public sealed class NodeTreeView : CustomPaintControl
 
             OnNodesMoved(_draggedNodes!);
 
-            // Re-select the nodes
-            foreach (var node in currentSelection)
+            // Re-select the nodes that the move took out of the selection
+            foreach (var node in currentSelection.Where(n => !_selectedNodes.Contains(n)))
             {
                 _selectedNodes.Add(node);
             }
@@ -1830,7 +1830,8 @@ public sealed class NodeTreeView : CustomPaintControl
         {
             if (RoundSelectedNode)
             {
-                g.FillPath(nodeBackgroundColorBrush, RoundedPaths.Create(nodeRect, 8));
+                using var roundedPath = RoundedPaths.Create(nodeRect, 8);
+                g.FillPath(nodeBackgroundColorBrush, roundedPath);
             }
             else
             {
@@ -1978,7 +1979,7 @@ public sealed class NodeTreeView : CustomPaintControl
             var _fontFormat = StringFormat.GenericTypographic;
 
             var size = g.MeasureString(label.GetText(), _font, 0, _fontFormat);
-            var path = TagPath(size, _x, _y);
+            using var path = TagPath(size, _x, _y);
 
             g.CompositingQuality = CompositingQuality.HighQuality;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;

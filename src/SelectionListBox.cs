@@ -82,7 +82,7 @@ public sealed class SelectionListBox : CustomPaintControl
         }
 
         // A null value throws at the subscription below. The old collection is unhooked first so
-        // it stops driving this control.
+        // it stops driving this control, and the items the new one already holds are hooked.
         set
         {
             if (_items != null)
@@ -90,6 +90,8 @@ public sealed class SelectionListBox : CustomPaintControl
 
             _items = value;
             _items.CollectionChanged += Items_CollectionChanged;
+            foreach (DisplayState item in _items)
+                item.AddChanged(Item_InvalidateRequested);
 
             PopulateAllItems();
         }
@@ -149,9 +151,9 @@ public sealed class SelectionListBox : CustomPaintControl
                     PopulateRenderableItem(item, graphics);
                 }
             }
-            // Items after the insertion point shift down a row, so their bounds are recomputed
-            // from the start index to the end.
-            if (e.NewStartingIndex < _items.Count - 1)
+            // The new items and those after them, which shift down a row, get their bounds
+            // recomputed from the start index to the end.
+            if (e.NewStartingIndex <= _items.Count - 1)
             {
                 for (int i = e.NewStartingIndex; i <= _items.Count - 1; i++)
                 {
@@ -168,7 +170,7 @@ public sealed class SelectionListBox : CustomPaintControl
             }
             // After a removal the following items move up, so their row positions are rebuilt from
             // the old start index.
-            if (e.OldStartingIndex < _items.Count - 1)
+            if (e.OldStartingIndex <= _items.Count - 1)
             {
                 for (int i = e.OldStartingIndex; i <= _items.Count - 1; i++)
                 {
@@ -197,11 +199,17 @@ public sealed class SelectionListBox : CustomPaintControl
 
     /// <summary>
     /// An item reported a change: remeasure its width, then grow or recompute the content width
-    /// before repainting.
+    /// before repainting. An item no longer in the list (a Reset, such as Clear, names no old
+    /// items) is unhooked instead.
     /// </summary>
     private void Item_InvalidateRequested(object sender, EventArgs e)
     {
         DisplayState item = (DisplayState)sender;
+        if (!_items.Contains(item))
+        {
+            item.RemoveChanged(Item_InvalidateRequested);
+            return;
+        }
 
         PopulateItem(item);
 
@@ -464,10 +472,13 @@ public sealed class SelectionListBox : CustomPaintControl
     }
 
     /// <summary>
-    /// Keyboard and mouse range selection: keeps the anchor and moves only the end.
+    /// Keyboard and mouse range selection: keeps the anchor and moves only the end. With no anchor
+    /// yet, the end becomes the anchor.
     /// </summary>
     private void SelectRange(int endIndex)
     {
+        if (_primarySelectedIndex == -1)
+            _primarySelectedIndex = endIndex;
         _secondarySelectedIndex = endIndex;
         SelectRange(_primarySelectedIndex, endIndex);
     }
@@ -554,9 +565,9 @@ public sealed class SelectionListBox : CustomPaintControl
     {
         int itemRight = item.GetBounds().Right + 1;
 
-        // The changed item held the widest edge and may have shrunk, so every item is rescanned. A
-        // narrower item elsewhere changes nothing.
-        if (ContentSize.Width == itemRight)
+        // The changed item may have held the widest edge and shrunk, so every item is rescanned
+        // unless it now reaches past the content width.
+        if (ContentSize.Width >= itemRight)
         {
             UpdateCanvasSize();
             return;
@@ -673,13 +684,13 @@ public sealed class SelectionListBox : CustomPaintControl
 
             using (SolidBrush brush = new SolidBrush(ThemeProvider.GetCurrent().GetColors().GetListItemTextColor()))
             {
-                StringFormat stringFormat = new StringFormat()
+                using StringFormat stringFormat = new StringFormat()
                 {
                     Alignment = StringAlignment.Near,
                     LineAlignment = StringAlignment.Center
                 };
 
-                Font font = new Font(Font, _items[i].GetStyle());
+                using Font font = new Font(Font, _items[i].GetStyle());
                 Rectangle itemRect = new Rectangle(itemBounds.Left + 2, itemBounds.Top, itemBounds.Width, itemBounds.Height);
 
                 if (_showIcons)

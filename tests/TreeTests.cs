@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
@@ -153,6 +154,41 @@ public class TreeTests : IDisposable
     }
 
     [Fact]
+    public void AClickThenAMoveWithNoButtonDragsNothing()
+    {
+        var tree = Show(Tree(false));
+        tree.AllowDrag = true;
+        a.SetExpanded(true); // rows: A, a1, a2, B
+
+        Click(tree, 100, Row(2));
+        var to = tree.PointToScreen(new Point(100, Row(3)));
+        Xdo($"mousemove {to.X} {to.Y - 5}");
+        Click(tree, 100, Row(3));
+
+        Assert.Same(a, a2.GetParent());
+        AssertSelected(tree, b);
+    }
+
+    [Fact]
+    public void DraggingANodeWithItsSelectedChildKeepsEachSelectedOnce()
+    {
+        var tree = Show(Tree(true));
+        tree.AllowDrag = true;
+        a.SetExpanded(true); // rows: A, a1, a2, B
+        Click(tree, 100, Row(0));
+        Click(tree, 100, Row(1), "ctrl");
+
+        var from = tree.PointToScreen(new Point(100, Row(0)));
+        var to = tree.PointToScreen(new Point(100, Row(3)));
+        Xdo($"mousemove {from.X} {from.Y} mousedown 1");
+        Xdo($"mousemove {to.X} {to.Y - 5}");
+        Xdo($"mousemove {to.X} {to.Y} mouseup 1");
+
+        Assert.Same(b, a.GetParent());
+        AssertSelected(tree, a, a1);
+    }
+
+    [Fact]
     public void NodesStaySortedAndAreFoundByPath()
     {
         var tree = Tree(false);
@@ -194,6 +230,11 @@ public class TreeTests : IDisposable
         foreach (var caption in new[] { "zero", "one", "two", "three", "four" })
             list.Items.Add(new DisplayState(caption));
 
+        // With nothing selected there is no anchor: Shift selects from the clicked row alone.
+        Click(list, 30, Row(2));
+        Click(list, 30, Row(2), "ctrl");
+        Click(list, 30, Row(3), "shift");
+        Assert.Equal(new[] { 3 }, list.SelectedIndices);
         Click(list, 30, Row(1));
         Assert.Equal(new[] { 1 }, list.SelectedIndices);
         Click(list, 30, Row(3), "ctrl");
@@ -204,6 +245,22 @@ public class TreeTests : IDisposable
         Assert.Equal(new[] { 3 }, list.SelectedIndices);
         Key("shift+Up shift+Up");
         Assert.Equal(new[] { 3, 2, 1 }, list.SelectedIndices);
+    }
+
+    [Fact]
+    public void ListRemeasuresTheItemsItHoldsAndNoOthers()
+    {
+        var items = new ObservableCollection<DisplayState> { new DisplayState("one") };
+        using var list = new SelectionListBox { Items = items };
+        var item = items[0];
+        var width = list.ContentSize.Width;
+
+        item.SetCaption("a much longer caption");
+        Assert.True(list.ContentSize.Width > width);
+
+        items.Clear();
+        item.SetCaption("a caption longer still than the one before");
+        Assert.Equal(0, list.ContentSize.Width);
     }
 
     [Fact]
