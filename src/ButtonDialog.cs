@@ -173,12 +173,9 @@ public class ButtonDialog: FormBase
         // Each shown button is sent to the back of the flow order in turn, so the call order sets
         // the left-to-right order.
         button.SendToBack();
-        // Buttons other than the last get a 10 pixel right gap; the last keeps the zero margin it
-        // was created with.
-        if (!isLast)
-        {
-            button.Margin = new Padding(0, 0, 10, 0);
-        }
+        // Buttons other than the last get a 10 pixel right gap; the last gets none, also when an
+        // earlier kind gave it one.
+        button.Margin = new Padding(0, 0, isLast ? 0 : 10, 0);
         button.Visible = true;
     }
 

@@ -92,7 +92,7 @@ public sealed class FileDropPanel : UserControl
         // repaint.
         BackColor = ThemeProvider.Current().Reference().ControlBackground();
         // draw border
-        var border =
+        using var border =
             RoundedPaths.Create(new Rectangle(2, 2, Width - 4, Height - 4), 20);
         using (var borderPen = new Pen(ThemeProvider.Current().Reference().BorderColor()))
         using (var borderBrush = new SolidBrush(ThemeProvider.Current().Reference().BorderColor()))

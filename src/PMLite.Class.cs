@@ -13,12 +13,12 @@ public abstract class ColorThemeBase : ThemeBase
         // exists.
         SizeF textSize = default(SizeF);
         Form form = new Form();
-        Font font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+        using Font font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
         using (Graphics graphics = form.CreateGraphics())
         {
             textSize = graphics.MeasureString(ResourceStrings.K(1220999666), font);
         }
-        // The form is disposed right after measuring. The font is not disposed here.
+        // The form is disposed right after measuring, the font at the end of the constructor.
         form.Dispose();
         // Both objects must exist before the Palette and Metrics getters below are used, because
         // those getters return these fields.

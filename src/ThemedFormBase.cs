@@ -24,7 +24,7 @@ public abstract class ThemedFormBase : ThemeBase
         // and is disposed right after measuring.
         System.Windows.Forms.Form form = new();
 
-        System.Drawing.Font fontMSSansSerif = new("MS Sans Serif", 10.5F, System.Drawing.FontStyle.Regular,
+        using System.Drawing.Font fontMSSansSerif = new("MS Sans Serif", 10.5F, System.Drawing.FontStyle.Regular,
           System.Drawing.GraphicsUnit.Point, 134);
         using (System.Drawing.Graphics graphics = form.CreateGraphics())
         {

@@ -92,9 +92,10 @@ public sealed partial class TripleSlider : Control
       this.thumbSize = value;
       // Values below 6 are raised to 6. The control height follows this size, so this also sets
       // the smallest height.
-      if (this.thumbSize >= 6)
-        return;
-      this.thumbSize = 6;
+      if (this.thumbSize < 6)
+        this.thumbSize = 6;
+      this.Height = this.thumbSize;
+      this.Invalidate();
     }
   }
 
@@ -146,8 +147,9 @@ public sealed partial class TripleSlider : Control
     }
     set
     {
-      // Assigning the same value returns early, so no repaint or notification happens.
-      if (this.values[0] == value)
+      // Assigning a value that clamps to the current one returns early, so no repaint or
+      // notification happens.
+      if (this.values[0] == Math.Min(Math.Max(value, this.minimum), (this.maximum + this.minimum) / 2))
         return;
       this.values[0] = value;
       if (this.values[0] < this.minimum)
@@ -183,7 +185,7 @@ public sealed partial class TripleSlider : Control
     }
     set
     {
-      if (this.values[1] == value)
+      if (this.values[1] == (this.LimitMiddleRange ? Math.Min(Math.Max(value, this.values[0]), this.values[2]) : Math.Min(Math.Max(value, this.minimum), this.maximum)))
         return;
       this.values[1] = value;
       if (this.LimitMiddleRange)
@@ -194,8 +196,9 @@ public sealed partial class TripleSlider : Control
           this.values[1] = this.values[2];
         // Stores the middle's position as a fraction of the outer span for later use by
         // UpdateMiddleFromRatio. For example, left -100, right 100, middle 50 gives 150/200 =
-        // 0.75.
-        this.middleRatio = (float) (this.values[1] - this.values[0]) / (float) (this.values[2] - this.values[0]);
+        // 0.75. With no span (both outer handles at the midpoint) the last fraction is kept.
+        if (this.values[2] != this.values[0])
+          this.middleRatio = (float) (this.values[1] - this.values[0]) / (float) (this.values[2] - this.values[0]);
       }
       else
       {
@@ -226,7 +229,7 @@ public sealed partial class TripleSlider : Control
     }
     set
     {
-      if (this.values[2] == value)
+      if (this.values[2] == Math.Max(Math.Min(value, this.maximum), (this.maximum + this.minimum) / 2))
         return;
       this.values[2] = value;
       if (this.values[2] > this.maximum)
@@ -311,9 +314,9 @@ public sealed partial class TripleSlider : Control
   private void UpdateMiddleFromRatio()
   {
     float left = this.values[0];
-    // Adding 0.5 before the int cast rounds the result. For left -100, right 100 and ratio 0.5:
-    // -100 + 200*0.5 + 0.5 = 0.5, which becomes 0.
-    this.values[1] = (int) (left + (float) (this.values[2] - this.values[0]) * this.middleRatio + 0.5f);
+    // Adding 0.5 and flooring rounds the result, negative ones too. For left -100, right 100 and
+    // ratio 0.5: -100 + 200*0.5 + 0.5 = 0.5, which becomes 0.
+    this.values[1] = (int) Math.Floor(left + (float) (this.values[2] - this.values[0]) * this.middleRatio + 0.5f);
   }
 
   private TripleSlider.SliderThumb HitTest(PointF point)

@@ -113,9 +113,9 @@ public sealed class ValueSlider : Control {
     public int Value {
         get { return this.currentValue; }
         set {
-            // Compares the raw input before clamping, so setting 150 twice with max 100 clamps and
-            // raises the event both times.
-            if (this.currentValue == value) {
+            // Compares the input as clamped, so setting 150 twice with max 100 raises the event
+            // only the first time.
+            if (this.currentValue == Math.Min(Math.Max(value, this.minValue), this.maxValue)) {
                 return;
             }
             this.currentValue = value;

@@ -88,6 +88,16 @@ public class ControlTests
         Assert.Equal(new[] { wheel, wheel, move, move, move, (-150, 1, 100, MouseState.Up), back, back, (0, 1, 100, MouseState.Wheel) }, heard);
     }
 
+    // A limited middle set while both outer handles sit at the midpoint stays between them after.
+    [Fact]
+    public void TripleSliderKeepsALimitedMiddleBetweenTheHandlesAfterTheyMeet()
+    {
+        var slider = new TripleSlider { Minimum = 0, LeftValue = 100, RightValue = 100, MiddleValue = 150, LimitMiddleRange = true };
+        slider.MiddleValue = 120;
+        slider.LeftValue = 50;
+        Assert.InRange(slider.MiddleValue, 50, 100);
+    }
+
     [Fact]
     public void ScrollBarRaisesItsValueWithinTheRange()
     {
