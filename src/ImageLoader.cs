@@ -325,7 +325,7 @@ internal sealed class ImageLoader
         {
             readSettings.SetDefines(new HeicReadDefines() { PreserveOrientation = false, DepthImage = true });
         }
-        else if (extension.Equals(".psd", StringComparison.OrdinalIgnoreCase))
+        else if (extension.Equals(".jp2", StringComparison.OrdinalIgnoreCase))
         {
             readSettings.SetDefines(new Jp2ReadDefines() { QualityLayers = 100 });
         }
@@ -383,14 +383,11 @@ internal sealed class ImageLoader
             this.ShowWarning("Loading: " + fileName);
             this.SetProgress(10);
 
-            stopwatch.Start();
+            stopwatch.Restart();
 
             // Read the image with the prepared settings
             image = new MagickImage();
             image.Read(imagePath, readSettings);
-            // Density is forced to 96 x 96 before the metadata is read, so GetImageDetailInfo
-            // always reports 96 DPI for images loaded here.
-            image.Density = new Density(96, 96);
             // The pixel buffer at 4 bytes per pixel must not pass about 2.1e9 bytes; the product
             // is taken in ulong so width times height times 4 cannot overflow first. For example,
             // 30000 x 20000 gives 2.4e9 bytes and is refused, while 20000 x 20000 gives 1.6e9 and
@@ -411,15 +408,19 @@ internal sealed class ImageLoader
 
             this.SetProgress(40);
 
-            // Second staleness check after the decode, which is the slowest step. The image is not
-            // disposed on this path.
+            // Second staleness check after the decode, which is the slowest step. The image is
+            // disposed on this path, as it never reaches the viewer.
             if (this.currentPath != imagePath)
             {
+                image.Dispose();
                 return true;
             }
 
             // Retrieve image metadata
             GetImageDetailInfo(image, false, out var imageDetail);
+            // Density is set to 96 x 96 only after the metadata is read, so the details keep the
+            // image's own density.
+            image.Density = new Density(96, 96);
 
             stopwatch.Stop();
             float readTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
@@ -441,6 +442,7 @@ internal sealed class ImageLoader
             // Last staleness check before the image is handed to the viewer.
             if (this.currentPath != imagePath)
             {
+                image.Dispose();
                 return true;
             }
 
@@ -453,9 +455,6 @@ internal sealed class ImageLoader
             // Send the image to viewer and render it
             this.NotifyImageLoaded(imagePath, image, imageDetail);
             this.ApplyAutoZoom(true);
-            // Applied after ApplyAutoZoom(true), which already ends with ScaleToWidth, so every
-            // load finishes at ScaleToWidth whatever the auto-zoom setting.
-            this.SetZoomMode(ZoomMode.ScaleToWidth);
 
             float renderTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
             this.ShowMessage($"Load: {loadTime:0.00} ms, Read: {readTime:0.00} ms, Render: {renderTime:0.00} ms");
@@ -666,12 +665,6 @@ internal sealed class ImageLoader
 
                 this.SetZoomMode(ZoomMode.ScaleToFill);
                 break;
-        }
-
-        // When true, this replaces the mode chosen above with ScaleToWidth.
-        if (saveCurrentPosition)
-        {
-            this.SetZoomMode(ZoomMode.ScaleToWidth);
         }
     }
 

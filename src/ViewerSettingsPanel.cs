@@ -349,8 +349,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 				{
 					// With pixels per centimetre the division already gives centimetres. Example:
 					// 1181 px at 118.11 gives about 10.
-					double num2 = info.OriWidth / info.OriDensityX;
-					double num3 = info.OriHeight / info.OriDensityY;
+					double num2 = info.OriDensityX != 0.0 ? info.OriWidth / info.OriDensityX : 0.0;
+					double num3 = info.OriDensityY != 0.0 ? info.OriHeight / info.OriDensityY : 0.0;
 					if (num2 != 0.0 && num3 != 0.0)
 					{
 						printSizeText = ResourceStrings.K(1220987817) + num2.ToString(ResourceStrings.K(1220987282)) + ResourceStrings.K(1220995344) + num3.ToString(ResourceStrings.K(1220987282));
@@ -608,7 +608,6 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.zoomModeLabel.Text = ((text != null) ? text : string.Empty);
 		ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220988612) + text);
 		ImageLoader.GetInstance().ApplyAutoZoom(true);
-		ImageLoader.GetInstance().SetZoomMode(ZoomMode.ScaleToWidth);
 	}
 	private void OnOpacityResetClick(object sender, EventArgs e)
 	{

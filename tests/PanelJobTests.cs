@@ -94,17 +94,19 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // J32: the settings panel's controls reach the viewer through ImageLoader: zoom slider, pen
-    // width and colour, selection and its colour; the image details fill in after a load.
+    // J32: the settings panel's controls reach the viewer through ImageLoader: zoom mode and
+    // slider, pen width and colour, selection and its colour; the image details fill in after a load.
     [Fact]
     public void SettingsPanelControlsReachTheViewer()
     {
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
+            panel.ToggleModeIndex = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkToClientSize;
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
             var page = (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
             var canvas = Field<ImageCanvas>(page, "xDXControl1");
+            Assert.Equal(ImageGlass.Base.PhotoBox.ZoomMode.ScaleToHeight, canvas.ZoomMode);
             Assert.NotEqual(ResourceStrings.K(1220986974), Field<AutoHeightLabel>(panel, "formatLabel").Text);
 
             var zoom = canvas.ZoomFactor;

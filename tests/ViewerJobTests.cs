@@ -153,6 +153,8 @@ public class ViewerJobTests
     {
         RunProgram(new string[0], main =>
         {
+            // Fitted whole, so the view has room outside the image.
+            Field<ViewerSettingsPanel>(main, "viewerSettings").ToggleModeIndex = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkAndEnlargeToClientSize;
             ImageLoader.GetInstance().LoadImageFile(Image("pixel.png", 40, 30));
             var canvas = Canvas(main);
             var inside = Point.Round(canvas.ImageToPoint(new PointF(10.2f, 1.2f)));
