@@ -596,7 +596,7 @@ sealed class FreehandTool : CanvasRenderer
             size = 8;
 
         // Two extra pixels leave room for the 2-pixel pen at the edges.
-        Bitmap bitmap = new Bitmap(size + 2, size + 2);
+        using Bitmap bitmap = new Bitmap(size + 2, size + 2);
         using (Graphics g = Graphics.FromImage(bitmap))
         {
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;

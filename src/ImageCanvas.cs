@@ -347,9 +347,8 @@ public sealed class ImageCanvas : DXCanvas
 		try
 		{
 			isProcessing = true;
-			// The source bitmap is kept here and replaced below; only the derived bitmaps are
-			// released.
-			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			// The source bitmap and the derived bitmaps are released; the source is replaced below.
+			DisposeBitmaps(source: true, secondEffected: true, approved: true, effected: true);
 
 			if (data is null)
 				m_inputImageFullname = string.Empty;
@@ -500,7 +499,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				isProcessing = true;
-				var source = BHelper.ToWicBitmapSource(img);
+				using var source = BHelper.ToWicBitmapSource(img);
 				m_approvedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
 				img.Dispose();
 				Invalidate();
@@ -651,7 +650,13 @@ public sealed class ImageCanvas : DXCanvas
 					// The compatible target is disposed before the effect uses its bitmap; the
 					// bitmap is released separately in the finally below.
 					if (applyToSource)
+					{
+						// The old source, drawn into the target above, is released once replaced.
+						var previous = m_d2dBitmap;
 						m_d2dBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+						_imageD2D = m_d2dBitmap;
+						previous.Dispose();
+					}
 					else
 						m_effectedBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
 
@@ -791,6 +796,10 @@ public sealed class ImageCanvas : DXCanvas
 					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
 					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+
+					// The old source, drawn into the target above, is released once replaced.
+					_imageD2D = m_d2dBitmap;
+					a.Dispose();
 
 					bitmapSource = m_d2dBitmap.GetSize();
 					SourceWidth = bitmapSource.width;
@@ -1235,6 +1244,9 @@ public sealed class ImageCanvas : DXCanvas
 					}
 					catch
 					{
+						// No distorted result stands; the error goes on to the caller.
+						isDistorted = false;
+						throw;
 					}
 					GC.Collect();
 					return success;
@@ -1620,7 +1632,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// </summary>
 	internal void CopyToClipboard()
 	{
-		var img = ImageGlass.Base.ID2D1Bitmap1Extensions.ToWicBitmapSource(_imageD2D, Device);
+		using var img = ImageGlass.Base.ID2D1Bitmap1Extensions.ToWicBitmapSource(_imageD2D, Device);
 
 		if (img is null || _selectionPoints.Count < 4)
 			return;
@@ -1635,7 +1647,9 @@ public sealed class ImageCanvas : DXCanvas
 		var y2 = pointEnd.Y;
 		var y2minusY = y2 - y;
 		var rectangle = new RectangleF(Math.Min(x, x2), Math.Min(y, y2), Math.Abs(x2minusX), Math.Abs(y2minusY));
-		var b = BHelper.ToGdiPlusBitmap(BHelper.CropImage(img, rectangle));
+		using var cropped = BHelper.CropImage(img, rectangle);
+		// b stays undisposed: the clipboard keeps it and hands it out again when it is pasted.
+		var b = BHelper.ToGdiPlusBitmap(cropped);
 
 		var dataObj = new DataObject();
 
@@ -1917,7 +1931,7 @@ public sealed class ImageCanvas : DXCanvas
 			dashOffset = 10.0f
 		};
 
-		var cropMaskStroke = Direct2DFactory.CreateStrokeStyle(cropMaskStrokeProps);
+		using var cropMaskStroke = Direct2DFactory.CreateStrokeStyle(cropMaskStrokeProps);
 
 		// One point means the user is still dragging: the opposite corner follows the mouse
 		// position.

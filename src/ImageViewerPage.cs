@@ -650,6 +650,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         catch (Exception ex)
         {
+            isSuccess = false;
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993143) + ex.Message);
         }
         finally

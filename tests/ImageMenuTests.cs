@@ -101,7 +101,9 @@ public class ImageMenuTests
     {
         WithImage((main, canvas, path) =>
         {
+            var unturned = Field<IComObject<ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
             Click(main, "rotate90MenuItem");
+            Assert.True(unturned.IsDisposed);
             Assert.Equal(new Size(30, 40), Shown(canvas));
             Assert.Equal(Color.White.ToArgb(), Pixel(canvas, 24, 4).ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), Pixel(canvas, 5, 30).ToArgb());

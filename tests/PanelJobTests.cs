@@ -137,6 +137,13 @@ public class PanelJobTests : IDisposable
             Assert.Equal(0.5f, ImageLoader.GetInstance().GetMaxZoom());
             Assert.Equal(0f, ImageLoader.GetInstance().GetMinZoom());
             Assert.Equal(0.5f, ImageLoader.GetInstance().GetZoomStep());
+
+            // The panel's button that bakes the tone into the image lets the replaced bitmap go.
+            Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
+            var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "xDXControl1");
+            var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "stretchResetButton"), new object[] { EventArgs.Empty });
+            Assert.True(untoned.IsDisposed);
         });
     }
 

@@ -75,12 +75,14 @@ public class ViewerJobTests
             Assert.Contains("40", Panel<Label>(main, "sizeLabel").Text);
             Assert.StartsWith("Load: ", Status(main, "statusLabel"));
 
-            // Dropping a file on the card opens it in the same card.
+            // Dropping a file on the card opens it in the same card, letting the first image's bitmap go.
+            var first = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
             var drop = new DataObject(DataFormats.FileDrop, new[] { jpg });
             typeof(ImageViewerPage).GetMethod("ImageViewerPage_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Page(main), new object[] { canvas, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
             Assert.Equal("photo.jpg", Page(main).s);
             Assert.Equal(new SizeF(64, 48), new SizeF(canvas.SourceWidth, canvas.SourceHeight));
+            Assert.True(first.IsDisposed);
 
             // The error dialog is answered; the card is cleared and no longer names the last file.
             var errors = 0;
