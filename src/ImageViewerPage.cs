@@ -552,7 +552,6 @@ public sealed class ImageViewerPage : HolderBase
                 RenderImageInBackground(string.Empty, false);
 
             ImageLoader.GetInstance().ApplyAutoZoom(true);
-            SetZoomMode(ZoomMode.ScaleToWidth);
 
             imageInfo.OriWidth = (uint)(xDXControl1.GetBitmapSize().width + 0.9999);
             imageInfo.OriHeight = (uint)(xDXControl1.GetBitmapSize().height + 0.9999);
@@ -588,7 +587,6 @@ public sealed class ImageViewerPage : HolderBase
             }
 
             ImageLoader.GetInstance().ApplyAutoZoom(true);
-            SetZoomMode(ZoomMode.ScaleToWidth);
             ImageLoader.GetInstance().SetFlagT(true);
         }
         else if (command == ResourceStrings.K(1220993909))
@@ -603,7 +601,6 @@ public sealed class ImageViewerPage : HolderBase
 
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220994015));
             ImageLoader.GetInstance().ApplyAutoZoom(true);
-            SetZoomMode(ZoomMode.ScaleToWidth);
         }
         else if (command == ResourceStrings.K(1220993856))
         {
