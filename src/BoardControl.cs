@@ -75,7 +75,7 @@ public class BoardControl : UserControl
         m_TeamControlColect = new Dictionary<DockZone, DockHost>();
         m_LineCollection = new List<Card>();
 
-        BackColor = ThemeProvider.GetCurrent().GetPalette().GetBackColor();
+        BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         // This must run after the dictionary is created, because it fills that dictionary. It is
         // called only from the constructor, since Dictionary.Add throws on a repeated key.
         InitComponents();

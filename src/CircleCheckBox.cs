@@ -259,29 +259,29 @@ public sealed class CircleCheckBox : CheckBox {
         Size heightSize = base.ClientSize;
         int g = heightSize.Height;
         Rectangle R = new Rectangle(x, y, w, g);
-        int size = ThemeProvider.K().GetMetrics().IconSize();
+        int size = ThemeProvider.Current().GetMetrics().IconSize();
         
-        Color textColor = ThemeProvider.K().CgZ28hK().O();
-        Color borderColor = ThemeProvider.K().CgZ28hK().O();
+        Color textColor = ThemeProvider.Current().GetPalette().BorderColor();
+        Color borderColor = ThemeProvider.Current().GetPalette().BorderColor();
         // Focus and hover share one border colour; pressed is checked after and wins, disabled
         // overrides both.
         if (base.Enabled) {
             if (this.Focused) {
-                borderColor = ThemeProvider.K().CgZ28hK().h();
+                borderColor = ThemeProvider.Current().GetPalette().DarkAccentBorder();
             }
             if (this.pressState == PressState.Hover) {
-                borderColor = ThemeProvider.K().CgZ28hK().h();
+                borderColor = ThemeProvider.Current().GetPalette().DarkAccentBorder();
             } else {
                 if (this.pressState == PressState.Pressed) {
-                    borderColor = ThemeProvider.K().CgZ28hK().I();
+                    borderColor = ThemeProvider.Current().GetPalette().ActiveControl();
                 }
             }
         } else {
-            textColor = ThemeProvider.K().CgZ28hK().q();
-            borderColor = ThemeProvider.K().CgZ28hK().I();
+            textColor = ThemeProvider.Current().GetPalette().DarkGreySelection();
+            borderColor = ThemeProvider.Current().GetPalette().ActiveControl();
         }
         
-        Color backGroundColor = this.GetDrawPressed() ? this.BackColor : ThemeProvider.K().CgZ28hK().K();
+        Color backGroundColor = this.GetDrawPressed() ? this.BackColor : ThemeProvider.Current().GetPalette().PrimaryBackground();
         using (GraphicsScope scope = new GraphicsScope(graphics)) {
             using (SolidBrush sbrush = new SolidBrush(backGroundColor)) {
                 graphics.FillRectangle(sbrush, R);
@@ -298,14 +298,14 @@ public sealed class CircleCheckBox : CheckBox {
                 graphics.DrawPath(pen, outline);
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                 if (base.Checked) {
-                    using (SolidBrush f = new SolidBrush(ThemeProvider.K().CgZ28hK().g())) {
+                    using (SolidBrush f = new SolidBrush(ThemeProvider.Current().GetPalette().LightAccentBorder())) {
                         // Fill is inset by one pixel and one smaller than the outline so the
                         // border stays visible around it.
                         using System.Drawing.Drawing2D.GraphicsPath fill = RoundedPaths.K(new Rectangle(1, R.Height / 2 - size / 2 + 1, size - 1, size - 1), 2);
                         graphics.FillPath(f, fill);
                         Rectangle rCheck = new Rectangle(1, R.Height / 2 - size / 2, size, size);
                         // The tick image is chosen by the theme's kind.
-                        if (ThemeProvider.K().Mode == ThemeType.Light) {
+                        if (ThemeProvider.Current().Mode == ThemeKind.Light) {
                             graphics.DrawImage(CheckImages.s(), rCheck);
                         } else {
                             graphics.DrawImage(CheckImages.alj(), rCheck);

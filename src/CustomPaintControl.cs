@@ -188,7 +188,7 @@ public abstract class CustomPaintControl : ControlCore
 
     protected override void OnPaintBackground(PaintEventArgs e)
     {
-        using var brush = new SolidBrush(ThemeProvider.GetCurrent().GetColors().GetBackColor());
+        using var brush = new SolidBrush(ThemeProvider.Current().GetPalette().ControlBackground());
         e.Graphics.FillRectangle(brush, ClientRectangle);
     }
 

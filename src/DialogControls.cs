@@ -128,27 +128,27 @@ public class DialogButton : DialogButtonBase
 
     protected override void OnPaint(PaintEventArgs e)
     {
-        var palette = ThemeProvider.K().CgZ28hK();
-        Color fill = style == ButtonStyle.general_primary ? palette.s() : palette.i();
+        var palette = ThemeProvider.Current().GetPalette();
+        Color fill = style == ButtonStyle.general_primary ? palette.AccentBackground() : palette.ControlBackground();
         if (ana() || hover)
         {
-            fill = palette.A();
+            fill = palette.HoverBackground();
         }
         if (!Enabled)
         {
-            fill = palette.n();
+            fill = palette.MediumBackground();
         }
         e.Graphics.Clear(Parent?.BackColor ?? BackColor);
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
         var bounds = new Rectangle(0, 0, Width - 1, Height - 1);
         using (var path = RoundedPaths.K(bounds, Math.Min(radius / 2, Height / 2)))
         using (var brush = new SolidBrush(fill))
-        using (var pen = new Pen(Focused ? palette.h() : palette.O()))
+        using (var pen = new Pen(Focused ? palette.DarkAccentBorder() : palette.BorderColor()))
         {
             e.Graphics.FillPath(brush, path);
             e.Graphics.DrawPath(pen, path);
         }
-        TextRenderer.DrawText(e.Graphics, Text, Font, bounds, palette.k(), TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        TextRenderer.DrawText(e.Graphics, Text, Font, bounds, palette.LightText(), TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
     }
 }
 

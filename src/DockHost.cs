@@ -405,11 +405,11 @@ public sealed class DockHost: Panel {
 		var g = e.Graphics;
 		if (!Visible) return;
 
-		using (var brush = new System.Drawing.SolidBrush(ThemeProvider.GetCurrent().GetColors().GetBackColor()))
+		using (var brush = new System.Drawing.SolidBrush(ThemeProvider.Current().GetPalette().ControlBackground()))
 		{
 			g.FillRectangle(brush, ClientRectangle);
 		}
-		using (var pen = new System.Drawing.Pen(ThemeProvider.GetCurrent().GetColors().GetBorderColor()))
+		using (var pen = new System.Drawing.Pen(ThemeProvider.Current().GetPalette().BorderColor()))
 		{
 			if (GetZone() == DockZone.Central)
 			{

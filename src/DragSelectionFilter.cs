@@ -33,7 +33,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 		_board = board;
 		// A single preview overlay is reused across drags. It is tinted with a palette colour at
 		// 0.6.
-		_overlay = new Dg(ThemeProvider.K().Palette.l(), 0.6);
+		_overlay = new Dg(ThemeProvider.Current().GetPalette().DarkAccentBackground(), 0.6);
 	}
 
 	public bool PreFilterMessage(ref Message m)

@@ -90,12 +90,12 @@ public sealed class FileDropPanel : UserControl
         base.OnPaint(e);
         // Taken from the current theme on every paint, so a theme switch shows at the next
         // repaint.
-        BackColor = ThemeProvider.Current().Reference().ControlBackground();
+        BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         // draw border
         using var border =
             RoundedPaths.Create(new Rectangle(2, 2, Width - 4, Height - 4), 20);
-        using (var borderPen = new Pen(ThemeProvider.Current().Reference().BorderColor()))
-        using (var borderBrush = new SolidBrush(ThemeProvider.Current().Reference().BorderColor()))
+        using (var borderPen = new Pen(ThemeProvider.Current().GetPalette().BorderColor()))
+        using (var borderBrush = new SolidBrush(ThemeProvider.Current().GetPalette().BorderColor()))
         {
             using var scope = new GraphicsScope(e.Graphics);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;

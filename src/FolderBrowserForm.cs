@@ -935,7 +935,7 @@ public sealed class FolderBrowserForm : BaseForm
             if (flag)
             {
                 // A highlighted node uses the theme colour, and the NodeColor given is ignored.
-                this.Node.SetColor(ThemeProvider.K().CgZ28hK().O());
+                this.Node.SetColor(ThemeProvider.Current().GetPalette().BorderColor());
             }
             else
             {

@@ -6,7 +6,7 @@ public class FormBase : Form
 {
     public FormBase()
     {
-        BackColor = ThemeProvider.K().CgZ28hK().K();
+        BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
     }
 
     // MainForm passes anonymous methods unqualified, which Control.Invoke(Delegate) cannot take.

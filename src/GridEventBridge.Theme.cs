@@ -12,12 +12,12 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 	{
 		if (IsDisposed)
 			return;
-		verticalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
-		horizontalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
-		this.ControlBackColor = ThemeProvider.K().CgZ28hK().G();
-		dataGrid.BackgroundColor = ThemeProvider.K().CgZ28hK().i();
+		verticalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
+		horizontalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
+		this.ControlBackColor = ThemeProvider.Current().GetPalette().GreyHighlight();
+		dataGrid.BackgroundColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		dataGrid.BackColor = dataGrid.BackgroundColor;
-		dataGrid.GridColor = ThemeProvider.K().CgZ28hK().Z();
+		dataGrid.GridColor = ThemeProvider.Current().GetPalette().GreySelection();
 		if (dataGrid.Focused)
 			ApplySelectedStyles(this, EventArgs.Empty);
 		else

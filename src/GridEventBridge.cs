@@ -60,18 +60,18 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		dataGrid.DoubleClick += RelayDoubleClick;
 		dataGrid.Scroll += OnGridScroll;
 		verticalScrollBar = new ScrollBar { K = ScrollDirection.Vertical };
-		verticalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
+		verticalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
 		verticalScrollBar.T = 0;
 		verticalScrollBar.l = 0;
 		verticalScrollBar.K(new EventHandler<IndexEventArgs>(OnVerticalBarScroll));
 		horizontalScrollBar = new ScrollBar { K = ScrollDirection.Horizontal };
-		horizontalScrollBar.BackColor = ThemeProvider.K().CgZ28hK().k();
+		horizontalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
 		horizontalScrollBar.T = 0;
 		horizontalScrollBar.l = 0;
 		horizontalScrollBar.K(new EventHandler<IndexEventArgs>(OnHorizontalBarScroll));
 		this.Name = $"ag{DateAndTime.TimeOfDay.Hour}{DateAndTime.TimeOfDay.Minute}{DateAndTime.TimeOfDay.Second}";
 
-		this.ControlBackColor = ThemeProvider.K().CgZ28hK().G();
+		this.ControlBackColor = ThemeProvider.Current().GetPalette().GreyHighlight();
 		dataGrid.Name = $"seldG{DateAndTime.TimeOfDay.Hour}{DateAndTime.TimeOfDay.Minute}{DateAndTime.TimeOfDay.Second}";
 		dataGrid.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
 		dataGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -84,9 +84,9 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		dataGrid.EnableHeadersVisualStyles = false;
 		dataGrid.AllowDrop = true;
 		doubleBufferProperty.SetValue(dataGrid, true, null);
-		dataGrid.BackgroundColor = ThemeProvider.K().CgZ28hK().i();
+		dataGrid.BackgroundColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		dataGrid.BackColor = dataGrid.BackgroundColor;
-		dataGrid.GridColor = ThemeProvider.K().CgZ28hK().Z();
+		dataGrid.GridColor = ThemeProvider.Current().GetPalette().GreySelection();
 		dataGrid.DefaultCellStyle = normalCellStyle;
 		dataGrid.AlternatingRowsDefaultCellStyle = alternatingCellStyle;
 		dataGrid.ColumnHeadersDefaultCellStyle = headerCellStyle;
@@ -99,7 +99,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		Controls.Add(verticalScrollBar);
 		Controls.Add(horizontalScrollBar);
 
-		ThemeProvider.K(new ThemeProvider.StartupAction(abq));
+		ThemeProvider.Subscribe(new ThemeProvider.ThemeChangedHandler(abq));
 	}
 	static GridEventBridge()
 	{
@@ -115,16 +115,16 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 	private static DataGridViewCellStyle CreateCellStyle(bool selected, bool alternating, bool header)
 	{
 		DataGridViewCellStyle style = new DataGridViewCellStyle();
-		style.BackColor = header ? ThemeProvider.K().CgZ28hK().k() : alternating ? ThemeProvider.K().CgZ28hK().i() : ThemeProvider.K().CgZ28hK().v();
-		style.ForeColor = ThemeProvider.K().CgZ28hK().O();
-		style.SelectionBackColor = selected ? ThemeProvider.K().CgZ28hK().g() : ThemeProvider.K().CgZ28hK().A();
-		style.SelectionForeColor = ThemeProvider.K().CgZ28hK().O();
+		style.BackColor = header ? ThemeProvider.Current().GetPalette().LightText() : alternating ? ThemeProvider.Current().GetPalette().ControlBackground() : ThemeProvider.Current().GetPalette().LighterBackground();
+		style.ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
+		style.SelectionBackColor = selected ? ThemeProvider.Current().GetPalette().LightAccentBorder() : ThemeProvider.Current().GetPalette().HoverBackground();
+		style.SelectionForeColor = ThemeProvider.Current().GetPalette().BorderColor();
 		return style;
 	}
 
 	private int GetScrollBarThickness()
 	{
-		return ThemeProvider.K().GetMetrics().ScrollbarWidth();
+		return ThemeProvider.Current().GetMetrics().ScrollbarWidth();
 	}
 
 	private void ApplySelectionForeColor(object sender, DataGridViewCellFormattingEventArgs e)

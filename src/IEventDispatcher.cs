@@ -28,7 +28,7 @@ public class IEventDispatcher : BaseForm
     /// </summary>
     public void K()
     {
-        BackColor = ThemeProvider.K().CgZ28hK().i();
+        BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         Invalidate(true);
     }
 

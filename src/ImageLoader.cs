@@ -286,7 +286,7 @@ internal sealed class ImageLoader
         {
             var page = new ImageViewerPage();
             page.s = ResourceStrings.K(1220994440);
-            ((Control)page).BackColor = ThemeProvider.K().CgZ28hK().i();
+            ((Control)page).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
             this.boardControl.AddCard(page);
         }
 

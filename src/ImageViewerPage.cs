@@ -919,7 +919,7 @@ public sealed class ImageViewerPage : HolderBase
         base.OnPaint(e);
 
         // The theme colour is set on every paint, so a theme change shows on the next repaint.
-        this.BackColor = ThemeProvider.K().CgZ28hK().i();
+        this.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
     }
 
     public void SaveCurrentImage()

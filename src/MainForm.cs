@@ -197,7 +197,7 @@ public sealed class MainForm : FormBase
 		board.AddCard(folderBrowser);
 		board.AddCard(viewerSettings);
 		board.AddCard(eventDispatcher);
-		ThemeProvider.K(OnThemeChanged);
+		ThemeProvider.Subscribe(OnThemeChanged);
 		ImageLoader.GetInstance().Initialize(this, board, folderBrowser, viewerSettings, eventDispatcher);
 		// Calls a non-public Control method by reflection on the hosted progress bar, with
 		// OptimizedDoubleBuffer | UserPaint set to true. The native bar raises Paint only under
@@ -562,18 +562,18 @@ public sealed class MainForm : FormBase
 		folderBrowser.Refresh();
 		eventDispatcher.K();
 		viewerSettings.ApplyColorScheme();
-		((Control)emptyHintLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
-		((Control)emptyHintLabel).ForeColor = ThemeProvider.K().CgZ28hK().m();
+		((Control)emptyHintLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		((Control)emptyHintLabel).ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
 		foreach (Card item in board.GetCards())
 		{
-			((Control)item).BackColor = ThemeProvider.K().CgZ28hK().i();
+			((Control)item).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		}
-		((ToolStripItem)statusLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
-		((ToolStripItem)secondaryStatusLabel).BackColor = ThemeProvider.K().CgZ28hK().i();
-		((ToolStripItem)statusLabel).ForeColor = ThemeProvider.K().CgZ28hK().O();
-		((ToolStripItem)secondaryStatusLabel).ForeColor = ThemeProvider.K().CgZ28hK().O();
-		((ToolStripItem)progressBar).BackColor = ThemeProvider.K().CgZ28hK().i();
-		((ToolStripItem)progressBar).ForeColor = ThemeProvider.K().CgZ28hK().m();
+		((ToolStripItem)statusLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		((ToolStripItem)secondaryStatusLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		((ToolStripItem)statusLabel).ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
+		((ToolStripItem)secondaryStatusLabel).ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
+		((ToolStripItem)progressBar).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		((ToolStripItem)progressBar).ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
 		Refresh();
 	}
 
@@ -639,11 +639,11 @@ public sealed class MainForm : FormBase
 		// new state.
 		if (themeMenuItem.Checked)
 		{
-			ThemeProvider.K(new DefaultConfigControl());
+			ThemeProvider.SetCurrent(new DefaultConfigControl());
 		}
 		else
 		{
-			ThemeProvider.K(new DefaultConfiguration());
+			ThemeProvider.SetCurrent(new DefaultConfiguration());
 		}
 		Refresh();
 	}

@@ -12,20 +12,20 @@ public class Fg : ToolStripProfessionalRenderer
 
     protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
     {
-        var palette = ThemeProvider.K().CgZ28hK();
-        e.TextColor = e.Item.Enabled ? palette.MenuText() : palette.q();
+        var palette = ThemeProvider.Current().GetPalette();
+        e.TextColor = e.Item.Enabled ? palette.MenuText() : palette.DarkGreySelection();
         base.OnRenderItemText(e);
     }
 
     protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e)
     {
-        e.ArrowColor = ThemeProvider.K().CgZ28hK().MenuText();
+        e.ArrowColor = ThemeProvider.Current().GetPalette().MenuText();
         base.OnRenderArrow(e);
     }
 
     private sealed class ThemeColorTable : ProfessionalColorTable
     {
-        private static ThemeColors Palette => ThemeProvider.K().CgZ28hK();
+        private static ThemeColors Palette => ThemeProvider.Current().GetPalette();
 
         public override Color ToolStripDropDownBackground => Palette.MenuBackground();
         public override Color MenuStripGradientBegin => Palette.MenuBackground();
@@ -36,26 +36,26 @@ public class Fg : ToolStripProfessionalRenderer
         public override Color ImageMarginGradientBegin => Palette.MenuBackground();
         public override Color ImageMarginGradientMiddle => Palette.MenuBackground();
         public override Color ImageMarginGradientEnd => Palette.MenuBackground();
-        public override Color MenuBorder => Palette.O();
-        public override Color ToolStripBorder => Palette.O();
-        public override Color MenuItemBorder => Palette.h();
-        public override Color MenuItemSelected => Palette.A();
-        public override Color MenuItemSelectedGradientBegin => Palette.A();
-        public override Color MenuItemSelectedGradientEnd => Palette.A();
+        public override Color MenuBorder => Palette.BorderColor();
+        public override Color ToolStripBorder => Palette.BorderColor();
+        public override Color MenuItemBorder => Palette.DarkAccentBorder();
+        public override Color MenuItemSelected => Palette.HoverBackground();
+        public override Color MenuItemSelectedGradientBegin => Palette.HoverBackground();
+        public override Color MenuItemSelectedGradientEnd => Palette.HoverBackground();
         public override Color MenuItemPressedGradientBegin => Palette.MenuBackground();
         public override Color MenuItemPressedGradientEnd => Palette.MenuBackground();
-        public override Color ButtonSelectedHighlight => Palette.A();
-        public override Color ButtonSelectedGradientBegin => Palette.A();
-        public override Color ButtonSelectedGradientMiddle => Palette.A();
-        public override Color ButtonSelectedGradientEnd => Palette.A();
-        public override Color ButtonSelectedBorder => Palette.h();
-        public override Color ButtonPressedGradientBegin => Palette.I();
-        public override Color ButtonPressedGradientMiddle => Palette.I();
-        public override Color ButtonPressedGradientEnd => Palette.I();
-        public override Color ButtonCheckedGradientBegin => Palette.I();
-        public override Color ButtonCheckedGradientMiddle => Palette.I();
-        public override Color ButtonCheckedGradientEnd => Palette.I();
-        public override Color CheckBackground => Palette.I();
+        public override Color ButtonSelectedHighlight => Palette.HoverBackground();
+        public override Color ButtonSelectedGradientBegin => Palette.HoverBackground();
+        public override Color ButtonSelectedGradientMiddle => Palette.HoverBackground();
+        public override Color ButtonSelectedGradientEnd => Palette.HoverBackground();
+        public override Color ButtonSelectedBorder => Palette.DarkAccentBorder();
+        public override Color ButtonPressedGradientBegin => Palette.ActiveControl();
+        public override Color ButtonPressedGradientMiddle => Palette.ActiveControl();
+        public override Color ButtonPressedGradientEnd => Palette.ActiveControl();
+        public override Color ButtonCheckedGradientBegin => Palette.ActiveControl();
+        public override Color ButtonCheckedGradientMiddle => Palette.ActiveControl();
+        public override Color ButtonCheckedGradientEnd => Palette.ActiveControl();
+        public override Color CheckBackground => Palette.ActiveControl();
         public override Color SeparatorDark => Palette.SeparatorColor();
         public override Color SeparatorLight => Palette.SeparatorColor();
         public override Color StatusStripGradientBegin => Palette.MenuBackground();

@@ -192,7 +192,7 @@ public sealed partial class NavItem
     {
         // The text colour is read from the theme that is current when the item is built. Later
         // theme changes do not update existing items.
-        color = ThemeProvider.GetCurrent().GetColors().GetListItemTextColor();
+        color = ThemeProvider.Current().GetPalette().LightText();
         // SetChildren hooks the list's add and remove events, so the constructor must run it
         // before any child is added.
         SetChildren(new ItemList<NavItem>());

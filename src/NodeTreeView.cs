@@ -80,7 +80,7 @@ public sealed class NodeTreeView : CustomPaintControl
         ScrollStep = _nodeHeight;
 
         // re-init if the app theme is changed
-        ThemeProvider.Subscribe(new ThemeProvider.StartupAction(OnThemeChanged));
+        ThemeProvider.Subscribe(new ThemeProvider.ThemeChangedHandler(OnThemeChanged));
 
         LoadImages();
     }
@@ -963,12 +963,12 @@ public sealed class NodeTreeView : CustomPaintControl
         // theme change.
         DisposeImages();
 
-        _expandGlyph = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphColor());
-        _expandGlyphHover = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphHoverColor());
-        _expandGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetSecondBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphColor());
-        _collapseGlyph = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphColor());
-        _collapseGlyphHover = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphHoverColor());
-        _collapseGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetFourthBitmap(), ThemeProvider.GetCurrent().GetColors().GetGlyphColor());
+        _expandGlyph = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.Current().GetPalette().LightText());
+        _expandGlyphHover = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.Current().GetPalette().AccentHighlight());
+        _expandGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetSecondBitmap(), ThemeProvider.Current().GetPalette().LightText());
+        _collapseGlyph = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.Current().GetPalette().LightText());
+        _collapseGlyphHover = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.Current().GetPalette().AccentHighlight());
+        _collapseGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetFourthBitmap(), ThemeProvider.Current().GetPalette().LightText());
     }
 
     private void DisposeImages()
@@ -1776,7 +1776,7 @@ public sealed class NodeTreeView : CustomPaintControl
     /// <param name="g"></param>
     protected override void PaintContent(Graphics g)
     {
-        var bgBrush = new SolidBrush(ThemeProvider.GetCurrent().GetColors().GetBackColor());
+        var bgBrush = new SolidBrush(ThemeProvider.Current().GetPalette().ControlBackground());
 
         try
         {
@@ -1801,7 +1801,7 @@ public sealed class NodeTreeView : CustomPaintControl
     private void RenderNode(NavItem node, Graphics g)
     {
         Rectangle nodeRect = GetNodeRectangle(node);
-        var nodeBackgroundColor = ThemeProvider.GetCurrent().GetColors().GetBackColor();
+        var nodeBackgroundColor = ThemeProvider.Current().GetPalette().ControlBackground();
 
         // Selected node background color
         if (SelectedNodes.Count > 0)
@@ -1811,8 +1811,8 @@ public sealed class NodeTreeView : CustomPaintControl
                 // Drop-target rows use the same colours as selected rows, and both change with
                 // control focus.
                 nodeBackgroundColor = Focused ?
-                    ThemeProvider.GetCurrent().GetColors().GetSelectedFocusedColor() :
-                    ThemeProvider.GetCurrent().GetColors().GetSelectedColor();
+                    ThemeProvider.Current().GetPalette().AccentSelection() :
+                    ThemeProvider.Current().GetPalette().GreySelection();
             }
         }
 
@@ -1820,8 +1820,8 @@ public sealed class NodeTreeView : CustomPaintControl
         if (IsDragging && _dropTarget == node)
         {
             nodeBackgroundColor = Focused ?
-                ThemeProvider.GetCurrent().GetColors().GetSelectedFocusedColor() :
-                ThemeProvider.GetCurrent().GetColors().GetSelectedColor();
+                ThemeProvider.Current().GetPalette().AccentSelection() :
+                ThemeProvider.Current().GetPalette().GreySelection();
         }
 
         var nodeBackgroundColorBrush = new SolidBrush(nodeBackgroundColor);
@@ -1890,7 +1890,7 @@ public sealed class NodeTreeView : CustomPaintControl
         // Render the text
         if (node.Group != NavItem.ItemGroup.NONE)
         {
-            var color = ThemeProvider.GetCurrent().GetColors().GetGroupTextColor();
+            var color = ThemeProvider.Current().GetPalette().DisabledText();
 
             if (node.Group == NavItem.ItemGroup.ERROR)
             {
@@ -1919,7 +1919,7 @@ public sealed class NodeTreeView : CustomPaintControl
 
             try
             {
-                var titleTextBrushHover = new SolidBrush(ColorContrast.GetContrastHtmlColor(ThemeProvider.GetCurrent().GetColors().GetSelectedFocusedColor()));
+                var titleTextBrushHover = new SolidBrush(ColorContrast.GetContrastHtmlColor(ThemeProvider.Current().GetPalette().AccentSelection()));
 
                 try
                 {
@@ -1969,7 +1969,7 @@ public sealed class NodeTreeView : CustomPaintControl
                 .FirstOrDefault(o => o.GetName() == label.GetCategory())?.GetTertiaryColor() ??
                 ColorTranslator.FromHtml(ResourceStrings.Get(1220997536));
 
-            using var penBorder = new Pen(ThemeProvider.GetCurrent().GetColors().GetBorderColor());
+            using var penBorder = new Pen(ThemeProvider.Current().GetPalette().BorderColor());
             using var tagFillBrush = new SolidBrush(colorFill);
             using var tagTextBrush = new SolidBrush(colorText);
             using var scope = new GraphicsScope(g);

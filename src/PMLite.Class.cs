@@ -22,77 +22,77 @@ public abstract class ColorThemeBase : ThemeBase
         form.Dispose();
         // Both objects must exist before the Palette and Metrics getters below are used, because
         // those getters return these fields.
-        _palette = new Rg();
+        _palette = new ThemeColors();
         _metrics = new LayoutMetrics();
-        Palette.K(ColorTranslator.FromHtml(ResourceStrings.K(1220999623)));
+        Palette.SetPrimaryBackground(ColorTranslator.FromHtml(ResourceStrings.K(1220999623)));
 
-        Palette.T(ColorTranslator.FromHtml(ResourceStrings.K(1220999637)));
+        Palette.SetHeaderBackground(ColorTranslator.FromHtml(ResourceStrings.K(1220999637)));
 
-        Palette.s(ColorTranslator.FromHtml(ResourceStrings.K(1220999643)));
+        Palette.SetAccentBackground(ColorTranslator.FromHtml(ResourceStrings.K(1220999643)));
 
-        Palette.l(ColorTranslator.FromHtml(ResourceStrings.K(1221000745)));
+        Palette.SetDarkAccentBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000745)));
 
-        Palette.W(ColorTranslator.FromHtml(ResourceStrings.K(1221000767)));
+        Palette.SetDarkBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000767)));
 
-        Palette.n(ColorTranslator.FromHtml(ResourceStrings.K(1221000717)));
+        Palette.SetMediumBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000717)));
 
-        Palette.i(ColorTranslator.FromHtml(ResourceStrings.K(1221000723)));
+        Palette.SetControlBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000723)));
 
         // Some slots share a source colour with another slot, so changing one resource string
         // affects several slots.
-        Palette.v(ColorTranslator.FromHtml(ResourceStrings.K(1221000717)));
+        Palette.SetLighterBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000717)));
 
-        Palette.c(ColorTranslator.FromHtml(ResourceStrings.K(1221000767)));
+        Palette.SetLightestBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000767)));
 
-        Palette.Y(ColorTranslator.FromHtml(ResourceStrings.K(1221000801)));
+        Palette.SetLightBorder(ColorTranslator.FromHtml(ResourceStrings.K(1221000801)));
 
-        Palette.L(ColorTranslator.FromHtml(ResourceStrings.K(1221000823)));
+        Palette.SetDarkBorder(ColorTranslator.FromHtml(ResourceStrings.K(1221000823)));
 
-        Palette.k(ColorTranslator.FromHtml(ResourceStrings.K(1221000773)));
+        Palette.SetLightText(ColorTranslator.FromHtml(ResourceStrings.K(1221000773)));
 
-        Palette.H(ColorTranslator.FromHtml(ResourceStrings.K(1221000779)));
+        Palette.SetDisabledText(ColorTranslator.FromHtml(ResourceStrings.K(1221000779)));
 
-        Palette.p(ColorTranslator.FromHtml(ResourceStrings.K(1221000793)));
+        Palette.SetAccentHighlight(ColorTranslator.FromHtml(ResourceStrings.K(1221000793)));
 
-        Palette.B(ColorTranslator.FromHtml(ResourceStrings.K(1221000879)));
+        Palette.SetAccentSelection(ColorTranslator.FromHtml(ResourceStrings.K(1221000879)));
 
-        Palette.G(ColorTranslator.FromHtml(ResourceStrings.K(1221000893)));
+        Palette.SetGreyHighlight(ColorTranslator.FromHtml(ResourceStrings.K(1221000893)));
 
-        Palette.Z(ColorTranslator.FromHtml(ResourceStrings.K(1221000835)));
+        Palette.SetGreySelection(ColorTranslator.FromHtml(ResourceStrings.K(1221000835)));
 
-        Palette.O(ColorTranslator.FromHtml(ResourceStrings.K(1220999735)));
+        Palette.SetBorderColor(ColorTranslator.FromHtml(ResourceStrings.K(1220999735)));
 
-        Palette.q(ColorTranslator.FromHtml(ResourceStrings.K(1221000849)));
+        Palette.SetDarkGreySelection(ColorTranslator.FromHtml(ResourceStrings.K(1221000849)));
 
-        Palette.h(ColorTranslator.FromHtml(ResourceStrings.K(1221000935)));
+        Palette.SetDarkAccentBorder(ColorTranslator.FromHtml(ResourceStrings.K(1221000935)));
 
-        Palette.g(ColorTranslator.FromHtml(ResourceStrings.K(1221000745)));
+        Palette.SetLightAccentBorder(ColorTranslator.FromHtml(ResourceStrings.K(1221000745)));
 
-        Palette.I(ColorTranslator.FromHtml(ResourceStrings.K(1221000949)));
+        Palette.SetActiveControl(ColorTranslator.FromHtml(ResourceStrings.K(1221000949)));
 
-        Palette.A(ColorTranslator.FromHtml(ResourceStrings.K(1221000955)));
+        Palette.SetHoverBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000955)));
 
-        Palette.M(ColorTranslator.FromHtml(ResourceStrings.K(1221000905)));
+        Palette.SetPressedBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000905)));
 
-        Palette.t(ColorTranslator.FromHtml(ResourceStrings.K(1221000927)));
+        Palette.SetFocusBorder(ColorTranslator.FromHtml(ResourceStrings.K(1221000927)));
 
-        Palette.E(ColorTranslator.FromHtml(ResourceStrings.K(1221001005)));
+        Palette.SetWarningColor(ColorTranslator.FromHtml(ResourceStrings.K(1221001005)));
 
-        Palette.x(ColorTranslator.FromHtml(ResourceStrings.K(1221001011)));
+        Palette.SetErrorColor(ColorTranslator.FromHtml(ResourceStrings.K(1221001011)));
 
-        Palette.V(ColorTranslator.FromHtml(ResourceStrings.K(1221000961)));
+        Palette.SetInfoColor(ColorTranslator.FromHtml(ResourceStrings.K(1221000961)));
 
-        Palette.w(ColorTranslator.FromHtml(ResourceStrings.K(1221000983)));
+        Palette.SetMenuBackground(ColorTranslator.FromHtml(ResourceStrings.K(1221000983)));
 
-        Palette.D(ColorTranslator.FromHtml(ResourceStrings.K(1221000949)));
+        Palette.SetMenuText(ColorTranslator.FromHtml(ResourceStrings.K(1221000949)));
 
-        Palette.y(ColorTranslator.FromHtml(ResourceStrings.K(1221001061)));
+        Palette.SetSeparatorColor(ColorTranslator.FromHtml(ResourceStrings.K(1221001061)));
 
-        Palette.m(Color.Gray);
+        Palette.SetSuccessColor(Color.Gray);
 
-        Palette.r(Color.ForestGreen);
+        Palette.SetLightSuccessColor(Color.ForestGreen);
 
-        Palette.f(Color.FromArgb(0, 192, 0));
+        Palette.SetDarkSuccessColor(Color.FromArgb(0, 192, 0));
 
         // These four sizes are fixed pixel counts and do not scale with the measured text.
         Metrics.ItemPadding(10);
@@ -121,17 +121,17 @@ public abstract class ColorThemeBase : ThemeBase
         get { return _metrics; }
     }
 
-    public Rg Palette
+    public ThemeColors Palette
     {
         get { return _palette; }
     }
 
     /// <summary>
-    /// Always returns the default value of bg, whatever the instance holds.
+    /// Always returns the default value of ThemeKind, whatever the instance holds.
     /// </summary>
-    public bg Mode
+    public ThemeKind Mode
     {
-        get { return default(bg); }
+        get { return default(ThemeKind); }
     }
 
     public bool IsActive
@@ -166,7 +166,7 @@ public abstract class ColorThemeBase : ThemeBase
 
     private readonly LayoutMetrics _metrics;
 
-    private readonly Rg _palette;
+    private readonly ThemeColors _palette;
 
     private bool _isActive;
 

@@ -15,12 +15,12 @@ public sealed class ScrollableView: Card {
     private Rectangle visibleArea;
 
     public ScrollableView() {
-        BackColor = ThemeProvider.K().CgZ28hK().i();
+        BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         base.l = DockZone.Bottom;
         VerticalScrollBar = new ScrollBar { K = ScrollDirection.Vertical };
         HorizontalScrollBar = new ScrollBar { K = ScrollDirection.Horizontal };
         foreach (ScrollBar bar in new[] { VerticalScrollBar, HorizontalScrollBar }) {
-            bar.BackColor = ThemeProvider.K().CgZ28hK().k();
+            bar.BackColor = ThemeProvider.Current().GetPalette().LightText();
             bar.T = 0;
             bar.l = 0;
             bar.K(new EventHandler<IndexEventArgs>((sender, e) => UpdateVisibleArea()));
@@ -108,7 +108,7 @@ public sealed class ScrollableView: Card {
         if (HorizontalScrollBar.l != (size = ContentSize).Width) {
             HorizontalScrollBar.l = size.Width;
         }
-        int barThickness = ThemeProvider.K().GetMetrics().ScrollbarWidth();
+        int barThickness = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         VerticalScrollBar.Location = new Point(base.ClientSize.Width - barThickness, 0);
         VerticalScrollBar.Size = new Size(barThickness, base.ClientSize.Height);
         HorizontalScrollBar.Location = new Point(0, base.ClientSize.Height - barThickness);
@@ -149,7 +149,7 @@ public sealed class ScrollableView: Card {
 
     private void UpdateViewportSize() {
         Size size;
-        int barThickness = ThemeProvider.K().GetMetrics().ScrollbarWidth();
+        int barThickness = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         viewportSize = new Size((size = base.ClientSize).Width, size.Height);
         if (VerticalScrollBar.abc()) {
             viewportSize.Width -= barThickness;

@@ -658,14 +658,14 @@ public sealed class SelectionListBox : CustomPaintControl
             // selection colours instead.
             Color itemColor = 
                 i % 2 == 0 ? 
-                ThemeProvider.GetCurrent().GetColors().GetListItemDarkColor(): 
-                ThemeProvider.GetCurrent().GetColors().GetListItemLightColor();
+                ThemeProvider.Current().GetPalette().MediumBackground(): 
+                ThemeProvider.Current().GetPalette().LighterBackground();
 
             if (_selectedIndicies.Count > 0 && _selectedIndicies.Contains(i))
             {
                 itemColor = Focused ?
-                ThemeProvider.GetCurrent().GetColors().GetSelectedItemFocusedColor(): 
-                ThemeProvider.GetCurrent().GetColors().GetSelectedItemUnfocusedColor();
+                ThemeProvider.Current().GetPalette().AccentSelection(): 
+                ThemeProvider.Current().GetPalette().GreySelection();
             }
 
             using (SolidBrush brush = new SolidBrush(itemColor))
@@ -682,7 +682,7 @@ public sealed class SelectionListBox : CustomPaintControl
                 } 
             }
 
-            using (SolidBrush brush = new SolidBrush(ThemeProvider.GetCurrent().GetColors().GetListItemTextColor()))
+            using (SolidBrush brush = new SolidBrush(ThemeProvider.Current().GetPalette().LightText()))
             {
                 using StringFormat stringFormat = new StringFormat()
                 {

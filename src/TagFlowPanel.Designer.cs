@@ -52,7 +52,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         this.selectionMode = SelectionKind.Multiple;
         this.InitializeComponent();
         this.DoubleBuffered = true;
-        this.BackColor = ThemeProvider.K().CgZ28hK().i();
+        this.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         this.Tags = new List<ItemAppearance>();
         this.scrollBar.K(new EventHandler<IndexEventArgs>(this.OnScrollBarScroll));
     }
@@ -132,7 +132,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         base.OnPaint(e);
 
         this.contentBounds = new Rectangle(this.Margin(), this.Margin(), base.Bounds.Width - (this.Margin() + this.Margin()) - this.scrollBar.Width, base.Bounds.Height - (this.Margin() + this.Margin()));
-        this.BackColor = ThemeProvider.K().CgZ28hK().i();
+        this.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 
         if (this.Tags != null)
         {
@@ -202,7 +202,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
         using (SolidBrush fillBrush = new SolidBrush(fillColor))
         using (SolidBrush textBrush = new SolidBrush(textColor))
-        using (Pen pen = new Pen(ThemeProvider.K().CgZ28hK().O()))
+        using (Pen pen = new Pen(ThemeProvider.Current().GetPalette().BorderColor()))
         {
             if (tag.Enabled() && tag.BackColor() != Color.Empty)
             {

@@ -38,7 +38,7 @@ internal static class TagPainter
             var textColor = item.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetTertiaryColor() ??
                             ColorTranslator.FromHtml(ResourceStrings.Get(1220997536));
 
-            using (var pen = new Pen(ThemeProvider.Current().Reference().BorderColor()))
+            using (var pen = new Pen(ThemeProvider.Current().GetPalette().BorderColor()))
             using (var bgBrush = new SolidBrush(bgColor))
             using (var textBrush = new SolidBrush(textColor))
             {
@@ -78,7 +78,7 @@ internal static class TagPainter
     {
         using var bgBrush = new SolidBrush(bg);
         using var fgBrush = new SolidBrush(fg);
-        using var pen = new Pen(ThemeProvider.Current().Reference().BorderColor());
+        using var pen = new Pen(ThemeProvider.Current().GetPalette().BorderColor());
 
         // fill
         g.FillPath(bgBrush, path);

@@ -1,41 +1,25 @@
 /// <summary>
-/// Hands out the one current theme and tells the subscribers when another one is set. The files
-/// reach the theme as K(), Current() and GetCurrent(); they are the same object.
+/// Hands out the one current theme and tells the subscribers when another one is set.
 /// </summary>
 public static class ThemeProvider
 {
-    public delegate void StartupAction();
+    public delegate void ThemeChangedHandler();
 
     private static ThemeBase? current;
 
-    private static StartupAction? changed;
+    private static ThemeChangedHandler? changed;
 
-    public static ThemeBase K()
+    public static ThemeBase Current()
     {
         return current ??= new DefaultConfiguration();
     }
 
-    public static ThemeBase Current()
-    {
-        return K();
-    }
-
-    public static ThemeBase GetCurrent()
-    {
-        return K();
-    }
-
-    public static void K(StartupAction callback)
+    public static void Subscribe(ThemeChangedHandler callback)
     {
         changed += callback;
     }
 
-    public static void Subscribe(StartupAction callback)
-    {
-        K(callback);
-    }
-
-    public static void K(ThemeBase theme)
+    public static void SetCurrent(ThemeBase theme)
     {
         current = theme;
         changed?.Invoke();
@@ -43,7 +27,7 @@ public static class ThemeProvider
 }
 
 /// <summary>
-/// Light or dark. ColorThemeBase calls it bg and CircleCheckBox ThemeType (global aliases).
+/// Light or dark.
 /// </summary>
 public enum ThemeKind
 {
@@ -52,24 +36,15 @@ public enum ThemeKind
 }
 
 /// <summary>
-/// What ThemeProvider holds: a palette, reached under every name the files use, and its kind.
-/// ColorThemeBase and ThemedFormBase declare Palette, Mode and Reference() again for the same values.
+/// What ThemeProvider holds: a palette, layout metrics and its kind.
 /// </summary>
 public abstract class ThemeBase
 {
-    public abstract ThemeColors CgZ28hK();
+    public abstract ThemeColors GetPalette();
 
     public abstract LayoutMetrics GetMetrics();
 
     public virtual ThemeKind Mode => ThemeKind.Light;
-
-    public ThemeColors Palette => CgZ28hK();
-
-    public ThemeColors Reference() => CgZ28hK();
-
-    public ThemeColors GetPalette() => CgZ28hK();
-
-    public ThemeColors GetColors() => CgZ28hK();
 }
 
 /// <summary>
@@ -77,7 +52,7 @@ public abstract class ThemeBase
 /// </summary>
 public sealed class DefaultConfigControl : ColorThemeBase
 {
-    public override ThemeColors CgZ28hK() => Palette;
+    public override ThemeColors GetPalette() => Palette;
 
     public override LayoutMetrics GetMetrics() => Metrics;
 }
@@ -87,9 +62,9 @@ public sealed class DefaultConfigControl : ColorThemeBase
 /// </summary>
 public sealed class DefaultConfiguration : ThemedFormBase
 {
-    public override ThemeColors CgZ28hK() => Reference();
+    public override ThemeColors GetPalette() => Palette();
 
-    public override LayoutMetrics GetMetrics() => Settings();
+    public override LayoutMetrics GetMetrics() => Metrics();
 
-    public override ThemeKind Mode => Report();
+    public override ThemeKind Mode => Kind();
 }

@@ -34,74 +34,74 @@ public abstract class ThemedFormBase : ThemeBase
 
         colors = new ThemeColors();
 
-        // Both objects must exist before Reference() and Settings() are called below, since those
+        // Both objects must exist before Palette() and Metrics() are called below, since those
         // only return these fields.
         metrics = new LayoutMetrics();
 
-        Reference().SetPrimaryBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001067)));
-        Reference().SetHeaderBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001081)));
-        Reference().SetAccentBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001039)));
-        Reference().SetDarkAccentBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000745)));
-        Reference().SetDarkBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001053)));
-        Reference().SetMediumBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001123)));
-        Reference().SetControlBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001137)));
-        Reference().SetLighterBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001095)));
-        Reference().SetLightestBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001053)));
-        Reference().SetLightBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001109)));
-        Reference().SetDarkBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001115)));
-        Reference().SetLightText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001193)));
-        Reference().SetDisabledText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001215)));
-        Reference().SetAccentHighlight(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001165)));
-        Reference().SetAccentSelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000879)));
-        Reference().SetGreyHighlight(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001171)));
-        Reference().SetGreySelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000225)));
-        Reference().SetBorderColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000247)));
-        Reference().SetDarkGreySelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000197)));
-        Reference().SetDarkAccentBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000935)));
-        Reference().SetLightAccentBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000203)));
-        Reference().SetActiveControl(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000217)));
-        Reference().SetHoverBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000303)));
-        Reference().SetPressedBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000317)));
-        Reference().SetFocusBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000259)));
-        Reference().SetWarningColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000273)));
-        Reference().SetErrorColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000359)));
-        Reference().SetInfoColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000373)));
-        Reference().SetMenuBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000379)));
-        Reference().SetMenuText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000329)));
-        Reference().SetSeparatorColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000351)));
+        Palette().SetPrimaryBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001067)));
+        Palette().SetHeaderBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001081)));
+        Palette().SetAccentBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001039)));
+        Palette().SetDarkAccentBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000745)));
+        Palette().SetDarkBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001053)));
+        Palette().SetMediumBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001123)));
+        Palette().SetControlBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001137)));
+        Palette().SetLighterBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001095)));
+        Palette().SetLightestBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001053)));
+        Palette().SetLightBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001109)));
+        Palette().SetDarkBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001115)));
+        Palette().SetLightText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001193)));
+        Palette().SetDisabledText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001215)));
+        Palette().SetAccentHighlight(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001165)));
+        Palette().SetAccentSelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000879)));
+        Palette().SetGreyHighlight(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221001171)));
+        Palette().SetGreySelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000225)));
+        Palette().SetBorderColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000247)));
+        Palette().SetDarkGreySelection(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000197)));
+        Palette().SetDarkAccentBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000935)));
+        Palette().SetLightAccentBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000203)));
+        Palette().SetActiveControl(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000217)));
+        Palette().SetHoverBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000303)));
+        Palette().SetPressedBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000317)));
+        Palette().SetFocusBorder(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000259)));
+        Palette().SetWarningColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000273)));
+        Palette().SetErrorColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000359)));
+        Palette().SetInfoColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000373)));
+        Palette().SetMenuBackground(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000379)));
+        Palette().SetMenuText(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000329)));
+        Palette().SetSeparatorColor(System.Drawing.ColorTranslator.FromHtml(ResourceStrings.Get(1221000351)));
         // The three success colors are fixed values rather than resource strings.
-        Reference().SetSuccessColor(System.Drawing.Color.Green);
-        Reference().SetLightSuccessColor(System.Drawing.Color.FromArgb(0, 196, 0));
-        Reference().SetDarkSuccessColor(System.Drawing.Color.FromArgb(0, 128, 0));
+        Palette().SetSuccessColor(System.Drawing.Color.Green);
+        Palette().SetLightSuccessColor(System.Drawing.Color.FromArgb(0, 196, 0));
+        Palette().SetDarkSuccessColor(System.Drawing.Color.FromArgb(0, 128, 0));
 
         // These four sizes are fixed and do not follow the measured text height.
-        Settings().ItemPadding(10);
-        Settings().HeaderHeight(15);
-        Settings().FooterHeight(15);
-        Settings().IconSize(11);
+        Metrics().ItemPadding(10);
+        Metrics().HeaderHeight(15);
+        Metrics().FooterHeight(15);
+        Metrics().IconSize(11);
 
         // Example: a measured height of 20 gives a border width and text offset of 12.
-        Settings().BorderWidth((int)(textHeight.Height * 0.6));
-        Settings().TextOffset((int)(textHeight.Height * 0.6));
+        Metrics().BorderWidth((int)(textHeight.Height * 0.6));
+        Metrics().TextOffset((int)(textHeight.Height * 0.6));
 
         // Example: a measured height of 20 gives 24 for the scrollbar width, button size and
         // horizontal spacing.
-        Settings().ScrollbarWidth((int)(textHeight.Height + 4));
-        Settings().ButtonSize((int)(textHeight.Height + 4));
-        Settings().SpacingX((int)(textHeight.Height + 4));
+        Metrics().ScrollbarWidth((int)(textHeight.Height + 4));
+        Metrics().ButtonSize((int)(textHeight.Height + 4));
+        Metrics().SpacingX((int)(textHeight.Height + 4));
     }
 
-    public LayoutMetrics Settings()
+    public LayoutMetrics Metrics()
     {
         return metrics;
     }
 
-    public ThemeColors Reference()
+    public ThemeColors Palette()
     {
         return colors;
     }
 
-    public ThemeKind Report()
+    public ThemeKind Kind()
     {
         // Always reports a dark theme, whatever colors a subclass sets later.
         return ThemeKind.Dark;

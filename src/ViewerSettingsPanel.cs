@@ -531,33 +531,33 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void ApplyColorScheme()
 	{
-		this.opacitySlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.opacitySlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.opacitySlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.pointerZoomSlider.ThumbColor = ThemeProvider.K().CgZ28hK().c();
-		this.pointerZoomSlider.BarColor = ThemeProvider.K().CgZ28hK().l();
-		this.pointerZoomSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.panInertiaSlider.ThumbColor = ThemeProvider.K().CgZ28hK().c();
-		this.panInertiaSlider.BarColor = ThemeProvider.K().CgZ28hK().l();
-		this.panInertiaSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.transparencyOpacitySlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.transparencyOpacitySlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.transparencyOpacitySlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.scaleSlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.scaleSlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.scaleSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.horizontalSlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.horizontalSlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.horizontalSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.verticalSlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.verticalSlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.verticalSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.angleSlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.angleSlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.angleSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
-		this.precompressionSlider.ThumbColor = ThemeProvider.K().CgZ28hK().f();
-		this.precompressionSlider.BarColor = ThemeProvider.K().CgZ28hK().r();
-		this.precompressionSlider.BackColor = ThemeProvider.K().CgZ28hK().K();
+		this.opacitySlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.opacitySlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.opacitySlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.pointerZoomSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
+		this.pointerZoomSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
+		this.pointerZoomSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.panInertiaSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
+		this.panInertiaSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
+		this.panInertiaSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.transparencyOpacitySlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.transparencyOpacitySlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.transparencyOpacitySlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.scaleSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.scaleSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.scaleSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.horizontalSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.horizontalSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.horizontalSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.verticalSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.verticalSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.verticalSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.angleSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.angleSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.angleSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.precompressionSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.precompressionSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.precompressionSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
 	}
 	public void SetZoomStatus(int value, float? scale)
 	{

@@ -203,7 +203,7 @@ public class ScrollableViewTests
         Assert.Equal(new Rectangle(0, 0, 200, 100), view.VisibleArea);
 
         view.ContentSize = new Size(150, 400);
-        int bar = ThemeProvider.K().GetMetrics().ScrollbarWidth();
+        int bar = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         Assert.Equal(new Rectangle(0, 0, 200 - bar, 100), view.VisibleArea);
         var vertical = view.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Vertical);
         vertical.s = 50;

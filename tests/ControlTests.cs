@@ -38,9 +38,9 @@ public class ControlTests
             using (var image = new Bitmap(100, 24))
             {
                 box.DrawToBitmap(image, new Rectangle(0, 0, 100, 24));
-                int size = ThemeProvider.K().GetMetrics().IconSize();
-                Assert.Equal(ThemeProvider.K().CgZ28hK().g().ToArgb(), image.GetPixel(size / 2, 12).ToArgb());
-                Assert.NotEqual(ThemeProvider.K().CgZ28hK().g().ToArgb(), image.GetPixel(size + 2, 12).ToArgb());
+                int size = ThemeProvider.Current().GetMetrics().IconSize();
+                Assert.Equal(ThemeProvider.Current().GetPalette().LightAccentBorder().ToArgb(), image.GetPixel(size / 2, 12).ToArgb());
+                Assert.NotEqual(ThemeProvider.Current().GetPalette().LightAccentBorder().ToArgb(), image.GetPixel(size + 2, 12).ToArgb());
             }
         }
     }
@@ -181,7 +181,7 @@ public class ControlTests
             using (var image = new Bitmap(120, 28))
             {
                 strip.DrawToBitmap(image, new Rectangle(0, 0, 120, 28));
-                Assert.Equal(ThemeProvider.K().CgZ28hK().MenuBackground().ToArgb(), image.GetPixel(100, 14).ToArgb());
+                Assert.Equal(ThemeProvider.Current().GetPalette().MenuBackground().ToArgb(), image.GetPixel(100, 14).ToArgb());
             }
             strip.Dispose();
         }

@@ -104,20 +104,20 @@ public class GridTests
     public void ThemeSwitchRecoloursTheGrid()
     {
         var (form, grid, inner, _) = Show(2);
-        var first = ThemeProvider.K();
+        var first = ThemeProvider.Current();
         using (form)
             try
             {
                 var next = first is DefaultConfiguration ? (ThemeBase)new DefaultConfigControl() : new DefaultConfiguration();
-                ThemeProvider.K(next);
-                var p = next.CgZ28hK();
-                Assert.Equal(p.Z(), inner.GridColor);
-                Assert.Equal(p.i(), inner.BackgroundColor);
-                Assert.Equal(p.v(), inner.DefaultCellStyle.BackColor);
-                Assert.Equal(p.k(), inner.ColumnHeadersDefaultCellStyle.BackColor);
-                Assert.Equal(p.k(), grid.Controls.OfType<ScrollBar>().First().BackColor);
+                ThemeProvider.SetCurrent(next);
+                var p = next.GetPalette();
+                Assert.Equal(p.GreySelection(), inner.GridColor);
+                Assert.Equal(p.ControlBackground(), inner.BackgroundColor);
+                Assert.Equal(p.LighterBackground(), inner.DefaultCellStyle.BackColor);
+                Assert.Equal(p.LightText(), inner.ColumnHeadersDefaultCellStyle.BackColor);
+                Assert.Equal(p.LightText(), grid.Controls.OfType<ScrollBar>().First().BackColor);
             }
-            finally { ThemeProvider.K(first); }
+            finally { ThemeProvider.SetCurrent(first); }
     }
 
     [Fact]

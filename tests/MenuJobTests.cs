@@ -147,12 +147,12 @@ public class MenuJobTests
         {
             var item = Item(main, "themeMenuItem");
             item.PerformClick();
-            Assert.IsType<DefaultConfigControl>(ThemeProvider.K());
-            Assert.Equal(ThemeProvider.K().CgZ28hK().i(), Field<ToolStripStatusLabel>(main, "statusLabel").BackColor);
-            Assert.Equal(ThemeProvider.K().CgZ28hK().m(), Field<Label>(main, "emptyHintLabel").ForeColor);
+            Assert.IsType<DefaultConfigControl>(ThemeProvider.Current());
+            Assert.Equal(ThemeProvider.Current().GetPalette().ControlBackground(), Field<ToolStripStatusLabel>(main, "statusLabel").BackColor);
+            Assert.Equal(ThemeProvider.Current().GetPalette().SuccessColor(), Field<Label>(main, "emptyHintLabel").ForeColor);
             item.PerformClick();
-            Assert.IsType<DefaultConfiguration>(ThemeProvider.K());
-            Assert.Equal(ThemeProvider.K().CgZ28hK().i(), Field<ToolStripStatusLabel>(main, "statusLabel").BackColor);
+            Assert.IsType<DefaultConfiguration>(ThemeProvider.Current());
+            Assert.Equal(ThemeProvider.Current().GetPalette().ControlBackground(), Field<ToolStripStatusLabel>(main, "statusLabel").BackColor);
         });
     }
 

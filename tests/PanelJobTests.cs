@@ -179,11 +179,11 @@ public class PanelJobTests : IDisposable
             Assert.Equal(2, grid.GetRows().Count);
             Assert.Equal("a", grid.GetRows()[0].Cells[0].Value);
 
-            ThemeProvider.K(new DefaultConfiguration()); // the theme the program starts with
+            ThemeProvider.SetCurrent(new DefaultConfiguration()); // the theme the program starts with
             var before = events.BackColor;
             Field<ToolStripMenuItem>(main, "themeMenuItem").PerformClick();
             Assert.NotEqual(before, events.BackColor);
-            Assert.Equal(ThemeProvider.K().CgZ28hK().i(), events.BackColor);
+            Assert.Equal(ThemeProvider.Current().GetPalette().ControlBackground(), events.BackColor);
         });
     }
 }

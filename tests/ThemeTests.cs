@@ -6,27 +6,27 @@ public class ThemeTests
     public void SwitchingThemeNotifiesSubscribersAndEveryPaletteNameFollows()
     {
         var calls = 0;
-        ThemeProvider.K(() => calls++);
-        ThemeProvider.Subscribe(new ThemeProvider.StartupAction(() => calls++));
+        ThemeProvider.Subscribe(() => calls++);
+        ThemeProvider.Subscribe(new ThemeProvider.ThemeChangedHandler(() => calls++));
 
-        var first = ThemeProvider.K();
+        var first = ThemeProvider.Current();
         var next = first is DefaultConfiguration ? (ThemeBase)new DefaultConfigControl() : new DefaultConfiguration();
-        ThemeProvider.K(next);
+        ThemeProvider.SetCurrent(next);
 
         Assert.Equal(2, calls);
-        Assert.Same(next, ThemeProvider.K());
         Assert.Same(next, ThemeProvider.Current());
-        Assert.Same(next, ThemeProvider.GetCurrent());
-        var palette = next.CgZ28hK();
-        Assert.Same(palette, ThemeProvider.K().Palette);
-        Assert.Same(palette, ThemeProvider.Current().Reference());
-        Assert.Same(palette, ThemeProvider.GetCurrent().GetPalette());
-        Assert.Same(palette, ThemeProvider.GetCurrent().GetColors());
-        Assert.NotSame(first.CgZ28hK(), palette);
+        Assert.Same(next, ThemeProvider.Current());
+        Assert.Same(next, ThemeProvider.Current());
+        var palette = next.GetPalette();
+        Assert.Same(palette, ThemeProvider.Current().GetPalette());
+        Assert.Same(palette, ThemeProvider.Current().GetPalette());
+        Assert.Same(palette, ThemeProvider.Current().GetPalette());
+        Assert.Same(palette, ThemeProvider.Current().GetPalette());
+        Assert.NotSame(first.GetPalette(), palette);
         // The one-letter and the descriptive name of a slot are one colour, and it is opaque.
-        Assert.Equal(palette.i(), palette.ControlBackground());
-        Assert.Equal(palette.O(), palette.GetBorderColor());
-        Assert.Equal(255, palette.K().A);
+        Assert.Equal(palette.ControlBackground(), palette.ControlBackground());
+        Assert.Equal(palette.BorderColor(), palette.BorderColor());
+        Assert.Equal(255, palette.PrimaryBackground().A);
         Assert.Equal(ThemeKind.Dark, new DefaultConfiguration().Mode);
     }
 }

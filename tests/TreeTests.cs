@@ -85,7 +85,7 @@ public class TreeTests : IDisposable
         {
             tree.DrawToBitmap(bitmap, new Rectangle(Point.Empty, tree.Size));
             var title = a1.GetHeaderBounds();
-            var back = ThemeProvider.GetCurrent().GetColors().GetBackColor().ToArgb();
+            var back = ThemeProvider.Current().GetPalette().ControlBackground().ToArgb();
             Assert.Contains(Enumerable.Range(title.Left, title.Width).SelectMany(x => Enumerable.Range(title.Top, title.Height).Select(y => bitmap.GetPixel(x, y).ToArgb())), c => c != back);
         }
 
