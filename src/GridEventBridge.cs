@@ -59,16 +59,16 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		dataGrid.Click += RelayClick;
 		dataGrid.DoubleClick += RelayDoubleClick;
 		dataGrid.Scroll += OnGridScroll;
-		verticalScrollBar = new ScrollBar { K = ScrollDirection.Vertical };
+		verticalScrollBar = new ScrollBar { Direction = ScrollDirection.Vertical };
 		verticalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
-		verticalScrollBar.T = 0;
-		verticalScrollBar.l = 0;
-		verticalScrollBar.K(new EventHandler<IndexEventArgs>(OnVerticalBarScroll));
-		horizontalScrollBar = new ScrollBar { K = ScrollDirection.Horizontal };
+		verticalScrollBar.Minimum = 0;
+		verticalScrollBar.Maximum = 0;
+		verticalScrollBar.AddScrolled(new EventHandler<IndexEventArgs>(OnVerticalBarScroll));
+		horizontalScrollBar = new ScrollBar { Direction = ScrollDirection.Horizontal };
 		horizontalScrollBar.BackColor = ThemeProvider.Current().GetPalette().LightText();
-		horizontalScrollBar.T = 0;
-		horizontalScrollBar.l = 0;
-		horizontalScrollBar.K(new EventHandler<IndexEventArgs>(OnHorizontalBarScroll));
+		horizontalScrollBar.Minimum = 0;
+		horizontalScrollBar.Maximum = 0;
+		horizontalScrollBar.AddScrolled(new EventHandler<IndexEventArgs>(OnHorizontalBarScroll));
 		this.Name = $"ag{DateAndTime.TimeOfDay.Hour}{DateAndTime.TimeOfDay.Minute}{DateAndTime.TimeOfDay.Second}";
 
 		this.ControlBackColor = ThemeProvider.Current().GetPalette().GreyHighlight();
@@ -208,7 +208,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 	private void OnGridMouseWheel(object sender, MouseEventArgs e)
 	{
 		// Each wheel notch moves one row. A positive delta scrolls up.
-		verticalScrollBar.i((e.Delta >= 0) ? -1 : 1);
+		verticalScrollBar.ScrollBy((e.Delta >= 0) ? -1 : 1);
 	}
 
 	private void PasteClipboardText(object sender, KeyEventArgs e)
@@ -437,11 +437,11 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 	{
 		// Each bar is written only when its value differs, so a bar raising its own scroll event
 		// does not loop back through the grid.
-		if (horizontalScrollBar.s != dataGrid.HorizontalScrollingOffset)
-			horizontalScrollBar.s = dataGrid.HorizontalScrollingOffset;
+		if (horizontalScrollBar.Value != dataGrid.HorizontalScrollingOffset)
+			horizontalScrollBar.Value = dataGrid.HorizontalScrollingOffset;
 
-		if (verticalScrollBar.s != dataGrid.FirstDisplayedScrollingRowIndex)
-			verticalScrollBar.s = dataGrid.FirstDisplayedScrollingRowIndex;
+		if (verticalScrollBar.Value != dataGrid.FirstDisplayedScrollingRowIndex)
+			verticalScrollBar.Value = dataGrid.FirstDisplayedScrollingRowIndex;
 	}
 
 	public int CountVisibleRowsFitting(int firstRow, int height)
@@ -510,10 +510,10 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				var vbvis = (gridScrollBars & ScrollBars.Vertical) == ScrollBars.Vertical && currentRows < totalRows;
 				if (vbvis)
 				{
-					verticalScrollBar.n = currentRows + 1;
+					verticalScrollBar.PageSize = currentRows + 1;
 					// The maximum is at least two past the rows that fit, so the bar's range is
 					// never smaller than its visible page.
-					verticalScrollBar.l = Math.Max(currentRows + 2, totalRows);
+					verticalScrollBar.Maximum = Math.Max(currentRows + 2, totalRows);
 					rvaspace.Width -= GetScrollBarThickness();
 					hbraspace.Width -= GetScrollBarThickness();
 				}
@@ -523,10 +523,10 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				var hbvis = (gridScrollBars & ScrollBars.Horizontal) == ScrollBars.Horizontal && currentWidth < totalWidth;
 				if (hbvis)
 				{
-					horizontalScrollBar.n = currentWidth;
+					horizontalScrollBar.PageSize = currentWidth;
 					// The maximum is kept one pixel larger than the visible width, so the range
 					// stays valid even when the two widths are equal.
-					horizontalScrollBar.l = Math.Max(currentWidth + 1, totalWidth);
+					horizontalScrollBar.Maximum = Math.Max(currentWidth + 1, totalWidth);
 					rvaspace.Height -= GetScrollBarThickness();
 					vbraspace.Height -= GetScrollBarThickness();
 				}
@@ -534,11 +534,11 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				dataGrid.Bounds = rvaspace;
 				if (vbvis)
 					verticalScrollBar.Bounds = vbraspace;
-				verticalScrollBar.K(vbvis);
+				verticalScrollBar.SetActive(vbvis);
 
 				if (hbvis)
 					horizontalScrollBar.Bounds = hbraspace;
-				horizontalScrollBar.K(hbvis);
+				horizontalScrollBar.SetActive(hbvis);
 			}
 		}
 		finally

@@ -17,13 +17,13 @@ public sealed class ScrollableView: Card {
     public ScrollableView() {
         BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         base.l = DockZone.Bottom;
-        VerticalScrollBar = new ScrollBar { K = ScrollDirection.Vertical };
-        HorizontalScrollBar = new ScrollBar { K = ScrollDirection.Horizontal };
+        VerticalScrollBar = new ScrollBar { Direction = ScrollDirection.Vertical };
+        HorizontalScrollBar = new ScrollBar { Direction = ScrollDirection.Horizontal };
         foreach (ScrollBar bar in new[] { VerticalScrollBar, HorizontalScrollBar }) {
             bar.BackColor = ThemeProvider.Current().GetPalette().LightText();
-            bar.T = 0;
-            bar.l = 0;
-            bar.K(new EventHandler<IndexEventArgs>((sender, e) => UpdateVisibleArea()));
+            bar.Minimum = 0;
+            bar.Maximum = 0;
+            bar.AddScrolled(new EventHandler<IndexEventArgs>((sender, e) => UpdateVisibleArea()));
             Controls.Add(bar);
         }
         SizeChanged += (sender, e) => UpdateLayout();
@@ -102,11 +102,11 @@ public sealed class ScrollableView: Card {
     private void UpdateLayout() {
         Size size;
         // Assigns only on a change, so an unchanged content size does not touch the bar.
-        if (VerticalScrollBar.l != (size = ContentSize).Height) {
-            VerticalScrollBar.l = size.Height;
+        if (VerticalScrollBar.Maximum != (size = ContentSize).Height) {
+            VerticalScrollBar.Maximum = size.Height;
         }
-        if (HorizontalScrollBar.l != (size = ContentSize).Width) {
-            HorizontalScrollBar.l = size.Width;
+        if (HorizontalScrollBar.Maximum != (size = ContentSize).Width) {
+            HorizontalScrollBar.Maximum = size.Width;
         }
         int barThickness = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         VerticalScrollBar.Location = new Point(base.ClientSize.Width - barThickness, 0);
@@ -127,15 +127,15 @@ public sealed class ScrollableView: Card {
         UpdateScrollBarState();
         // Both bars start at full client length. Each one is shortened by a bar thickness when the
         // other bar applies, so they do not overlap in the corner.
-        if (VerticalScrollBar.abc()) {
+        if (VerticalScrollBar.IsActive()) {
             HorizontalScrollBar.Width -= barThickness;
         }
-        if (HorizontalScrollBar.abc()) {
+        if (HorizontalScrollBar.IsActive()) {
             VerticalScrollBar.Height -= barThickness;
         }
         // These take the final viewport size from the second pass.
-        VerticalScrollBar.n = viewportSize.Height;
-        HorizontalScrollBar.n = viewportSize.Width;
+        VerticalScrollBar.PageSize = viewportSize.Height;
+        HorizontalScrollBar.PageSize = viewportSize.Width;
         UpdateVisibleArea();
     }
 
@@ -143,18 +143,18 @@ public sealed class ScrollableView: Card {
         Size size;
         VerticalScrollBar.Enabled = viewportSize.Height < (size = ContentSize).Height;
         HorizontalScrollBar.Enabled = viewportSize.Width < size.Width;
-        VerticalScrollBar.K(VerticalScrollBar.Enabled);
-        HorizontalScrollBar.K(HorizontalScrollBar.Enabled);
+        VerticalScrollBar.SetActive(VerticalScrollBar.Enabled);
+        HorizontalScrollBar.SetActive(HorizontalScrollBar.Enabled);
     }
 
     private void UpdateViewportSize() {
         Size size;
         int barThickness = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         viewportSize = new Size((size = base.ClientSize).Width, size.Height);
-        if (VerticalScrollBar.abc()) {
+        if (VerticalScrollBar.IsActive()) {
             viewportSize.Width -= barThickness;
         }
-        if (HorizontalScrollBar.abc()) {
+        if (HorizontalScrollBar.IsActive()) {
             viewportSize.Height -= barThickness;
         }
     }
@@ -167,12 +167,12 @@ public sealed class ScrollableView: Card {
         int x = 0, y = 0;
         int width = base.ClientSize.Width;
         int height = base.ClientSize.Height;
-        if (HorizontalScrollBar.abc()) {
-            x = HorizontalScrollBar.s;
+        if (HorizontalScrollBar.IsActive()) {
+            x = HorizontalScrollBar.Value;
             height -= HorizontalScrollBar.Height;
         }
-        if (VerticalScrollBar.abc()) {
-            y = VerticalScrollBar.s;
+        if (VerticalScrollBar.IsActive()) {
+            y = VerticalScrollBar.Value;
             width -= VerticalScrollBar.Width;
         }
         VisibleArea = new Rectangle(x, y, width, height);

@@ -54,7 +54,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         this.DoubleBuffered = true;
         this.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         this.Tags = new List<ItemAppearance>();
-        this.scrollBar.K(new EventHandler<IndexEventArgs>(this.OnScrollBarScroll));
+        this.scrollBar.AddScrolled(new EventHandler<IndexEventArgs>(this.OnScrollBarScroll));
     }
 
     public new int Margin()
@@ -141,14 +141,14 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
             using (new GraphicsScope(e.Graphics))
             {
                 int x = this.contentBounds.X;
-                int y = this.contentBounds.Y - this.scrollBar.s;
+                int y = this.contentBounds.Y - this.scrollBar.Value;
 
                 foreach (ItemAppearance tag in this.Tags)
                 {
                     if (tag.Visible() && !string.IsNullOrEmpty(tag.Text()))
                     {
                         int left = Math.Max(x, this.contentBounds.X);
-                        int top = Math.Max(y, this.contentBounds.Y - this.scrollBar.s);
+                        int top = Math.Max(y, this.contentBounds.Y - this.scrollBar.Value);
                         SizeF size = e.Graphics.MeasureString(tag.Text(), this.tagFont);
                         size.Width = size.Width + 10f;
                         Rectangle rectangle = new Rectangle(left, top, (int)size.Width, 20);
@@ -280,17 +280,17 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
     protected override void OnMouseWheel(MouseEventArgs e)
     {
-        if (this.scrollBar.abc())
+        if (this.scrollBar.IsActive())
         {
             int steps = e.Delta / 15;
 
             if (steps < 0)
             {
-                this.scrollBar.s += Math.Abs(steps);
+                this.scrollBar.Value += Math.Abs(steps);
             }
             else
             {
-                this.scrollBar.s -= Math.Abs(steps);
+                this.scrollBar.Value -= Math.Abs(steps);
             }
         }
 
@@ -301,7 +301,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
     {
         if (this.tagBounds == null || this.tagBounds.Count == 0)
         {
-            this.scrollBar.K(false);
+            this.scrollBar.SetActive(false);
             return;
         }
 
@@ -309,24 +309,24 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
         if (contentHeight <= this.contentBounds.Height)
         {
-            this.scrollBar.K(false);
-            this.scrollBar.s = 0;
+            this.scrollBar.SetActive(false);
+            this.scrollBar.Value = 0;
             this.scrollOffset = 0;
             return;
         }
 
         if (contentHeight > this.contentBounds.Bottom)
         {
-            this.scrollBar.K(true);
+            this.scrollBar.SetActive(true);
             this.scrollBar.Enabled = true;
-            this.scrollBar.l = contentHeight;
-            this.scrollBar.n = this.contentBounds.Height;
+            this.scrollBar.Maximum = contentHeight;
+            this.scrollBar.PageSize = this.contentBounds.Height;
         }
     }
 
     private void OnScrollBarScroll(object sender, IndexEventArgs e)
     {
-        this.scrollOffset = this.scrollBar.s;
+        this.scrollOffset = this.scrollBar.Value;
         base.Invalidate();
     }
 

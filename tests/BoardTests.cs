@@ -205,8 +205,8 @@ public class ScrollableViewTests
         view.ContentSize = new Size(150, 400);
         int bar = ThemeProvider.Current().GetMetrics().ScrollbarWidth();
         Assert.Equal(new Rectangle(0, 0, 200 - bar, 100), view.VisibleArea);
-        var vertical = view.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Vertical);
-        vertical.s = 50;
+        var vertical = view.Controls.OfType<ScrollBar>().First(b => b.Direction == ScrollDirection.Vertical);
+        vertical.Value = 50;
         Assert.Equal(new Rectangle(0, 50, 200 - bar, 100), seen.Last());
     }
 }

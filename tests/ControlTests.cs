@@ -101,23 +101,23 @@ public class ControlTests
     [Fact]
     public void ScrollBarRaisesItsValueWithinTheRange()
     {
-        var bar = new ScrollBar { K = ScrollDirection.Vertical, Size = new Size(15, 100) };
-        bar.T = 0;
-        bar.l = 100;
-        bar.n = 20;
+        var bar = new ScrollBar { Direction = ScrollDirection.Vertical, Size = new Size(15, 100) };
+        bar.Minimum = 0;
+        bar.Maximum = 100;
+        bar.PageSize = 20;
         var heard = new List<int>();
-        bar.K((s, e) => heard.Add(e.Index()));
-        bar.s = 30;
-        bar.i(-5);
-        bar.s = 500;
+        bar.AddScrolled((s, e) => heard.Add(e.Index()));
+        bar.Value = 30;
+        bar.ScrollBy(-5);
+        bar.Value = 500;
         // The thumb (20 of 100 px) sits at the bottom: a click above it pages up by n.
         Send(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 7, 10, 0));
         // Dragging the thumb (now at 60..80) from 70 to the top scrolls to the minimum.
         Send(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 7, 70, 0));
         Send(bar, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 7, -30, 0));
         Assert.Equal(new[] { 30, 25, 80, 60, 0 }, heard);
-        bar.K(false);
-        Assert.False(bar.abc());
+        bar.SetActive(false);
+        Assert.False(bar.IsActive());
     }
 
     [Fact]

@@ -32,21 +32,21 @@ public class GridTests
         var (form, grid, inner, _) = Show(20);
         using (form)
         {
-            var bar = grid.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Vertical);
+            var bar = grid.Controls.OfType<ScrollBar>().First(b => b.Direction == ScrollDirection.Vertical);
             Assert.Equal(20, inner.Rows.Count);
             Assert.Equal("r0", inner.Rows[0].Cells["Name"].FormattedValue);
             Assert.True(bar.Visible);
             Assert.Equal(ScrollBars.None, inner.ScrollBars);
             Raise(inner, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120));
             Assert.Equal(1, inner.FirstDisplayedScrollingRowIndex);
-            Assert.Equal(1, bar.s);
+            Assert.Equal(1, bar.Value);
             // Moving the panel's own bar scrolls the rows, not only the stored index.
-            bar.s = 10;
+            bar.Value = 10;
             Application.DoEvents();
             Assert.Equal(10, inner.HitTest(5, inner.ColumnHeadersHeight + 2).RowIndex);
             // Columns that fit inside the border but not beside the vertical bar need the other bar.
             inner.Columns[1].Width = 297 - inner.Columns[0].Width;
-            Assert.True(grid.Controls.OfType<ScrollBar>().First(b => b.K == ScrollDirection.Horizontal).abc());
+            Assert.True(grid.Controls.OfType<ScrollBar>().First(b => b.Direction == ScrollDirection.Horizontal).IsActive());
         }
     }
 
