@@ -148,10 +148,10 @@ public class BoardControl : UserControl
             // The flag is raised before any other work, so nested assignments made during the
             // refresh or the event are ignored.
             m_IsOnSub = true;
-            // The value must not be null, because its TemplateFile is read straight after.
+            // The value must not be null, because its Strip is read straight after.
             m_CurrentSelect = value;
             // 设置当前卡片所在的标签栏
-            Placement = m_CurrentSelect.TemplateFile;
+            Placement = m_CurrentSelect.Strip;
             // 设置活动容器
             ActiveLane = Placement.GetProvider();
 
@@ -212,7 +212,7 @@ public class BoardControl : UserControl
         get
         {
             // InitComponents always adds the Center key, so this lookup cannot miss. Other lookups
-            // by a card's TemplateType need one of the four zones InitComponents registers.
+            // by a card's Zone need one of the four zones InitComponents registers.
             return m_TeamControlColect[DockZone.Center].FindDocument();
         }
     }
@@ -316,18 +316,18 @@ public class BoardControl : UserControl
 
         // 2.设置停靠位置
         if (null != fTemplate)
-            newLable.TemplateType = fTemplate.GetAlignment();
+            newLable.Zone = fTemplate.GetAlignment();
 
         // None means no zone has been chosen. An explicit strip's alignment wins, then any zone
         // already set on the card, then the card's default.
-        if(newLable.TemplateType == DockZone.None)
-            newLable.TemplateType = newLable.DefaultTemplateType;
+        if(newLable.Zone == DockZone.None)
+            newLable.Zone = newLable.DefaultZone;
 
         // 3.添加控件上
-        DockHost currentBlock = m_TeamControlColect[newLable.TemplateType];
+        DockHost currentBlock = m_TeamControlColect[newLable.Zone];
 
         // 判断左右容器的宽度
-        if (newLable.TemplateType == DockZone.Left || newLable.TemplateType == DockZone.Right)
+        if (newLable.Zone == DockZone.Left || newLable.Zone == DockZone.Right)
         {
             // 左右侧
             if(currentBlock.Width < newLable.Width)
@@ -335,7 +335,7 @@ public class BoardControl : UserControl
         }
 
         // 底部最少的高度
-        if(newLable.TemplateType == DockZone.Bottom && currentBlock.Height < newLable.Height)
+        if(newLable.Zone == DockZone.Bottom && currentBlock.Height < newLable.Height)
             currentBlock.Height = newLable.Height;
 
         // 添加到容器
@@ -373,7 +373,7 @@ public class BoardControl : UserControl
         m_LineCollection.Add(newLable);
 
         // 2.设置停靠位置
-        newLable.TemplateType = fTemplate.GetAlignment();
+        newLable.Zone = fTemplate.GetAlignment();
 
         // 3.添加控件上
         m_TeamControlColect[fTemplate.GetAlignment()].AddRelative(newLable, fTemplate, OrderBy);
@@ -399,12 +399,12 @@ public class BoardControl : UserControl
 
         // 移除卡片
         deleteLable.Board = null;
-        // The card is detached and unlisted before the host removal. Its TemplateType is still
+        // The card is detached and unlisted before the host removal. Its Zone is still
         // used to find the host it sits in.
         m_LineCollection.Remove(deleteLable);
 
         // 1.从所在容器移除
-        m_TeamControlColect[deleteLable.TemplateType].Remove(deleteLable);
+        m_TeamControlColect[deleteLable.Zone].Remove(deleteLable);
 
 
         // 触发移除事件
@@ -491,13 +491,13 @@ public class BoardControl : UserControl
         Dictionary<TabStrip, CardGroup> pSpanItems = [];
 
         // 按序号添加卡片
-        foreach (Card target in m_LineCollection.OrderBy(v => v.TemplateFile.GetScrollOffset()).ThenBy(v => v.MemberIndex))
+        foreach (Card target in m_LineCollection.OrderBy(v => v.Strip.GetScrollOffset()).ThenBy(v => v.MemberIndex))
         {
             // 遍历容器
             foreach (PrintLayout item in treesCollection.GetItems())
             {
                 // 如果它是相同的
-                if (item.GetSource() != target.TemplateType)
+                if (item.GetSource() != target.Zone)
                     continue;
 
                 // 查找分组
@@ -505,10 +505,10 @@ public class BoardControl : UserControl
                 // Groups are keyed by the TabStrip instance, so all cards in one strip land in a
                 // single group. Cards go in strip order, then MemberIndex order; for example, strip cards with
                 // indexes 2 and 0 give names in the order 0, 2.
-                if (pSpanItems.ContainsKey(target.TemplateFile))
+                if (pSpanItems.ContainsKey(target.Strip))
                 {
                     // The group's zone is fixed by the first card seen from that strip.
-                    spanItem = pSpanItems[target.TemplateFile];
+                    spanItem = pSpanItems[target.Strip];
                 }
                 else
                 {
@@ -517,14 +517,14 @@ public class BoardControl : UserControl
                     // 添加
                     item.GetItems().Add(spanItem);
                     // 创建引用
-                    pSpanItems.Add(target.TemplateFile, spanItem);
+                    pSpanItems.Add(target.Strip, spanItem);
                 }
 
                 // 添加卡片名称
                 spanItem.GetNames().Add(target.MemberName);
 
                 // 记录选中的卡片
-                spanItem.SetSelectedName(target.TemplateFile.GetSelectedTab().MemberName);
+                spanItem.SetSelectedName(target.Strip.GetSelectedTab().MemberName);
             }
         }
 
@@ -576,13 +576,13 @@ public class BoardControl : UserControl
                     if (null != member)
                     {
                         // 指定停靠位置
-                        member.TemplateType = relationNode.GetSource();
+                        member.Zone = relationNode.GetSource();
 
                         // 与上一个卡片放在同一标签栏
                         if(null == leftCurrentMember)
                         { AddCard(member); }
                         else
-                        { PlaceCard(member, leftCurrentMember.TemplateFile); }
+                        { PlaceCard(member, leftCurrentMember.Strip); }
 
                         // 记录上一个卡片
                         leftCurrentMember = member;

@@ -32,8 +32,7 @@ public enum DropPosition
 }
 
 /// <summary>
-/// A page of the board: it sits as a tab in a TabStrip of one of the board's DockHosts. The files
-/// reach the same data under several names, and each group below is one value.
+/// A page of the board: it sits as a tab in a TabStrip of one of the board's DockHosts.
 /// </summary>
 [ToolboxItem(false)]
 public class Card : UserControl
@@ -48,46 +47,28 @@ public class Card : UserControl
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public DockZone Zone { get => zone; set => zone = value; }
-    [Browsable(false)]
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public DockZone c { get => zone; set => zone = value; }
-    [Browsable(false)]
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public DockZone TemplateType { get => zone; set => zone = value; }
 
     /// <summary>The zone the card docks in when none is chosen.</summary>
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public DockZone l { get => defaultZone; set => defaultZone = value; }
-    [Browsable(false)]
-    public DockZone DefaultTemplateType => defaultZone;
+    public DockZone DefaultZone { get => defaultZone; set => defaultZone = value; }
 
     /// <summary>The strip holding the card's tab; TabStrip.AddTab and RemoveTab set it.</summary>
     [Browsable(false)]
     public TabStrip Strip { get => strip; internal set => strip = value; }
-    [Browsable(false)]
-    public TabStrip v => strip;
-    [Browsable(false)]
-    public TabStrip TemplateFile => strip;
 
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public DockHost Host { get => host; set => host = value; }
-    [Browsable(false)]
-    public DockHost i => host;
 
     /// <summary>The board the card is on, null when it is off the board.</summary>
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public BoardControl Board { get => board; set => board = value; }
-    [Browsable(false)]
-    public BoardControl W => board;
 
     /// <summary>The title shown on the card's tab.</summary>
-    public string s { get => title; set { title = value; strip?.Invalidate(); } }
+    public string Title { get => title; set { title = value; strip?.Invalidate(); } }
     private string title = string.Empty;
-    [Browsable(false)]
-    public string Title => s;
 
     /// <summary>A card with the same id replaces this one when it is placed.</summary>
     public string CustomID { get; set; }
@@ -100,8 +81,6 @@ public class Card : UserControl
     /// <summary>The card's place among the tabs of its strip.</summary>
     [Browsable(false)]
     public int MemberIndex => strip == null ? -1 : strip.GetTabsInOrder().IndexOf(this);
-    [Browsable(false)]
-    public int Y => MemberIndex;
 
     /// <summary>The tab place the next AddTab puts the card at; -1 puts it last.</summary>
     [Browsable(false)]

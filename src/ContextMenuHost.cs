@@ -214,7 +214,7 @@ sealed class ContextMenuHost
             {
                 // The cast assumes every item in menuItems is tagged with a Card. A different tag
                 // type throws here, and a null tag throws when Y is read.
-                if (((Card)item.Tag).Y == order)
+                if (((Card)item.Tag).MemberIndex == order)
                     ordered.Add(item);
             }
             order++;

@@ -61,7 +61,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			{
 				// The card is removed before it is re-added so it is not listed twice.
 				_board.RemoveCard(_card);
-				_card.c = _targetHost.GetZone();
+				_card.Zone = _targetHost.GetZone();
 				_board.AddCard(_card);
 			}
 			else if (_targetStrip != null)
@@ -164,15 +164,15 @@ public sealed class DragSelectionFilter : IMessageFilter
 			bool isOwnStrip = false;
 			bool sameProvider = false;
 			bool hasSiblings = false;
-			if (stripPositioner.K().Target == _card.v)
+			if (stripPositioner.K().Target == _card.Strip)
 			{
 				isOwnStrip = true;
 			}
-			if (stripPositioner.K().Target.GetProvider() == _card.i)
+			if (stripPositioner.K().Target.GetProvider() == _card.Host)
 			{
 				sameProvider = true;
 			}
-			if (_card.v.TabCount() > 1)
+			if (_card.Strip.TabCount() > 1)
 			{
 				hasSiblings = true;
 			}
@@ -186,11 +186,11 @@ public sealed class DragSelectionFilter : IMessageFilter
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
-					if (stripPositioner.s().Target.GetScrollOffset() == _card.v.GetScrollOffset() + 1)
+					if (stripPositioner.s().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() + 1)
 					{
 						skipBefore = true;
 					}
-					if (stripPositioner.T().Target.GetScrollOffset() == _card.v.GetScrollOffset() - 1)
+					if (stripPositioner.T().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() - 1)
 					{
 						skipAfter = true;
 					}

@@ -908,8 +908,8 @@ public sealed class FolderBrowserForm : BaseForm
         base.AutoScaleDimensions = new SizeF(7f, 17f);
         base.AutoScaleMode = AutoScaleMode.Font;
         base.Controls.Add(this.treeView);
-        base.l = DockZone.Left;
-        base.s = ResourceStrings.K(1220996297);
+        base.DefaultZone = DockZone.Left;
+        base.Title = ResourceStrings.K(1220996297);
         base.Name = ResourceStrings.K(1220996312);
         base.Size = new Size(260, 588);
         base.Controls.SetChildIndex(this.treeView, 0);

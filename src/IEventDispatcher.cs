@@ -16,9 +16,9 @@ public class IEventDispatcher : BaseForm
 
     public IEventDispatcher()
     {
-        base.l = DockZone.Left;
+        base.DefaultZone = DockZone.Left;
         // The panel's title is the caption of its Window menu item, as for the other panels.
-        base.s = ResourceStrings.K(1220985728);
+        base.Title = ResourceStrings.K(1220985728);
         Controls.Add(grid);
         K();
     }

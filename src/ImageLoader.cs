@@ -285,7 +285,7 @@ internal sealed class ImageLoader
         if (this.GetViewerPage() == null)
         {
             var page = new ImageViewerPage();
-            page.s = ResourceStrings.K(1220994440);
+            page.Title = ResourceStrings.K(1220994440);
             ((Control)page).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
             this.boardControl.AddCard(page);
         }
@@ -295,7 +295,7 @@ internal sealed class ImageLoader
         if (string.IsNullOrEmpty(imagePath))
         {
             this.GetViewerPage().LoadImage(null, null, null);
-            this.GetViewerPage().s = ResourceStrings.K(1220994440);
+            this.GetViewerPage().Title = ResourceStrings.K(1220994440);
             return false;
         }
 
@@ -459,7 +459,7 @@ internal sealed class ImageLoader
             float renderTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
             this.ShowMessage($"Load: {loadTime:0.00} ms, Read: {readTime:0.00} ms, Render: {renderTime:0.00} ms");
 
-            this.GetViewerPage().s = fileName;
+            this.GetViewerPage().Title = fileName;
             loaded = true;
         }
         catch (MagickDelegateErrorException ex)

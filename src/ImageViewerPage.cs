@@ -1158,7 +1158,7 @@ public sealed class ImageViewerPage : HolderBase
         this.AutoScaleDimensions = new SizeF(7F, 17F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.Controls.Add(this.xDXControl1);
-        ((Card)this).s = ResourceStrings.K(1220994741);
+        ((Card)this).Title = ResourceStrings.K(1220994741);
         this.Name = "ImageViewerPage";
         this.Size = new Size(722, 687);
         this.Controls.SetChildIndex(this.rm, 0);

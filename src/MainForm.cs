@@ -677,7 +677,7 @@ public sealed class MainForm : FormBase
 	/// </summary>
 	private void ToggleCard(BaseForm panel)
 	{
-		if (((Card)panel).W != null)
+		if (((Card)panel).Board != null)
 		{
 			board.RemoveCard(panel);
 			return;

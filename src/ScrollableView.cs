@@ -16,7 +16,7 @@ public sealed class ScrollableView: Card {
 
     public ScrollableView() {
         BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
-        base.l = DockZone.Bottom;
+        base.DefaultZone = DockZone.Bottom;
         VerticalScrollBar = new ScrollBar { Direction = ScrollDirection.Vertical };
         HorizontalScrollBar = new ScrollBar { Direction = ScrollDirection.Horizontal };
         foreach (ScrollBar bar in new[] { VerticalScrollBar, HorizontalScrollBar }) {
@@ -69,10 +69,6 @@ public sealed class ScrollableView: Card {
             current = Interlocked.CompareExchange(ref contentSizeChanged, combined, original);
         } while (current != original);
     }
-
-    [Browsable(false)]
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public DockZone Mode => base.l;
 
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -2568,8 +2568,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 		base.AutoScaleDimensions = new SizeF(7f, 17f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(this.mainFlowPanel);
-		base.l = DockZone.W;
-		base.s = ResourceStrings.K(1220985693);
+		base.DefaultZone = DockZone.W;
+		base.Title = ResourceStrings.K(1220985693);
 		base.Name = ResourceStrings.K(1220984243);
 		base.Size = new Size(324, 860);
 		base.Controls.SetChildIndex(this.mainFlowPanel, 0);

@@ -16,7 +16,7 @@ public class BoardTests
         return (form, board);
     }
 
-    private static Card NewCard(string name, DockZone zone) => new Card { Name = name, s = name, l = zone };
+    private static Card NewCard(string name, DockZone zone) => new Card { Name = name, Title = name, DefaultZone = zone };
 
     private static void Pump(int ms = 150)
     {
@@ -32,7 +32,7 @@ public class BoardTests
         Pump();
     }
 
-    private static Point TabPoint(Card card) => card.v.PointToScreen(new Point(12, 12));
+    private static Point TabPoint(Card card) => card.Strip.PointToScreen(new Point(12, 12));
 
     private static void DragTab(Card card, Point to)
     {
@@ -66,30 +66,30 @@ public class BoardTests
         Assert.Same(doc, board.FocusedCard);
         Assert.Equal(new[] { doc }, board.GetCards());
         Assert.True(board.Lanes[DockZone.Right].Visible);
-        Assert.Same(board, panel.W);
+        Assert.Same(board, panel.Board);
 
         // Placed into the panel's strip the card takes the strip's zone, not its own default.
         events.Clear();
-        board.PlaceCard(side, panel.v);
+        board.PlaceCard(side, panel.Strip);
         Assert.Equal(new[] { "+side", "*side" }, events);
-        Assert.Same(panel.v, side.v);
-        Assert.Equal(DockZone.Right, side.TemplateType);
+        Assert.Same(panel.Strip, side.Strip);
+        Assert.Equal(DockZone.Right, side.Zone);
         Assert.Same(side, board.SelectedCard);
 
         // Beside the strip: Before and After give a new strip on that side of it.
         Card before = NewCard("before", DockZone.Left), after = NewCard("after", DockZone.Left);
-        board.PlaceCard(after, panel.v, DropPosition.After);
-        board.PlaceCard(before, panel.v, DropPosition.Before);
+        board.PlaceCard(after, panel.Strip, DropPosition.After);
+        board.PlaceCard(before, panel.Strip, DropPosition.Before);
         Assert.Equal(new[] { "before:before", "panel,side:side", "after:after" }, Strips(board, DockZone.Right));
 
         // A card with the CustomID of one on the board replaces it at its tab place.
         panel.CustomID = "p";
-        var again = new Card { Name = "again", CustomID = "p", l = DockZone.Right };
+        var again = new Card { Name = "again", CustomID = "p", DefaultZone = DockZone.Right };
         events.Clear();
-        board.PlaceCard(again, side.v);
+        board.PlaceCard(again, side.Strip);
         Assert.Equal(new[] { "-panel", "+again", "*again" }, events);
-        Assert.Equal(new[] { "again", "side" }, side.v.GetTabsInOrder().Select(c => c.Name));
-        Assert.Null(panel.W);
+        Assert.Equal(new[] { "again", "side" }, side.Strip.GetTabsInOrder().Select(c => c.Name));
+        Assert.Null(panel.Board);
 
         // Removing the selected card hands the selection to its tab neighbour; the last card of
         // a side zone hides the zone.
@@ -97,7 +97,7 @@ public class BoardTests
         board.RemoveCard(again);
         Assert.Equal(new[] { "*side", "-again" }, events);
         Assert.Null(again.Host);
-        Assert.Equal(DockZone.None, again.TemplateType);
+        Assert.Equal(DockZone.None, again.Zone);
         foreach (var card in new[] { side, before, after })
             board.RemoveCard(card);
         Assert.False(board.Lanes[DockZone.Right].Visible);
@@ -128,7 +128,7 @@ public class BoardTests
 
             // Onto the hidden left zone's band at the board's left edge.
             DragTab(one, board.PointToScreen(new Point(100, 300)));
-            Assert.Same(board.Lanes[DockZone.Left], one.i);
+            Assert.Same(board.Lanes[DockZone.Left], one.Host);
             Assert.True(board.Lanes[DockZone.Left].Visible);
 
             // A drag released before the mouse moves on leaves the card where it was.
@@ -137,18 +137,18 @@ public class BoardTests
             Mouse("mousedown", "1");
             Mouse("mousemove", at.X + 15 + "", at.Y + 15 + "");
             Mouse("mouseup", "1");
-            Assert.Same(board.Lanes[DockZone.Right], two.i);
+            Assert.Same(board.Lanes[DockZone.Right], two.Host);
 
             // Onto the trailing quarter of that strip: a new strip after it.
             Pump();
-            Point end = one.v.PointToScreen(new Point(one.v.Width / 2, one.v.Height - 10));
+            Point end = one.Strip.PointToScreen(new Point(one.Strip.Width / 2, one.Strip.Height - 10));
             DragTab(two, end);
             Assert.Equal(new[] { "one:one", "two:two" }, Strips(board, DockZone.Left));
             Assert.False(board.Lanes[DockZone.Right].Visible);
 
             // Onto the whole of the first strip: the card joins it.
             Pump();
-            DragTab(two, one.v.PointToScreen(new Point(one.v.Width / 2, one.v.Height / 2)));
+            DragTab(two, one.Strip.PointToScreen(new Point(one.Strip.Width / 2, one.Strip.Height / 2)));
             Assert.Equal(new[] { "one,two:two" }, Strips(board, DockZone.Left));
             Assert.Same(two, board.SelectedCard);
         }
@@ -167,8 +167,8 @@ public class BoardTests
             l2 = NewCard("l2", DockZone.Left), l3 = NewCard("l3", DockZone.Left), bt = NewCard("bt", DockZone.Bottom);
         foreach (var card in new[] { a, b, l1, bt })
             board.AddCard(card);
-        board.PlaceCard(l2, l1.v);
-        board.PlaceCard(l3, l1.v, DropPosition.Before);
+        board.PlaceCard(l2, l1.Strip);
+        board.PlaceCard(l3, l1.Strip, DropPosition.Before);
         a.Select();
         l1.Select();
         board.Lanes[DockZone.Left].Width = 260;

@@ -178,9 +178,9 @@ public class MenuJobTests
             {
                 var card = Field<Card>(main, panel);
                 Item(main, item).PerformClick();
-                Assert.Null(card.W);
+                Assert.Null(card.Board);
                 Item(main, item).PerformClick();
-                Assert.NotNull(card.W);
+                Assert.NotNull(card.Board);
             }
         });
     }

@@ -67,7 +67,7 @@ public class ViewerJobTests
             var jpg = Image("photo.jpg", 64, 48);
             Assert.True(ImageLoader.GetInstance().LoadImageFile(png));
             var canvas = Canvas(main);
-            Assert.Equal("gradient.png", Page(main).s);
+            Assert.Equal("gradient.png", Page(main).Title);
             Assert.Equal(png, ImageLoader.GetInstance().GetImageTitle());
             // Eight bits a channel reach the canvas from a 16-bit file: red at the top, blue below.
             Assert.Equal(Color.FromArgb(255, 255, 0, 0), canvas.GetColorAtRenderTarget(5, 0));
@@ -80,7 +80,7 @@ public class ViewerJobTests
             var drop = new DataObject(DataFormats.FileDrop, new[] { jpg });
             typeof(ImageViewerPage).GetMethod("ImageViewerPage_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Page(main), new object[] { canvas, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
-            Assert.Equal("photo.jpg", Page(main).s);
+            Assert.Equal("photo.jpg", Page(main).Title);
             Assert.Equal(new SizeF(64, 48), new SizeF(canvas.SourceWidth, canvas.SourceHeight));
             Assert.True(first.IsDisposed);
 
