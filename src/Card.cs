@@ -114,18 +114,18 @@ public class BaseForm : Card
 }
 
 /// <summary>
-/// Base of the document cards in the center zone. rm and rl are two edge bars the pages order
-/// under their own content.
+/// Base of the document cards in the center zone. topEdgeBar and bottomEdgeBar are two edge bars
+/// the pages order under their own content.
 /// </summary>
 public class HolderBase : Card
 {
-    protected Panel rm = new Panel { Dock = DockStyle.Top, Height = 1, Visible = false };
-    protected Panel rl = new Panel { Dock = DockStyle.Bottom, Height = 1, Visible = false };
+    protected Panel topEdgeBar = new Panel { Dock = DockStyle.Top, Height = 1, Visible = false };
+    protected Panel bottomEdgeBar = new Panel { Dock = DockStyle.Bottom, Height = 1, Visible = false };
 
     public HolderBase()
     {
-        Controls.Add(rm);
-        Controls.Add(rl);
+        Controls.Add(topEdgeBar);
+        Controls.Add(bottomEdgeBar);
     }
 }
 
@@ -138,5 +138,5 @@ public class CardEventArgs : EventArgs
         this.card = card;
     }
 
-    public Card K() => card;
+    public Card GetCard() => card;
 }

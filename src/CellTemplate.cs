@@ -28,7 +28,7 @@ public sealed class CellTemplate
     /// <summary>
     /// Adds a label showing text; category names the colour set it is painted in.
     /// </summary>
-    public NodeLabel K(string name, string text, string category)
+    public NodeLabel AddLabel(string name, string text, string category)
     {
         var label = new NodeLabel(name, text, category);
         labels.Add(label);
@@ -78,7 +78,7 @@ public sealed class ItemPainter
     /// <summary>
     /// Adds a set: fill is the label's fill colour, text its text colour.
     /// </summary>
-    public void K(string name, Color fill, Color text) => sets.Add(new ItemColorSet(name, fill, text));
+    public void AddColorSet(string name, Color fill, Color text) => sets.Add(new ItemColorSet(name, fill, text));
 
     public IEnumerable<ItemColorSet> GetColorSets() => sets;
 }

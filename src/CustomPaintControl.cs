@@ -1,8 +1,7 @@
 /// <summary>
 /// A control whose content can be larger than itself: it keeps a content size and a scroll
 /// position, shows scroll bars as needed, and reports the view and the mouse in content
-/// coordinates. The two subclasses use two sets of names for the same members (Viewport and
-/// ViewBounds, VScrollTo and ScrollToY, OffsetMousePosition and MouseLocation).
+/// coordinates.
 /// </summary>
 public abstract class ControlCore : Control
 {
@@ -25,7 +24,7 @@ public abstract class ControlCore : Control
     /// <summary>
     /// The most pixels the view scrolls per mouse move while a drag is held past its top or bottom.
     /// </summary>
-    public int l { get; set; } = 20;
+    public int MaxDragScrollStep { get; set; } = 20;
 
     public int ScrollStep
     {
@@ -54,8 +53,6 @@ public abstract class ControlCore : Control
     /// </summary>
     public Rectangle Viewport => new Rectangle(scroll, ViewSize);
 
-    public Rectangle ViewBounds => Viewport;
-
     /// <summary>
     /// The mouse pointer in content coordinates.
     /// </summary>
@@ -68,8 +65,6 @@ public abstract class ControlCore : Control
             return p;
         }
     }
-
-    public Point OffsetMousePosition => MouseLocation;
 
     public bool IsDragging { get; private set; }
 
@@ -85,8 +80,6 @@ public abstract class ControlCore : Control
         if (vScrollBar.Visible) vScrollBar.Value = y;
         Invalidate();
     }
-
-    public void ScrollToY(int y) => VScrollTo(y);
 
     public void HScrollTo(int x)
     {
@@ -133,9 +126,9 @@ public abstract class ControlCore : Control
         if (IsDragging)
         {
             if (e.Y < 0)
-                VScrollTo(scroll.Y - Math.Min(l, -e.Y));
+                VScrollTo(scroll.Y - Math.Min(MaxDragScrollStep, -e.Y));
             else if (e.Y > ViewSize.Height)
-                VScrollTo(scroll.Y + Math.Min(l, e.Y - ViewSize.Height));
+                VScrollTo(scroll.Y + Math.Min(MaxDragScrollStep, e.Y - ViewSize.Height));
         }
         base.OnMouseMove(e);
     }

@@ -12,7 +12,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 
 	private Card _card;
 
-	private Dg _overlay;
+	private DropPreviewForm _overlay;
 
 	private bool _active;
 
@@ -24,16 +24,16 @@ public sealed class DragSelectionFilter : IMessageFilter
 
 	private Dictionary<DockHost, MenuPositioner> _hostPositioners;
 
-	private Dictionary<TabStrip, SH> _stripPositioners;
+	private Dictionary<TabStrip, StripDropAreas> _stripPositioners;
 
 	public DragSelectionFilter(BoardControl board)
 	{
 		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
-		_stripPositioners = new Dictionary<TabStrip, SH>();
+		_stripPositioners = new Dictionary<TabStrip, StripDropAreas>();
 		_board = board;
 		// A single preview overlay is reused across drags. It is tinted with a palette colour at
 		// 0.6.
-		_overlay = new Dg(ThemeProvider.Current().GetPalette().DarkAccentBackground(), 0.6);
+		_overlay = new DropPreviewForm(ThemeProvider.Current().GetPalette().DarkAccentBackground(), 0.6);
 	}
 
 	public bool PreFilterMessage(ref Message m)
@@ -90,7 +90,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 	{
 		// Drop targets are rebuilt on each drag so their bounds reflect the current layout.
 		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
-		_stripPositioners = new Dictionary<TabStrip, SH>();
+		_stripPositioners = new Dictionary<TabStrip, StripDropAreas>();
 		foreach (DockHost host in _board.Lanes.Values)
 		{
 			// The center lane is never a drop target.
@@ -108,7 +108,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			}
 			foreach (TabStrip strip in host.GetPanes())
 			{
-				SH stripPositioner = new SH(_board, strip);
+				StripDropAreas stripPositioner = new StripDropAreas(_board, strip);
 				_stripPositioners.Add(strip, stripPositioner);
 			}
 		}
@@ -159,16 +159,16 @@ public sealed class DragSelectionFilter : IMessageFilter
 				return;
 			}
 		}
-		foreach (SH stripPositioner in _stripPositioners.Values)
+		foreach (StripDropAreas stripPositioner in _stripPositioners.Values)
 		{
 			bool isOwnStrip = false;
 			bool sameProvider = false;
 			bool hasSiblings = false;
-			if (stripPositioner.K().Target == _card.Strip)
+			if (stripPositioner.InsideArea().Target == _card.Strip)
 			{
 				isOwnStrip = true;
 			}
-			if (stripPositioner.K().Target.GetProvider() == _card.Host)
+			if (stripPositioner.InsideArea().Target.GetProvider() == _card.Host)
 			{
 				sameProvider = true;
 			}
@@ -186,34 +186,34 @@ public sealed class DragSelectionFilter : IMessageFilter
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
-					if (stripPositioner.s().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() + 1)
+					if (stripPositioner.BeforeArea().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() + 1)
 					{
 						skipBefore = true;
 					}
-					if (stripPositioner.T().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() - 1)
+					if (stripPositioner.AfterArea().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() - 1)
 					{
 						skipAfter = true;
 					}
 				}
 				if (!skipBefore)
 				{
-					Rectangle rectangle = stripPositioner.s().PrimaryBounds;
+					Rectangle rectangle = stripPositioner.BeforeArea().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.Before;
-						_targetStrip = stripPositioner.s().Target;
-						ShowOverlay(stripPositioner.s().SecondaryBounds);
+						_targetStrip = stripPositioner.BeforeArea().Target;
+						ShowOverlay(stripPositioner.BeforeArea().SecondaryBounds);
 						return;
 					}
 				}
 				if (!skipAfter)
 				{
-					Rectangle rectangle = stripPositioner.T().PrimaryBounds;
+					Rectangle rectangle = stripPositioner.AfterArea().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.After;
-						_targetStrip = stripPositioner.T().Target;
-						ShowOverlay(stripPositioner.T().SecondaryBounds);
+						_targetStrip = stripPositioner.AfterArea().Target;
+						ShowOverlay(stripPositioner.AfterArea().SecondaryBounds);
 						return;
 					}
 				}
@@ -221,12 +221,12 @@ public sealed class DragSelectionFilter : IMessageFilter
 			// A card cannot be dropped onto the center of its own strip.
 			if (!isOwnStrip)
 			{
-				Rectangle rectangle = stripPositioner.K().PrimaryBounds;
+				Rectangle rectangle = stripPositioner.InsideArea().PrimaryBounds;
 				if (rectangle.Contains(cursorPosition))
 				{
 					_position = DropPosition.Center;
-					_targetStrip = stripPositioner.K().Target;
-					ShowOverlay(stripPositioner.K().SecondaryBounds);
+					_targetStrip = stripPositioner.InsideArea().Target;
+					ShowOverlay(stripPositioner.InsideArea().SecondaryBounds);
 					return;
 				}
 			}

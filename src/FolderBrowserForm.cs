@@ -52,7 +52,7 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.DragDrop += this.TreeView_DragDrop;
         this.treeView.DragEnter += this.TreeView_DragEnter;
         this.treeView.DragOver += this.TreeView_DragOver;
-        this.treeView.ChildrenRemoved += this.TreeView_NodeExpanded;
+        this.treeView.Expanded += this.TreeView_NodeExpanded;
         this.treeView.Collapsed += this.TreeView_SelectionReset;
         this.treeView.SelectionChanged += this.TreeView_SelectionChanged;
         this.treeView.allowContextMenu = false;
@@ -472,7 +472,7 @@ public sealed class FolderBrowserForm : BaseForm
                             bool flag3 = !File.Exists(entry.Title);
                             if (flag3)
                             {
-                                this.treeView.Nodes.i(node);
+                                this.treeView.Nodes.RemoveItem(node);
                             }
                         }
                         else if (entry.Source == ImageSource.Folder)
@@ -486,7 +486,7 @@ public sealed class FolderBrowserForm : BaseForm
                             }
                             else
                             {
-                                this.treeView.Nodes.i(node);
+                                this.treeView.Nodes.RemoveItem(node);
                             }
                         }
                     }
@@ -538,7 +538,7 @@ public sealed class FolderBrowserForm : BaseForm
         folderNode.SetData(entry);
         folderNode.SetHoverIcon((Bitmap)this.imageList.Images[0]);
         folderNode.SetIcon((Bitmap)this.imageList.Images[1]);
-        target.W(folderNode);
+        target.Add(folderNode);
         depth--;
         bool flag = depth >= 0;
         if (flag)
@@ -579,7 +579,7 @@ public sealed class FolderBrowserForm : BaseForm
                         NavItem fileNode = new NavItem(Path.GetFileNameWithoutExtension(fileInfo.Name));
                         fileNode.SetData(fileEntry);
                         this.ApplyFileStyle(fileNode, text);
-                        folderNode.GetChildren().W(fileNode);
+                        folderNode.GetChildren().Add(fileNode);
                     }
                 }
             }
@@ -663,7 +663,7 @@ public sealed class FolderBrowserForm : BaseForm
                             var fileNode = new NavItem(Path.GetFileNameWithoutExtension(fileInfo.Name));
                             this.ApplyFileStyle(fileNode, text);
                             fileNode.SetData(fileEntry);
-                            node.GetChildren().W(fileNode);
+                            node.GetChildren().Add(fileNode);
                         }
                     }
                 }
@@ -786,61 +786,61 @@ public sealed class FolderBrowserForm : BaseForm
         {
             if (extension == ResourceStrings.K(1220993396) || extension == ResourceStrings.K(1220993476) || extension == ResourceStrings.K(1220993520))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996840), Color.Yellow, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220996859), ResourceStrings.K(1220997360), ResourceStrings.K(1220996840));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996840), Color.Yellow, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996859), ResourceStrings.K(1220997360), ResourceStrings.K(1220996840));
                 return;
             }
             if (extension == ResourceStrings.K(1220993337))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996815), Color.Green, Color.Gainsboro);
-                node.GetLayout().K(ResourceStrings.K(1220996830), ResourceStrings.K(1220995233), ResourceStrings.K(1220996815));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996815), Color.Green, Color.Gainsboro);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996830), ResourceStrings.K(1220995233), ResourceStrings.K(1220996815));
                 return;
             }
             if (extension == ResourceStrings.K(1220993467))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996898), Color.Blue, Color.Gainsboro);
-                node.GetLayout().K(ResourceStrings.K(1220996925), ResourceStrings.K(1220996865), ResourceStrings.K(1220996898));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996898), Color.Blue, Color.Gainsboro);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996925), ResourceStrings.K(1220996865), ResourceStrings.K(1220996898));
                 return;
             }
             if (extension == ResourceStrings.K(1220993420) || extension == ResourceStrings.K(1220993500))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996875), Color.Purple, Color.Gainsboro);
-                node.GetLayout().K(ResourceStrings.K(1220996890), ResourceStrings.K(1220996974), ResourceStrings.K(1220996875));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996875), Color.Purple, Color.Gainsboro);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996890), ResourceStrings.K(1220996974), ResourceStrings.K(1220996875));
                 return;
             }
             if (extension == ResourceStrings.K(1220996751))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996979), Color.BlueViolet, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220996930), ResourceStrings.K(1220996950), ResourceStrings.K(1220996979));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996979), Color.BlueViolet, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996930), ResourceStrings.K(1220996950), ResourceStrings.K(1220996979));
                 return;
             }
             if (extension == ResourceStrings.K(1220994592))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996952), Color.Brown, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220997034), ResourceStrings.K(1220997049), ResourceStrings.K(1220996952));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996952), Color.Brown, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220997034), ResourceStrings.K(1220997049), ResourceStrings.K(1220996952));
                 return;
             }
             if (extension == ResourceStrings.K(1220993401))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996994), Color.Orange, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220997022), ResourceStrings.K(1220997103), ResourceStrings.K(1220996994));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996994), Color.Orange, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220997022), ResourceStrings.K(1220997103), ResourceStrings.K(1220996994));
                 return;
             }
             if (extension == ResourceStrings.K(1220996752))
             {
-                node.GetPainter().K(ResourceStrings.K(1220997106), Color.BurlyWood, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220997068), ResourceStrings.K(1220997075), ResourceStrings.K(1220997106));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220997106), Color.BurlyWood, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220997068), ResourceStrings.K(1220997075), ResourceStrings.K(1220997106));
                 return;
             }
             if (extension == ResourceStrings.K(1220996836))
             {
-                node.GetPainter().K(ResourceStrings.K(1220996132), Color.BurlyWood, Color.Black);
-                node.GetLayout().K(ResourceStrings.K(1220996150), ResourceStrings.K(1220996101), ResourceStrings.K(1220996132));
+                node.GetPainter().AddColorSet(ResourceStrings.K(1220996132), Color.BurlyWood, Color.Black);
+                node.GetLayout().AddLabel(ResourceStrings.K(1220996150), ResourceStrings.K(1220996101), ResourceStrings.K(1220996132));
                 return;
             }
         }
-        node.GetPainter().K(ResourceStrings.K(1220996110), Color.Gray, Color.Gainsboro);
-        node.GetLayout().K(ResourceStrings.K(1220996123), ResourceStrings.K(1220996201), ResourceStrings.K(1220996110));
+        node.GetPainter().AddColorSet(ResourceStrings.K(1220996110), Color.Gray, Color.Gainsboro);
+        node.GetLayout().AddLabel(ResourceStrings.K(1220996123), ResourceStrings.K(1220996201), ResourceStrings.K(1220996110));
     }
 
     /// <summary>
@@ -893,7 +893,7 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.NodeComparer = null;
         this.treeView.Dock = DockStyle.Fill;
         this.treeView.Location = new Point(0, 25);
-        ((ControlCore)this.treeView).l = 20;
+        ((ControlCore)this.treeView).MaxDragScrollStep = 20;
         this.treeView.Name = ResourceStrings.K(1220996183);
         this.treeView.ShowIcons = true;
         this.treeView.MultiSelect = true;

@@ -1161,8 +1161,8 @@ public sealed class ImageViewerPage : HolderBase
         ((Card)this).Title = ResourceStrings.K(1220994741);
         this.Name = "ImageViewerPage";
         this.Size = new Size(722, 687);
-        this.Controls.SetChildIndex(this.rm, 0);
-        this.Controls.SetChildIndex(this.rl, 0);
+        this.Controls.SetChildIndex(this.topEdgeBar, 0);
+        this.Controls.SetChildIndex(this.bottomEdgeBar, 0);
         this.Controls.SetChildIndex(this.xDXControl1, 0);
         this.ResumeLayout(false);
 

@@ -11,9 +11,9 @@ public sealed class ItemAppearance
 	/// </summary>
 	private Rectangle bounds = Rectangle.Empty;
 
-	private Rectangle textBounds = Rectangle.Empty;
+	private Rectangle closeBounds = Rectangle.Empty;
 	
-	private bool hot;
+	private bool isChecked;
 
 	private bool selected;
   
@@ -36,16 +36,16 @@ public sealed class ItemAppearance
 	
 
     /// <summary>
-    /// Hot can be read by anyone, but only code in this assembly can set it.
+    /// Checked can be read by anyone, but only code in this assembly can set it.
     /// </summary>
-    public bool Hot()
+    public bool Checked()
     {
-        return hot;
+        return isChecked;
     }
 
-    internal void Hot(bool value)
+    internal void Checked(bool value)
 	{
-		hot = value;
+		isChecked = value;
 	}
 
 	internal bool Selected()
@@ -68,14 +68,14 @@ public sealed class ItemAppearance
 		bounds = value;
 	}
 
-	internal Rectangle TextBounds()
+	internal Rectangle CloseBounds()
 	{
-		return textBounds;
+		return closeBounds;
 	}
 
-	internal void TextBounds(Rectangle value)
+	internal void CloseBounds(Rectangle value)
 	{
-		textBounds = value;
+		closeBounds = value;
 	}
 
 	public string Text()

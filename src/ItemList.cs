@@ -2,9 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// An ordered list that tells its subscribers which items were added or removed. The files add
-/// through Add, AddItem and W, and remove through RemoveItem and i: each pair is one operation.
-/// Sort reorders in place and raises nothing.
+/// An ordered list that tells its subscribers which items were added or removed. Sort reorders in
+/// place and raises nothing.
 /// </summary>
 public sealed class ItemList<T> : IEnumerable<T>, IDisposable
 {
@@ -28,10 +27,6 @@ public sealed class ItemList<T> : IEnumerable<T>, IDisposable
 
     public void Add(T item) => Insert(items.Count, item);
 
-    public void AddItem(T item) => Add(item);
-
-    public void W(T item) => Add(item);
-
     public void Insert(int index, T item)
     {
         items.Insert(index, item);
@@ -51,8 +46,6 @@ public sealed class ItemList<T> : IEnumerable<T>, IDisposable
         ItemsRemoved?.Invoke(this, new ItemsEventArgs<T>(new[] { item }));
         return true;
     }
-
-    public bool i(T item) => RemoveItem(item);
 
     public void Clear()
     {
@@ -79,8 +72,7 @@ public sealed class ItemList<T> : IEnumerable<T>, IDisposable
 }
 
 /// <summary>
-/// The items an ItemList added or removed; Items and GetItems() are the same list. It is not an
-/// EventArgs, so NavItem's same-name Subscribe overloads for EventHandler stay unambiguous.
+/// The items an ItemList added or removed.
 /// </summary>
 public sealed class ItemsEventArgs<T>
 {
@@ -90,6 +82,4 @@ public sealed class ItemsEventArgs<T>
     }
 
     public IEnumerable<T> Items { get; }
-
-    public IEnumerable<T> GetItems() => Items;
 }

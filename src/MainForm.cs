@@ -357,12 +357,12 @@ public sealed class MainForm : FormBase
 
 	private void Board_SelectionChanged(object sender, CardEventArgs e)
 	{
-		e.K();
+		e.GetCard();
 	}
 
 	private void Board_CardAdded(object sender, CardEventArgs e)
 	{
-		ImageViewerPage page = e.K() as ImageViewerPage;
+		ImageViewerPage page = e.GetCard() as ImageViewerPage;
 		if (page != null)
 		{
 			((Control)emptyHintLabel).Visible = false;
@@ -383,7 +383,7 @@ public sealed class MainForm : FormBase
 		{
 			((Control)emptyHintLabel).Visible = false;
 		}
-		ImageViewerPage page = e.K() as ImageViewerPage;
+		ImageViewerPage page = e.GetCard() as ImageViewerPage;
 		if (page != null)
 		{
 			// Forces a collection only when the removed card was an image page.

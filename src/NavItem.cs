@@ -38,7 +38,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Adds a handler that is called when child items are added.
     /// </summary>
-    public void SubscribeChildrenChanged(EventHandler<ItemsEventArgs<NavItem>> handler)
+    public void SubscribeChildrenAdded(EventHandler<ItemsEventArgs<NavItem>> handler)
     {
         // Each subscription keeps a reference to the handler until it is removed with the matching
         // Unsubscribe method.
@@ -48,7 +48,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Removes a handler that is called when child items are added.
     /// </summary>
-    public void UnsubscribeChildrenChanged(EventHandler<ItemsEventArgs<NavItem>> handler)
+    public void UnsubscribeChildrenAdded(EventHandler<ItemsEventArgs<NavItem>> handler)
     {
         ChildrenAdded -= handler;
     }
@@ -72,7 +72,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Adds a handler that is called when a property of this item changes.
     /// </summary>
-    public void SubscribeChildrenChanged(EventHandler handler)
+    public void SubscribePropertyChanged(EventHandler handler)
     {
         PropertyChanged += handler;
     }
@@ -80,7 +80,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Removes a handler that is called when a property of this item changes.
     /// </summary>
-    public void UnsubscribeChildrenChanged(EventHandler handler)
+    public void UnsubscribePropertyChanged(EventHandler handler)
     {
         PropertyChanged -= handler;
     }
@@ -88,7 +88,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Adds a handler that is called when this item is expanded.
     /// </summary>
-    public void SubscribeChildrenRemoved(EventHandler handler)
+    public void SubscribeExpanded(EventHandler handler)
     {
         Expanded += handler;
     }
@@ -96,7 +96,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Removes a handler that is called when this item is expanded.
     /// </summary>
-    public void UnsubscribeChildrenRemoved(EventHandler handler)
+    public void UnsubscribeExpanded(EventHandler handler)
     {
         Expanded -= handler;
     }
@@ -162,17 +162,17 @@ public sealed partial class NavItem
     /// </summary>
     private Color color;
     private int level;
-    private Rectangle bounds;
-    private Rectangle clientBounds;
-    private Rectangle headerBounds;
+    private Rectangle glyphBounds;
     private Rectangle iconBounds;
+    private Rectangle titleBounds;
+    private Rectangle labelsBounds;
     private CellTemplate layout;
     private ItemPainter painter;
-    private Rectangle textBounds;
-    private bool needsLayout;
+    private Rectangle rowBounds;
+    private bool glyphHovered;
     private Bitmap icon;
     private Bitmap hoverIcon;
-    private bool selected;
+    private bool alternateRow;
     private object tag;
     private object data;
     /// <summary>
@@ -273,51 +273,19 @@ public sealed partial class NavItem
     }
 
     /// <summary>
-    /// Gets the bounds of this item.
+    /// Gets the bounds of the expand glyph.
     /// </summary>
-    internal Rectangle GetBounds()
+    internal Rectangle GetGlyphBounds()
     {
-        return bounds;
+        return glyphBounds;
     }
 
     /// <summary>
-    /// Sets the bounds of this item.
+    /// Sets the bounds of the expand glyph.
     /// </summary>
-    internal void SetBounds(Rectangle value)
+    internal void SetGlyphBounds(Rectangle value)
     {
-        bounds = value;
-    }
-
-    /// <summary>
-    /// Gets the client bounds of this item.
-    /// </summary>
-    internal Rectangle GetClientBounds()
-    {
-        return clientBounds;
-    }
-
-    /// <summary>
-    /// Sets the client bounds of this item.
-    /// </summary>
-    internal void SetClientBounds(Rectangle value)
-    {
-        clientBounds = value;
-    }
-
-    /// <summary>
-    /// Gets the header bounds of this item.
-    /// </summary>
-    internal Rectangle GetHeaderBounds()
-    {
-        return headerBounds;
-    }
-
-    /// <summary>
-    /// Sets the header bounds of this item.
-    /// </summary>
-    internal void SetHeaderBounds(Rectangle value)
-    {
-        headerBounds = value;
+        glyphBounds = value;
     }
 
     /// <summary>
@@ -334,6 +302,38 @@ public sealed partial class NavItem
     internal void SetIconBounds(Rectangle value)
     {
         iconBounds = value;
+    }
+
+    /// <summary>
+    /// Gets the bounds of the title.
+    /// </summary>
+    internal Rectangle GetTitleBounds()
+    {
+        return titleBounds;
+    }
+
+    /// <summary>
+    /// Sets the bounds of the title.
+    /// </summary>
+    internal void SetTitleBounds(Rectangle value)
+    {
+        titleBounds = value;
+    }
+
+    /// <summary>
+    /// Gets the bounds of the tag labels.
+    /// </summary>
+    internal Rectangle GetLabelsBounds()
+    {
+        return labelsBounds;
+    }
+
+    /// <summary>
+    /// Sets the bounds of the tag labels.
+    /// </summary>
+    internal void SetLabelsBounds(Rectangle value)
+    {
+        labelsBounds = value;
     }
 
     /// <summary>
@@ -369,35 +369,35 @@ public sealed partial class NavItem
     }
 
     /// <summary>
-    /// Gets the bounds of the text.
+    /// Gets the bounds of the row.
     /// </summary>
-    internal Rectangle GetTextBounds()
+    internal Rectangle GetRowBounds()
     {
-        return textBounds;
+        return rowBounds;
     }
 
     /// <summary>
-    /// Sets the bounds of the text.
+    /// Sets the bounds of the row.
     /// </summary>
-    internal void SetTextBounds(Rectangle value)
+    internal void SetRowBounds(Rectangle value)
     {
-        textBounds = value;
+        rowBounds = value;
     }
 
     /// <summary>
-    /// Gets a value indicating that the layout of this item must be updated.
+    /// Gets a value indicating that the mouse is over the expand glyph.
     /// </summary>
-    internal bool GetNeedsLayout()
+    internal bool IsGlyphHovered()
     {
-        return needsLayout;
+        return glyphHovered;
     }
 
     /// <summary>
-    /// Sets a value indicating that the layout of this item must be updated.
+    /// Sets a value indicating that the mouse is over the expand glyph.
     /// </summary>
-    internal void SetNeedsLayout(bool value)
+    internal void SetGlyphHovered(bool value)
     {
-        needsLayout = value;
+        glyphHovered = value;
     }
 
     /// <summary>
@@ -553,20 +553,20 @@ public sealed partial class NavItem
     }
 
     /// <summary>
-    /// Gets a value indicating that this item is selected.
+    /// Gets a value indicating that this item's row is an alternate (odd) row.
     /// </summary>
-    public bool GetSelected()
+    public bool IsAlternateRow()
     {
-        return selected;
+        return alternateRow;
     }
 
     /// <summary>
-    /// Sets a value indicating that this item is selected.
+    /// Sets a value indicating that this item's row is an alternate (odd) row.
     /// </summary>
     /// <param name="value">Value to set</param>
-    public void SetSelected(bool value)
+    public void SetAlternateRow(bool value)
     {
-        selected = value;
+        alternateRow = value;
     }
 
     /// <summary>
@@ -704,7 +704,7 @@ public sealed partial class NavItem
     /// <summary>
     /// Expands all parent items of this item.
     /// </summary>
-    public void ExpandDescendants()
+    public void ExpandAncestors()
     {
         // Ancestors are expanded from the nearest outward. A parent set through OnChildrenAdded
         // holds this item in its children, so its expand request is not refused for being empty.

@@ -18,9 +18,9 @@ public sealed class NodeTreeView : CustomPaintControl
     public event EventHandler? SelectionChanged;
 
     /// <summary>
-    /// Occurs when children of a node were removed
+    /// Occurs when a node was expanded
     /// </summary>
-    public event EventHandler? ChildrenRemoved;
+    public event EventHandler? Expanded;
 
     /// <summary>
     /// Occurs when a node was collapsed
@@ -326,8 +326,8 @@ public sealed class NodeTreeView : CustomPaintControl
             // after disposal.
             if (SelectionChanged != null)
                 SelectionChanged = null;
-            if (ChildrenRemoved != null)
-                ChildrenRemoved = null;
+            if (Expanded != null)
+                Expanded = null;
             if (Collapsed != null)
                 Collapsed = null;
 
@@ -355,7 +355,7 @@ public sealed class NodeTreeView : CustomPaintControl
     // Root nodes added
     private void OnRootNodesAdded(object? sender, ItemsEventArgs<NavItem> e)
     {
-        foreach (var node in e.GetItems())
+        foreach (var node in e.Items)
         {
             node.SetHost(this);
             node.SetEnabled(true);
@@ -378,7 +378,7 @@ public sealed class NodeTreeView : CustomPaintControl
     // Root nodes removed
     private void OnRootNodesRemoved(object? sender, ItemsEventArgs<NavItem> e)
     {
-        foreach (var node in e.GetItems())
+        foreach (var node in e.Items)
         {
             SelectedNodes.Remove(node);
             RemoveSubTreeNode(node);
@@ -395,7 +395,7 @@ public sealed class NodeTreeView : CustomPaintControl
     // Child nodes added
     private void OnChildNodesAdded(object? sender, ItemsEventArgs<NavItem> e)
     {
-        foreach (var node in e.GetItems())
+        foreach (var node in e.Items)
         {
             AddSubTreeNode(node);
         }
@@ -405,7 +405,7 @@ public sealed class NodeTreeView : CustomPaintControl
     // Child nodes removed
     private void OnChildNodesRemoved(object? sender, ItemsEventArgs<NavItem> e)
     {
-        foreach (var node in e.GetItems())
+        foreach (var node in e.Items)
         {
             if (SelectedNodes.Contains(node))
             {
@@ -433,13 +433,13 @@ public sealed class NodeTreeView : CustomPaintControl
         UpdateLayout();
     }
 
-    private void OnNodeChildrenRemoved(object? sender, EventArgs e)
+    private void OnNodeExpanded(object? sender, EventArgs e)
     {
         UpdateLayout();
 
-        if (ChildrenRemoved != null)
+        if (Expanded != null)
         {
-            ChildrenRemoved(sender, null!);
+            Expanded(sender, null!);
         }
     }
 
@@ -739,8 +739,8 @@ public sealed class NodeTreeView : CustomPaintControl
         node.GetChildren().SubscribeItemsRemoved(OnChildNodesRemoved);
 
         // Hook in all the events so that we can raise them ourselves
-        node.SubscribeChildrenChanged(OnNodeChanged);
-        node.SubscribeChildrenRemoved(OnNodeChildrenRemoved);
+        node.SubscribePropertyChanged(OnNodeChanged);
+        node.SubscribeExpanded(OnNodeExpanded);
         node.SubscribeCollapsed(OnNodeCollapsed);
         // Delegates compare equal by target and method, so the new delegate created in
         // RemoveSubTreeNode removes this one.
@@ -764,8 +764,8 @@ public sealed class NodeTreeView : CustomPaintControl
         node.GetChildren().UnsubscribeItemsRemoved(OnChildNodesRemoved);
 
         // Unhook from all the events
-        node.UnsubscribeChildrenChanged(OnNodeChanged);
-        node.UnsubscribeChildrenRemoved(OnNodeChildrenRemoved);
+        node.UnsubscribePropertyChanged(OnNodeChanged);
+        node.UnsubscribeExpanded(OnNodeExpanded);
         node.UnsubscribeCollapsed(OnNodeCollapsed);
         node.GetLayout().RemoveCallback(new CellTemplate.Callback(OnLayoutChanged));
 
@@ -882,7 +882,7 @@ public sealed class NodeTreeView : CustomPaintControl
 
         // The flag alternates on every visible row, whatever the depth, so consecutive rows always
         // get opposite values.
-        node.SetSelected(alternate);
+        node.SetAlternateRow(alternate);
         alternate = !alternate;
 
         node.SetIndex(index);
@@ -910,17 +910,17 @@ public sealed class NodeTreeView : CustomPaintControl
         // The 16-pixel glyph and icon are centred vertically in the row. With NodeHeight 20 both
         // start 2 pixels below the row top.
         int buttonTop = top + NodeHeight / 2 - _buttonSize / 2;
-        node.SetBounds(new Rectangle(left + 3, buttonTop, _buttonSize, _buttonSize));
+        node.SetGlyphBounds(new Rectangle(left + 3, buttonTop, _buttonSize, _buttonSize));
 
         int iconTop = top + NodeHeight / 2 - _iconSize / 2;
 
         if (ShowIcons)
         {
-            node.SetClientBounds(new Rectangle(node.GetBounds().Right + 2, iconTop, _iconSize, _iconSize));
+            node.SetIconBounds(new Rectangle(node.GetGlyphBounds().Right + 2, iconTop, _iconSize, _iconSize));
         }
         else
         {
-            node.SetClientBounds(new Rectangle(node.GetBounds().Right, iconTop, 0, 0));
+            node.SetIconBounds(new Rectangle(node.GetGlyphBounds().Right, iconTop, 0, 0));
         }
 
         using (Graphics g = CreateGraphics())
@@ -928,7 +928,7 @@ public sealed class NodeTreeView : CustomPaintControl
             SizeF textSize = g.MeasureString(node.GetTitle(), Font);
             // The title starts 2 pixels after the icon, or straight after the glyph when icons are
             // hidden.
-            node.SetHeaderBounds(new Rectangle(node.GetClientBounds().Right + 2, top, (int)textSize.Width + 1, NodeHeight));
+            node.SetTitleBounds(new Rectangle(node.GetIconBounds().Right + 2, top, (int)textSize.Width + 1, NodeHeight));
 
             int labelsWidth = 0;
             int labelHeight = 0;
@@ -944,16 +944,16 @@ public sealed class NodeTreeView : CustomPaintControl
             // The label area starts 9 pixels after the title and is the summed label text width
             // plus 12. Its height comes from the last label measured, or 3 when there are no
             // labels.
-            node.SetIconBounds(new Rectangle(node.GetHeaderBounds().Right + 9, top + 3, labelsWidth + 12, labelHeight + 3));
+            node.SetLabelsBounds(new Rectangle(node.GetTitleBounds().Right + 9, top + 3, labelsWidth + 12, labelHeight + 3));
         }
 
-        // Text bounds span the whole row content, from the indent to the end of the labels.
+        // Row bounds span the whole row content, from the indent to the end of the labels.
         // GetNodeRectangle and rendering take their top from it.
-        node.SetTextBounds(new Rectangle(left, top, node.GetIconBounds().Right - left, NodeHeight));
+        node.SetRowBounds(new Rectangle(left, top, node.GetLabelsBounds().Right - left, NodeHeight));
 
-        if (ContentSize.Width < node.GetIconBounds().Right + 2)
+        if (ContentSize.Width < node.GetLabelsBounds().Right + 2)
         {
-            ContentSize = new Size(node.GetIconBounds().Right + 2, ContentSize.Height);
+            ContentSize = new Size(node.GetLabelsBounds().Right + 2, ContentSize.Height);
         }
     }
 
@@ -1031,7 +1031,7 @@ public sealed class NodeTreeView : CustomPaintControl
     /// <param name="node">The parent node</param>
     private void HideNodeHover(NavItem node)
     {
-        node.SetNeedsLayout(false);
+        node.SetGlyphHovered(false);
 
         foreach (var child in node.GetChildren())
         {
@@ -1065,13 +1065,13 @@ public sealed class NodeTreeView : CustomPaintControl
         }
         else
         {
-            // Only the expand glyph counts for hover. The flag stored through SetNeedsLayout is
+            // Only the expand glyph counts for hover. The flag stored through SetGlyphHovered is
             // read back in RenderNode to pick the hover glyph.
-            bool hovering = node.GetBounds().Contains(p);
+            bool hovering = node.GetGlyphBounds().Contains(p);
 
-            if (node.GetNeedsLayout() != hovering)
+            if (node.IsGlyphHovered() != hovering)
             {
-                node.SetNeedsLayout(hovering);
+                node.SetGlyphHovered(hovering);
                 Invalidate();
             }
         }
@@ -1096,7 +1096,7 @@ public sealed class NodeTreeView : CustomPaintControl
         {
             // A click on the glyph only toggles expansion. A click anywhere else in the row deals
             // with selection.
-            if (node.GetBounds().Contains(p))
+            if (node.GetGlyphBounds().Contains(p))
             {
                 if (button == MouseButtons.Left)
                 {
@@ -1176,7 +1176,7 @@ public sealed class NodeTreeView : CustomPaintControl
         {
             // A double-click on the glyph is left to the single-click toggle, so the node isn't
             // toggled twice.
-            if (!node.GetBounds().Contains(p))
+            if (!node.GetGlyphBounds().Contains(p))
             {
                 node.SetExpanded(!node.GetExpanded());
             }
@@ -1398,8 +1398,8 @@ public sealed class NodeTreeView : CustomPaintControl
 
         // The row rectangle is at least as wide as the view, so the highlight fills the row even
         // when content is narrower.
-        int width = Math.Max(ContentSize.Width, ViewBounds.Width);
-        var bounds = new Rectangle(0, node.GetTextBounds().Top, width, NodeHeight);
+        int width = Math.Max(ContentSize.Width, Viewport.Width);
+        var bounds = new Rectangle(0, node.GetRowBounds().Top, width, NodeHeight);
 
         return bounds;
     }
@@ -1418,32 +1418,32 @@ public sealed class NodeTreeView : CustomPaintControl
 
         for (int i = 0; i < SelectedNodes.Count; i++)
         {
-            SelectedNodes[i].ExpandDescendants();
+            SelectedNodes[i].ExpandAncestors();
         }
 
         int topY;
 
         if (!MultiSelect)
         {
-            topY = SelectedNodes[0].GetTextBounds().Top;
+            topY = SelectedNodes[0].GetRowBounds().Top;
         }
         else
         {
-            topY = _focusNode!.GetTextBounds().Top;
+            topY = _focusNode!.GetRowBounds().Top;
         }
 
         // A row below the view is scrolled so that its bottom lines up with the view bottom. With
         // topY 300, NodeHeight 20 and a view 200 high, the scroll goes to 120.
         int bottomY = topY + NodeHeight;
 
-        if (topY < ViewBounds.Top)
+        if (topY < Viewport.Top)
         {
-            ScrollToY(topY);
+            VScrollTo(topY);
         }
 
-        if (bottomY > ViewBounds.Bottom)
+        if (bottomY > Viewport.Bottom)
         {
-            ScrollToY(bottomY - ViewBounds.Height);
+            VScrollTo(bottomY - Viewport.Height);
         }
     }
 
@@ -1650,7 +1650,7 @@ public sealed class NodeTreeView : CustomPaintControl
                 }
 
                 // add node to the destination node
-                destination.GetChildren().AddItem(node);
+                destination.GetChildren().Add(node);
             }
 
             // The destination's children are re-sorted after the move, and the destination is
@@ -1845,11 +1845,11 @@ public sealed class NodeTreeView : CustomPaintControl
 
         if (node.GetChildren().Count > 0)
         {
-            var location = node.GetBounds().Location;
+            var location = node.GetGlyphBounds().Location;
             var pt = new Point(location.X - 1, location.Y - 1);
 
             var expanded = node.GetExpanded();
-            var hovering = node.GetNeedsLayout();
+            var hovering = node.IsGlyphHovered();
             var selected = SelectedNodes.Contains(node);
 
             // Expanded nodes show the collapse glyph, which is replaced by a hover variant while
@@ -1873,11 +1873,11 @@ public sealed class NodeTreeView : CustomPaintControl
         {
             if (node.GetExpanded() && node.GetHoverIcon() != null)
             {
-                g.DrawImageUnscaled(node.GetHoverIcon(), node.GetClientBounds().Location);
+                g.DrawImageUnscaled(node.GetHoverIcon(), node.GetIconBounds().Location);
             }
             else
             {
-                g.DrawImageUnscaled(node.GetIcon(), node.GetClientBounds().Location);
+                g.DrawImageUnscaled(node.GetIcon(), node.GetIconBounds().Location);
             }
         }
 
@@ -1906,7 +1906,7 @@ public sealed class NodeTreeView : CustomPaintControl
 
             try
             {
-                g.DrawString(node.GetTitle(), Font, titleTextBrush, node.GetHeaderBounds(), sf);
+                g.DrawString(node.GetTitle(), Font, titleTextBrush, node.GetTitleBounds(), sf);
             }
             finally
             {
@@ -1928,11 +1928,11 @@ public sealed class NodeTreeView : CustomPaintControl
                     if (((SelectedNodes.Count > 0 && SelectedNodes.Contains(node)) ||
                         (IsDragging && _dropTarget == node)) && Focused)
                     {
-                        g.DrawString(node.GetTitle(), Font, titleTextBrushHover, node.GetHeaderBounds(), sf);
+                        g.DrawString(node.GetTitle(), Font, titleTextBrushHover, node.GetTitleBounds(), sf);
                     }
                     else
                     {
-                        g.DrawString(node.GetTitle(), Font, titleTextBrush, node.GetHeaderBounds(), sf);
+                        g.DrawString(node.GetTitle(), Font, titleTextBrush, node.GetTitleBounds(), sf);
                     }
                 }
                 finally
@@ -1974,8 +1974,8 @@ public sealed class NodeTreeView : CustomPaintControl
             using var tagTextBrush = new SolidBrush(colorText);
             using var scope = new GraphicsScope(g);
 
-            var _x = posX != 0 ? posX : node.GetIconBounds().X;
-            var _y = node.GetIconBounds().Y;
+            var _x = posX != 0 ? posX : node.GetLabelsBounds().X;
+            var _y = node.GetLabelsBounds().Y;
             var _fontFormat = StringFormat.GenericTypographic;
 
             var size = g.MeasureString(label.GetText(), _font, 0, _fontFormat);
@@ -2006,7 +2006,7 @@ public sealed class NodeTreeView : CustomPaintControl
             g.DrawString(label.GetText(), _font, tagTextBrush, _x + 4, _y);
 
             // Runs after drawing so the next tag starts past this one.
-            posX = posX == 0 ? node.GetIconBounds().X + 15 + (int)size.Width + 7 : posX + 15 + (int)size.Width + 7;
+            posX = posX == 0 ? node.GetLabelsBounds().X + 15 + (int)size.Width + 7 : posX + 15 + (int)size.Width + 7;
         }
 
         RenderNodes(node, g);
@@ -2048,9 +2048,9 @@ public sealed class NodeTreeView : CustomPaintControl
 
                 // Rows starting above the view are skipped. The loop stops at the first child that
                 // starts below the bottom edge, since later siblings lie further down.
-                var top1 = ViewBounds.Top <= node.GetTextBounds().Y;
-                var bottom1 = node.GetTextBounds().Y < ViewBounds.Top + ViewBounds.Height;
-                var bottomOut1 = node.GetTextBounds().Y > ViewBounds.Top + ViewBounds.Height;
+                var top1 = Viewport.Top <= node.GetRowBounds().Y;
+                var bottom1 = node.GetRowBounds().Y < Viewport.Top + Viewport.Height;
+                var bottomOut1 = node.GetRowBounds().Y > Viewport.Top + Viewport.Height;
 
                 if (top1 & bottom1)
                 {

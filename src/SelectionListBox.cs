@@ -228,7 +228,7 @@ public sealed class SelectionListBox : CustomPaintControl
         if (e.Button != MouseButtons.Left && e.Button != MouseButtons.Right)
             return;
 
-        Point mousePosition = OffsetMousePosition;
+        Point mousePosition = MouseLocation;
 
         // Only rows near the viewport are hit-tested; row i spans y from i * ItemHeight over the
         // full content or viewport width.

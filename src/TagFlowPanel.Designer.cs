@@ -25,7 +25,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
     private bool selectionAllowed;
 
-    private bool disabledShown;
+    private bool removalShown;
 
     private bool interactive;
 
@@ -77,14 +77,14 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         this.selectionAllowed = value;
     }
 
-    public bool IsDisabledShown()
+    public bool IsRemovalShown()
     {
-        return this.disabledShown;
+        return this.removalShown;
     }
 
-    public void SetDisabledShown(bool value)
+    public void SetRemovalShown(bool value)
     {
-        this.disabledShown = value;
+        this.removalShown = value;
     }
 
     public bool IsInteractive()
@@ -155,7 +155,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
                         if (rectangle.Width <= this.contentBounds.Width)
                         {
-                            if (x + rectangle.Width + (tag.Hot() ? CheckImages.s().Width : 0) > this.contentBounds.Right)
+                            if (x + rectangle.Width + (tag.Checked() ? CheckImages.s().Width : 0) > this.contentBounds.Right)
                             {
                                 y += this.rowHeight;
                                 x = this.contentBounds.X;
@@ -170,7 +170,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                                 fillColor = ControlPaint.Dark(fillColor, 0.05f);
                             }
 
-                            if (tag.Hot())
+                            if (tag.Checked())
                             {
                                 rectangle.Width += CheckImages.s().Width;
                             }
@@ -225,7 +225,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                 graphics.DrawPath(pen, path);
             }
 
-            if (tag.Hot())
+            if (tag.Checked())
             {
                 Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CheckImages.s() : CheckImages.alj();
                 graphics.DrawImage(image, textLocation);
@@ -233,12 +233,12 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                 return;
             }
 
-            if (tag.Selected() && this.IsDisabledShown())
+            if (tag.Selected() && this.IsRemovalShown())
             {
                 Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CloseIcons.p() : CloseIcons.k();
                 int height = endLocation.Y - textLocation.Y;
                 Point point = new Point(endLocation.X - image.Width + 2, endLocation.Y - height + 2);
-                tag.TextBounds(new Rectangle(point, new Size(image.Width, image.Height)));
+                tag.CloseBounds(new Rectangle(point, new Size(image.Width, image.Height)));
                 graphics.DrawImage(image, point);
                 graphics.DrawString(tag.Text().Substring(0, Math.Max(0, tag.Text().Length - 3)) + ResourceStrings.K(1220998049), this.tagFont, textBrush, textLocation);
                 return;
@@ -375,7 +375,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         {
             if (hit.Bounds() != Rectangle.Empty && this.IsSelectionShown())
             {
-                if (this.IsDisabledShown() && hit.TextBounds().Contains(e.Location))
+                if (this.IsRemovalShown() && hit.CloseBounds().Contains(e.Location))
                 {
                     this.Tags.Remove(hit);
 
@@ -386,32 +386,32 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                 }
                 else if (this.SelectionMode() == SelectionKind.Multiple)
                 {
-                    hit.Hot(!hit.Hot());
+                    hit.Checked(!hit.Checked());
 
-                    if (this.selectionChanged != null && hit.Hot())
+                    if (this.selectionChanged != null && hit.Checked())
                     {
-                        this.selectionChanged(hit, this.Tags.Where(tag => tag.Hot()).ToList());
+                        this.selectionChanged(hit, this.Tags.Where(tag => tag.Checked()).ToList());
                     }
 
                     if (this.checkChanged != null)
                     {
-                        this.checkChanged(hit, this.Tags.Where(tag => tag.Hot()).ToList());
+                        this.checkChanged(hit, this.Tags.Where(tag => tag.Checked()).ToList());
                     }
                 }
                 else if (this.SelectionMode() == SelectionKind.Single)
                 {
-                    bool check = !hit.Hot();
-                    this.Tags.ForEach(tag => tag.Hot(false));
-                    hit.Hot(check);
+                    bool check = !hit.Checked();
+                    this.Tags.ForEach(tag => tag.Checked(false));
+                    hit.Checked(check);
 
-                    if (this.selectionChanged != null && hit.Hot())
+                    if (this.selectionChanged != null && hit.Checked())
                     {
-                        this.selectionChanged(hit, this.Tags.Where(tag => tag.Hot()).ToList());
+                        this.selectionChanged(hit, this.Tags.Where(tag => tag.Checked()).ToList());
                     }
 
                     if (this.checkChanged != null)
                     {
-                        this.checkChanged(hit, this.Tags.Where(tag => tag.Hot()).ToList());
+                        this.checkChanged(hit, this.Tags.Where(tag => tag.Checked()).ToList());
                     }
                 }
 

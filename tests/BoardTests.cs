@@ -54,9 +54,9 @@ public class BoardTests
     {
         var (form, board) = ShowBoard();
         var events = new List<string>();
-        board.AddCardAdded((o, e) => events.Add("+" + e.K().Name));
-        board.AddCardRemoved((o, e) => events.Add("-" + e.K().Name));
-        board.AddSelectionChanged((o, e) => events.Add("*" + e.K().Name));
+        board.AddCardAdded((o, e) => events.Add("+" + e.GetCard().Name));
+        board.AddCardRemoved((o, e) => events.Add("-" + e.GetCard().Name));
+        board.AddSelectionChanged((o, e) => events.Add("*" + e.GetCard().Name));
 
         Card doc = NewCard("doc", DockZone.Center), panel = NewCard("panel", DockZone.W), side = NewCard("side", DockZone.Left);
         board.AddCard(doc);

@@ -143,10 +143,10 @@ public class ControlTests
             Send(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, Centre(tags[2]).X, Centre(tags[2]).Y, 0));
             Assert.Equal(new[] { "first", "first,second", "second", "third" }, checkedLists);
             // With removal shown, a hovered tag shows a close icon; a click on it removes the tag.
-            panel.SetDisabledShown(true);
+            panel.SetRemovalShown(true);
             Send(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, Centre(tags[1]).X, Centre(tags[1]).Y, 0));
             panel.Refresh();
-            var close = tags[1].TextBounds();
+            var close = tags[1].CloseBounds();
             Send(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, close.X + 2, close.Y + 2, 0));
             Assert.Equal(new[] { tags[1] }, removed);
             Assert.Equal(new[] { tags[0], tags[2] }, panel.Tags);
@@ -157,9 +157,9 @@ public class ControlTests
     public void TagPainterLeavesOutTagsThatCrossTheRightEdge()
     {
         var item = new CellTemplate(new ItemPainter());
-        item.Palette.K("t", Color.Red, Color.Red);
-        item.K("t", "abcd", "c");
-        item.K("t", "abcd", "c");
+        item.Palette.AddColorSet("t", Color.Red, Color.Red);
+        item.AddLabel("t", "abcd", "c");
+        item.AddLabel("t", "abcd", "c");
         using (var image = new Bitmap(200, 20))
         using (var g = Graphics.FromImage(image))
         {

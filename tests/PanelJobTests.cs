@@ -76,7 +76,7 @@ public class PanelJobTests : IDisposable
 
             var file = new NavItem("pic");
             file.SetData(new ImageEntry { Source = ImageSource.File, Title = Path.Combine(root, "b", "pic.png") });
-            tree.Nodes[0].GetChildren().W(file);
+            tree.Nodes[0].GetChildren().Add(file);
             tree.SelectNode(file);
             Assert.Equal(file.GetData() is ImageEntry e ? e.Title : null, ImageLoader.GetInstance().GetImageTitle());
         });

@@ -84,7 +84,7 @@ public class TreeTests : IDisposable
         using (var bitmap = new Bitmap(tree.Width, tree.Height))
         {
             tree.DrawToBitmap(bitmap, new Rectangle(Point.Empty, tree.Size));
-            var title = a1.GetHeaderBounds();
+            var title = a1.GetTitleBounds();
             var back = ThemeProvider.Current().GetPalette().ControlBackground().ToArgb();
             Assert.Contains(Enumerable.Range(title.Left, title.Width).SelectMany(x => Enumerable.Range(title.Top, title.Height).Select(y => bitmap.GetPixel(x, y).ToArgb())), c => c != back);
         }
@@ -212,7 +212,7 @@ public class TreeTests : IDisposable
     {
         var tree = Tree(false);
         var expanded = 0;
-        tree.ChildrenRemoved += (s, e) => expanded++;
+        tree.Expanded += (s, e) => expanded++;
         tree.SelectNode(a);
 
         tree.Nodes.RemoveItem(a);
@@ -267,13 +267,13 @@ public class TreeTests : IDisposable
     public void TagPainterDrawsOnlyTheVisibleLabels()
     {
         var palette = new ItemPainter();
-        palette.K("red", Color.FromArgb(200, 0, 0), Color.White);
-        palette.K("green", Color.FromArgb(0, 200, 0), Color.White);
-        palette.K("blue", Color.FromArgb(0, 0, 200), Color.White);
+        palette.AddColorSet("red", Color.FromArgb(200, 0, 0), Color.White);
+        palette.AddColorSet("green", Color.FromArgb(0, 200, 0), Color.White);
+        palette.AddColorSet("blue", Color.FromArgb(0, 0, 200), Color.White);
         var template = new CellTemplate(palette);
-        template.K("red", "RED", "red");
-        template.K("green", "", "green");
-        template.K("blue", "BLUE", "blue");
+        template.AddLabel("red", "RED", "red");
+        template.AddLabel("green", "", "green");
+        template.AddLabel("blue", "BLUE", "blue");
 
         using var bitmap = new Bitmap(400, 30);
         using (var g = Graphics.FromImage(bitmap))
