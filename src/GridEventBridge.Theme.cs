@@ -8,7 +8,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 	/// constructor does, with cell styles built anew from the current palette. The provider keeps
 	/// every grid it was given, disposed ones too, so those are passed over.
 	/// </summary>
-	private void abq()
+	private void OnThemeChanged()
 	{
 		if (IsDisposed)
 			return;

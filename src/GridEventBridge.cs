@@ -53,9 +53,9 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		dataGrid.RowsAdded += OnRowsAdded;
 		dataGrid.RowsRemoved += OnRowsRemoved;
 		dataGrid.ColumnStateChanged += OnColumnStateChanged;
-		dataGrid.ColumnWidthChanged += OnColumnDisplayChanged;
-		dataGrid.ColumnAdded += OnColumnRemoved;
-		dataGrid.ColumnRemoved += OnColumnAdded;
+		dataGrid.ColumnWidthChanged += OnColumnWidthChanged;
+		dataGrid.ColumnAdded += OnColumnAdded;
+		dataGrid.ColumnRemoved += OnColumnRemoved;
 		dataGrid.Click += RelayClick;
 		dataGrid.DoubleClick += RelayDoubleClick;
 		dataGrid.Scroll += OnGridScroll;
@@ -99,7 +99,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		Controls.Add(verticalScrollBar);
 		Controls.Add(horizontalScrollBar);
 
-		ThemeProvider.Subscribe(new ThemeProvider.ThemeChangedHandler(abq));
+		ThemeProvider.Subscribe(new ThemeProvider.ThemeChangedHandler(OnThemeChanged));
 	}
 	static GridEventBridge()
 	{
@@ -360,13 +360,13 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 			.Where(r => r.Index < GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowArray[r.Index]).ToArray();
 		object[] trailingItems = GetRows().Cast<DataGridViewRow>()
 			.Where(r => r.Index >= GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowArray[r.Index]).ToArray();
-		foreach (object Item in leadingItems)
+		foreach (object item in leadingItems)
 		{
-			rowArray.Remove(Item);
+			rowArray.Remove(item);
 		}
-		foreach (object Item in trailingItems)
+		foreach (object item in trailingItems)
 		{
-			rowArray.Remove(Item);
+			rowArray.Remove(item);
 		}
 		for (int i = 0, loopTo = leadingItems.GetLength(0) - 1; i <= loopTo; i++)
 		{
@@ -497,9 +497,9 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 			// make the second bar needed only after the first pass has run.
 			for (int pass = 0; pass < 2; pass++)
 			{
-				var rvaspace = new Rectangle(1, 1, clientSize.Width - 2, clientSize.Height - 2);
-				var hbraspace = new Rectangle(1, clientSize.Height - GetScrollBarThickness() - 1, clientSize.Width - 2, GetScrollBarThickness());
-				var vbraspace = new Rectangle(clientSize.Width - GetScrollBarThickness() - 1, 1, GetScrollBarThickness(), clientSize.Height - 2);
+				var gridBounds = new Rectangle(1, 1, clientSize.Width - 2, clientSize.Height - 2);
+				var horizontalBarBounds = new Rectangle(1, clientSize.Height - GetScrollBarThickness() - 1, clientSize.Width - 2, GetScrollBarThickness());
+				var verticalBarBounds = new Rectangle(clientSize.Width - GetScrollBarThickness() - 1, 1, GetScrollBarThickness(), clientSize.Height - 2);
 
 				// The total is one more than the row count, so the vertical bar stays visible even
 				// when every row fits but the last one sits right against the bottom edge.
@@ -507,38 +507,38 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				// Rows are counted against the height left once a horizontal bar is taken away, so
 				// the vertical bar's page size does not depend on whether that bar ends up shown.
 				var currentRows = CountVisibleRowsFitting(dataGrid.FirstDisplayedScrollingRowIndex, clientSize.Height - GetScrollBarThickness());
-				var vbvis = (gridScrollBars & ScrollBars.Vertical) == ScrollBars.Vertical && currentRows < totalRows;
-				if (vbvis)
+				var verticalBarShown = (gridScrollBars & ScrollBars.Vertical) == ScrollBars.Vertical && currentRows < totalRows;
+				if (verticalBarShown)
 				{
 					verticalScrollBar.PageSize = currentRows + 1;
 					// The maximum is at least two past the rows that fit, so the bar's range is
 					// never smaller than its visible page.
 					verticalScrollBar.Maximum = Math.Max(currentRows + 2, totalRows);
-					rvaspace.Width -= GetScrollBarThickness();
-					hbraspace.Width -= GetScrollBarThickness();
+					gridBounds.Width -= GetScrollBarThickness();
+					horizontalBarBounds.Width -= GetScrollBarThickness();
 				}
 
 				int totalWidth = GetTotalColumnWidth();
-				int currentWidth = rvaspace.Width;
-				var hbvis = (gridScrollBars & ScrollBars.Horizontal) == ScrollBars.Horizontal && currentWidth < totalWidth;
-				if (hbvis)
+				int currentWidth = gridBounds.Width;
+				var horizontalBarShown = (gridScrollBars & ScrollBars.Horizontal) == ScrollBars.Horizontal && currentWidth < totalWidth;
+				if (horizontalBarShown)
 				{
 					horizontalScrollBar.PageSize = currentWidth;
 					// The maximum is kept one pixel larger than the visible width, so the range
 					// stays valid even when the two widths are equal.
 					horizontalScrollBar.Maximum = Math.Max(currentWidth + 1, totalWidth);
-					rvaspace.Height -= GetScrollBarThickness();
-					vbraspace.Height -= GetScrollBarThickness();
+					gridBounds.Height -= GetScrollBarThickness();
+					verticalBarBounds.Height -= GetScrollBarThickness();
 				}
 
-				dataGrid.Bounds = rvaspace;
-				if (vbvis)
-					verticalScrollBar.Bounds = vbraspace;
-				verticalScrollBar.SetActive(vbvis);
+				dataGrid.Bounds = gridBounds;
+				if (verticalBarShown)
+					verticalScrollBar.Bounds = verticalBarBounds;
+				verticalScrollBar.SetActive(verticalBarShown);
 
-				if (hbvis)
-					horizontalScrollBar.Bounds = hbraspace;
-				horizontalScrollBar.SetActive(hbvis);
+				if (horizontalBarShown)
+					horizontalScrollBar.Bounds = horizontalBarBounds;
+				horizontalScrollBar.SetActive(horizontalBarShown);
 			}
 		}
 		finally

@@ -51,7 +51,7 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
         base.OnMouseEnter(rowIndex);
         var previous = hoveredRowIndex;
 
-        hoveredRowIndex = new int?(rowIndex);
+        hoveredRowIndex = rowIndex;
         // The previously hovered row is repainted so its hover look clears.
         if (previous != null)
         {

@@ -65,7 +65,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
 
         // Column index comes before row index, matching the DataGridView indexer order.
-        CellFormattingArgs dvcs = new(
+        CellFormattingArgs args = new(
 
             e.ColumnIndex,
 
@@ -82,17 +82,17 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
             row);
 
 
-        cellFormattingHandler?.Invoke(sender, dvcs);
+        cellFormattingHandler?.Invoke(sender, args);
 
         // The listener's changes to style, value and FormattingApplied are copied back. Without
         // this they would never reach the grid.
-        e.CellStyle = dvcs.CellStyle;
+        e.CellStyle = args.CellStyle;
 
-        e.Value = dvcs.Value;
+        e.Value = args.Value;
 
         // If a listener sets FormattingApplied to true, the grid uses Value as the final display
         // value and does no further conversion.
-        e.FormattingApplied = dvcs.FormattingApplied;
+        e.FormattingApplied = args.FormattingApplied;
     }
 
     /// <devdoc>
@@ -155,8 +155,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         }
         // The cast throws InvalidCastException when DataSource is set to something that does not
         // implement IList.
-        IList list = (IList)DataSource;
-        return list;
+        return (IList)DataSource;
     }
 
     /// <summary>

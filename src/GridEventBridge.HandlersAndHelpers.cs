@@ -29,17 +29,17 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		LayoutScrollBars();
 	}
 
-	private void OnColumnDisplayChanged(object sender, DataGridViewColumnEventArgs e)
-	{
-		LayoutScrollBars();
-	}
-
-	private void OnColumnRemoved(object sender, DataGridViewColumnEventArgs e)
+	private void OnColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
 	{
 		LayoutScrollBars();
 	}
 
 	private void OnColumnAdded(object sender, DataGridViewColumnEventArgs e)
+	{
+		LayoutScrollBars();
+	}
+
+	private void OnColumnRemoved(object sender, DataGridViewColumnEventArgs e)
 	{
 		LayoutScrollBars();
 	}

@@ -13,15 +13,13 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     public Point GetCurrentCellAddress()
     {
         // X is the column index and Y is the row index. Both are -1 when there is no current cell.
-        Point result = dataGrid.CurrentCellAddress;
-        return result;
+        return dataGrid.CurrentCellAddress;
     }
 
     public DataGridViewRow GetCurrentRow()
     {
         // The result is null when the grid has no current row, for example when it is empty.
-        DataGridViewRow currentRow = dataGrid.CurrentRow;
-        return currentRow;
+        return dataGrid.CurrentRow;
     }
 
     [DefaultValue("")]
@@ -30,8 +28,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            string result = dataGrid.DataMember;
-            return result;
+            return dataGrid.DataMember;
         }
         set
         {
@@ -46,8 +43,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            object dataSource = dataGrid.DataSource;
-            return dataSource;
+            return dataGrid.DataSource;
         }
         set
         {
@@ -60,21 +56,18 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     public Rectangle GetDisplayRectangle()
     {
-        Rectangle displayRectangle = dataGrid.DisplayRectangle;
-        return displayRectangle;
+        return dataGrid.DisplayRectangle;
     }
 
     public Control GetEditingControl()
     {
         // The result is null unless a cell is being edited.
-        Control editingControl = dataGrid.EditingControl;
-        return editingControl;
+        return dataGrid.EditingControl;
     }
 
     public Panel GetEditingPanel()
     {
-        Panel editingPanel = dataGrid.EditingPanel;
-        return editingPanel;
+        return dataGrid.EditingPanel;
     }
 
     [DefaultValue(DataGridViewEditMode.EditOnKeystrokeOrF2)]
@@ -82,8 +75,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewEditMode editMode = dataGrid.EditMode;
-            return editMode;
+            return dataGrid.EditMode;
         }
         set
         {
@@ -100,8 +92,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool enableHeadersVisualStyles = dataGrid.EnableHeadersVisualStyles;
-            return enableHeadersVisualStyles;
+            return dataGrid.EnableHeadersVisualStyles;
         }
         set
         {
@@ -115,8 +106,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewCell firstDisplayedCell = dataGrid.FirstDisplayedCell;
-            return firstDisplayedCell;
+            return dataGrid.FirstDisplayedCell;
         }
         set
         {
@@ -134,8 +124,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         {
             // This is the width, in pixels, of the first scrolling column's part that is scrolled
             // out of view on the left.
-            int firstDisplayedScrollingColumnHiddenWidth = dataGrid.FirstDisplayedScrollingColumnHiddenWidth;
-            return firstDisplayedScrollingColumnHiddenWidth;
+            return dataGrid.FirstDisplayedScrollingColumnHiddenWidth;
         }
     }
 
@@ -147,8 +136,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         {
             // As with the row index, the value is -1 when no column is displayed, and the same
             // checks apply when it is set.
-            int firstDisplayedScrollingColumnIndex = dataGrid.FirstDisplayedScrollingColumnIndex;
-            return firstDisplayedScrollingColumnIndex;
+            return dataGrid.FirstDisplayedScrollingColumnIndex;
         }
         set
         {
@@ -164,8 +152,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         {
             // The value is -1 when no row is scrolled into view. Setting an index that is out of
             // range, or that points to a hidden or frozen row, throws.
-            int firstDisplayedScrollingRowIndex = dataGrid.FirstDisplayedScrollingRowIndex;
-            return firstDisplayedScrollingRowIndex;
+            return dataGrid.FirstDisplayedScrollingRowIndex;
         }
         set
         {
@@ -175,8 +162,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     public Font GetFont()
     {
-        Font font = dataGrid.Font;
-        return font;
+        return dataGrid.Font;
     }
 
     public void ApplyGridFont(Font font)
@@ -191,8 +177,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            Color foreColor = dataGrid.ForeColor;
-            return foreColor;
+            return dataGrid.ForeColor;
         }
         set
         {
@@ -209,8 +194,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            Color gridColor = dataGrid.GridColor;
-            return gridColor;
+            return dataGrid.GridColor;
         }
         set
         {
@@ -224,8 +208,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            int horizontalScrollingOffset = dataGrid.HorizontalScrollingOffset;
-            return horizontalScrollingOffset;
+            return dataGrid.HorizontalScrollingOffset;
         }
         set
         {
@@ -238,20 +221,17 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         // The cell counts as dirty while an uncommitted edit is pending. Committing or cancelling
         // the edit clears it.
-        bool isCurrentCellDirty = dataGrid.IsCurrentCellDirty;
-        return isCurrentCellDirty;
+        return dataGrid.IsCurrentCellDirty;
     }
 
     public bool IsCurrentCellInEditMode()
     {
-        bool isCurrentCellInEditMode = dataGrid.IsCurrentCellInEditMode;
-        return isCurrentCellInEditMode;
+        return dataGrid.IsCurrentCellInEditMode;
     }
 
     public bool IsCurrentRowDirty()
     {
-        bool isCurrentRowDirty = dataGrid.IsCurrentRowDirty;
-        return isCurrentRowDirty;
+        return dataGrid.IsCurrentRowDirty;
     }
 
     [DefaultValue(true)]
@@ -259,8 +239,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool multiSelect = dataGrid.MultiSelect;
-            return multiSelect;
+            return dataGrid.MultiSelect;
         }
         set
         {
@@ -275,8 +254,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         get
         {
             // The value is -1 when the grid shows no new row for adding entries.
-            int newRowIndex = dataGrid.NewRowIndex;
-            return newRowIndex;
+            return dataGrid.NewRowIndex;
         }
     }
 
@@ -287,8 +265,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            Padding padding = dataGrid.Padding;
-            return padding;
+            return dataGrid.Padding;
         }
         set
         {
@@ -302,8 +279,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool readOnly = dataGrid.ReadOnly;
-            return readOnly;
+            return dataGrid.ReadOnly;
         }
         set
         {
@@ -319,8 +295,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            int rowCount = dataGrid.RowCount;
-            return rowCount;
+            return dataGrid.RowCount;
         }
         // The grid throws InvalidOperationException when it is data-bound, and it throws
         // ArgumentOutOfRangeException for a negative count. The count includes the new row when
@@ -337,8 +312,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewHeaderBorderStyle rowHeadersBorderStyle = dataGrid.RowHeadersBorderStyle;
-            return rowHeadersBorderStyle;
+            return dataGrid.RowHeadersBorderStyle;
         }
         set
         {
@@ -355,8 +329,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool rowHeadersVisible = dataGrid.RowHeadersVisible;
-            return rowHeadersVisible;
+            return dataGrid.RowHeadersVisible;
         }
         set
         {
@@ -366,8 +339,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     public int GetRowHeadersWidth()
     {
-        int rowHeadersWidth = dataGrid.RowHeadersWidth;
-        return rowHeadersWidth;
+        return dataGrid.RowHeadersWidth;
     }
 
     /// <summary>
@@ -390,8 +362,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewRowHeadersWidthSizeMode rowHeadersWidthSizeMode = dataGrid.RowHeadersWidthSizeMode;
-            return rowHeadersWidthSizeMode;
+            return dataGrid.RowHeadersWidthSizeMode;
         }
         set
         {
@@ -401,8 +372,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     public DataGridViewRowCollection GetRows()
     {
-        DataGridViewRowCollection rows = dataGrid.Rows;
-        return rows;
+        return dataGrid.Rows;
     }
 
     [Browsable(true)]
@@ -411,8 +381,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewRow rowTemplate = dataGrid.RowTemplate;
-            return rowTemplate;
+            return dataGrid.RowTemplate;
         }
         set
         {
@@ -422,20 +391,17 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     public DataGridViewSelectedCellCollection GetSelectedCells()
     {
-        DataGridViewSelectedCellCollection selectedCells = dataGrid.SelectedCells;
-        return selectedCells;
+        return dataGrid.SelectedCells;
     }
 
     public DataGridViewSelectedColumnCollection GetSelectedColumns()
     {
-        DataGridViewSelectedColumnCollection selectedColumns = dataGrid.SelectedColumns;
-        return selectedColumns;
+        return dataGrid.SelectedColumns;
     }
 
     public DataGridViewSelectedRowCollection GetSelectedRows()
     {
-        DataGridViewSelectedRowCollection selectedRows = dataGrid.SelectedRows;
-        return selectedRows;
+        return dataGrid.SelectedRows;
     }
 
     /// <summary>
@@ -448,8 +414,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewSelectionMode selectionMode = dataGrid.SelectionMode;
-            return selectionMode;
+            return dataGrid.SelectionMode;
         }
         set
         {
@@ -462,8 +427,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool showCellErrors = dataGrid.ShowCellErrors;
-            return showCellErrors;
+            return dataGrid.ShowCellErrors;
         }
         set
         {
@@ -476,8 +440,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool showCellToolTips = dataGrid.ShowCellToolTips;
-            return showCellToolTips;
+            return dataGrid.ShowCellToolTips;
         }
         set
         {
@@ -490,8 +453,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool showEditingIcon = dataGrid.ShowEditingIcon;
-            return showEditingIcon;
+            return dataGrid.ShowEditingIcon;
         }
         set
         {
@@ -504,8 +466,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool showRowErrors = dataGrid.ShowRowErrors;
-            return showRowErrors;
+            return dataGrid.ShowRowErrors;
         }
         set
         {
@@ -516,14 +477,12 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     public DataGridViewColumn GetSortedColumn()
     {
         // The result is null when the grid is not sorted, and GetSortOrder then returns None.
-        DataGridViewColumn sortedColumn = dataGrid.SortedColumn;
-        return sortedColumn;
+        return dataGrid.SortedColumn;
     }
 
     public SortOrder GetSortOrder()
     {
-        SortOrder sortOrder = dataGrid.SortOrder;
-        return sortOrder;
+        return dataGrid.SortOrder;
     }
 
     [DefaultValue(false)]
@@ -532,8 +491,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            bool standardTab = dataGrid.StandardTab;
-            return standardTab;
+            return dataGrid.StandardTab;
         }
         set
         {
@@ -550,8 +508,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         get
         {
             // The grid does not display this text. It is exposed only so a form can read it back.
-            string text = dataGrid.Text;
-            return text;
+            return dataGrid.Text;
         }
         set
         {
@@ -565,8 +522,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     {
         get
         {
-            DataGridViewHeaderCell topLeftHeaderCell = dataGrid.TopLeftHeaderCell;
-            return topLeftHeaderCell;
+            return dataGrid.TopLeftHeaderCell;
         }
         set
         {
