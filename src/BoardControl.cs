@@ -17,22 +17,22 @@ public class BoardControl : UserControl
     /// <summary>
     /// 当新增卡片成功时发生
     /// </summary>
-    private event EventHandler<CardEventArgs> OnAddCompleted;
+    private event EventHandler<CardEventArgs> CardAdded;
 
     /// <summary>
     /// 当移除卡片后发生
     /// </summary>
-    private event EventHandler<CardEventArgs> OnRemoveCompleted;
+    private event EventHandler<CardEventArgs> CardRemoved;
 
     /// <summary>
     /// 卡片列表
     /// </summary>
-    private List<Card> m_LineCollection = new List<Card>();
+    private List<Card> m_Cards = new List<Card>();
 
     /// <summary>
     /// 停靠容器列表
     /// </summary>
-    private Dictionary<DockZone, DockHost> m_TeamControlColect = new Dictionary<DockZone, DockHost>();
+    private Dictionary<DockZone, DockHost> m_Hosts = new Dictionary<DockZone, DockHost>();
 
     /// <summary>
     /// 当前选中的卡片
@@ -42,15 +42,15 @@ public class BoardControl : UserControl
     /// <summary>
     /// 当前是否正在处理选中变更
     /// </summary>
-    private bool m_IsOnSub = false;
+    private bool m_IsChangingSelection = false;
 
     /// <summary>
     /// 当前活动的停靠容器
     /// </summary>
-    private DockHost m_CenterBlock;
+    private DockHost m_ActiveHost;
 
     // 当前卡片所在的标签栏
-    private TabStrip m_DefaultTemplate;
+    private TabStrip m_ActiveStrip;
 
     // 卡片排列处理
     private DragSelectionFilter m_CardArranger;
@@ -59,7 +59,7 @@ public class BoardControl : UserControl
     /// <summary>
     /// 停靠指示列表
     /// </summary>
-    private List<DropIndicator> m_Panes = new List<DropIndicator>();
+    private List<DropIndicator> m_DropIndicators = new List<DropIndicator>();
 
 
     /// <summary>
@@ -67,13 +67,13 @@ public class BoardControl : UserControl
     /// </summary>
     public BoardControl()
     {
-        m_Panes = new List<DropIndicator>();
+        m_DropIndicators = new List<DropIndicator>();
         // 创建卡片排列处理
         CardArranger = new DragSelectionFilter(this);
         Navigator = new Navigator(this);
         // 创建停靠容器
-        m_TeamControlColect = new Dictionary<DockZone, DockHost>();
-        m_LineCollection = new List<Card>();
+        m_Hosts = new Dictionary<DockZone, DockHost>();
+        m_Cards = new List<Card>();
 
         BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         // This must run after the dictionary is created, because it fills that dictionary. It is
@@ -103,7 +103,7 @@ public class BoardControl : UserControl
     /// </summary>
     public void AddCardAdded(EventHandler<CardEventArgs> handler)
     {
-        OnAddCompleted += handler;
+        CardAdded += handler;
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ public class BoardControl : UserControl
     /// </summary>
     public void RemoveCardAdded(EventHandler<CardEventArgs> handler)
     {
-        OnAddCompleted -= handler;
+        CardAdded -= handler;
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ public class BoardControl : UserControl
     /// </summary>
     public void AddCardRemoved(EventHandler<CardEventArgs> handler)
     {
-        OnRemoveCompleted += handler;
+        CardRemoved += handler;
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ public class BoardControl : UserControl
     /// </summary>
     public void RemoveCardRemoved(EventHandler<CardEventArgs> handler)
     {
-        OnRemoveCompleted -= handler;
+        CardRemoved -= handler;
     }
 
     /// <summary>
@@ -142,23 +142,23 @@ public class BoardControl : UserControl
         {
             // Assignments made while a change is already being handled are dropped, including
             // those from RefreshAll or from SelectedMemberChanged handlers.
-            if (m_IsOnSub)
+            if (m_IsChangingSelection)
                 return;
 
             // The flag is raised before any other work, so nested assignments made during the
             // refresh or the event are ignored.
-            m_IsOnSub = true;
+            m_IsChangingSelection = true;
             // The value must not be null, because its Strip is read straight after.
             m_CurrentSelect = value;
             // 设置当前卡片所在的标签栏
-            Placement = m_CurrentSelect.Strip;
+            ActiveStrip = m_CurrentSelect.Strip;
             // 设置活动容器
-            ActiveLane = Placement.GetProvider();
+            ActiveHost = ActiveStrip.GetHost();
 
             // 刷新所有停靠容器
-            foreach (DockHost control in m_TeamControlColect.Values)
+            foreach (DockHost host in m_Hosts.Values)
             {
-                control.RefreshAll();
+                host.RefreshAll();
             }
 
             // 触发当前卡片选择
@@ -170,7 +170,7 @@ public class BoardControl : UserControl
             }
 
             // Clearing the flag here lets the next outside assignment go through.
-            m_IsOnSub = false;
+            m_IsChangingSelection = false;
         }
     }
 
@@ -179,10 +179,10 @@ public class BoardControl : UserControl
     /// </summary>
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public DockHost ActiveLane
+    public DockHost ActiveHost
     {
-        get { return m_CenterBlock; }
-        internal set { m_CenterBlock = value; }
+        get { return m_ActiveHost; }
+        internal set { m_ActiveHost = value; }
     }
 
     /// <summary>
@@ -190,15 +190,15 @@ public class BoardControl : UserControl
     /// </summary>
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public TabStrip Placement
+    public TabStrip ActiveStrip
     {
         get
         {
-            return m_DefaultTemplate;
+            return m_ActiveStrip;
         }
         internal set
         {
-            m_DefaultTemplate = value;
+            m_ActiveStrip = value;
         }
     }
 
@@ -213,7 +213,7 @@ public class BoardControl : UserControl
         {
             // InitComponents always adds the Center key, so this lookup cannot miss. Other lookups
             // by a card's Zone need one of the four zones InitComponents registers.
-            return m_TeamControlColect[DockZone.Center].FindDocument();
+            return m_Hosts[DockZone.Center].FindDocument();
         }
     }
 
@@ -244,10 +244,10 @@ public class BoardControl : UserControl
     /// </summary>
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<DropIndicator> Panes
+    public List<DropIndicator> DropIndicators
     {
-        get { return m_Panes; }
-        private set { m_Panes = value; }
+        get { return m_DropIndicators; }
+        private set { m_DropIndicators = value; }
     }
 
 
@@ -264,162 +264,162 @@ public class BoardControl : UserControl
     //      所有容器
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public Dictionary<DockZone, DockHost> Lanes
+    public Dictionary<DockZone, DockHost> Hosts
     {
         // This returns the live dictionary, not a copy, so callers change the board's own hosts.
-        get { return m_TeamControlColect; }
+        get { return m_Hosts; }
     }
 
     /// <summary>
     /// 添加卡片
     /// </summary>
-    /// <param name="newLable"></param>
-    public void AddCard(Card newLable)
-    { PlaceCard(newLable, null); }
+    /// <param name="card"></param>
+    public void AddCard(Card card)
+    { PlaceCard(card, null); }
 
     /// <summary>
     /// 添加卡片到指定标签栏
     /// </summary>
-    /// <param name="newLable"></param>
-    public void PlaceCard(Card newLable, TabStrip fTemplate)
+    /// <param name="card"></param>
+    public void PlaceCard(Card card, TabStrip strip)
     {
         // Adding a card that is already on the board first removes it. It is never listed twice,
         // and listeners see a removed event before the added event.
-        if (m_LineCollection.Contains(newLable))
-            RemoveCard(newLable);
+        if (m_Cards.Contains(card))
+            RemoveCard(card);
 
         // 原有卡片的序号
-        int ParentIndex = -1;
+        int previousIndex = -1;
 
         // 查找已存在的同标识卡片
-        if(m_LineCollection.Any(v=> !string.IsNullOrEmpty(v.CustomID) && v.CustomID == newLable.CustomID))
+        if(m_Cards.Any(v=> !string.IsNullOrEmpty(v.CustomID) && v.CustomID == card.CustomID))
         {
             // 查找已存在的卡片
-            Card findParent = m_LineCollection.FirstOrDefault(v => v.CustomID == newLable.CustomID);
+            Card replaced = m_Cards.FirstOrDefault(v => v.CustomID == card.CustomID);
 
             // 记录序号
-            ParentIndex = findParent.MemberIndex;
+            previousIndex = replaced.MemberIndex;
 
             // 移除该卡片
-            RemoveCard(findParent);
+            RemoveCard(replaced);
         }
 
         // 设置所有者
-        newLable.Board = this;
+        card.Board = this;
 
         // 沿用原有序号
-        if (ParentIndex >= 0)
-            newLable.PreferredIndex = ParentIndex;
+        if (previousIndex >= 0)
+            card.PreferredIndex = previousIndex;
 
         // 1.添加卡片
-        m_LineCollection.Add(newLable);
+        m_Cards.Add(card);
 
         // 2.设置停靠位置
-        if (null != fTemplate)
-            newLable.Zone = fTemplate.GetAlignment();
+        if (null != strip)
+            card.Zone = strip.GetZone();
 
         // None means no zone has been chosen. An explicit strip's alignment wins, then any zone
         // already set on the card, then the card's default.
-        if(newLable.Zone == DockZone.None)
-            newLable.Zone = newLable.DefaultZone;
+        if(card.Zone == DockZone.None)
+            card.Zone = card.DefaultZone;
 
         // 3.添加控件上
-        DockHost currentBlock = m_TeamControlColect[newLable.Zone];
+        DockHost host = m_Hosts[card.Zone];
 
         // 判断左右容器的宽度
-        if (newLable.Zone == DockZone.Left || newLable.Zone == DockZone.Right)
+        if (card.Zone == DockZone.Left || card.Zone == DockZone.Right)
         {
             // 左右侧
-            if(currentBlock.Width < newLable.Width)
-                currentBlock.Width = newLable.Width;
+            if(host.Width < card.Width)
+                host.Width = card.Width;
         }
 
         // 底部最少的高度
-        if(newLable.Zone == DockZone.Bottom && currentBlock.Height < newLable.Height)
-            currentBlock.Height = newLable.Height;
+        if(card.Zone == DockZone.Bottom && host.Height < card.Height)
+            host.Height = card.Height;
 
         // 添加到容器
-        currentBlock.AddTo(newLable, fTemplate);
+        host.AddTo(card, strip);
 
         // 触发添加事件
-        if (null != this.OnAddCompleted)
+        if (null != this.CardAdded)
         {
             // Listeners are told after the card is registered and hosted, but before it is
             // selected.
-            OnAddCompleted(this, new CardEventArgs(newLable));
+            CardAdded(this, new CardEventArgs(card));
         }
 
         // Every add selects the new card, so in a run of adds the last card added ends up
         // selected.
-        newLable.Select();
+        card.Select();
     }
 
     /// <summary>
     /// 按指定位置添加卡片
     /// </summary>
-    /// <param name="newLable"></param>
-    /// <param name="fTemplate"></param>
-    public void PlaceCard(Card newLable, TabStrip fTemplate, DropPosition OrderBy)
+    /// <param name="card"></param>
+    /// <param name="strip"></param>
+    public void PlaceCard(Card card, TabStrip strip, DropPosition position)
     {
         // This overload reads fTemplate without a null check, so it needs a real strip. The card
         // always takes that strip's zone, and no CustomID replacement is done.
-        if (m_LineCollection.Contains(newLable))
-            RemoveCard(newLable);
+        if (m_Cards.Contains(card))
+            RemoveCard(card);
 
         // 设置所有者
-        newLable.Board = this;
+        card.Board = this;
 
         // 1.添加卡片
-        m_LineCollection.Add(newLable);
+        m_Cards.Add(card);
 
         // 2.设置停靠位置
-        newLable.Zone = fTemplate.GetAlignment();
+        card.Zone = strip.GetZone();
 
         // 3.添加控件上
-        m_TeamControlColect[fTemplate.GetAlignment()].AddRelative(newLable, fTemplate, OrderBy);
+        m_Hosts[strip.GetZone()].AddRelative(card, strip, position);
 
         // 触发添加事件
-        if (null != this.OnAddCompleted)
+        if (null != this.CardAdded)
         {
-            OnAddCompleted(this, new CardEventArgs(newLable));
+            CardAdded(this, new CardEventArgs(card));
         }
 
-        newLable.Select();
+        card.Select();
     }
 
     /// <summary>
     /// 删除
     /// </summary>
-    /// <param name="deleteLable"></param>
-    public void RemoveCard(Card deleteLable)
+    /// <param name="card"></param>
+    public void RemoveCard(Card card)
     {
         // 如果当前的卡片集合里面不包含这个卡片
-        if (!m_LineCollection.Contains(deleteLable))
+        if (!m_Cards.Contains(card))
             return;
 
         // 移除卡片
-        deleteLable.Board = null;
+        card.Board = null;
         // The card is detached and unlisted before the host removal. Its Zone is still
         // used to find the host it sits in.
-        m_LineCollection.Remove(deleteLable);
+        m_Cards.Remove(card);
 
         // 1.从所在容器移除
-        m_TeamControlColect[deleteLable.Zone].Remove(deleteLable);
+        m_Hosts[card.Zone].Remove(card);
 
 
         // 触发移除事件
-        if(null != this.OnRemoveCompleted)
-        { this.OnRemoveCompleted(this, new CardEventArgs(deleteLable)); }
+        if(null != this.CardRemoved)
+        { this.CardRemoved(this, new CardEventArgs(card)); }
     }
 
     /// <summary>
     /// 指定卡片是否存在
     /// </summary>
-    /// <param name="memberName">卡片</param>
+    /// <param name="card">卡片</param>
     /// <returns></returns>
-    public bool ContainsCard(Card memberName)
+    public bool ContainsCard(Card card)
     {
-        return m_LineCollection.Contains(memberName);
+        return m_Cards.Contains(card);
     }
 
     /// <summary>
@@ -428,7 +428,7 @@ public class BoardControl : UserControl
     /// <returns></returns>
     public List<Card> GetCards()
     {
-        return m_TeamControlColect[DockZone.Center].GetAllItems();
+        return m_Hosts[DockZone.Center].GetCards();
     }
 
     /// <summary>
@@ -439,16 +439,16 @@ public class BoardControl : UserControl
         // TabIndex gives the tab order Center 0, Right 1, Bottom 2, Left 3. This order is separate
         // from the order the hosts are added to Controls.
         DockHost centerHost = new DockHost(this, DockZone.Center) { TabIndex = 0 };
-        m_TeamControlColect.Add(DockZone.Center, centerHost);
+        m_Hosts.Add(DockZone.Center, centerHost);
 
         DockHost leftHost = new DockHost(this, DockZone.Left) { TabIndex = 3 };
-        m_TeamControlColect.Add(DockZone.Left, leftHost);
+        m_Hosts.Add(DockZone.Left, leftHost);
 
         DockHost rightHost = new DockHost(this, DockZone.Right) { TabIndex = 1 };
-        m_TeamControlColect.Add(DockZone.Right, rightHost);
+        m_Hosts.Add(DockZone.Right, rightHost);
 
         DockHost bottomHost = new DockHost(this, DockZone.Bottom) { TabIndex = 2 };
-        m_TeamControlColect.Add(DockZone.Bottom, bottomHost);
+        m_Hosts.Add(DockZone.Bottom, bottomHost);
 
         // The order of Controls.Add sets the z-order of the hosts, which Windows Forms uses when
         // it lays out docked children.
@@ -465,7 +465,7 @@ public class BoardControl : UserControl
     /// <param name="card"></param>
     public void ArrangeCard(Card card)
     {
-        CardArranger.BeginSelection(card);
+        CardArranger.BeginDrag(card);
     }
 
 
@@ -477,129 +477,129 @@ public class BoardControl : UserControl
     {
         // The zone entries come first, so the card loop can find each card's zone entry by its
         // source.
-        ItemHolder treesCollection = new();
+        ItemHolder layout = new();
 
         // 添加中间容器
-        treesCollection.GetItems().Add(new PrintLayout(DockZone.Center));
+        layout.GetItems().Add(new PrintLayout(DockZone.Center));
 
         // 添加其他容器
-        treesCollection.GetItems().Add(new PrintLayout(DockZone.Left, m_TeamControlColect[DockZone.Left].Size));
-        treesCollection.GetItems().Add(new PrintLayout(DockZone.Right, m_TeamControlColect[DockZone.Right].Size));
-        treesCollection.GetItems().Add(new PrintLayout(DockZone.Bottom, m_TeamControlColect[DockZone.Bottom].Size));
+        layout.GetItems().Add(new PrintLayout(DockZone.Left, m_Hosts[DockZone.Left].Size));
+        layout.GetItems().Add(new PrintLayout(DockZone.Right, m_Hosts[DockZone.Right].Size));
+        layout.GetItems().Add(new PrintLayout(DockZone.Bottom, m_Hosts[DockZone.Bottom].Size));
 
         // 按标签栏分组
-        Dictionary<TabStrip, CardGroup> pSpanItems = [];
+        Dictionary<TabStrip, CardGroup> groups = [];
 
         // 按序号添加卡片
-        foreach (Card target in m_LineCollection.OrderBy(v => v.Strip.GetScrollOffset()).ThenBy(v => v.MemberIndex))
+        foreach (Card card in m_Cards.OrderBy(v => v.Strip.GetOrder()).ThenBy(v => v.MemberIndex))
         {
             // 遍历容器
-            foreach (PrintLayout item in treesCollection.GetItems())
+            foreach (PrintLayout zoneLayout in layout.GetItems())
             {
                 // 如果它是相同的
-                if (item.GetSource() != target.Zone)
+                if (zoneLayout.GetSource() != card.Zone)
                     continue;
 
                 // 查找分组
-                CardGroup spanItem = null;
+                CardGroup group = null;
                 // Groups are keyed by the TabStrip instance, so all cards in one strip land in a
                 // single group. Cards go in strip order, then MemberIndex order; for example, strip cards with
                 // indexes 2 and 0 give names in the order 0, 2.
-                if (pSpanItems.ContainsKey(target.Strip))
+                if (groups.ContainsKey(card.Strip))
                 {
                     // The group's zone is fixed by the first card seen from that strip.
-                    spanItem = pSpanItems[target.Strip];
+                    group = groups[card.Strip];
                 }
                 else
                 {
                     // 创建
-                    spanItem = new CardGroup();
+                    group = new CardGroup();
                     // 添加
-                    item.GetItems().Add(spanItem);
+                    zoneLayout.GetItems().Add(group);
                     // 创建引用
-                    pSpanItems.Add(target.Strip, spanItem);
+                    groups.Add(card.Strip, group);
                 }
 
                 // 添加卡片名称
-                spanItem.GetNames().Add(target.MemberName);
+                group.GetNames().Add(card.MemberName);
 
                 // 记录选中的卡片
-                spanItem.SetSelectedName(target.Strip.GetSelectedTab().MemberName);
+                group.SetSelectedName(card.Strip.GetSelectedTab().MemberName);
             }
         }
 
         // Only Left, Right and Bottom store a size. Center has none and takes the remaining space.
-        return treesCollection;
+        return layout;
     }
 
     /// <summary>
     /// 还原布局
     /// </summary>
-    public void ApplyLayout(ItemHolder relation, Func<string, Card> createmember)
+    public void ApplyLayout(ItemHolder layout, Func<string, Card> createCard)
     {
         // 遍历容器
-        foreach (PrintLayout relationNode in relation.GetItems())
+        foreach (PrintLayout zoneLayout in layout.GetItems())
         {
             // 还原容器大小
-            switch (relationNode.GetSource())
+            switch (zoneLayout.GetSource())
             {
                 // Center is not resized here, because its saved entry has no size.
                 case DockZone.Left:
-                    m_TeamControlColect[DockZone.Left].Size = relationNode.GetPageSize();
+                    m_Hosts[DockZone.Left].Size = zoneLayout.GetPageSize();
                     break;
                 case DockZone.Right:
-                    m_TeamControlColect[DockZone.Right].Size = relationNode.GetPageSize();
+                    m_Hosts[DockZone.Right].Size = zoneLayout.GetPageSize();
                     break;
                 case DockZone.Bottom:
-                    m_TeamControlColect[DockZone.Bottom].Size = relationNode.GetPageSize();
+                    m_Hosts[DockZone.Bottom].Size = zoneLayout.GetPageSize();
                     break;
             }
 
             // 遍历各个分组，加入到容器中
-            foreach (CardGroup current in relationNode.GetItems())
+            foreach (CardGroup group in zoneLayout.GetItems())
             {
                 // 上一个卡片
-                Card leftCurrentMember = null;
+                Card previousCard = null;
 
                 // 选中的卡片
-                Card sameLeftCurrentMember = null;
+                Card selectedCard = null;
 
                 // The first card created in a group goes through AddCard to the zone set just
                 // before. Each later card joins the strip of the card before it, which rebuilds
                 // the saved grouping.
-                foreach (string memberID in current.GetNames())
+                foreach (string name in group.GetNames())
                 {
                     // 创建这个卡片
-                    Card member = createmember(memberID);
+                    Card card = createCard(name);
 
                     // 如果成功创建
-                    if (null != member)
+                    if (null != card)
                     {
                         // 指定停靠位置
-                        member.Zone = relationNode.GetSource();
+                        card.Zone = zoneLayout.GetSource();
 
                         // 与上一个卡片放在同一标签栏
-                        if(null == leftCurrentMember)
-                        { AddCard(member); }
+                        if(null == previousCard)
+                        { AddCard(card); }
                         else
-                        { PlaceCard(member, leftCurrentMember.Strip); }
+                        { PlaceCard(card, previousCard.Strip); }
 
                         // 记录上一个卡片
-                        leftCurrentMember = member;
+                        previousCard = card;
                         
                         // 记录选中的卡片
-                        if(current.GetSelectedName() == memberID)
-                            sameLeftCurrentMember = member;
+                        if(group.GetSelectedName() == name)
+                            selectedCard = card;
                     }
                 }
 
                 // 选择该卡片
-                if(null != sameLeftCurrentMember)
+                if(null != selectedCard)
                 {
                     // Each add selected its own card, so without this the group's last card would
                     // stay selected rather than the saved one. If createmember returned null for
                     // the saved name, the last card stays selected.
-                    sameLeftCurrentMember.Select();
+                    selectedCard.Select();
                 }
             }
         }

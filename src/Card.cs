@@ -17,8 +17,7 @@ public enum DockZone
 
 /// <summary>
 /// Where a dragged card lands against a strip: in it (Center), in a new strip before it or after
-/// it. MenuPositioner names the same three places by their preview: the whole strip, the leading
-/// quarter and the trailing quarter; DockHost calls the after place Right.
+/// it. PreviousSibling, NextSibling, Inside and Right are other names of the same three places.
 /// </summary>
 public enum DropPosition
 {

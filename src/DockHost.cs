@@ -10,7 +10,7 @@ using System.Windows.Forms;
 [ToolboxItem(false)]
 public sealed class DockHost: Panel {
 	/// <summary>
-	/// Strips are ordered by the integer each one keeps through GetScrollOffset, not by their place
+	/// Strips are ordered by the integer each one keeps through GetOrder, not by their place
 	/// in this list; insert and remove keep those integers contiguous from 0.
 	/// </summary>
 	private List<TabStrip> tabStrips;
@@ -70,7 +70,7 @@ public sealed class DockHost: Panel {
 	/// <summary>
 	/// Gets a list of all tab strips within this container.
 	/// </summary>
-	public List<TabStrip> GetPanes() {
+	public List<TabStrip> GetStrips() {
 		// A copy is returned, so callers cannot change the internal list.
 		return tabStrips.ToList();
 	}
@@ -119,11 +119,11 @@ public sealed class DockHost: Panel {
 	/// <param name="strip">The tab strip next to which the card is added.</param>
 	/// <param name="position">The position of the new tab strip in relation to the specified tab strip.</param>
 	internal void AddRelative(Card card, TabStrip strip, DropPosition position) {
-		// A Right drop places the new strip just after the target; any other position places it
+		// An After drop places the new strip just after the target; any other position places it
 		// before the target by taking its value.
-		int index = strip.GetScrollOffset();
+		int index = strip.GetOrder();
 		
-		if(position == DropPosition.Right) index++;
+		if(position == DropPosition.After) index++;
 		
 		TabStrip created = InsertTabStrip(index);
 		
@@ -168,7 +168,7 @@ public sealed class DockHost: Panel {
 	/// <summary>
 	/// Gets a list of all cards in all tab strips within this container.
 	/// </summary>
-	public List<Card> GetAllItems() {
+	public List<Card> GetCards() {
 		var cards = tabStrips.SelectMany(strip => strip.GetTabsInOrder()).ToList();
 		return cards;
 	}
@@ -182,8 +182,8 @@ public sealed class DockHost: Panel {
 			index = -1;
 			
 			foreach(TabStrip strip in tabStrips) {
-				if(strip.GetScrollOffset() >= index)
-					index = strip.GetScrollOffset() + 1;
+				if(strip.GetOrder() >= index)
+					index = strip.GetOrder() + 1;
 			}
 		}
 		
@@ -199,10 +199,10 @@ public sealed class DockHost: Panel {
 		// Every strip at or after the target value moves up by one to open a gap, so the new strip
 		// can take that value without a duplicate.
 		foreach(TabStrip strip in tabStrips) {
-			if(strip.GetScrollOffset() >= index) {
-				int offset = strip.GetScrollOffset();
+			if(strip.GetOrder() >= index) {
+				int offset = strip.GetOrder();
 				
-				strip.SetScrollOffset(offset + 1);
+				strip.SetOrder(offset + 1);
 			}
 		}
 		
@@ -215,17 +215,17 @@ public sealed class DockHost: Panel {
 	}
 	
 	private void RemoveTabStrip(TabStrip removed) {
-		int index = removed.GetScrollOffset();
+		int index = removed.GetOrder();
 		
 		tabStrips.Remove(removed);
 		Controls.Remove(removed);
 		
 		// Strips after the removed one close the gap, keeping the values contiguous.
 		foreach(TabStrip strip in tabStrips) {
-			if(strip.GetScrollOffset() > index) {
-				int offset = strip.GetScrollOffset();
+			if(strip.GetOrder() > index) {
+				int offset = strip.GetOrder();
 				
-				strip.SetScrollOffset(offset - 1);
+				strip.SetOrder(offset - 1);
 			}
 		}
 	}
@@ -257,16 +257,16 @@ public sealed class DockHost: Panel {
 		}
 		
 		if(tabStrips.Count > 1) {
-			var last = tabStrips.OrderByDescending(strip => strip.GetScrollOffset()).First();
+			var last = tabStrips.OrderByDescending(strip => strip.GetOrder()).First();
 			
 			// Each strip is sent to the back in descending order, so the strip with the lowest
 			// value ends up at the front of the z-order and is docked first, at the top or left
 			// edge; the highest-valued strip is docked last and takes the remaining space with
 			// Fill.
-			foreach(TabStrip strip in tabStrips.OrderByDescending(item => item.GetScrollOffset())) {
+			foreach(TabStrip strip in tabStrips.OrderByDescending(item => item.GetOrder())) {
 				strip.SendToBack();
 				
-				if(strip.GetScrollOffset() == last.GetScrollOffset()) {
+				if(strip.GetOrder() == last.GetOrder()) {
 					strip.Dock = DockStyle.Fill;
 				} else {
 					strip.Dock = dock;
@@ -338,8 +338,8 @@ public sealed class DockHost: Panel {
 	private void ShowIndicator() {
 		// Any earlier indicator is taken out of the workspace first, so repeated showing leaves
 		// only one indicator registered.
-		if(indicator != null && GetWorkspace().Panes.Contains(indicator))
-			GetWorkspace().Panes.Remove(indicator);
+		if(indicator != null && GetWorkspace().DropIndicators.Contains(indicator))
+			GetWorkspace().DropIndicators.Remove(indicator);
 		
 		switch(GetZone()) {
 			// The central zone has no indicator.
@@ -356,12 +356,12 @@ public sealed class DockHost: Panel {
 			break;
 		}
 		
-		GetWorkspace().Panes.Add(indicator);
+		GetWorkspace().DropIndicators.Add(indicator);
 	}
 	
 	private void HideIndicator() {
-		if(GetWorkspace().Panes.Contains(indicator))
-			GetWorkspace().Panes.Remove(indicator);
+		if(GetWorkspace().DropIndicators.Contains(indicator))
+			GetWorkspace().DropIndicators.Remove(indicator);
 	}
 	
 	protected override void OnCreateControl() {

@@ -79,19 +79,19 @@ public sealed class DragSelectionFilter : IMessageFilter
 			}
 			// Ends the drag even when no target was under the cursor, which leaves the card where
 			// it was.
-			EndSelection();
+			EndDrag();
 			return false;
 		}
 		// Other button messages are swallowed so clicks during the drag do not reach the controls.
 		return true;
 	}
 
-	public void BeginSelection(Card card)
+	public void BeginDrag(Card card)
 	{
 		// Drop targets are rebuilt on each drag so their bounds reflect the current layout.
 		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
 		_stripPositioners = new Dictionary<TabStrip, StripDropAreas>();
-		foreach (DockHost host in _board.Lanes.Values)
+		foreach (DockHost host in _board.Hosts.Values)
 		{
 			// The center lane is never a drop target.
 			if (host.GetZone() == DockZone.Center)
@@ -106,7 +106,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 				_hostPositioners.Add(host, positioner);
 				continue;
 			}
-			foreach (TabStrip strip in host.GetPanes())
+			foreach (TabStrip strip in host.GetStrips())
 			{
 				StripDropAreas stripPositioner = new StripDropAreas(_board, strip);
 				_stripPositioners.Add(strip, stripPositioner);
@@ -116,7 +116,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 		_active = true;
 	}
 
-	private void EndSelection()
+	private void EndDrag()
 	{
 		Cursor.Current = Cursors.Default;
 		_overlay.Hide();
@@ -154,7 +154,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			if (rectangle.Contains(cursorPosition))
 			{
 				_position = DropPosition.Center;
-				_targetHost = positioner.Layout;
+				_targetHost = positioner.Host;
 				ShowOverlay(positioner.SecondaryBounds);
 				return;
 			}
@@ -164,11 +164,11 @@ public sealed class DragSelectionFilter : IMessageFilter
 			bool isOwnStrip = false;
 			bool sameProvider = false;
 			bool hasSiblings = false;
-			if (stripPositioner.InsideArea().Target == _card.Strip)
+			if (stripPositioner.InsideArea().Strip == _card.Strip)
 			{
 				isOwnStrip = true;
 			}
-			if (stripPositioner.InsideArea().Target.GetProvider() == _card.Host)
+			if (stripPositioner.InsideArea().Strip.GetHost() == _card.Host)
 			{
 				sameProvider = true;
 			}
@@ -186,11 +186,11 @@ public sealed class DragSelectionFilter : IMessageFilter
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
-					if (stripPositioner.BeforeArea().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() + 1)
+					if (stripPositioner.BeforeArea().Strip.GetOrder() == _card.Strip.GetOrder() + 1)
 					{
 						skipBefore = true;
 					}
-					if (stripPositioner.AfterArea().Target.GetScrollOffset() == _card.Strip.GetScrollOffset() - 1)
+					if (stripPositioner.AfterArea().Strip.GetOrder() == _card.Strip.GetOrder() - 1)
 					{
 						skipAfter = true;
 					}
@@ -201,7 +201,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.Before;
-						_targetStrip = stripPositioner.BeforeArea().Target;
+						_targetStrip = stripPositioner.BeforeArea().Strip;
 						ShowOverlay(stripPositioner.BeforeArea().SecondaryBounds);
 						return;
 					}
@@ -212,7 +212,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.After;
-						_targetStrip = stripPositioner.AfterArea().Target;
+						_targetStrip = stripPositioner.AfterArea().Strip;
 						ShowOverlay(stripPositioner.AfterArea().SecondaryBounds);
 						return;
 					}
@@ -225,7 +225,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 				if (rectangle.Contains(cursorPosition))
 				{
 					_position = DropPosition.Center;
-					_targetStrip = stripPositioner.InsideArea().Target;
+					_targetStrip = stripPositioner.InsideArea().Strip;
 					ShowOverlay(stripPositioner.InsideArea().SecondaryBounds);
 					return;
 				}

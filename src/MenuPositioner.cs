@@ -8,75 +8,75 @@ using System.Drawing;
 /// </summary>
 internal sealed class MenuPositioner
 {
-    internal BoardControl Anchor { get; private set; }
+    internal BoardControl Board { get; private set; }
 
     internal Rectangle PrimaryBounds { get; private set; }
 
     internal Rectangle SecondaryBounds { get; private set; }
 
-    internal DockHost Layout { get; private set; }
+    internal DockHost Host { get; private set; }
 
-    internal TabStrip Target { get; private set; }
+    internal TabStrip Strip { get; private set; }
 
-    internal DropPosition Mode { get; private set; }
+    internal DropPosition Position { get; private set; }
 
     /// <summary>
-    /// Splitter mode: Target stays null, so Reposition always takes the DockHost branch and Mode is
-    /// fixed to PreviousSibling.
+    /// Splitter mode: Strip stays null, so Reposition always takes the DockHost branch and Position
+    /// is fixed to Center.
     /// </summary>
-    internal MenuPositioner(BoardControl control, DockHost splitter)
+    internal MenuPositioner(BoardControl board, DockHost host)
     {
-        this.Anchor = control;
-        this.Layout = splitter;
-        this.Mode = DropPosition.PreviousSibling;
+        this.Board = board;
+        this.Host = host;
+        this.Position = DropPosition.Center;
 
         this.Reposition();
     }
 
     /// <summary>
-    /// Strip mode: Layout stays null, so the preview is computed from the strip and the requested
+    /// Strip mode: Host stays null, so the preview is computed from the strip and the requested
     /// drop position.
     /// </summary>
-    internal MenuPositioner(BoardControl control, TabStrip align, DropPosition defaultOrder)
+    internal MenuPositioner(BoardControl board, TabStrip strip, DropPosition position)
     {
-        this.Anchor = control;
-        this.Target = align;
-        this.Mode = defaultOrder;
+        this.Board = board;
+        this.Strip = strip;
+        this.Position = position;
 
         this.Reposition();
     }
 
 
     /// <summary>
-    /// Layout wins over Target when both are set; with neither set the bounds keep their previous
+    /// Host wins over Strip when both are set; with neither set the bounds keep their previous
     /// values, which start as empty rectangles.
     /// </summary>
     internal void Reposition()
     {
-        if (this.Layout != null)
-            this.UpdateSplitterLayout();
-        else if (this.Target != null)
-            this.UpdateAlignLayout();
+        if (this.Host != null)
+            this.UpdateHostBounds();
+        else if (this.Strip != null)
+            this.UpdateStripBounds();
 
     }
 
     /// <summary>
     /// A zone other than Left, Right or Bottom leaves both bounds unchanged from the last call.
     /// </summary>
-    private void UpdateSplitterLayout()
+    private void UpdateHostBounds()
     {
-        switch (this.Layout.GetZone())
+        switch (this.Host.GetZone())
         {
             case DockZone.Left:
                 {
                     Rectangle temp;
                     temp = new Rectangle();
-                    temp.X = this.Anchor.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Anchor.PointToScreen(Point.Empty).Y;
+                    temp.X = this.Board.PointToScreen(Point.Empty).X;
+                    temp.Y = this.Board.PointToScreen(Point.Empty).Y;
                     // Side previews have a fixed width of 250 pixels and take the full height of
                     // the board.
                     temp.Width = 250;
-                    temp.Height = this.Anchor.Height;
+                    temp.Height = this.Board.Height;
 
                     this.PrimaryBounds = temp;
                     this.SecondaryBounds = temp;
@@ -89,10 +89,10 @@ internal sealed class MenuPositioner
                     temp = new Rectangle();
                     // Right-aligned inside the board, e.g. a board at screen x 100 that is 800
                     // wide gives x 650.
-                    temp.X = this.Anchor.PointToScreen(Point.Empty).X + this.Anchor.Width - 250;
-                    temp.Y = this.Anchor.PointToScreen(Point.Empty).Y;
+                    temp.X = this.Board.PointToScreen(Point.Empty).X + this.Board.Width - 250;
+                    temp.Y = this.Board.PointToScreen(Point.Empty).Y;
                     temp.Width = 250;
-                    temp.Height = this.Anchor.Height;
+                    temp.Height = this.Board.Height;
 
                     this.PrimaryBounds = temp;
                     this.SecondaryBounds = temp;
@@ -102,28 +102,28 @@ internal sealed class MenuPositioner
             case DockZone.Bottom:
                 {
                     Rectangle temp;
-                    Point pt = this.Anchor.PointToScreen(Point.Empty);
+                    Point pt = this.Board.PointToScreen(Point.Empty);
                     int offsetLeft = pt.X;
-                    int width = this.Anchor.Width;
+                    int width = this.Board.Width;
 
                     // The bottom preview spans only the space between visible side lanes, e.g.
                     // 1000 wide with a 200 left lane and a 150 right lane gives x + 200 and width
                     // 650.
-                    if (this.Anchor.Lanes[DockZone.Left].Visible)
+                    if (this.Board.Hosts[DockZone.Left].Visible)
                     {
-                        offsetLeft = offsetLeft + this.Anchor.Lanes[DockZone.Left].Width;
-                        width = width - this.Anchor.Lanes[DockZone.Left].Width;
+                        offsetLeft = offsetLeft + this.Board.Hosts[DockZone.Left].Width;
+                        width = width - this.Board.Hosts[DockZone.Left].Width;
                     }
-                    if (this.Anchor.Lanes[DockZone.Right].Visible)
+                    if (this.Board.Hosts[DockZone.Right].Visible)
                     {
-                        width = width - this.Anchor.Lanes[DockZone.Right].Width;
+                        width = width - this.Board.Hosts[DockZone.Right].Width;
                     }
 
                     temp = new Rectangle();
                     temp.X = offsetLeft;
-                    pt = this.Anchor.PointToScreen(Point.Empty);
+                    pt = this.Board.PointToScreen(Point.Empty);
                     // Fixed 150 pixel strip along the bottom edge of the board.
-                    temp.Y = pt.Y + this.Anchor.Height - 150;
+                    temp.Y = pt.Y + this.Board.Height - 150;
                     temp.Width = width;
                     temp.Height = 150;
 
@@ -137,32 +137,32 @@ internal sealed class MenuPositioner
 
     }
 
-    private void UpdateAlignLayout()
+    private void UpdateStripBounds()
     {
         // Primary and secondary bounds are always set to the same rectangle here.
-        switch (this.Mode)
+        switch (this.Position)
         {
-            // Dropping before the sibling previews the whole strip.
-            case DropPosition.PreviousSibling:
+            // Dropping into the strip previews the whole strip.
+            case DropPosition.Center:
                 {
                     Rectangle temp;
                     temp = new Rectangle();
-                    temp.X = this.Target.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Target.PointToScreen(Point.Empty).Y;
-                    temp.Width = this.Target.Width;
-                    temp.Height = this.Target.Height;
+                    temp.X = this.Strip.PointToScreen(Point.Empty).X;
+                    temp.Y = this.Strip.PointToScreen(Point.Empty).Y;
+                    temp.Width = this.Strip.Width;
+                    temp.Height = this.Strip.Height;
 
                     this.PrimaryBounds = temp;
                     this.SecondaryBounds = temp;
                     break;
                 }
-            case DropPosition.NextSibling:
+            case DropPosition.Before:
                 {
                     Rectangle temp;
-                    int width = this.Target.Width;
-                    int height = this.Target.Height;
+                    int width = this.Strip.Width;
+                    int height = this.Strip.Height;
 
-                    DockZone edge = this.Target.GetAlignment();
+                    DockZone edge = this.Strip.GetZone();
                     switch (edge)
                     {
                         case DockZone.Left:
@@ -170,19 +170,19 @@ internal sealed class MenuPositioner
                             {
                                 // Integer division, so a strip 101 high gives a preview 25 high
                                 // anchored at its top edge.
-                                height = this.Target.Height / 4;
+                                height = this.Strip.Height / 4;
                                 break;
                             }
                         case DockZone.Bottom:
                             {
-                                width = this.Target.Width / 4;
+                                width = this.Strip.Width / 4;
                                 break;
                             }
                     }
 
                     temp = new Rectangle();
-                    temp.X = this.Target.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Target.PointToScreen(Point.Empty).Y;
+                    temp.X = this.Strip.PointToScreen(Point.Empty).X;
+                    temp.Y = this.Strip.PointToScreen(Point.Empty).Y;
                     temp.Width = width;
                     temp.Height = height;
 
@@ -190,31 +190,31 @@ internal sealed class MenuPositioner
                     this.SecondaryBounds = temp;
                     break;
                 }
-            // Same quarter size as NextSibling, but pushed to the far end of the strip: the bottom
+            // Same quarter size as Before, but pushed to the far end of the strip: the bottom
             // for side strips, the right for bottom strips.
-            case DropPosition.Inside:
+            case DropPosition.After:
                 {
                     Rectangle temp;
-                    int x = this.Target.PointToScreen(Point.Empty).X;
-                    int y = this.Target.PointToScreen(Point.Empty).Y;
-                    int width = this.Target.Width;
-                    int height = this.Target.Height;
+                    int x = this.Strip.PointToScreen(Point.Empty).X;
+                    int y = this.Strip.PointToScreen(Point.Empty).Y;
+                    int width = this.Strip.Width;
+                    int height = this.Strip.Height;
 
-                    DockZone edge = this.Target.GetAlignment();
+                    DockZone edge = this.Strip.GetZone();
                     switch (edge)
                     {
                         case DockZone.Left:
                         case DockZone.Right:
                             {
-                                height = this.Target.Height / 4;
+                                height = this.Strip.Height / 4;
                                 // A strip 200 high at screen y 40 gives height 50 and y 190.
-                                y = this.Target.PointToScreen(Point.Empty).Y + this.Target.Height - height;
+                                y = this.Strip.PointToScreen(Point.Empty).Y + this.Strip.Height - height;
                                 break;
                             }
                         case DockZone.Bottom:
                             {
-                                width = this.Target.Width / 4;
-                                x = this.Target.PointToScreen(Point.Empty).X + this.Target.Width - width;
+                                width = this.Strip.Width / 4;
+                                x = this.Strip.PointToScreen(Point.Empty).X + this.Strip.Width - width;
                                 break;
                             }
                     }

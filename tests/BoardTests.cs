@@ -46,7 +46,7 @@ public class BoardTests
     }
 
     private static string[] Strips(BoardControl board, DockZone zone) =>
-        board.Lanes[zone].GetPanes().OrderBy(s => s.GetScrollOffset())
+        board.Hosts[zone].GetStrips().OrderBy(s => s.GetOrder())
             .Select(s => string.Join(",", s.GetTabsInOrder().Select(c => c.MemberName)) + ":" + s.GetSelectedTab().MemberName).ToArray();
 
     [Fact]
@@ -62,10 +62,10 @@ public class BoardTests
         board.AddCard(doc);
         board.AddCard(panel);
         Assert.Equal(new[] { "+doc", "*doc", "+panel", "*panel" }, events);
-        Assert.Same(board.Lanes[DockZone.Center], doc.Host);
+        Assert.Same(board.Hosts[DockZone.Center], doc.Host);
         Assert.Same(doc, board.FocusedCard);
         Assert.Equal(new[] { doc }, board.GetCards());
-        Assert.True(board.Lanes[DockZone.Right].Visible);
+        Assert.True(board.Hosts[DockZone.Right].Visible);
         Assert.Same(board, panel.Board);
 
         // Placed into the panel's strip the card takes the strip's zone, not its own default.
@@ -100,11 +100,11 @@ public class BoardTests
         Assert.Equal(DockZone.None, again.Zone);
         foreach (var card in new[] { side, before, after })
             board.RemoveCard(card);
-        Assert.False(board.Lanes[DockZone.Right].Visible);
-        Assert.Empty(board.Panes);
+        Assert.False(board.Hosts[DockZone.Right].Visible);
+        Assert.Empty(board.DropIndicators);
         board.RemoveCard(doc);
         Assert.Null(board.FocusedCard);
-        Assert.True(board.Lanes[DockZone.Center].Visible);
+        Assert.True(board.Hosts[DockZone.Center].Visible);
         form.Dispose();
     }
 
@@ -128,8 +128,8 @@ public class BoardTests
 
             // Onto the hidden left zone's band at the board's left edge.
             DragTab(one, board.PointToScreen(new Point(100, 300)));
-            Assert.Same(board.Lanes[DockZone.Left], one.Host);
-            Assert.True(board.Lanes[DockZone.Left].Visible);
+            Assert.Same(board.Hosts[DockZone.Left], one.Host);
+            Assert.True(board.Hosts[DockZone.Left].Visible);
 
             // A drag released before the mouse moves on leaves the card where it was.
             Point at = TabPoint(two);
@@ -137,14 +137,14 @@ public class BoardTests
             Mouse("mousedown", "1");
             Mouse("mousemove", at.X + 15 + "", at.Y + 15 + "");
             Mouse("mouseup", "1");
-            Assert.Same(board.Lanes[DockZone.Right], two.Host);
+            Assert.Same(board.Hosts[DockZone.Right], two.Host);
 
             // Onto the trailing quarter of that strip: a new strip after it.
             Pump();
             Point end = one.Strip.PointToScreen(new Point(one.Strip.Width / 2, one.Strip.Height - 10));
             DragTab(two, end);
             Assert.Equal(new[] { "one:one", "two:two" }, Strips(board, DockZone.Left));
-            Assert.False(board.Lanes[DockZone.Right].Visible);
+            Assert.False(board.Hosts[DockZone.Right].Visible);
 
             // Onto the whole of the first strip: the card joins it.
             Pump();
@@ -171,8 +171,8 @@ public class BoardTests
         board.PlaceCard(l3, l1.Strip, DropPosition.Before);
         a.Select();
         l1.Select();
-        board.Lanes[DockZone.Left].Width = 260;
-        board.Lanes[DockZone.Bottom].Height = 180;
+        board.Hosts[DockZone.Left].Width = 260;
+        board.Hosts[DockZone.Bottom].Height = 180;
         var zones = new[] { DockZone.Center, DockZone.Left, DockZone.Right, DockZone.Bottom };
         var saved = zones.Select(z => Strips(board, z)).ToArray();
 
@@ -183,8 +183,8 @@ public class BoardTests
 
         Assert.Equal(saved, zones.Select(z => Strips(board2, z)).ToArray());
         Assert.Equal(new[] { "a,b:a" }, saved[0]);
-        Assert.Equal(260, board2.Lanes[DockZone.Left].Width);
-        Assert.Equal(180, board2.Lanes[DockZone.Bottom].Height);
+        Assert.Equal(260, board2.Hosts[DockZone.Left].Width);
+        Assert.Equal(180, board2.Hosts[DockZone.Bottom].Height);
         form.Dispose();
         form2.Dispose();
     }

@@ -49,7 +49,7 @@ public class StartupTests
             Assert.Equal(default(DateTime), UpdateChecker.LastUpdateTime);
             Assert.Equal(Program.BuildTag, main.Text);
             var board = Field<BoardControl>(main, "board");
-            var cards = board.Lanes.Values.SelectMany(host => host.GetAllItems()).ToList();
+            var cards = board.Hosts.Values.SelectMany(host => host.GetCards()).ToList();
             Assert.Contains(cards, c => c is FolderBrowserForm);
             Assert.Contains(cards, c => c is ViewerSettingsPanel);
             Assert.Contains(cards, c => c is IEventDispatcher);
