@@ -51,7 +51,7 @@ public sealed class NodeTreeView : CustomPaintControl
     private bool _mousePressed;
     private List<NavItem>? _draggedNodes;
     private Point _pressLocation;
-    private Font _font;
+    private Font _labelFont;
     private bool _orderNodes;
     private ContextMenuStrip? _contextMenu;
     private bool _sortByOrder;
@@ -75,7 +75,7 @@ public sealed class NodeTreeView : CustomPaintControl
         _selectedNodes = new ObservableCollection<NavItem>();
         _selectedNodes.CollectionChanged += OnSelectedNodesChanged;
 
-        _font = new Font(ResourceStrings.Get(1220997985), 7.5f, FontStyle.Regular);
+        _labelFont = new Font(ResourceStrings.Get(1220997985), 7.5f, FontStyle.Regular);
         NodeHeight = 20;
         ScrollStep = _nodeHeight;
 
@@ -127,8 +127,8 @@ public sealed class NodeTreeView : CustomPaintControl
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Font LabelFont
     {
-        get { return _font; }
-        set { _font = value; }
+        get { return _labelFont; }
+        set { _labelFont = value; }
     }
 
     /// <summary>
@@ -701,11 +701,11 @@ public sealed class NodeTreeView : CustomPaintControl
             // For WM_CONTEXTMENU, LParam holds the screen x in its low word and y in its high
             // word. Both words are 0xFFFF when the menu key or Shift+F10 raised the message rather
             // than the mouse.
-            var mouseLocation_x = (uint)m.LParam & 0xFFFF;
-            var mouseLocation_y = ((uint)m.LParam & 0xFFFF0000) >> 16;
+            var x = (uint)m.LParam & 0xFFFF;
+            var y = ((uint)m.LParam & 0xFFFF0000) >> 16;
 
             // opened from the keyboard
-            if (mouseLocation_x == 0xFFFF && mouseLocation_y == 0xFFFF)
+            if (x == 0xFFFF && y == 0xFFFF)
             {
                 foreach (var node in Nodes)
                 {
@@ -936,7 +936,7 @@ public sealed class NodeTreeView : CustomPaintControl
 
             foreach (NodeLabel label in node.GetLayout().GetLabels())
             {
-                SizeF labelSize = g.MeasureString(label.GetText(), _font, 0, format);
+                SizeF labelSize = g.MeasureString(label.GetText(), _labelFont, 0, format);
                 labelsWidth += (int)labelSize.Width;
                 labelHeight = (int)labelSize.Height;
             }
@@ -1974,12 +1974,12 @@ public sealed class NodeTreeView : CustomPaintControl
             using var tagTextBrush = new SolidBrush(colorText);
             using var scope = new GraphicsScope(g);
 
-            var _x = posX != 0 ? posX : node.GetLabelsBounds().X;
-            var _y = node.GetLabelsBounds().Y;
-            var _fontFormat = StringFormat.GenericTypographic;
+            var tagX = posX != 0 ? posX : node.GetLabelsBounds().X;
+            var tagY = node.GetLabelsBounds().Y;
+            var format = StringFormat.GenericTypographic;
 
-            var size = g.MeasureString(label.GetText(), _font, 0, _fontFormat);
-            using var path = TagPath(size, _x, _y);
+            var size = g.MeasureString(label.GetText(), _labelFont, 0, format);
+            using var path = TagPath(size, tagX, tagY);
 
             g.CompositingQuality = CompositingQuality.HighQuality;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -1987,14 +1987,14 @@ public sealed class NodeTreeView : CustomPaintControl
 
             if (label.UsesGradient())
             {
-                using var pth = new PathGradientBrush(path)
+                using var gradientBrush = new PathGradientBrush(path)
                 {
-                    CenterPoint = new PointF(_x + 3, _y),
+                    CenterPoint = new PointF(tagX + 3, tagY),
                     CenterColor = colorFill,
                     SurroundColors = new[] { colorBorder },
                 };
 
-                g.FillPath(pth, path);
+                g.FillPath(gradientBrush, path);
             }
             else
             {
@@ -2003,7 +2003,7 @@ public sealed class NodeTreeView : CustomPaintControl
 
             g.DrawPath(penBorder, path);
 
-            g.DrawString(label.GetText(), _font, tagTextBrush, _x + 4, _y);
+            g.DrawString(label.GetText(), _labelFont, tagTextBrush, tagX + 4, tagY);
 
             // Runs after drawing so the next tag starts past this one.
             posX = posX == 0 ? node.GetLabelsBounds().X + 15 + (int)size.Width + 7 : posX + 15 + (int)size.Width + 7;
@@ -2048,16 +2048,16 @@ public sealed class NodeTreeView : CustomPaintControl
 
                 // Rows starting above the view are skipped. The loop stops at the first child that
                 // starts below the bottom edge, since later siblings lie further down.
-                var top1 = Viewport.Top <= node.GetRowBounds().Y;
-                var bottom1 = node.GetRowBounds().Y < Viewport.Top + Viewport.Height;
-                var bottomOut1 = node.GetRowBounds().Y > Viewport.Top + Viewport.Height;
+                var belowTop = Viewport.Top <= node.GetRowBounds().Y;
+                var aboveBottom = node.GetRowBounds().Y < Viewport.Top + Viewport.Height;
+                var pastBottom = node.GetRowBounds().Y > Viewport.Top + Viewport.Height;
 
-                if (top1 & bottom1)
+                if (belowTop & aboveBottom)
                 {
                     RenderNode(node, g);
                 }
 
-                if (bottomOut1)
+                if (pastBottom)
                 {
                     return;
                 }

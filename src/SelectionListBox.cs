@@ -14,7 +14,7 @@ public sealed class SelectionListBox : CustomPaintControl
     private int _itemHeight = 20;
     private bool _multiSelect;
     private ObservableCollection<DisplayState> _items;
-    private List<int> _selectedIndicies;
+    private List<int> _selectedIndices;
     private readonly int _ICON_HEIGHT = 16;
     private bool _showIcons;
     /// <summary>
@@ -30,7 +30,7 @@ public sealed class SelectionListBox : CustomPaintControl
     public SelectionListBox()
     {
         Items = new ObservableCollection<DisplayState>();
-        _selectedIndicies = new List<int>();
+        _selectedIndices = new List<int>();
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public sealed class SelectionListBox : CustomPaintControl
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public List<int> SelectedIndices
     {
-        get { return _selectedIndicies; }
+        get { return _selectedIndices; }
     }
 
     [Category("Appearance")]
@@ -183,9 +183,9 @@ public sealed class SelectionListBox : CustomPaintControl
         // indices are left as they are.
         if (_items.Count == 0)
         {
-            if (_selectedIndicies.Count > 0)
+            if (_selectedIndices.Count > 0)
             {
-                _selectedIndicies.Clear();
+                _selectedIndices.Clear();
 
                 if (_selectedIndexChanged != null)
                 {
@@ -232,9 +232,9 @@ public sealed class SelectionListBox : CustomPaintControl
 
         // Only rows near the viewport are hit-tested; row i spans y from i * ItemHeight over the
         // full content or viewport width.
-        List<int> indicies = GetRangeInViewport().ToList();
-        int firstIndex = indicies.Min();
-        int lastIndex = indicies.Max();
+        List<int> indices = GetRangeInViewport().ToList();
+        int firstIndex = indices.Min();
+        int lastIndex = indices.Max();
 
         int itemWidth = Math.Max(ContentSize.Width, Viewport.Width);
 
@@ -327,8 +327,8 @@ public sealed class SelectionListBox : CustomPaintControl
         if (index < 0 || index > _items.Count - 1)
             throw new IndexOutOfRangeException("index of " + index + " was out of range.");
 
-        _selectedIndicies.Clear();
-        _selectedIndicies.Add(index);
+        _selectedIndices.Clear();
+        _selectedIndices.Add(index);
 
         if (_selectedIndexChanged != null)
         {
@@ -346,16 +346,16 @@ public sealed class SelectionListBox : CustomPaintControl
     /// Each index is checked while the list is refilled, so a bad index throws with the selection
     /// partly replaced.
     /// </summary>
-    public void SelectIndices(IEnumerable<int> indicies)
+    public void SelectIndices(IEnumerable<int> indices)
     {
-        _selectedIndicies.Clear();
-        List<int> indexPath = indicies.ToList();
+        _selectedIndices.Clear();
+        List<int> indexPath = indices.ToList();
         foreach (int index in indexPath)
         {
             if (index < 0 || (index > _items.Count - 1))
                 throw new IndexOutOfRangeException("index of " + index + " was out of range.");
 
-            _selectedIndicies.Add(index);
+            _selectedIndices.Add(index);
         }
 
         if (_selectedIndexChanged != null)
@@ -375,15 +375,15 @@ public sealed class SelectionListBox : CustomPaintControl
     /// </summary>
     public void ToggleIndex(int index)
     {
-        if (_selectedIndicies.Contains(index))
+        if (_selectedIndices.Contains(index))
         {
-            _selectedIndicies.Remove(index);
+            _selectedIndices.Remove(index);
             if (_primarySelectedIndex == index && _secondarySelectedIndex == index)
             {
-                if (_selectedIndicies.Count > 0)
+                if (_selectedIndices.Count > 0)
                 {
-                    _primarySelectedIndex = _selectedIndicies[0];
-                    _secondarySelectedIndex = _selectedIndicies[0];
+                    _primarySelectedIndex = _selectedIndices[0];
+                    _secondarySelectedIndex = _selectedIndices[0];
                 }
                 else
                 {
@@ -424,7 +424,7 @@ public sealed class SelectionListBox : CustomPaintControl
         }
         else
         {
-            _selectedIndicies.Add(index);
+            _selectedIndices.Add(index);
             _primarySelectedIndex = index;
             _secondarySelectedIndex = index;
         }
@@ -443,23 +443,23 @@ public sealed class SelectionListBox : CustomPaintControl
     /// </summary>
     public void SelectRange(int startIndex, int endIndex)
     {
-        _selectedIndicies.Clear();
+        _selectedIndices.Clear();
         if (startIndex == endIndex)
         {
-            _selectedIndicies.Add(startIndex);
+            _selectedIndices.Add(startIndex);
         }
         if (startIndex < endIndex)
         {
             for (int i = startIndex; i <= endIndex; i++)
             {
-                _selectedIndicies.Add(i);
+                _selectedIndices.Add(i);
             }
         }
         else if (startIndex > endIndex)
         {
             for (int i = startIndex; i >= endIndex; i--)
             {
-                _selectedIndicies.Add(i);
+                _selectedIndices.Add(i);
             }
         }
 
@@ -528,9 +528,9 @@ public sealed class SelectionListBox : CustomPaintControl
         Rectangle itemBounds = item.GetBounds();
         int xOffset = 2;
         // Row y is index * ItemHeight, so index 3 at height 20 starts at y 60.
-        int ytOffset = index * ItemHeight;
+        int yOffset = index * ItemHeight;
 
-        item.SetBounds(new Rectangle(xOffset, ytOffset, itemBounds.Width, ItemHeight));
+        item.SetBounds(new Rectangle(xOffset, yOffset, itemBounds.Width, ItemHeight));
     }
 
     /// <summary>
@@ -583,14 +583,14 @@ public sealed class SelectionListBox : CustomPaintControl
 
     public void EnsureFocusVisible()
     {
-        if (_selectedIndicies.Count == 0)
+        if (_selectedIndices.Count == 0)
             return;
 
         int itemTop = -1;
 
         if (!MultiSelect)
         {
-            itemTop = _selectedIndicies[0] * ItemHeight;
+            itemTop = _selectedIndices[0] * ItemHeight;
         }
         else
         {
@@ -641,13 +641,13 @@ public sealed class SelectionListBox : CustomPaintControl
 
     protected override void PaintContent(Graphics graphics)
     {
-        List<int> indicies = GetRangeInViewport().ToList();
+        List<int> indices = GetRangeInViewport().ToList();
 
-        if (indicies.Count == 0)
+        if (indices.Count == 0)
             return;
 
-        int firstIndex = indicies.Min();
-        int lastIndex = indicies.Max();
+        int firstIndex = indices.Min();
+        int lastIndex = indices.Max();
 
         for (int i = firstIndex; i <= lastIndex; i++)
         {
@@ -661,7 +661,7 @@ public sealed class SelectionListBox : CustomPaintControl
                 ThemeProvider.Current().GetPalette().MediumBackground(): 
                 ThemeProvider.Current().GetPalette().LighterBackground();
 
-            if (_selectedIndicies.Count > 0 && _selectedIndicies.Contains(i))
+            if (_selectedIndices.Count > 0 && _selectedIndices.Contains(i))
             {
                 itemColor = Focused ?
                 ThemeProvider.Current().GetPalette().AccentSelection(): 

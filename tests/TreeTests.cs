@@ -20,24 +20,24 @@ public class TreeTests : IDisposable
             Application.DoEvents();
     }
 
-    private static void Xdo(string args)
+    private static void RunXdotool(string args)
     {
         using (var p = Process.Start("xdotool", args)) p.WaitForExit();
         Pump();
     }
 
-    private static void Key(string keys) => Xdo("key " + keys);
+    private static void PressKeys(string keys) => RunXdotool("key " + keys);
 
     private static void Click(Control c, int x, int y, string? modifier = null)
     {
         // The modifier goes down in a call of its own: Windows Forms must see it before the click.
         var p = c.PointToScreen(new Point(x, y));
-        if (modifier != null) Xdo("keydown " + modifier);
-        Xdo($"mousemove {p.X} {p.Y} click 1");
-        if (modifier != null) Xdo("keyup " + modifier);
+        if (modifier != null) RunXdotool("keydown " + modifier);
+        RunXdotool($"mousemove {p.X} {p.Y} click 1");
+        if (modifier != null) RunXdotool("keyup " + modifier);
     }
 
-    private static int Row(int i) => i * 20 + 10;
+    private static int RowY(int i) => i * 20 + 10;
 
     private T Show<T>(T control) where T : Control
     {
@@ -72,11 +72,11 @@ public class TreeTests : IDisposable
         var changes = 0;
         tree.SelectionChanged += (s, e) => changes++;
 
-        Click(tree, 10, Row(0));
+        Click(tree, 10, RowY(0));
         Assert.True(a.GetExpanded());
         Assert.Equal(4, tree.VisibleNodeCount);
 
-        Click(tree, 100, Row(2));
+        Click(tree, 100, RowY(2));
         AssertSelected(tree, a2);
         Assert.True(changes > 0);
 
@@ -89,7 +89,7 @@ public class TreeTests : IDisposable
             Assert.Contains(Enumerable.Range(title.Left, title.Width).SelectMany(x => Enumerable.Range(title.Top, title.Height).Select(y => bitmap.GetPixel(x, y).ToArgb())), c => c != back);
         }
 
-        Click(tree, 10, Row(0));
+        Click(tree, 10, RowY(0));
         Assert.False(a.GetExpanded());
         Assert.Equal(2, tree.VisibleNodeCount);
     }
@@ -100,12 +100,12 @@ public class TreeTests : IDisposable
         var tree = Show(Tree(true));
         a.SetExpanded(true); // rows: A, a1, a2, B
 
-        Click(tree, 100, Row(1));
-        Click(tree, 100, Row(3), "ctrl");
+        Click(tree, 100, RowY(1));
+        Click(tree, 100, RowY(3), "ctrl");
         AssertSelected(tree, a1, b);
-        Click(tree, 100, Row(1), "ctrl");
+        Click(tree, 100, RowY(1), "ctrl");
         AssertSelected(tree, b);
-        Click(tree, 100, Row(1), "shift");
+        Click(tree, 100, RowY(1), "shift");
         AssertSelected(tree, a1, a2, b);
     }
 
@@ -113,23 +113,23 @@ public class TreeTests : IDisposable
     public void ArrowKeysMoveExpandCollapseAndExtend()
     {
         var tree = Show(Tree(true));
-        Click(tree, 100, Row(0));
-        Key("Right");
+        Click(tree, 100, RowY(0));
+        PressKeys("Right");
         Assert.True(a.GetExpanded());
-        Key("Right");
+        PressKeys("Right");
         AssertSelected(tree, a1);
-        Key("Down shift+Down");
+        PressKeys("Down shift+Down");
         AssertSelected(tree, a2, b);
-        Key("Up");
+        PressKeys("Up");
         AssertSelected(tree, a2);
-        Key("Left");
+        PressKeys("Left");
         AssertSelected(tree, a);
-        Key("Left");
+        PressKeys("Left");
         Assert.False(a.GetExpanded());
 
         // B is the last row once collapsed: Down stays on it rather than following the old link
         // into its hidden child.
-        Key("Down Right Left Down");
+        PressKeys("Down Right Left Down");
         Assert.False(b.GetExpanded());
         AssertSelected(tree, b);
     }
@@ -141,11 +141,11 @@ public class TreeTests : IDisposable
         tree.AllowDrag = true;
         a.SetExpanded(true); // rows: A, a1, a2, B
 
-        var from = tree.PointToScreen(new Point(100, Row(2)));
-        var to = tree.PointToScreen(new Point(100, Row(3)));
-        Xdo($"mousemove {from.X} {from.Y} mousedown 1");
-        Xdo($"mousemove {to.X} {to.Y - 5}");
-        Xdo($"mousemove {to.X} {to.Y} mouseup 1");
+        var from = tree.PointToScreen(new Point(100, RowY(2)));
+        var to = tree.PointToScreen(new Point(100, RowY(3)));
+        RunXdotool($"mousemove {from.X} {from.Y} mousedown 1");
+        RunXdotool($"mousemove {to.X} {to.Y - 5}");
+        RunXdotool($"mousemove {to.X} {to.Y} mouseup 1");
 
         Assert.Same(b, a2.GetParent());
         Assert.Equal(new[] { a2, b1 }, b.GetChildren());
@@ -160,10 +160,10 @@ public class TreeTests : IDisposable
         tree.AllowDrag = true;
         a.SetExpanded(true); // rows: A, a1, a2, B
 
-        Click(tree, 100, Row(2));
-        var to = tree.PointToScreen(new Point(100, Row(3)));
-        Xdo($"mousemove {to.X} {to.Y - 5}");
-        Click(tree, 100, Row(3));
+        Click(tree, 100, RowY(2));
+        var to = tree.PointToScreen(new Point(100, RowY(3)));
+        RunXdotool($"mousemove {to.X} {to.Y - 5}");
+        Click(tree, 100, RowY(3));
 
         Assert.Same(a, a2.GetParent());
         AssertSelected(tree, b);
@@ -175,14 +175,14 @@ public class TreeTests : IDisposable
         var tree = Show(Tree(true));
         tree.AllowDrag = true;
         a.SetExpanded(true); // rows: A, a1, a2, B
-        Click(tree, 100, Row(0));
-        Click(tree, 100, Row(1), "ctrl");
+        Click(tree, 100, RowY(0));
+        Click(tree, 100, RowY(1), "ctrl");
 
-        var from = tree.PointToScreen(new Point(100, Row(0)));
-        var to = tree.PointToScreen(new Point(100, Row(3)));
-        Xdo($"mousemove {from.X} {from.Y} mousedown 1");
-        Xdo($"mousemove {to.X} {to.Y - 5}");
-        Xdo($"mousemove {to.X} {to.Y} mouseup 1");
+        var from = tree.PointToScreen(new Point(100, RowY(0)));
+        var to = tree.PointToScreen(new Point(100, RowY(3)));
+        RunXdotool($"mousemove {from.X} {from.Y} mousedown 1");
+        RunXdotool($"mousemove {to.X} {to.Y - 5}");
+        RunXdotool($"mousemove {to.X} {to.Y} mouseup 1");
 
         Assert.Same(b, a.GetParent());
         AssertSelected(tree, a, a1);
@@ -231,19 +231,19 @@ public class TreeTests : IDisposable
             list.Items.Add(new DisplayState(caption));
 
         // With nothing selected there is no anchor: Shift selects from the clicked row alone.
-        Click(list, 30, Row(2));
-        Click(list, 30, Row(2), "ctrl");
-        Click(list, 30, Row(3), "shift");
+        Click(list, 30, RowY(2));
+        Click(list, 30, RowY(2), "ctrl");
+        Click(list, 30, RowY(3), "shift");
         Assert.Equal(new[] { 3 }, list.SelectedIndices);
-        Click(list, 30, Row(1));
+        Click(list, 30, RowY(1));
         Assert.Equal(new[] { 1 }, list.SelectedIndices);
-        Click(list, 30, Row(3), "ctrl");
+        Click(list, 30, RowY(3), "ctrl");
         Assert.Equal(new[] { 1, 3 }, list.SelectedIndices);
-        Click(list, 30, Row(4), "shift");
+        Click(list, 30, RowY(4), "shift");
         Assert.Equal(new[] { 3, 4 }, list.SelectedIndices);
-        Key("Up");
+        PressKeys("Up");
         Assert.Equal(new[] { 3 }, list.SelectedIndices);
-        Key("shift+Up shift+Up");
+        PressKeys("shift+Up shift+Up");
         Assert.Equal(new[] { 3, 2, 1 }, list.SelectedIndices);
     }
 
