@@ -37,7 +37,7 @@ public class BoardControl : UserControl
     /// <summary>
     /// 当前选中的卡片
     /// </summary>
-    private Card m_CurrentSelect;
+    private Card m_SelectedCard;
 
     /// <summary>
     /// 当前是否正在处理选中变更
@@ -137,7 +137,7 @@ public class BoardControl : UserControl
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Card SelectedCard
     {
-        get { return m_CurrentSelect; }
+        get { return m_SelectedCard; }
         set
         {
             // Assignments made while a change is already being handled are dropped, including
@@ -149,9 +149,9 @@ public class BoardControl : UserControl
             // refresh or the event are ignored.
             m_IsChangingSelection = true;
             // The value must not be null, because its Strip is read straight after.
-            m_CurrentSelect = value;
+            m_SelectedCard = value;
             // 设置当前卡片所在的标签栏
-            ActiveStrip = m_CurrentSelect.Strip;
+            ActiveStrip = m_SelectedCard.Strip;
             // 设置活动容器
             ActiveHost = ActiveStrip.GetHost();
 
@@ -166,7 +166,7 @@ public class BoardControl : UserControl
             {
                 // Handlers run while the guard is still set, so a handler that assigns
                 // SelectedCard has no effect.
-                SelectedMemberChanged(this, new CardEventArgs(m_CurrentSelect));
+                SelectedMemberChanged(this, new CardEventArgs(m_SelectedCard));
             }
 
             // Clearing the flag here lets the next outside assignment go through.
@@ -476,7 +476,7 @@ public class BoardControl : UserControl
     public ItemHolder BuildLayout()
     {
         // The zone entries come first, so the card loop can find each card's zone entry by its
-        // source.
+        // zone.
         ItemHolder layout = new();
 
         // 添加中间容器
@@ -497,7 +497,7 @@ public class BoardControl : UserControl
             foreach (PrintLayout zoneLayout in layout.GetItems())
             {
                 // 如果它是相同的
-                if (zoneLayout.GetSource() != card.Zone)
+                if (zoneLayout.GetZone() != card.Zone)
                     continue;
 
                 // 查找分组
@@ -515,7 +515,7 @@ public class BoardControl : UserControl
                     // 创建
                     group = new CardGroup();
                     // 添加
-                    zoneLayout.GetItems().Add(group);
+                    zoneLayout.GetGroups().Add(group);
                     // 创建引用
                     groups.Add(card.Strip, group);
                 }
@@ -541,22 +541,22 @@ public class BoardControl : UserControl
         foreach (PrintLayout zoneLayout in layout.GetItems())
         {
             // 还原容器大小
-            switch (zoneLayout.GetSource())
+            switch (zoneLayout.GetZone())
             {
                 // Center is not resized here, because its saved entry has no size.
                 case DockZone.Left:
-                    m_Hosts[DockZone.Left].Size = zoneLayout.GetPageSize();
+                    m_Hosts[DockZone.Left].Size = zoneLayout.GetSize();
                     break;
                 case DockZone.Right:
-                    m_Hosts[DockZone.Right].Size = zoneLayout.GetPageSize();
+                    m_Hosts[DockZone.Right].Size = zoneLayout.GetSize();
                     break;
                 case DockZone.Bottom:
-                    m_Hosts[DockZone.Bottom].Size = zoneLayout.GetPageSize();
+                    m_Hosts[DockZone.Bottom].Size = zoneLayout.GetSize();
                     break;
             }
 
             // 遍历各个分组，加入到容器中
-            foreach (CardGroup group in zoneLayout.GetItems())
+            foreach (CardGroup group in zoneLayout.GetGroups())
             {
                 // 上一个卡片
                 Card previousCard = null;
@@ -576,7 +576,7 @@ public class BoardControl : UserControl
                     if (null != card)
                     {
                         // 指定停靠位置
-                        card.Zone = zoneLayout.GetSource();
+                        card.Zone = zoneLayout.GetZone();
 
                         // 与上一个卡片放在同一标签栏
                         if(null == previousCard)
