@@ -24,12 +24,12 @@ public sealed class DragSelectionFilter : IMessageFilter
 
 	private Dictionary<DockHost, MenuPositioner> _hostPositioners;
 
-	private Dictionary<TabStrip, StripDropAreas> _stripPositioners;
+	private Dictionary<TabStrip, StripDropAreas> _stripAreas;
 
 	public DragSelectionFilter(BoardControl board)
 	{
 		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
-		_stripPositioners = new Dictionary<TabStrip, StripDropAreas>();
+		_stripAreas = new Dictionary<TabStrip, StripDropAreas>();
 		_board = board;
 		// A single preview overlay is reused across drags. It is tinted with a palette colour at
 		// 0.6.
@@ -90,7 +90,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 	{
 		// Drop targets are rebuilt on each drag so their bounds reflect the current layout.
 		_hostPositioners = new Dictionary<DockHost, MenuPositioner>();
-		_stripPositioners = new Dictionary<TabStrip, StripDropAreas>();
+		_stripAreas = new Dictionary<TabStrip, StripDropAreas>();
 		foreach (DockHost host in _board.Hosts.Values)
 		{
 			// The center lane is never a drop target.
@@ -108,8 +108,8 @@ public sealed class DragSelectionFilter : IMessageFilter
 			}
 			foreach (TabStrip strip in host.GetStrips())
 			{
-				StripDropAreas stripPositioner = new StripDropAreas(_board, strip);
-				_stripPositioners.Add(strip, stripPositioner);
+				StripDropAreas stripAreas = new StripDropAreas(_board, strip);
+				_stripAreas.Add(strip, stripAreas);
 			}
 		}
 		_card = card;
@@ -159,16 +159,16 @@ public sealed class DragSelectionFilter : IMessageFilter
 				return;
 			}
 		}
-		foreach (StripDropAreas stripPositioner in _stripPositioners.Values)
+		foreach (StripDropAreas stripAreas in _stripAreas.Values)
 		{
 			bool isOwnStrip = false;
 			bool sameProvider = false;
 			bool hasSiblings = false;
-			if (stripPositioner.InsideArea().Strip == _card.Strip)
+			if (stripAreas.InsideArea().Strip == _card.Strip)
 			{
 				isOwnStrip = true;
 			}
-			if (stripPositioner.InsideArea().Strip.GetHost() == _card.Host)
+			if (stripAreas.InsideArea().Strip.GetHost() == _card.Host)
 			{
 				sameProvider = true;
 			}
@@ -186,34 +186,34 @@ public sealed class DragSelectionFilter : IMessageFilter
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
-					if (stripPositioner.BeforeArea().Strip.GetOrder() == _card.Strip.GetOrder() + 1)
+					if (stripAreas.BeforeArea().Strip.GetOrder() == _card.Strip.GetOrder() + 1)
 					{
 						skipBefore = true;
 					}
-					if (stripPositioner.AfterArea().Strip.GetOrder() == _card.Strip.GetOrder() - 1)
+					if (stripAreas.AfterArea().Strip.GetOrder() == _card.Strip.GetOrder() - 1)
 					{
 						skipAfter = true;
 					}
 				}
 				if (!skipBefore)
 				{
-					Rectangle rectangle = stripPositioner.BeforeArea().PrimaryBounds;
+					Rectangle rectangle = stripAreas.BeforeArea().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.Before;
-						_targetStrip = stripPositioner.BeforeArea().Strip;
-						ShowOverlay(stripPositioner.BeforeArea().SecondaryBounds);
+						_targetStrip = stripAreas.BeforeArea().Strip;
+						ShowOverlay(stripAreas.BeforeArea().SecondaryBounds);
 						return;
 					}
 				}
 				if (!skipAfter)
 				{
-					Rectangle rectangle = stripPositioner.AfterArea().PrimaryBounds;
+					Rectangle rectangle = stripAreas.AfterArea().PrimaryBounds;
 					if (rectangle.Contains(cursorPosition))
 					{
 						_position = DropPosition.After;
-						_targetStrip = stripPositioner.AfterArea().Strip;
-						ShowOverlay(stripPositioner.AfterArea().SecondaryBounds);
+						_targetStrip = stripAreas.AfterArea().Strip;
+						ShowOverlay(stripAreas.AfterArea().SecondaryBounds);
 						return;
 					}
 				}
@@ -221,12 +221,12 @@ public sealed class DragSelectionFilter : IMessageFilter
 			// A card cannot be dropped onto the center of its own strip.
 			if (!isOwnStrip)
 			{
-				Rectangle rectangle = stripPositioner.InsideArea().PrimaryBounds;
+				Rectangle rectangle = stripAreas.InsideArea().PrimaryBounds;
 				if (rectangle.Contains(cursorPosition))
 				{
 					_position = DropPosition.Center;
-					_targetStrip = stripPositioner.InsideArea().Strip;
-					ShowOverlay(stripPositioner.InsideArea().SecondaryBounds);
+					_targetStrip = stripAreas.InsideArea().Strip;
+					ShowOverlay(stripAreas.InsideArea().SecondaryBounds);
 					return;
 				}
 			}
