@@ -2,10 +2,10 @@ using System.Runtime.InteropServices;
 using DirectN;
 
 /// <summary>
-/// The base of the canvas's drawing tools. It keeps the undo position aae over the tool's strokes
-/// and steps it back (Refresh, Ctrl+Z) and forth (ClampIndex, Ctrl+A), the pen (width K(), colour
-/// aah, cursor colour aaf, set by zcZ28hK), the button Y held during a stroke, the change event
-/// and the cursor icon handle c.
+/// The base of the canvas's drawing tools. It keeps the undo position over the tool's strokes
+/// and steps it back (StepBack, Ctrl+Z) and forth (StepForward, Ctrl+A), the pen (width, stroke
+/// colour and cursor colour, set by SetPen), the button held during a stroke, the change event
+/// and the cursor icon handle.
 /// </summary>
 internal abstract class CanvasRenderer
 {
@@ -18,42 +18,42 @@ internal abstract class CanvasRenderer
 
     private float penWidth = 8f;
 
-    protected int aae;
+    protected int undoPosition;
 
-    protected IntPtr c;
+    protected IntPtr cursorIcon;
 
-    protected MouseButtons Y = MouseButtons.None;
+    protected MouseButtons heldButtons = MouseButtons.None;
 
-    protected Color aah = Color.White;
+    protected Color strokeColor = Color.White;
 
-    protected Color aaf = Color.Black;
+    protected Color cursorColor = Color.Black;
 
     /// <summary>
     /// True when a step back is possible: some strokes are shown.
     /// </summary>
-    public bool CanStepBack => aae > 0;
+    public bool CanStepBack => undoPosition > 0;
 
     /// <summary>
     /// True when a step forward is possible; the tool knows its strokes.
     /// </summary>
     public virtual bool HasMoreStrokes => false;
 
-    public void T(EventHandler handler)
+    public void AddChangedHandler(EventHandler handler)
     {
         changed += handler;
     }
 
-    public void l(EventHandler handler)
+    public void RemoveChangedHandler(EventHandler handler)
     {
         changed -= handler;
     }
 
-    protected void v()
+    protected void RaiseChanged()
     {
         changed?.Invoke(this, EventArgs.Empty);
     }
 
-    protected float K()
+    protected float GetPenWidth()
     {
         return penWidth;
     }
@@ -62,54 +62,54 @@ internal abstract class CanvasRenderer
     /// Sets the pen: its width, the cursor colour (primary) and the stroke colour (secondary, whose
     /// alpha the canvas changes). The tertiary colour is not used by the pen.
     /// </summary>
-    public void zcZ28hK(float width, Color primary, Color secondary, Color tertiary)
+    public void SetPen(float width, Color primary, Color secondary, Color tertiary)
     {
         penWidth = width;
-        aaf = primary;
-        aah = secondary;
+        cursorColor = primary;
+        strokeColor = secondary;
     }
 
     public virtual void ResetStrokes()
     {
-        Y = MouseButtons.None;
+        heldButtons = MouseButtons.None;
     }
 
     public virtual void Release()
     {
-        Y = MouseButtons.None;
+        heldButtons = MouseButtons.None;
     }
 
     public virtual void Deactivate()
     {
-        Y = MouseButtons.None;
+        heldButtons = MouseButtons.None;
     }
 
     public virtual void Cancel()
     {
-        Y = MouseButtons.None;
+        heldButtons = MouseButtons.None;
     }
 
     /// <summary>
     /// One step back: the last shown stroke is hidden.
     /// </summary>
-    public virtual void Refresh()
+    public virtual void StepBack()
     {
-        if (aae > 0)
+        if (undoPosition > 0)
         {
-            aae--;
-            v();
+            undoPosition--;
+            RaiseChanged();
         }
     }
 
     /// <summary>
     /// One step forward: the next hidden stroke is shown again.
     /// </summary>
-    public virtual void ClampIndex()
+    public virtual void StepForward()
     {
         if (HasMoreStrokes)
         {
-            aae++;
-            v();
+            undoPosition++;
+            RaiseChanged();
         }
     }
 
@@ -121,7 +121,7 @@ internal abstract class CanvasRenderer
 
     public virtual void BeginStroke(RectangleF source, RectangleF destination, float scale, PointF location, Keys modifiers, MouseButtons buttons)
     {
-        Y = buttons;
+        heldButtons = buttons;
     }
 
     public virtual void ExtendStroke(RectangleF source, RectangleF destination, float scale, PointF location, Keys modifiers, MouseButtons buttons)
@@ -130,11 +130,11 @@ internal abstract class CanvasRenderer
 
     public virtual void EndStroke(PointF location, Keys modifiers, MouseButtons buttons, float scale)
     {
-        Y = MouseButtons.None;
+        heldButtons = MouseButtons.None;
     }
 
     /// <summary>
-    /// The cursor set through K(Cursor), if any; null lets the tool build its own.
+    /// The cursor set through SetCursor, if any; null lets the tool build its own.
     /// </summary>
     public virtual Cursor CreateCursor(double scale)
     {
@@ -143,10 +143,10 @@ internal abstract class CanvasRenderer
 
     public virtual void ClearCursor()
     {
-        K((Cursor?)null);
+        SetCursor((Cursor?)null);
     }
 
-    protected void K(Cursor? value)
+    protected void SetCursor(Cursor? value)
     {
         cursor = value;
     }
@@ -154,7 +154,7 @@ internal abstract class CanvasRenderer
     /// <summary>
     /// Destroys a cursor icon handle made by Bitmap.GetHicon.
     /// </summary>
-    public static void K(IntPtr handle)
+    public static void DestroyCursorIcon(IntPtr handle)
     {
         DestroyIcon(handle);
     }
@@ -162,7 +162,7 @@ internal abstract class CanvasRenderer
     /// <summary>
     /// Strokes the geometry with the brush, or with a brush of the colour when none is given.
     /// </summary>
-    protected static void K(IComObject<ID2D1RenderTarget> target, IComObject<ID2D1PathGeometry> geometry, Color color, IComObject<ID2D1SolidColorBrush>? brush, float width, IComObject<ID2D1StrokeStyle> strokeStyle)
+    protected static void DrawGeometry(IComObject<ID2D1RenderTarget> target, IComObject<ID2D1PathGeometry> geometry, Color color, IComObject<ID2D1SolidColorBrush>? brush, float width, IComObject<ID2D1StrokeStyle> strokeStyle)
     {
         using var own = brush is null ? target.CreateSolidColorBrush(D2Phap.DXHelper.FromColor(color)) : null;
         target.DrawGeometry(geometry, brush ?? own, width, strokeStyle);
@@ -171,7 +171,7 @@ internal abstract class CanvasRenderer
     /// <summary>
     /// Fills the ellipse in the box with the fill colour and outlines it with the stroke colour.
     /// </summary>
-    protected static void K(IComObject<ID2D1RenderTarget> target, float x, float y, float width, float height, Color fill, Color stroke, float strokeWidth)
+    protected static void DrawEllipse(IComObject<ID2D1RenderTarget> target, float x, float y, float width, float height, Color fill, Color stroke, float strokeWidth)
     {
         var ellipse = new D2D1_ELLIPSE(new D2D_POINT_2F(x + width / 2, y + height / 2), width / 2, height / 2);
         using (var brush = target.CreateSolidColorBrush(D2Phap.DXHelper.FromColor(fill)))

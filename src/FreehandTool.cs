@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// A freehand pen tool. Finished strokes are kept in image coordinates. aae is the undo position:
-/// only the first aae strokes are drawn, and the ones after it can be redone until a new stroke is
+/// A freehand pen tool. Finished strokes are kept in image coordinates. undoPosition is the undo position:
+/// only the first undoPosition strokes are drawn, and the ones after it can be redone until a new stroke is
 /// committed.
 /// </summary>
 sealed class FreehandTool : CanvasRenderer
@@ -46,18 +46,18 @@ sealed class FreehandTool : CanvasRenderer
     /// </summary>
     public override bool HasMoreStrokes
     {
-        get { return aae < strokes.Count; }
+        get { return undoPosition < strokes.Count; }
     }
 
     /// <summary>
-    /// Clearing the list without zeroing aae would leave the undo position pointing past the end.
+    /// Clearing the list without zeroing undoPosition would leave the undo position pointing past the end.
     /// </summary>
     public override void ResetStrokes()
     {
         base.ResetStrokes();
 
         strokes.Clear();
-        aae = 0;
+        undoPosition = 0;
     }
 
     /// <summary>
@@ -68,46 +68,46 @@ sealed class FreehandTool : CanvasRenderer
         base.Release();
 
         strokes.Clear();
-        aae = 0;
+        undoPosition = 0;
 
-        if (c != IntPtr.Zero)
+        if (cursorIcon != IntPtr.Zero)
         {
-            CanvasRenderer.K(c);
-            c = IntPtr.Zero;
+            CanvasRenderer.DestroyCursorIcon(cursorIcon);
+            cursorIcon = IntPtr.Zero;
         }
     }
 
     public override void Deactivate()
     {
         strokes.Clear();
-        aae = 0;
+        undoPosition = 0;
         base.Deactivate();
     }
 
-    public override void Refresh()
+    public override void StepBack()
     {
-        base.Refresh();
+        base.StepBack();
     }
 
     /// <summary>
     /// Keeps the undo position within the stroke count before the base class clamps its own state.
     /// </summary>
-    public override void ClampIndex()
+    public override void StepForward()
     {
-        if (aae > strokes.Count)
-            aae = strokes.Count;
-        base.ClampIndex();
+        if (undoPosition > strokes.Count)
+            undoPosition = strokes.Count;
+        base.StepForward();
     }
 
     public override void Cancel()
     {
         strokes.Clear();
-        aae = 0;
+        undoPosition = 0;
         base.Cancel();
     }
 
     /// <summary>
-    /// Draws the first aae committed strokes, then the stroke in progress while a mouse button is
+    /// Draws the first undoPosition committed strokes, then the stroke in progress while a mouse button is
     /// held. Each point maps from image to view as (p - source) * scale + destination. For example,
     /// with source.X = 100, scale = 2, destination.X = 10, an image x of 150 lands at 110.
     /// </summary>
@@ -127,7 +127,7 @@ sealed class FreehandTool : CanvasRenderer
         using (DirectN.IComObject<DirectN.ID2D1StrokeStyle> strokeStyle = graphics.D2DFactory.CreateStrokeStyle(properties))
         {
             // Strokes past the undo position are skipped by counting down and stopping at zero.
-            int remaining = aae;
+            int remaining = undoPosition;
             if (remaining > 0)
             {
                 foreach (Stroke stroke in strokes)
@@ -190,7 +190,7 @@ sealed class FreehandTool : CanvasRenderer
                                 // geometry.
                                 System.Runtime.InteropServices.Marshal.ReleaseComObject(sink);
 
-                                K(graphics.DeviceContext, geometry, color, null, width, strokeStyle);
+                                DrawGeometry(graphics.DeviceContext, geometry, color, null, width, strokeStyle);
                             }
                         }
                     }
@@ -202,8 +202,8 @@ sealed class FreehandTool : CanvasRenderer
             }
 
             // The in-progress stroke is shown only while a button is held. It uses the current pen
-            // width K() and colour aah, not stored values.
-            if (Y != MouseButtons.None)
+            // width GetPenWidth() and colour strokeColor, not stored values.
+            if (heldButtons != MouseButtons.None)
             {
                 int count = currentPoints.Count;
                 if (count > 0)
@@ -213,8 +213,8 @@ sealed class FreehandTool : CanvasRenderer
                     float x = (first.X - source.X) * scale + destination.X;
                     float y = (first.Y - source.Y) * scale + destination.Y;
 
-                    float width = K() * scale;
-                    Color color = aah;
+                    float width = GetPenWidth() * scale;
+                    Color color = strokeColor;
 
                     if (currentPoints.Count == 1)
                     {
@@ -253,7 +253,7 @@ sealed class FreehandTool : CanvasRenderer
                             sink.Close();
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(sink);
 
-                            K(graphics.DeviceContext, geometry, color, null, width, strokeStyle);
+                            DrawGeometry(graphics.DeviceContext, geometry, color, null, width, strokeStyle);
 
                         }
                     }
@@ -269,10 +269,10 @@ sealed class FreehandTool : CanvasRenderer
     {
         // Returns before creating any Direct2D objects when nothing is committed and no stroke is
         // in progress.
-        int remaining = aae;
+        int remaining = undoPosition;
         if (remaining <= 0)
         {
-            if (Y == MouseButtons.None)
+            if (heldButtons == MouseButtons.None)
                 return;
         }
 
@@ -307,7 +307,7 @@ sealed class FreehandTool : CanvasRenderer
                         if (count == 1)
                         {
                             PointF center = new PointF(x, y);
-                            K(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                            DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
                                 color, color, 1.0f);
                         }
                         else
@@ -341,7 +341,7 @@ sealed class FreehandTool : CanvasRenderer
                                 sink.Close();
                                 System.Runtime.InteropServices.Marshal.ReleaseComObject(sink);
 
-                                K(renderTarget, geometry, color, null, width, strokeStyle);
+                                DrawGeometry(renderTarget, geometry, color, null, width, strokeStyle);
                             }
                         }
                     }
@@ -352,7 +352,7 @@ sealed class FreehandTool : CanvasRenderer
                 }
             }
 
-            if (Y != MouseButtons.None)
+            if (heldButtons != MouseButtons.None)
             {
                 int count = currentPoints.Count;
                 if (count > 0)
@@ -362,13 +362,13 @@ sealed class FreehandTool : CanvasRenderer
                     float x = (first.X - source.X) * scale + destination.X;
                     float y = (first.Y - source.Y) * scale + destination.Y;
 
-                    float width = K() * scale;
-                    Color color = aah;
+                    float width = GetPenWidth() * scale;
+                    Color color = strokeColor;
 
                     if (currentPoints.Count == 1)
                     {
                         PointF center = new PointF(x, y);
-                        K(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                        DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
                             color, color, 1.0f);
                     }
                     else
@@ -402,7 +402,7 @@ sealed class FreehandTool : CanvasRenderer
                             sink.Close();
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(sink);
 
-                            K(renderTarget, geometry, color, null, width, strokeStyle);
+                            DrawGeometry(renderTarget, geometry, color, null, width, strokeStyle);
 
                         }
                     }
@@ -417,7 +417,7 @@ sealed class FreehandTool : CanvasRenderer
     /// </summary>
     public override void DrawStrokesToTarget(DirectN.IComObject<DirectN.ID2D1RenderTarget> renderTarget, DirectN.IComObject<DirectN.ID2D1Factory1> factory, RectangleF source, RectangleF destination, float scale)
     {
-        int remaining = aae;
+        int remaining = undoPosition;
         if (remaining <= 0)
             return;
 
@@ -450,7 +450,7 @@ sealed class FreehandTool : CanvasRenderer
                     if (count == 1)
                     {
                         PointF center = new PointF(x, y);
-                        K(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                        DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
                             color, color, 1.0f);
                     }
                     else
@@ -484,13 +484,13 @@ sealed class FreehandTool : CanvasRenderer
                             sink.Close();
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(sink);
 
-                            K(renderTarget, geometry, color, null, width, strokeStyle);
+                            DrawGeometry(renderTarget, geometry, color, null, width, strokeStyle);
                         }
                     }
 
                 }
 
-                // Returns once aae strokes are drawn, so undone strokes stay hidden.
+                // Returns once undoPosition strokes are drawn, so undone strokes stay hidden.
                 remaining--;
                 if (remaining <= 0)
                     return;
@@ -516,7 +516,7 @@ sealed class FreehandTool : CanvasRenderer
         PointF point = new PointF(x, y);
         currentPoints.Add(point);
 
-        v();
+        RaiseChanged();
     }
 
     /// <summary>
@@ -525,30 +525,30 @@ sealed class FreehandTool : CanvasRenderer
     /// </summary>
     public override void EndStroke(PointF location, Keys modifiers, MouseButtons buttons, float scale)
     {
-        if (Y != MouseButtons.None)
+        if (heldButtons != MouseButtons.None)
         {
             base.EndStroke(location, modifiers, buttons, scale);
 
             // The stroke keeps the currentPoints list itself, not a copy, which is why BeginStroke
             // allocates a new one.
-            Stroke stroke = new Stroke(currentPoints, K(), aah, scale);
+            Stroke stroke = new Stroke(currentPoints, GetPenWidth(), strokeColor, scale);
 
             // Appends when at the end of history. Otherwise it places the stroke at the undo
-            // position and drops everything after it. For example, with 5 strokes and aae = 2, the
-            // new stroke goes to index 2, indices 3 and 4 are removed, 3 strokes remain, and aae
+            // position and drops everything after it. For example, with 5 strokes and undoPosition = 2, the
+            // new stroke goes to index 2, indices 3 and 4 are removed, 3 strokes remain, and undoPosition
             // becomes 3.
             if (strokes.Count == 0)
                 strokes.Add(stroke);
-            else if (aae > (strokes.Count - 1))
+            else if (undoPosition > (strokes.Count - 1))
                 strokes.Add(stroke);
             else
             {
-                strokes.Insert(aae, stroke);
-                strokes.RemoveRange(aae + 1, strokes.Count - aae - 1);
+                strokes.Insert(undoPosition, stroke);
+                strokes.RemoveRange(undoPosition + 1, strokes.Count - undoPosition - 1);
             }
 
-            aae++;
-            v();
+            undoPosition++;
+            RaiseChanged();
         }
         else
             base.EndStroke(location, modifiers, buttons, scale);
@@ -560,14 +560,14 @@ sealed class FreehandTool : CanvasRenderer
 
         // Points arrive only while a button is held, so a stray move after the press has ended
         // adds nothing.
-        if (Y != MouseButtons.None)
+        if (heldButtons != MouseButtons.None)
         {
             float x = (location.X - destination.X) / scale + source.X;
             float y = (location.Y - destination.Y) / scale + source.Y;
             PointF point = new PointF(x, y);
             currentPoints.Add(point);
 
-            v();
+            RaiseChanged();
         }
     }
 
@@ -579,19 +579,19 @@ sealed class FreehandTool : CanvasRenderer
     {
         // The previous icon handle is destroyed before a new one replaces it, so repeated zoom
         // changes do not pile up handles.
-        if (c != IntPtr.Zero)
+        if (cursorIcon != IntPtr.Zero)
         {
-            CanvasRenderer.K(c);
-            c = IntPtr.Zero;
+            CanvasRenderer.DestroyCursorIcon(cursorIcon);
+            cursorIcon = IntPtr.Zero;
         }
 
         Cursor cursor = base.CreateCursor(scale);
         if (cursor != null)
             return cursor;
 
-        // The pen width is scaled and rounded, with a floor of 8 pixels. For example, K() = 5 at
+        // The pen width is scaled and rounded, with a floor of 8 pixels. For example, GetPenWidth() = 5 at
         // scale 3 gives 15.5 + 0.5, which truncates to 16.
-        int size = (int)(K() * (float)scale + 0.5);
+        int size = (int)(GetPenWidth() * (float)scale + 0.5);
         if (size < 8)
             size = 8;
 
@@ -611,7 +611,7 @@ sealed class FreehandTool : CanvasRenderer
             // The line width follows the display DPI, not the zoom.
             float penWidth = 2 * DpiScaler.s();
 
-            using (Pen pen = new Pen(aaf, penWidth))
+            using (Pen pen = new Pen(cursorColor, penWidth))
             {
                 g.Clear(Color.Transparent);
 
@@ -619,7 +619,7 @@ sealed class FreehandTool : CanvasRenderer
                 // brush exceeds 18 pixels. Smaller cursors show just the cross.
                 if (size > 18)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(120, aah.R, aah.G, aah.B)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(120, strokeColor.R, strokeColor.G, strokeColor.B)))
                         g.FillEllipse(brush, 0, 0, size, size);
                 }
 
@@ -634,16 +634,16 @@ sealed class FreehandTool : CanvasRenderer
                 g.DrawLine(pen, top, bottom);
                 g.DrawLine(pen, left, right);
 
-                // The handle is kept in c so Release or the next CreateCursor can destroy it. The
+                // The handle is kept in cursorIcon so Release or the next CreateCursor can destroy it. The
                 // Cursor does not own it.
-                c = bitmap.GetHicon();
-                return new Cursor(c);
+                cursorIcon = bitmap.GetHicon();
+                return new Cursor(cursorIcon);
             }
         }
     }
 
     public override void ClearCursor()
     {
-        base.K(null);
+        base.SetCursor(null);
     }
 }

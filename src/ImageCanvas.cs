@@ -96,8 +96,8 @@ public sealed class ImageCanvas : DXCanvas
 		SetStrokeWidth(GetStrokeWidth() * DpiScaler.K());
 		SetSelectionStrokeWidth(GetSelectionStrokeWidth() * DpiScaler.K());
 		renderer = new FreehandTool();
-		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
-		renderer.T(new EventHandler(Renderer_Changed));
+		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.AddChangedHandler(new EventHandler(Renderer_Changed));
 		_mouseDownAt = MouseButtons.None;
 		_pointDrag = PointHandle.None;
 		EnableSelection = true;
@@ -269,7 +269,7 @@ public sealed class ImageCanvas : DXCanvas
 			Thread.Sleep(10);
 
 		renderer?.Release();
-		renderer.l(new EventHandler(Renderer_Changed));
+		renderer.RemoveChangedHandler(new EventHandler(Renderer_Changed));
 		base.Dispose(disposing);
 
 		if (m_d2dBitmap is not null)
@@ -302,7 +302,7 @@ public sealed class ImageCanvas : DXCanvas
 	internal void SetAlpha(int alpha)
 	{
 		SetSecondaryColor(GetSecondaryColor().WithAlpha(alpha));
-		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 	}
 
 	internal void UpdateCursor(bool drawing)
@@ -319,17 +319,17 @@ public sealed class ImageCanvas : DXCanvas
 		SetPrimaryColor(primaryColor);
 		SetSecondaryColor(secondaryColor);
 		SetTertiaryColor(tertiaryColor);
-		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 	}
 
 	internal void RefreshRenderer()
 	{
-		renderer?.Refresh();
+		renderer?.StepBack();
 	}
 
 	internal void RedrawRenderer()
 	{
-		renderer?.ClampIndex();
+		renderer?.StepForward();
 	}
 
 	/// <summary>

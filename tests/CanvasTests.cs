@@ -119,9 +119,9 @@ public class CanvasTests
     public void FreehandStrokesAreDrawnAndSteppedBackAndForth()
     {
         CanvasRenderer pen = new FreehandTool();
-        pen.zcZ28hK(4f, Color.Black, Color.Red, Color.White);
+        pen.SetPen(4f, Color.Black, Color.Red, Color.White);
         var changes = 0;
-        pen.T((s, e) => changes++);
+        pen.AddChangedHandler((s, e) => changes++);
 
         Stroke(pen, 5);
         Stroke(pen, 15);
@@ -129,23 +129,23 @@ public class CanvasTests
         Assert.True(pen.CanStepBack);
         Assert.False(pen.HasMoreStrokes);
 
-        pen.Refresh();
+        pen.StepBack();
         Assert.Equal("5", RedRows(pen));
         Assert.True(pen.HasMoreStrokes);
-        pen.ClampIndex();
+        pen.StepForward();
         Assert.Equal("5 15", RedRows(pen));
-        pen.ClampIndex();
+        pen.StepForward();
         Assert.Equal("5 15", RedRows(pen));
 
         // A new stroke after a step back drops the stroke that could have come back.
-        pen.Refresh();
+        pen.StepBack();
         Stroke(pen, 10);
         Assert.Equal("5 10", RedRows(pen));
         Assert.False(pen.HasMoreStrokes);
 
-        pen.Refresh();
-        pen.Refresh();
-        pen.Refresh();
+        pen.StepBack();
+        pen.StepBack();
+        pen.StepBack();
         Assert.Equal("", RedRows(pen));
         Assert.False(pen.CanStepBack);
         Assert.Equal(3 * 3 + 5, changes);
