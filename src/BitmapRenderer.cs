@@ -13,9 +13,9 @@ using ImageMagick;
 /// </summary>
 internal static class BitmapRenderer
 {
-    public static class ij
+    public static class LocalContrast
     {
-        public static bool K(Bitmap? mask, int mode, Bitmap source, Bitmap target, int radius, int strength, int band, int bands)
+        public static bool Apply(Bitmap? mask, int mode, Bitmap source, Bitmap target, int radius, int strength, int band, int bands)
         {
             if (source.Width != target.Width || source.Height != target.Height || bands < 1 || band < 0 || band >= bands)
                 return false;

@@ -20,13 +20,13 @@ public class IEventDispatcher : BaseForm
         // The panel's title is the caption of its Window menu item, as for the other panels.
         base.s = ResourceStrings.K(1220985728);
         Controls.Add(grid);
-        K();
+        ApplyTheme();
     }
 
     /// <summary>
     /// Re-applies the theme's colours (the grid follows the theme by itself).
     /// </summary>
-    public void K()
+    public void ApplyTheme()
     {
         BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
         Invalidate(true);
@@ -35,7 +35,7 @@ public class IEventDispatcher : BaseForm
     /// <summary>
     /// Shows the given items, one row each with its title and kind; null clears the list.
     /// </summary>
-    public void K(ItemList<NavItem> items)
+    public void ShowItems(ItemList<NavItem> items)
     {
         grid.DataSource = items?.Select(item => new { Name = item.GetTitle(), Kind = (item.GetData() as ImageEntry)?.Source }).ToList();
     }

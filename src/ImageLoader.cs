@@ -495,7 +495,7 @@ internal sealed class ImageLoader
 
     public void RaiseNotification(ItemList<NavItem> items)
     {
-        this.eventDispatcher?.K(items);
+        this.eventDispatcher?.ShowItems(items);
     }
 
     /// <summary>

@@ -429,7 +429,7 @@ public sealed class ImageViewerPage : HolderBase
             // The clone is the target that is written to, and it is returned. The cached source
             // stays as it was.
             var processedImg = (Bitmap)sourceImg.Clone();
-            BitmapRenderer.ij.K((Bitmap?)null, ImageLoader.GetInstance().GetPageCount(), sourceImg, processedImg, ImageLoader.GetInstance().GetFrameCount(), ImageLoader.GetInstance().GetPageIndex(), 0, 1);
+            BitmapRenderer.LocalContrast.Apply((Bitmap?)null, ImageLoader.GetInstance().GetPageCount(), sourceImg, processedImg, ImageLoader.GetInstance().GetFrameCount(), ImageLoader.GetInstance().GetPageIndex(), 0, 1);
 
             return processedImg;
         }

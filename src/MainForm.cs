@@ -560,7 +560,7 @@ public sealed class MainForm : FormBase
 	private void ApplyTheme()
 	{
 		folderBrowser.Refresh();
-		eventDispatcher.K();
+		eventDispatcher.ApplyTheme();
 		viewerSettings.ApplyColorScheme();
 		((Control)emptyHintLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		((Control)emptyHintLabel).ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
@@ -807,7 +807,7 @@ public sealed class MainForm : FormBase
 			MetadataForm metadataForm = new MetadataForm();
 			metadataForm.Owner = this;
 			metadataForm.StartPosition = FormStartPosition.CenterParent;
-			metadataForm.K(stringBuilder.ToString());
+			metadataForm.SetMetadataText(stringBuilder.ToString());
 			metadataForm.ShowDialog();
 			((Component)metadataForm).Dispose();
 		}

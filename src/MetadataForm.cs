@@ -1,5 +1,5 @@
 /// <summary>
-/// Shows the open image's metadata directories and tags as read-only text; K(string) sets it.
+/// Shows the open image's metadata directories and tags as read-only text; SetMetadataText sets it.
 /// </summary>
 public sealed class MetadataForm : Form
 {
@@ -19,7 +19,7 @@ public sealed class MetadataForm : Form
         Controls.Add(textBox);
     }
 
-    public void K(string text)
+    public void SetMetadataText(string text)
     {
         textBox.Text = text;
         textBox.Select(0, 0);

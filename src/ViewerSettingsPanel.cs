@@ -922,7 +922,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			this.transparentCheckBox.Enabled = false;
 			this.secondaryValueTextBox.Enabled = false;
 			this.secondaryColorLabel.Enabled = false;
-			this.backgroundMode = EffectSettings.K;
+			this.backgroundMode = EffectSettings.MeasuredSize;
 			ImageLoader.GetInstance().RotateLeft();
 			return;
 		}
@@ -934,7 +934,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.whiteCheckeredRadio.Checked)
 		{
-			this.backgroundMode = EffectSettings.T;
+			this.backgroundMode = EffectSettings.A4;
 			ImageLoader.GetInstance().RotateLeft();
 		}
 	}
@@ -942,7 +942,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.blackCheckeredRadio.Checked)
 		{
-			this.backgroundMode = EffectSettings.R;
+			this.backgroundMode = EffectSettings.Letter;
 			ImageLoader.GetInstance().RotateLeft();
 		}
 	}
