@@ -3,7 +3,7 @@ using System.Drawing.Drawing2D;
 /// <summary>
 /// The tree's expand and collapse glyphs: expand, expand selected-hover, collapse, collapse
 /// selected-hover. The art is not part of this source: each is a plain 16x16 arrow drawn in
-/// black, which ImageLoader2.Recolor gives the theme's colour.
+/// black, which BitmapHelpers.Recolor gives the theme's colour.
 /// </summary>
 public static class ImageResources
 {
@@ -12,13 +12,13 @@ public static class ImageResources
     private static readonly Bitmap collapse = Arrow(true, false);
     private static readonly Bitmap collapseSelectedHover = Arrow(true, true);
 
-    public static Bitmap GetFirstBitmap() => expand;
+    public static Bitmap GetExpand() => expand;
 
-    public static Bitmap GetSecondBitmap() => expandSelectedHover;
+    public static Bitmap GetExpandSelectedHover() => expandSelectedHover;
 
-    public static Bitmap GetThirdBitmap() => collapse;
+    public static Bitmap GetCollapse() => collapse;
 
-    public static Bitmap GetFourthBitmap() => collapseSelectedHover;
+    public static Bitmap GetCollapseSelectedHover() => collapseSelectedHover;
 
     private static Bitmap Arrow(bool down, bool filled)
     {
@@ -39,7 +39,7 @@ public static class ImageResources
 /// <summary>
 /// Bitmap helpers.
 /// </summary>
-public static class ImageLoader2
+public static class BitmapHelpers
 {
     /// <summary>
     /// A copy of the bitmap with every pixel in the given colour, keeping each pixel's alpha.

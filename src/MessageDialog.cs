@@ -90,13 +90,13 @@ public sealed class MessageDialog : ButtonDialog
 			messageLabel.Left = 10;
 			return;
 		case MessageKind.Information:
-			this.iconBox.Image = ImageResources3.GetBitmapSecondary();
+			this.iconBox.Image = EmbeddedResource.GetInformationIcon();
 			return;
 		case MessageKind.Warning:
-			this.iconBox.Image = ImageResources3.GetBitmapTertiary();
+			this.iconBox.Image = EmbeddedResource.GetWarningIcon();
 			return;
 		case MessageKind.Error:
-			this.iconBox.Image = ImageResources3.GetBitmapPrimary();
+			this.iconBox.Image = EmbeddedResource.GetErrorIcon();
 			return;
 		}
 	}

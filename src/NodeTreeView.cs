@@ -963,12 +963,12 @@ public sealed class NodeTreeView : CustomPaintControl
         // theme change.
         DisposeImages();
 
-        _expandGlyph = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.Current().GetPalette().LightText());
-        _expandGlyphHover = ImageLoader2.Recolor(ImageResources.GetFirstBitmap(), ThemeProvider.Current().GetPalette().AccentHighlight());
-        _expandGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetSecondBitmap(), ThemeProvider.Current().GetPalette().LightText());
-        _collapseGlyph = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.Current().GetPalette().LightText());
-        _collapseGlyphHover = ImageLoader2.Recolor(ImageResources.GetThirdBitmap(), ThemeProvider.Current().GetPalette().AccentHighlight());
-        _collapseGlyphSelectedHover = ImageLoader2.Recolor(ImageResources.GetFourthBitmap(), ThemeProvider.Current().GetPalette().LightText());
+        _expandGlyph = BitmapHelpers.Recolor(ImageResources.GetExpand(), ThemeProvider.Current().GetPalette().LightText());
+        _expandGlyphHover = BitmapHelpers.Recolor(ImageResources.GetExpand(), ThemeProvider.Current().GetPalette().AccentHighlight());
+        _expandGlyphSelectedHover = BitmapHelpers.Recolor(ImageResources.GetExpandSelectedHover(), ThemeProvider.Current().GetPalette().LightText());
+        _collapseGlyph = BitmapHelpers.Recolor(ImageResources.GetCollapse(), ThemeProvider.Current().GetPalette().LightText());
+        _collapseGlyphHover = BitmapHelpers.Recolor(ImageResources.GetCollapse(), ThemeProvider.Current().GetPalette().AccentHighlight());
+        _collapseGlyphSelectedHover = BitmapHelpers.Recolor(ImageResources.GetCollapseSelectedHover(), ThemeProvider.Current().GetPalette().LightText());
     }
 
     private void DisposeImages()

@@ -7,7 +7,7 @@
 // with the /str option, or rebuild your VS project.
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class ImageResources3 {
+internal sealed class EmbeddedResource {
     
     private static global::System.Resources.ResourceManager resourceMan;
     
@@ -16,7 +16,7 @@ internal sealed class ImageResources3 {
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
     internal static global::System.Resources.ResourceManager GetResourceManager() {
         if (object.ReferenceEquals(resourceMan, null)) {
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("WinForm.Properties.EmbeddedResource", typeof(ImageResources3).Assembly);
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("WinForm.Properties.EmbeddedResource", typeof(EmbeddedResource).Assembly);
             resourceMan = temp;
         }
         return resourceMan;
@@ -31,17 +31,17 @@ internal sealed class ImageResources3 {
         resourceCulture = value;
     }
 
-    internal static global::System.Drawing.Bitmap GetBitmapPrimary() {
+    internal static global::System.Drawing.Bitmap GetErrorIcon() {
         object obj = GetResourceManager().GetObject("Splash", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
     }
 
-    internal static global::System.Drawing.Bitmap GetBitmapSecondary() {
+    internal static global::System.Drawing.Bitmap GetInformationIcon() {
         object obj = GetResourceManager().GetObject("loader_ig", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
     }
 
-    internal static global::System.Drawing.Bitmap GetBitmapTertiary() {
+    internal static global::System.Drawing.Bitmap GetWarningIcon() {
         object obj = GetResourceManager().GetObject("Layer", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
     }
