@@ -26,7 +26,7 @@ public sealed class ImageCanvas : DXCanvas
 		BottomLeft = 3
 	}
 
-	private IComObject<ID2D1Bitmap1> m_d2dBitmap;
+	private IComObject<ID2D1Bitmap1> m_sourceBitmap;
 
 	private IComObject<ID2D1Bitmap1> m_secondEffectedBitmap;
 
@@ -34,7 +34,7 @@ public sealed class ImageCanvas : DXCanvas
 
 	private IComObject<ID2D1Bitmap1> m_effectedBitmap;
 
-	private PointF m_perfMousePos;
+	private PointF m_mouseImagePos;
 
 	private MouseButtons _mouseDownAt;
 
@@ -46,9 +46,9 @@ public sealed class ImageCanvas : DXCanvas
 
 	internal bool isProcessing;
 
-	private bool _warning;
+	private bool _processedRender;
 
-	private bool _fullscreen;
+	private bool _tonePreview;
 
 	private bool _selectionActive;
 
@@ -69,7 +69,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Four points of the perspective selection
 	/// </summary>
-	private readonly List<PointF> pointsPoint = new List<PointF>();
+	private readonly List<PointF> perspectivePoints = new List<PointF>();
 	private PointHandle _cropDrag = PointHandle.None;
 	/// <summary>
 	/// Four points of the crop rectangle
@@ -77,16 +77,16 @@ public sealed class ImageCanvas : DXCanvas
 	private readonly List<PointF> _selectionPoints = new List<PointF>();
 
 	internal string messageText = string.Empty;
-	internal SizeF sourceSize = new SizeF(0, 0);
+	internal SizeF paperSize = new SizeF(0, 0);
 
-	internal float maxSelectionSize = 150;
-	private int _markAreaSize = 8;
-	private float _lineSize = 3f;
-	private float _boundingBoxLineSize = 1f;
-	private float _cropCornerRadius = 8f;
-	private Color _fillColor = Color.Black;
-	private Color _shadowColor = Color.White;
-	private Color _borderColor = Color.White;
+	internal float paperDensity = 150;
+	private int _handleSize = 8;
+	private float _strokeWidth = 3f;
+	private float _selectionStrokeWidth = 1f;
+	private float _penWidth = 8f;
+	private Color _primaryColor = Color.Black;
+	private Color _secondaryColor = Color.White;
+	private Color _tertiaryColor = Color.White;
 
 	public ImageCanvas()
 	{
@@ -96,7 +96,7 @@ public sealed class ImageCanvas : DXCanvas
 		SetStrokeWidth(GetStrokeWidth() * DpiScaler.K());
 		SetSelectionStrokeWidth(GetSelectionStrokeWidth() * DpiScaler.K());
 		renderer = new FreehandTool();
-		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.SetPen(GetPenWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 		renderer.AddChangedHandler(new EventHandler(Renderer_Changed));
 		_mouseDownAt = MouseButtons.None;
 		_pointDrag = PointHandle.None;
@@ -105,18 +105,18 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Test <b>pointsPoint</b> has fewer than 4 items.
+	/// Test <b>perspectivePoints</b> has fewer than 4 items.
 	/// </summary>
 	/// <returns></returns>
-	private bool _isAnnotationCondition()
+	private bool IsPerspectiveIncomplete()
 	{
-		return pointsPoint.Count < 4;
+		return perspectivePoints.Count < 4;
 	}
 	/// <summary>
 	/// Test <b>_selectionPoints</b> has more than 2 items. (_selectionPoints.Count > 2)
 	/// </summary>
 	/// <returns></returns>
-	private bool _isSelectionCondition_2()
+	private bool IsCropRectangleComplete()
 	{
 		return _selectionPoints.Count > 2;
 	}
@@ -124,97 +124,97 @@ public sealed class ImageCanvas : DXCanvas
 	#region Private Properties
 	internal int GetHandleSize()
 	{
-		return _markAreaSize;
+		return _handleSize;
 	}
 	internal void SetHandleSize(int value)
 	{
-		_markAreaSize = value;
+		_handleSize = value;
 	}
 	internal float GetStrokeWidth()
 	{
-		return _lineSize;
+		return _strokeWidth;
 	}
 	internal void SetStrokeWidth(float value)
 	{
-		_lineSize = value;
+		_strokeWidth = value;
 	}
 	internal float GetSelectionStrokeWidth()
 	{
-		return _boundingBoxLineSize;
+		return _selectionStrokeWidth;
 	}
 	internal void SetSelectionStrokeWidth(float value)
 	{
-		_boundingBoxLineSize = value;
+		_selectionStrokeWidth = value;
 	}
-	internal float GetBorderWidth()
+	internal float GetPenWidth()
 	{
-		return _cropCornerRadius;
+		return _penWidth;
 	}
-	internal void SetBorderWidth(float value)
+	internal void SetPenWidth(float value)
 	{
-		_cropCornerRadius = value;
+		_penWidth = value;
 	}
 	internal Color GetPrimaryColor()
 	{
-		return _fillColor;
+		return _primaryColor;
 	}
 	internal void SetPrimaryColor(Color value)
 	{
-		_fillColor = value;
+		_primaryColor = value;
 	}
 	internal Color GetSecondaryColor()
 	{
-		return _shadowColor;
+		return _secondaryColor;
 	}
 	internal void SetSecondaryColor(Color value)
 	{
-		_shadowColor = value;
+		_secondaryColor = value;
 	}
 	internal Color GetTertiaryColor()
 	{
-		return _borderColor;
+		return _tertiaryColor;
 	}
 	internal void SetTertiaryColor(Color value)
 	{
-		_borderColor = value;
+		_tertiaryColor = value;
 	}
 	#endregion
 	#endregion
 
 	#region Properties
-	internal bool IsWarning()
+	internal bool IsProcessedRender()
 	{
-		return _warning;
+		return _processedRender;
 	}
 
-	internal void SetWarning(bool value)
+	internal void SetProcessedRender(bool value)
 	{
-		if (_warning != value)
+		if (_processedRender != value)
 		{
-			// Only the approved bitmap is dropped when the warning state changes; the redraw
-			// happens only when the warning is turned off.
+			// Only the approved bitmap is dropped when the processed render state changes; the redraw
+			// happens only when it is turned off.
 			DisposeBitmaps(source: false, secondEffected: false, approved: true, effected: false);
-			_warning = value;
-			if (!_warning)
+			_processedRender = value;
+			if (!_processedRender)
 				Invalidate();
 		}
 	}
 
-	internal bool IsFullscreen()
+	internal bool IsTonePreview()
 	{
-		return _fullscreen;
+		return _tonePreview;
 	}
 
-	internal void SetFullscreen(bool value)
+	internal void SetTonePreview(bool value)
 	{
-		if (_fullscreen != value)
+		if (_tonePreview != value)
 		{
 			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
-			_fullscreen = value;
+			_tonePreview = value;
 		}
-		// The loader is told the fullscreen state on every call, even when the value is unchanged.
-		ImageLoader.GetInstance().SetFlagW(_fullscreen);
-		if (!_fullscreen)
+		// The loader is told the tone preview state on every call, even when the value is unchanged.
+		ImageLoader.GetInstance().SetFlagW(_tonePreview);
+		if (!_tonePreview)
 			Invalidate();
 	}
 
@@ -248,17 +248,17 @@ public sealed class ImageCanvas : DXCanvas
 	internal Bitmap GetCachedBitmap()
 	{
 		if (_bitmap is null || _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined || _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.DontCare)
-			_bitmap = InitBitmap();
+			_bitmap = RenderCachedBitmap();
 
 		return _bitmap;
 	}
 
 	internal D2D_SIZE_F GetBitmapSize()
 	{
-		if (m_d2dBitmap is null)
+		if (m_sourceBitmap is null)
 			return new D2D_SIZE_F(0, 0);
 
-		return m_d2dBitmap.GetSize();
+		return m_sourceBitmap.GetSize();
 	}
 
 	protected override void Dispose(bool disposing)
@@ -272,8 +272,8 @@ public sealed class ImageCanvas : DXCanvas
 		renderer.RemoveChangedHandler(new EventHandler(Renderer_Changed));
 		base.Dispose(disposing);
 
-		if (m_d2dBitmap is not null)
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_d2dBitmap);
+		if (m_sourceBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_sourceBitmap);
 
 		if (m_approvedBitmap is not null)
 			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_approvedBitmap);
@@ -299,10 +299,10 @@ public sealed class ImageCanvas : DXCanvas
 		ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 	}
 
-	internal void SetAlpha(int alpha)
+	internal void SetStrokeAlpha(int alpha)
 	{
 		SetSecondaryColor(GetSecondaryColor().WithAlpha(alpha));
-		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.SetPen(GetPenWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 	}
 
 	internal void UpdateCursor(bool drawing)
@@ -315,19 +315,19 @@ public sealed class ImageCanvas : DXCanvas
 
 	internal void SetRendererStyle(float borderWidth, Color primaryColor, Color secondaryColor, Color tertiaryColor)
 	{
-		SetBorderWidth(borderWidth);
+		SetPenWidth(borderWidth);
 		SetPrimaryColor(primaryColor);
 		SetSecondaryColor(secondaryColor);
 		SetTertiaryColor(tertiaryColor);
-		renderer.SetPen(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
+		renderer.SetPen(GetPenWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 	}
 
-	internal void RefreshRenderer()
+	internal void StepBackStrokes()
 	{
 		renderer?.StepBack();
 	}
 
-	internal void RedrawRenderer()
+	internal void StepForwardStrokes()
 	{
 		renderer?.StepForward();
 	}
@@ -361,7 +361,7 @@ public sealed class ImageCanvas : DXCanvas
 				return;
 
 			// The copy is a render target so effects can draw into it; BGRA premultiplied at 96
-			// DPI matches the bitmaps made in GetWICtoBitmap.
+			// DPI matches the bitmaps made in RenderTargetToBitmap.
 			var bitmapProps = new D2D1_BITMAP_PROPERTIES1()
 			{
 				bitmapOptions = D2D1_BITMAP_OPTIONS.D2D1_BITMAP_OPTIONS_TARGET,
@@ -376,9 +376,9 @@ public sealed class ImageCanvas : DXCanvas
 
 			var size = _imageD2D.GetSize().ToD2D_SIZE_U();
 
-			m_d2dBitmap = ID2D1DeviceContextExtensions.CreateBitmap<ID2D1Bitmap1>(Device, size, bitmapProps);
+			m_sourceBitmap = ID2D1DeviceContextExtensions.CreateBitmap<ID2D1Bitmap1>(Device, size, bitmapProps);
 
-			m_d2dBitmap.CopyFromBitmap(_imageD2D);
+			m_sourceBitmap.CopyFromBitmap(_imageD2D);
 		}
 		finally
 		{
@@ -386,9 +386,9 @@ public sealed class ImageCanvas : DXCanvas
 		}
 	}
 
-	private Bitmap InitBitmap()
+	private Bitmap RenderCachedBitmap()
 	{
-		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
 			return null;
 
 		while (isLoading || isProcessing)
@@ -401,7 +401,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				isLoading = true;
-				var source = m_d2dBitmap;
+				var source = m_sourceBitmap;
 				if (m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
 					source = m_effectedBitmap;
 
@@ -412,7 +412,7 @@ public sealed class ImageCanvas : DXCanvas
 					target.BeginDraw();
 					target.DrawBitmap(source);
 					target.EndDraw();
-					result = GetWICtoBitmap(Device, target, false);
+					result = RenderTargetToBitmap(Device, target, false);
 				}
 				finally
 				{
@@ -434,10 +434,10 @@ public sealed class ImageCanvas : DXCanvas
 	/// </summary>
 	internal void DisposeBitmaps(bool source, bool secondEffected, bool approved, bool effected)
 	{
-		if (source && m_d2dBitmap is not null && !m_d2dBitmap.IsDisposed)
+		if (source && m_sourceBitmap is not null && !m_sourceBitmap.IsDisposed)
 		{
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_d2dBitmap);
-			m_d2dBitmap = null;
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_sourceBitmap);
+			m_sourceBitmap = null;
 		}
 
 		if (approved && m_approvedBitmap is not null && !m_approvedBitmap.IsDisposed)
@@ -569,21 +569,21 @@ public sealed class ImageCanvas : DXCanvas
 		Invalidate();
 	}
 
-	internal void EnableSelectionMode()
+	internal void ApplyToneToSource()
 	{
-		StartDrawIfActive(true);
+		ApplyToneIfPreviewed(true);
 	}
 
-	internal void StartDrawIfActive(bool applyToSource)
+	internal void ApplyToneIfPreviewed(bool applyToSource)
 	{
-		// Nothing happens unless fullscreen is on.
-		if (!_fullscreen)
+		// Nothing happens unless the tone preview is on.
+		if (!_tonePreview)
 			return;
 
 		while (isLoading || isProcessing)
 			Thread.Sleep(10);
 
-		ApplyDefaultEffect(applyToSource);
+		ApplyTone(applyToSource);
 	}
 
 	/// <summary>
@@ -611,7 +611,7 @@ public sealed class ImageCanvas : DXCanvas
 			case ImageEffects.EffectType.EdgeDetect:
 			case ImageEffects.EffectType.CropAndFill:
 				{
-					SecondApplyEffect(FilterNumber);
+					ApplyEffectToSource(FilterNumber);
 					break;
 				}
 		}
@@ -620,9 +620,9 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Applies the default highlights and shadows effect to the source bitmap or to the preview bitmap.
 	/// </summary>
-	private void ApplyDefaultEffect(bool applyToSource)
+	private void ApplyTone(bool applyToSource)
 	{
-		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
 			return;
 
 		try
@@ -635,12 +635,12 @@ public sealed class ImageCanvas : DXCanvas
 
 			stopwatch.Restart();
 
-			var bitmapSource = m_d2dBitmap.GetSize();
+			var bitmapSource = m_sourceBitmap.GetSize();
 			var renderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
 			try
 			{
 				renderRoot.BeginDraw();
-				renderRoot.DrawBitmap(m_d2dBitmap);
+				renderRoot.DrawBitmap(m_sourceBitmap);
 				renderRoot.EndDraw();
 
 				var bitmap = renderRoot.GetBitmap();
@@ -652,9 +652,9 @@ public sealed class ImageCanvas : DXCanvas
 					if (applyToSource)
 					{
 						// The old source, drawn into the target above, is released once replaced.
-						var previous = m_d2dBitmap;
-						m_d2dBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
-						_imageD2D = m_d2dBitmap;
+						var previous = m_sourceBitmap;
+						m_sourceBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+						_imageD2D = m_sourceBitmap;
 						previous.Dispose();
 					}
 					else
@@ -667,7 +667,7 @@ public sealed class ImageCanvas : DXCanvas
 					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					if (applyToSource)
-						bitmapSource = m_d2dBitmap.GetSize();
+						bitmapSource = m_sourceBitmap.GetSize();
 					else
 						bitmapSource = m_effectedBitmap.GetSize();
 
@@ -698,20 +698,20 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Applies the selected <seealso cref="ImageEffects.EffectType" /> to the source bitmap.
 	/// </summary>
-	private void SecondApplyEffect(ImageEffects.EffectType FilterNumber)
+	private void ApplyEffectToSource(ImageEffects.EffectType FilterNumber)
 	{
 		IComObject<ID2D1BitmapRenderTarget> RenderRoot;
 		D2D_SIZE_F bitmapSource;
 		IComObject<ID2D1Bitmap1> a;
 		Stopwatch stopwatch;
 
-		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
 			return;
 
 		try
 		{
 			isProcessing = true;
-			a = m_d2dBitmap;
+			a = m_sourceBitmap;
 			stopwatch = new Stopwatch();
 
 			stopwatch.Restart();
@@ -736,7 +736,7 @@ public sealed class ImageCanvas : DXCanvas
 					// from FlipHorizontal to Rotate90CCW.
 					if (FilterNumber >= ImageEffects.EffectType.FlipHorizontal && FilterNumber <= ImageEffects.EffectType.Rotate90CCW)
 					{
-						m_d2dBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
+						m_sourceBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
 
 						renderer?.Deactivate();
 						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
@@ -760,9 +760,9 @@ public sealed class ImageCanvas : DXCanvas
 						var x2 = p2.X;
 						var y2 = p2.Y;
 						if (FilterNumber == ImageEffects.EffectType.Crop)
-							m_d2dBitmap = ImageEffects.ApplyCrop(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
+							m_sourceBitmap = ImageEffects.ApplyCrop(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
 						else
-							m_d2dBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
+							m_sourceBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
 
 						// The crop rectangle is in coordinates of the old picture, so it is
 						// cleared after use.
@@ -770,23 +770,23 @@ public sealed class ImageCanvas : DXCanvas
 					}
 
 					if (FilterNumber == ImageEffects.EffectType.Invert)
-						m_d2dBitmap = ImageEffects.ApplyInvert(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplyInvert(Device, bitmap);
 
 					if (FilterNumber == ImageEffects.EffectType.GrayscaleBT601 || FilterNumber == ImageEffects.EffectType.GrayscaleBT709 || FilterNumber == ImageEffects.EffectType.GrayscaleBT2100)
-						m_d2dBitmap = ImageEffects.ApplyGrayscale(Device, bitmap, FilterNumber);
+						m_sourceBitmap = ImageEffects.ApplyGrayscale(Device, bitmap, FilterNumber);
 
 					if (FilterNumber == ImageEffects.EffectType.Sharpen)
-						m_d2dBitmap = ImageEffects.ApplySharpen(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplySharpen(Device, bitmap);
 
 					if (FilterNumber == ImageEffects.EffectType.GaussianBlur)
-						m_d2dBitmap = ImageEffects.ApplyGaussianBlur(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplyGaussianBlur(Device, bitmap);
 
 					if (FilterNumber == ImageEffects.EffectType.DirectionalBlur)
-						m_d2dBitmap = ImageEffects.ApplyDirectionalBlur(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplyDirectionalBlur(Device, bitmap);
 
 					if (FilterNumber == ImageEffects.EffectType.EdgeDetect)
 					{
-						m_d2dBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
 						renderer?.Deactivate();
 						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
@@ -798,10 +798,10 @@ public sealed class ImageCanvas : DXCanvas
 					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					// The old source, drawn into the target above, is released once replaced.
-					_imageD2D = m_d2dBitmap;
+					_imageD2D = m_sourceBitmap;
 					a.Dispose();
 
-					bitmapSource = m_d2dBitmap.GetSize();
+					bitmapSource = m_sourceBitmap.GetSize();
 					SourceWidth = bitmapSource.width;
 					SourceHeight = bitmapSource.height;
 				}
@@ -870,7 +870,7 @@ public sealed class ImageCanvas : DXCanvas
 				{
 					_selectionPoints.Clear();
 					_selectionPoints.Add(imgMousePos);
-					m_perfMousePos = PointToImage(e.Location);
+					m_mouseImagePos = PointToImage(e.Location);
 
 					return;
 				}
@@ -882,10 +882,10 @@ public sealed class ImageCanvas : DXCanvas
 					return;
 
 				// fewer than 4 selection points?
-				if (_isAnnotationCondition())
+				if (IsPerspectiveIncomplete())
 					return;
 
-				_pointDrag = CropPointIndex(pointsPoint, imgMousePos);
+				_pointDrag = CropPointIndex(perspectivePoints, imgMousePos);
 				return;
 			}
 		}
@@ -917,7 +917,7 @@ public sealed class ImageCanvas : DXCanvas
 				// Mouse up after a new press completes the rectangle: points 1, 2 and 3 are built
 				// so that the order is top left, top right, bottom right, bottom left relative to
 				// the press point.
-				if (!_isSelectionCondition_2())
+				if (!IsCropRectangleComplete())
 				{
 					var point = new PointF(imgMousePos.X, _selectionPoints[0].Y);
 					_selectionPoints.Add(point);
@@ -936,14 +936,14 @@ public sealed class ImageCanvas : DXCanvas
 					return;
 				}
 				// already 4 selection points?
-				if (!_isAnnotationCondition())
+				if (!IsPerspectiveIncomplete())
 				{
 					return;
 				}
 				// Points are added one per click until there are four; the flag tells the loader
 				// whether all four are placed.
-				pointsPoint.Add(imgMousePos);
-				ImageLoader.GetInstance().SetFlagPairS(!_isAnnotationCondition(), isDistorted);
+				perspectivePoints.Add(imgMousePos);
+				ImageLoader.GetInstance().SetFlagPairS(!IsPerspectiveIncomplete(), isDistorted);
 				_pointDrag = PointHandle.None;
 			}
 			Invalidate();
@@ -1004,22 +1004,22 @@ public sealed class ImageCanvas : DXCanvas
 			}
 		}
 
-		m_perfMousePos = PointToImage(e.Location);
+		m_mouseImagePos = PointToImage(e.Location);
 		// When selection is enabled, or fewer than four points are placed, moving only redraws, so
 		// handles are not dragged in those states.
-		if (IsSelectionActive() && _isAnnotationCondition() || EnableSelection)
+		if (IsSelectionActive() && IsPerspectiveIncomplete() || EnableSelection)
 		{
 			Invalidate();
 			return;
 		}
 		if (_mouseDownAt == MouseButtons.Left)
 		{
-			if (MoveCropPoint(_pointDrag, m_perfMousePos))
+			if (MovePerspectivePoint(_pointDrag, m_mouseImagePos))
 				Invalidate();
 		}
 		else if (IsSelectionActive() && !isDistorted)
 		{
-			if (CropPointIndex(pointsPoint, m_perfMousePos) == PointHandle.None)
+			if (CropPointIndex(perspectivePoints, m_mouseImagePos) == PointHandle.None)
 			{
 				Cursor = Cursors.Default;
 			}
@@ -1053,7 +1053,7 @@ public sealed class ImageCanvas : DXCanvas
 			// The pending result becomes the new source; the old source and other derived bitmaps
 			// are released first, and the field is set to null so the bitmap has a single owner.
 			DisposeBitmaps(source: true, secondEffected: false, approved: true, effected: true);
-			m_d2dBitmap = m_secondEffectedBitmap;
+			m_sourceBitmap = m_secondEffectedBitmap;
 			m_secondEffectedBitmap = null;
 		}
 		finally
@@ -1061,7 +1061,7 @@ public sealed class ImageCanvas : DXCanvas
 			isProcessing = false;
 		}
 
-		var bitmapSource = m_d2dBitmap.GetSize();
+		var bitmapSource = m_sourceBitmap.GetSize();
 		SourceWidth = bitmapSource.width;
 		SourceHeight = bitmapSource.height;
 	}
@@ -1070,14 +1070,14 @@ public sealed class ImageCanvas : DXCanvas
 	/// Disposes the effected bitmaps and refreshes the source size.
 	/// </summary>
 	/// <param name="clearPoints">
-	/// If true, clears the <see cref="pointsPoint" />
+	/// If true, clears the <see cref="perspectivePoints" />
 	/// </param>
 	/// <param name="approveChanges">
 	/// If true, disposes the effected bitmaps and updates the source size
 	/// </param>
 	internal void RefreshBitmap(bool clearPoints, bool approveChanges)
 	{
-		if (m_d2dBitmap is null || m_d2dBitmap.IsDisposed)
+		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
 			return;
 
 		while (isLoading || isProcessing)
@@ -1107,7 +1107,7 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				isProcessing = false;
 			}
-			var bitmapSource = m_d2dBitmap.GetSize();
+			var bitmapSource = m_sourceBitmap.GetSize();
 			SourceWidth = bitmapSource.width;
 			SourceHeight = bitmapSource.height;
 		}
@@ -1115,17 +1115,17 @@ public sealed class ImageCanvas : DXCanvas
 
 	private void ClearSelectionPoints()
 	{
-		pointsPoint.Clear();
+		perspectivePoints.Clear();
 		isDistorted = false;
 
-		// Passes false as the first flag here, because pointsPoint was just emptied.
-		ImageLoader.GetInstance().SetFlagPairS(!_isAnnotationCondition(), isDistorted);
+		// Passes false as the first flag here, because perspectivePoints was just emptied.
+		ImageLoader.GetInstance().SetFlagPairS(!IsPerspectiveIncomplete(), isDistorted);
 		_mouseDownAt = MouseButtons.None;
 		Invalidate();
 	}
 
 	/// <summary>
-	/// Builds the perspective matrix from <see cref="pointsPoint"/>
+	/// Builds the perspective matrix from <see cref="perspectivePoints"/>
 	/// </summary>
 	/// <returns></returns>
 	internal bool TryBuildMatrix(out float AnnotationDestWidth, out float AnnotationDestHeight, out double[] anno_points)
@@ -1135,30 +1135,30 @@ public sealed class ImageCanvas : DXCanvas
 		anno_points = Array.Empty<double>();
 
 		// fewer than 4 selection points?
-		if (_isAnnotationCondition())
+		if (IsPerspectiveIncomplete())
 			return false;
 
-		DistanceXYPointToImage(out AnnotationDestWidth, out AnnotationDestHeight);
+		GetPerspectiveSize(out AnnotationDestWidth, out AnnotationDestHeight);
 
 		// Layout per point: source X, source Y, destination X, destination Y. Point 0 maps to (0,
 		// 0), point 3 to (0, height), point 2 to (width, height) and point 1 to (width, 0); the
 		// unset slots stay 0.
 		var results = new double[16];
-		results[0] = pointsPoint[0].X;
-		results[1] = pointsPoint[0].Y;
+		results[0] = perspectivePoints[0].X;
+		results[1] = perspectivePoints[0].Y;
 
-		results[4] = pointsPoint[3].X;
-		results[5] = pointsPoint[3].Y;
+		results[4] = perspectivePoints[3].X;
+		results[5] = perspectivePoints[3].Y;
 		results[7] = AnnotationDestHeight;
 
-		results[8] = pointsPoint[2].X;
-		results[9] = pointsPoint[2].Y;
+		results[8] = perspectivePoints[2].X;
+		results[9] = perspectivePoints[2].Y;
 
 		results[10] = AnnotationDestWidth;
 		results[11] = AnnotationDestHeight;
 
-		results[12] = pointsPoint[1].X;
-		results[13] = pointsPoint[1].Y;
+		results[12] = perspectivePoints[1].X;
+		results[13] = perspectivePoints[1].Y;
 		results[14] = AnnotationDestWidth;
 
 		anno_points = results;
@@ -1288,7 +1288,7 @@ public sealed class ImageCanvas : DXCanvas
 		}
 		return PointHandle.None;
 	}
-	private bool MoveCropPoint(PointHandle pointIndex, PointF ptDest)
+	private bool MovePerspectivePoint(PointHandle pointIndex, PointF ptDest)
 	{
 		if (pointIndex == PointHandle.None)
 		{
@@ -1296,9 +1296,9 @@ public sealed class ImageCanvas : DXCanvas
 		}
 		var diffX = 0.0F;
 		var diffY = 0.0F;
-		// Always indexes pointsPoint, even though CropPointIndex is also used for the crop
+		// Always indexes perspectivePoints, even though CropPointIndex is also used for the crop
 		// rectangle.
-		var p = pointsPoint[(int)pointIndex];
+		var p = perspectivePoints[(int)pointIndex];
 		diffX = ptDest.X - p.X;
 		diffY = ptDest.Y - p.Y;
 		// Only Control alone locks vertical movement and only Shift alone locks horizontal
@@ -1311,56 +1311,56 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			diffX = 0;
 		}
-		_ = pointsPoint[(int)pointIndex];
-		pointsPoint[(int)pointIndex] = new PointF(p.X + diffX, p.Y + diffY);
+		_ = perspectivePoints[(int)pointIndex];
+		perspectivePoints[(int)pointIndex] = new PointF(p.X + diffX, p.Y + diffY);
 		return true;
 	}
 
-	private void DistanceXYPointToImage(out float AnnotationDestWidth, out float AnnotationDestHeight)
+	private void GetPerspectiveSize(out float AnnotationDestWidth, out float AnnotationDestHeight)
 	{
-		var p = pointsPoint[0];
+		var p = perspectivePoints[0];
 		var x0 = p.X;
-		p = pointsPoint[0];
+		p = perspectivePoints[0];
 		var y0 = p.Y;
-		p = pointsPoint[1];
+		p = perspectivePoints[1];
 		var x1 = p.X;
-		p = pointsPoint[1];
+		p = perspectivePoints[1];
 		var y1 = p.Y;
 		var x10 = Math.Abs(x1 - x0);
 		var y10 = Math.Abs(y1 - y0);
 		var d1 = Math.Sqrt(x10 * x10 + y10 * y10);
 
-		p = pointsPoint[1];
+		p = perspectivePoints[1];
 		x0 = p.X;
-		p = pointsPoint[1];
+		p = perspectivePoints[1];
 		y0 = p.Y;
-		p = pointsPoint[2];
+		p = perspectivePoints[2];
 		x1 = p.X;
-		p = pointsPoint[2];
+		p = perspectivePoints[2];
 		y1 = p.Y;
 		var x21 = Math.Abs(x1 - x0);
 		y10 = Math.Abs(y1 - y0);
 		var d2 = Math.Sqrt(x21 * x21 + y10 * y10);
 
-		p = pointsPoint[2];
+		p = perspectivePoints[2];
 		x0 = p.X;
-		p = pointsPoint[2];
+		p = perspectivePoints[2];
 		y0 = p.Y;
-		p = pointsPoint[3];
+		p = perspectivePoints[3];
 		x1 = p.X;
-		p = pointsPoint[3];
+		p = perspectivePoints[3];
 		y1 = p.Y;
 		var x32 = Math.Abs(x1 - x0);
 		y10 = Math.Abs(y1 - y0);
 		var d3 = Math.Sqrt(x32 * x32 + y10 * y10);
 
-		p = pointsPoint[3];
+		p = perspectivePoints[3];
 		x0 = p.X;
-		p = pointsPoint[3];
+		p = perspectivePoints[3];
 		y0 = p.Y;
-		p = pointsPoint[0];
+		p = perspectivePoints[0];
 		x1 = p.X;
-		p = pointsPoint[0];
+		p = perspectivePoints[0];
 		y1 = p.Y;
 		var x13 = Math.Abs(x1 - x0);
 		y10 = Math.Abs(y1 - y0);
@@ -1373,19 +1373,19 @@ public sealed class ImageCanvas : DXCanvas
 
 		// A source size below 10 in either side keeps the measured edge lengths; otherwise the
 		// source size replaces them, with the sides exchanged when swapAxes is set.
-		if (sourceSize.Width < 10f || sourceSize.Height < 10f)
+		if (paperSize.Width < 10f || paperSize.Height < 10f)
 		{
 			return;
 		}
 		else if (!swapAxes)
 		{
-			AnnotationDestWidth = sourceSize.Width;
-			AnnotationDestHeight = sourceSize.Height;
+			AnnotationDestWidth = paperSize.Width;
+			AnnotationDestHeight = paperSize.Height;
 		}
 		else
 		{
-			AnnotationDestWidth = sourceSize.Height;
-			AnnotationDestHeight = sourceSize.Width;
+			AnnotationDestWidth = paperSize.Height;
+			AnnotationDestHeight = paperSize.Width;
 		}
 	}
 
@@ -1401,7 +1401,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// </summary>
 	internal Bitmap GetBitmapOnUiThread()
 	{
-		if (m_d2dBitmap is null)
+		if (m_sourceBitmap is null)
 			return null;
 
 		while (isLoading || isProcessing)
@@ -1413,7 +1413,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				isLoading = true;
-				var source = m_d2dBitmap;
+				var source = m_sourceBitmap;
 				if (m_approvedBitmap is not null)
 					source = m_approvedBitmap;
 				else if (m_secondEffectedBitmap is not null)
@@ -1428,7 +1428,7 @@ public sealed class ImageCanvas : DXCanvas
 					var bounds = new RectangleF(0, 0, size.width, size.height);
 					renderer?.DrawStrokesToTarget(target, Direct2DFactory, bounds, bounds, 1f);
 					target.EndDraw();
-					result = GetWICtoBitmap(Device, target, false);
+					result = RenderTargetToBitmap(Device, target, false);
 				}
 				finally
 				{
@@ -1445,7 +1445,7 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary> Copies the content of a render target to a <see cref="Bitmap"/></summary>
-	private Bitmap GetWICtoBitmap(IComObject<ID2D1DeviceContext6> device, IComObject<ID2D1RenderTarget> RenderTarget, bool IsDisposedSecondEffected)
+	private Bitmap RenderTargetToBitmap(IComObject<ID2D1DeviceContext6> device, IComObject<ID2D1RenderTarget> RenderTarget, bool IsDisposedSecondEffected)
 	{
 		var bitmapProps = new D2D1_BITMAP_PROPERTIES1()
 		{
@@ -1811,7 +1811,7 @@ public sealed class ImageCanvas : DXCanvas
 		// source img loaded from file
 		else
 		{
-			_imageD2D = m_d2dBitmap;
+			_imageD2D = m_sourceBitmap;
 		}
 		base.OnRender(g);
 
@@ -1871,9 +1871,9 @@ public sealed class ImageCanvas : DXCanvas
 		if (EnableSelection)
 			DrawSelectionLayer(g);
 		else if (IsSelectionActive() && !isDistorted)
-			drawMarkLayer(g);
+			DrawPerspectiveLayer(g);
 
-		RenderAnnotationMode(g);
+		DrawMessageBox(g);
 
 		// With CheckFPS each frame asks for the next one, so the control redraws all the time.
 		if (CheckFPS)
@@ -1895,11 +1895,11 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			var selection = ImageSourceBounds;
 
-			if (selection.Contains(m_perfMousePos))
+			if (selection.Contains(m_mouseImagePos))
 			{
 				if (_hasMouseEntered)
 				{
-					var mousePoint = ImageToPoint(m_perfMousePos);
+					var mousePoint = ImageToPoint(m_mouseImagePos);
 
 					var lineV1 = new PointF(mousePoint.X, 0);
 					var lineV2 = new PointF(mousePoint.X, DrawingArea.Bottom);
@@ -1938,9 +1938,9 @@ public sealed class ImageCanvas : DXCanvas
 		if (_selectionPoints.Count == 1)
 		{
 			var mousePos1 = ImageToPoint(_selectionPoints[0]);
-			var mousePos2 = ImageToPoint(new PointF(m_perfMousePos.X, _selectionPoints[0].Y));
-			var mousePos3 = ImageToPoint(m_perfMousePos);
-			var mousePos4 = ImageToPoint(new PointF(_selectionPoints[0].X, m_perfMousePos.Y));
+			var mousePos2 = ImageToPoint(new PointF(m_mouseImagePos.X, _selectionPoints[0].Y));
+			var mousePos3 = ImageToPoint(m_mouseImagePos);
+			var mousePos4 = ImageToPoint(new PointF(_selectionPoints[0].X, m_mouseImagePos.Y));
 
 			// 1______________2
 			// |              |
@@ -1990,8 +1990,8 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			var x1 = _selectionPoints[0].X;
 			var y1 = _selectionPoints[0].Y;
-			var x2 = m_perfMousePos.X;
-			var y2 = m_perfMousePos.Y;
+			var x2 = m_mouseImagePos.X;
+			var y2 = m_mouseImagePos.Y;
 
 			// A finished selection takes its size from corner 2 instead of the mouse.
 			if (_selectionPoints.Count >= 4)
@@ -2030,7 +2030,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Draws the heading and the message text in a box at the center of the control
 	/// </summary>
-	private void RenderAnnotationMode(D2Phap.IGraphics g)
+	private void DrawMessageBox(D2Phap.IGraphics g)
 	{
 		if (string.IsNullOrEmpty(messageText))
 		{
@@ -2083,7 +2083,7 @@ public sealed class ImageCanvas : DXCanvas
 		};
 
 		var fillColor = this.ForeColor.InvertBlackOrWhite(60);
-		if (IsWarning())
+		if (IsProcessedRender())
 			fillColor = Color.LightBlue;
 
 		var rectArrowBackground = new RectangleF
@@ -2111,9 +2111,9 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Draws the points and lines of the perspective selection.
 	/// </summary>
-	private void drawMarkLayer(D2Phap.IGraphics g)
+	private void DrawPerspectiveLayer(D2Phap.IGraphics g)
 	{
-		var count = pointsPoint.Count;
+		var count = perspectivePoints.Count;
 		if (count == 0)
 		{
 			return;
@@ -2122,8 +2122,8 @@ public sealed class ImageCanvas : DXCanvas
 		var handleSize = GetHandleSize();
 		if (count == 1)
 		{
-			var mousePos1 = ImageToPoint(pointsPoint[0]);
-			var mousePos2 = ImageToPoint(m_perfMousePos);
+			var mousePos1 = ImageToPoint(perspectivePoints[0]);
+			var mousePos2 = ImageToPoint(m_mouseImagePos);
 			g.DrawLine(mousePos1, mousePos2, Color.Blue.WithAlpha(200), GetStrokeWidth());
 
 			var ellipse = new RectangleF(new PointF(mousePos1.X - handleSize / 2, mousePos1.Y - handleSize / 2), new SizeF(handleSize, handleSize));
@@ -2139,8 +2139,8 @@ public sealed class ImageCanvas : DXCanvas
 		// handled below.
 		for (var i = 0; i < count - 1; i++)
 		{
-			mousePos3 = ImageToPoint(pointsPoint[i]);
-			mousePos4 = ImageToPoint(pointsPoint[i + 1]);
+			mousePos3 = ImageToPoint(perspectivePoints[i]);
+			mousePos4 = ImageToPoint(perspectivePoints[i + 1]);
 			g.DrawLine(mousePos3, mousePos4, Color.Blue.WithAlpha(200), GetStrokeWidth());
 
 			pointEllipse = new RectangleF(new PointF(mousePos3.X - handleSize / 2, mousePos3.Y - handleSize / 2), new SizeF(handleSize, handleSize));
@@ -2151,8 +2151,8 @@ public sealed class ImageCanvas : DXCanvas
 		// While fewer than four points exist, a live line runs from the last point to the mouse.
 		if (count < 4)
 		{
-			mousePos3 = ImageToPoint(pointsPoint[count - 1]);
-			mousePos4 = ImageToPoint(m_perfMousePos);
+			mousePos3 = ImageToPoint(perspectivePoints[count - 1]);
+			mousePos4 = ImageToPoint(m_mouseImagePos);
 			g.DrawLine(mousePos3, mousePos4, Color.Blue.WithAlpha(200), GetStrokeWidth());
 
 			pointEllipse = new RectangleF(new PointF(mousePos3.X - handleSize / 2, mousePos3.Y - handleSize / 2), new SizeF(handleSize, handleSize));
@@ -2162,15 +2162,15 @@ public sealed class ImageCanvas : DXCanvas
 		}
 
 		// closing line from the last point back to the first one
-		var lastPoint = ImageToPoint(pointsPoint[3]);
-		var firstPoint = ImageToPoint(pointsPoint[0]);
+		var lastPoint = ImageToPoint(perspectivePoints[3]);
+		var firstPoint = ImageToPoint(perspectivePoints[0]);
 		g.DrawLine(lastPoint, firstPoint, Color.Blue.WithAlpha(200), GetStrokeWidth());
 
 		var ellipseLast = new RectangleF(new PointF(lastPoint.X - handleSize / 2, lastPoint.Y - handleSize / 2), new SizeF(handleSize, handleSize));
 		g.DrawEllipse(ellipseLast, Color.White.WithAlpha(50), Color.Black.WithAlpha(200), handleSize);
 		g.DrawEllipse(ellipseLast, AccentColor.WithAlpha(255), Color.White.WithAlpha(200), handleSize / 2);
 
-		DistanceXYPointToImage(out var destWidth, out var destHeight);
+		GetPerspectiveSize(out var destWidth, out var destHeight);
 
 		var numberFormat = ResourceStrings.K(1220993616);
 		string message = ResourceStrings.K(1220995354) + destWidth.ToString(numberFormat) + ResourceStrings.K(1220995344) + destHeight.ToString(numberFormat);
@@ -2178,8 +2178,8 @@ public sealed class ImageCanvas : DXCanvas
 		var textSize = g.MeasureText(message, Font.Name, 14f, float.MaxValue, float.MaxValue, DeviceDpi, false, false);
 		var messageSize = new Padding(6, 6, 6, 6);
 
-		var centerX = (pointsPoint[0].X + pointsPoint[1].X + pointsPoint[3].X + pointsPoint[2].X) / 4f;
-		var centerY = (pointsPoint[0].Y + pointsPoint[1].Y + pointsPoint[3].Y + pointsPoint[2].Y) / 4f;
+		var centerX = (perspectivePoints[0].X + perspectivePoints[1].X + perspectivePoints[3].X + perspectivePoints[2].X) / 4f;
+		var centerY = (perspectivePoints[0].Y + perspectivePoints[1].Y + perspectivePoints[3].Y + perspectivePoints[2].Y) / 4f;
 
 		// The label is raised to 85 percent of the centre's Y value, so how far it moves depends
 		// on the distance from the image top.

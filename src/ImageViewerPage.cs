@@ -445,19 +445,19 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ApplyViewerSettings()
     {
-        xDXControl1.SetWarning(ShowImageInfo);
+        xDXControl1.SetProcessedRender(ShowImageInfo);
         xDXControl1.SetSelectionActive(SelectionActive);
-        xDXControl1.maxSelectionSize = PixelScale;
+        xDXControl1.paperDensity = PixelScale;
 
         // The table sizes are divided by 254, which suggests tenths of a millimetre, and scaled by
         // PixelScale. For example, 2100 / 254 × 96 ≈ 793.7.
         var width = PaperSizeTable.Sizes[(int)PaperSize].Width / 254f * PixelScale;
         var height = PaperSizeTable.Sizes[(int)PaperSize].Height / 254f * PixelScale;
-        xDXControl1.sourceSize = new SizeF(width, height);
+        xDXControl1.paperSize = new SizeF(width, height);
 
         xDXControl1.swapAxes = SwapAxes;
         xDXControl1.SetRendererStyle(StrokeWidth, PrimaryColor, SecondaryColor, TertiaryColor);
-        xDXControl1.SetFullscreen(ShouldScaleDown);
+        xDXControl1.SetTonePreview(ShouldScaleDown);
         xDXControl1.EnableSelection = SelectionEnabled;
     }
 
@@ -468,7 +468,7 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void SetViewerValue(int value)
     {
-        xDXControl1.SetAlpha(value);
+        xDXControl1.SetStrokeAlpha(value);
     }
 
     internal void SetViewerFlag(bool value)
@@ -526,7 +526,7 @@ public sealed class ImageViewerPage : HolderBase
             if (WaitForPhotoSaving())
                 return;
 
-            xDXControl1.EnableSelectionMode();
+            xDXControl1.ApplyToneToSource();
             // Adding 0.9999 before the cast rounds any fractional size up. For example, 640.2
             // becomes 641, while 640.0 stays 640.
             imageInfo.OriWidth = (uint)(xDXControl1.SourceWidth + 0.9999f);
@@ -604,11 +604,11 @@ public sealed class ImageViewerPage : HolderBase
         }
         else if (command == ResourceStrings.K(1220993856))
         {
-            xDXControl1.RefreshRenderer();
+            xDXControl1.StepBackStrokes();
         }
         else if (command == ResourceStrings.K(1220993875))
         {
-            xDXControl1.RedrawRenderer();
+            xDXControl1.StepForwardStrokes();
         }
     }
 
@@ -667,7 +667,7 @@ public sealed class ImageViewerPage : HolderBase
             return;
 
         xDXControl1.SetZoomMode(ZoomMode.ScaleToWidth, false, false);
-        xDXControl1.StartDrawIfActive(false);
+        xDXControl1.ApplyToneIfPreviewed(false);
 
         if (ShowImageInfo)
         {

@@ -101,7 +101,7 @@ public class ImageMenuTests
     {
         WithImage((main, canvas, path) =>
         {
-            var unturned = Field<IComObject<ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
+            var unturned = Field<IComObject<ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
             Click(main, "rotate90MenuItem");
             Assert.True(unturned.IsDisposed);
             Assert.Equal(new Size(30, 40), Shown(canvas));

@@ -115,7 +115,7 @@ public class PanelJobTests : IDisposable
 
             Field<ValueSlider>(panel, "transparencyOpacitySlider").Value = 30;
             Field<pH>(panel, "redGridRadio").Checked = true;
-            Assert.Equal(30f, canvas.GetBorderWidth());
+            Assert.Equal(30f, canvas.GetPenWidth());
             Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
 
             Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
@@ -143,7 +143,7 @@ public class PanelJobTests : IDisposable
             // The panel's button that bakes the tone into the image lets the replaced bitmap go.
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
             var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "xDXControl1");
-            var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
+            var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "stretchResetButton"), new object[] { EventArgs.Empty });
             Assert.True(untoned.IsDisposed);
         });

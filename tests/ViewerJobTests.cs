@@ -76,7 +76,7 @@ public class ViewerJobTests
             Assert.StartsWith("Load: ", Status(main, "statusLabel"));
 
             // Dropping a file on the card opens it in the same card, letting the first image's bitmap go.
-            var first = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
+            var first = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
             var drop = new DataObject(DataFormats.FileDrop, new[] { jpg });
             typeof(ImageViewerPage).GetMethod("ImageViewerPage_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Page(main), new object[] { canvas, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
@@ -215,7 +215,7 @@ public class ViewerJobTests
             // F7 turns the points on; four clicks ready the panel's apply button; Esc clears them.
             Panel<CheckBox>(main, "backColorCheckBox").Checked = false;
             ImageLoader.GetInstance().HandleKeyPress(Keys.F7);
-            var points = Field<List<PointF>>(canvas, "pointsPoint");
+            var points = Field<List<PointF>>(canvas, "perspectivePoints");
             Xdo(To(canvas, 10, 10) + "click 1 " + To(canvas, 90, 12) + "click 1 " + To(canvas, 95, 60) + "click 1 " + To(canvas, 8, 55) + "click 1");
             Assert.Equal(4, points.Count);
             Assert.True(Panel<Control>(main, "applyButton").Enabled);
