@@ -60,7 +60,7 @@ public sealed class FolderBrowserForm : BaseForm
 
     private PhotoBoxSettings GetPhotoBoxSettings()
     {
-        return ImageLoader.GetInstance().GetPhotoBoxSettings();
+        return ImageLoader.GetInstance().GetSortMode();
     }
 
     /// <summary>

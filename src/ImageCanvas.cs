@@ -213,7 +213,7 @@ public sealed class ImageCanvas : DXCanvas
 			_tonePreview = value;
 		}
 		// The loader is told the tone preview state on every call, even when the value is unchanged.
-		ImageLoader.GetInstance().SetFlagW(_tonePreview);
+		ImageLoader.GetInstance().SetToneButtonsEnabled(_tonePreview);
 		if (!_tonePreview)
 			Invalidate();
 	}
@@ -296,7 +296,7 @@ public sealed class ImageCanvas : DXCanvas
 	private void Renderer_Changed(object sender, EventArgs e)
 	{
 		Invalidate();
-		ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+		ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 	}
 
 	internal void SetStrokeAlpha(int alpha)
@@ -339,7 +339,7 @@ public sealed class ImageCanvas : DXCanvas
 	public override void SetSourceImage(ImageGlass.Base.Photoing.Codecs.IgImgData data)
 	{
 		renderer?.Deactivate();
-		ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+		ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 		// Busy flags are polled every 10 ms; this is a spin wait on the calling thread, so callers
 		// must not hold the UI thread if the work needs it.
 		while (isLoading || isProcessing)
@@ -532,7 +532,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				renderer?.Deactivate();
-				ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+				ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 				isProcessing = true;
 				// Before the new result is stored, older derived bitmaps are released; the source
 				// stays so the result can be discarded.
@@ -653,18 +653,18 @@ public sealed class ImageCanvas : DXCanvas
 					{
 						// The old source, drawn into the target above, is released once replaced.
 						var previous = m_sourceBitmap;
-						m_sourceBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+						m_sourceBitmap = ImageEffects.ApplyToneChain(Device, bitmap);
 						_imageD2D = m_sourceBitmap;
 						previous.Dispose();
 					}
 					else
-						m_effectedBitmap = ImageEffects.ApplyHighlightsShadowsDefault(Device, bitmap);
+						m_effectedBitmap = ImageEffects.ApplyToneChain(Device, bitmap);
 
 					stopwatch.Stop();
 
 					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
-					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					if (applyToSource)
 						bitmapSource = m_sourceBitmap.GetSize();
@@ -739,7 +739,7 @@ public sealed class ImageCanvas : DXCanvas
 						m_sourceBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
 
 						renderer?.Deactivate();
-						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+						ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
 
 					if (FilterNumber == ImageEffects.EffectType.Crop || FilterNumber == ImageEffects.EffectType.CropAndFill)
@@ -788,14 +788,14 @@ public sealed class ImageCanvas : DXCanvas
 					{
 						m_sourceBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
 						renderer?.Deactivate();
-						ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+						ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
 
 					stopwatch.Stop();
 
 					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
-					ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					// The old source, drawn into the target above, is released once replaced.
 					_imageD2D = m_sourceBitmap;
@@ -943,7 +943,7 @@ public sealed class ImageCanvas : DXCanvas
 				// Points are added one per click until there are four; the flag tells the loader
 				// whether all four are placed.
 				perspectivePoints.Add(imgMousePos);
-				ImageLoader.GetInstance().SetFlagPairS(!IsPerspectiveIncomplete(), isDistorted);
+				ImageLoader.GetInstance().SetPerspectiveButtonsEnabled(!IsPerspectiveIncomplete(), isDistorted);
 				_pointDrag = PointHandle.None;
 			}
 			Invalidate();
@@ -1045,7 +1045,7 @@ public sealed class ImageCanvas : DXCanvas
 		try
 		{
 			renderer?.Deactivate();
-			ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+			ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 
 			isProcessing = true;
 			ClearSelectionPoints();
@@ -1097,7 +1097,7 @@ public sealed class ImageCanvas : DXCanvas
 			try
 			{
 				renderer?.Deactivate();
-				ImageLoader.GetInstance().SetFlagPair(renderer.CanStepBack, renderer.HasMoreStrokes);
+				ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 
 				isProcessing = true;
 
@@ -1119,7 +1119,7 @@ public sealed class ImageCanvas : DXCanvas
 		isDistorted = false;
 
 		// Passes false as the first flag here, because perspectivePoints was just emptied.
-		ImageLoader.GetInstance().SetFlagPairS(!IsPerspectiveIncomplete(), isDistorted);
+		ImageLoader.GetInstance().SetPerspectiveButtonsEnabled(!IsPerspectiveIncomplete(), isDistorted);
 		_mouseDownAt = MouseButtons.None;
 		Invalidate();
 	}
@@ -1887,7 +1887,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// </summary>
 	protected override void DrawSelectionLayer(D2Phap.IGraphics g)
 	{
-		var col = ImageLoader.GetInstance().BackColor.WithAlpha(200);
+		var col = ImageLoader.GetInstance().SelectionColor.WithAlpha(200);
 
 		// With no selection or a finished one, the mouse guide lines are drawn; a partial
 		// selection of one point draws a live rectangle to the mouse instead.

@@ -133,7 +133,7 @@ internal sealed class ImageEffects
     /// the ImageLoader instance at call time, so the result reflects its state at that moment. Each
     /// stage takes the previous stage's output, so reordering the SetInput calls changes the image.
     /// </summary>
-    public static IComObject<ID2D1Bitmap1>? ApplyHighlightsShadowsDefault(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap)
+    public static IComObject<ID2D1Bitmap1>? ApplyToneChain(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap)
     {
         // This is not a using declaration because it is created after the early return, so the
         // finally block disposes it instead.
@@ -145,9 +145,9 @@ internal sealed class ImageEffects
         using var highlightsEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1HighlightsShadows);
 
         highlightsEffect.SetInput(bitmap, 0, false);
-        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_HIGHLIGHTS, ImageLoader.GetInstance().GetMinZoom());
-        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_SHADOWS, ImageLoader.GetInstance().GetMaxZoom());
-        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_CLARITY, ImageLoader.GetInstance().GetZoomStep());
+        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_HIGHLIGHTS, ImageLoader.GetInstance().GetHighlights());
+        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_SHADOWS, ImageLoader.GetInstance().GetShadows());
+        highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_CLARITY, ImageLoader.GetInstance().GetClarity());
         highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_INPUT_GAMMA, D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA.D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA_SRGB);
         highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_MASK_BLUR_RADIUS, 1.25f);
 
@@ -156,8 +156,8 @@ internal sealed class ImageEffects
         try
         {
             bright.SetInput(highlightsEffect.GetOutput(), 0, false);
-            float blackBrightness = ImageLoader.GetInstance().GetPanSpeed();
-            float whiteBrightness = ImageLoader.GetInstance().GetScaleFactor();
+            float blackBrightness = ImageLoader.GetInstance().GetBlackPoint();
+            float whiteBrightness = ImageLoader.GetInstance().GetWhitePoint();
 
             // Brightness
             if (blackBrightness < 0)
@@ -185,58 +185,58 @@ internal sealed class ImageEffects
             using var contrastEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Contrast);
             contrastEffect.SetInput(bright.GetOutput(), 0, false);
 
-            contrastEffect.SetValue((int)D2D1_CONTRAST_PROP.D2D1_CONTRAST_PROP_CONTRAST, ImageLoader.GetInstance().GetRotation());
+            contrastEffect.SetValue((int)D2D1_CONTRAST_PROP.D2D1_CONTRAST_PROP_CONTRAST, ImageLoader.GetInstance().GetContrast());
             using var gammaEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1GammaTransfer);
 
             // Gamma
             gammaEffect.SetInput(contrastEffect.GetOutput(), 0, false);
             // Each of the three channels is set to the same amplitude, exponent and offset, so the
             // gamma stage stays neutral in hue.
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_AMPLITUDE, ImageLoader.GetInstance().GetOpacity());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_AMPLITUDE, ImageLoader.GetInstance().GetOpacity());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_AMPLITUDE, ImageLoader.GetInstance().GetOpacity());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_AMPLITUDE, ImageLoader.GetInstance().GetGammaAmplitude());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_AMPLITUDE, ImageLoader.GetInstance().GetGammaAmplitude());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_AMPLITUDE, ImageLoader.GetInstance().GetGammaAmplitude());
 
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_EXPONENT, ImageLoader.GetInstance().GetBrightness());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_EXPONENT, ImageLoader.GetInstance().GetBrightness());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_EXPONENT, ImageLoader.GetInstance().GetBrightness());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_EXPONENT, ImageLoader.GetInstance().GetGammaExponent());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_EXPONENT, ImageLoader.GetInstance().GetGammaExponent());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_EXPONENT, ImageLoader.GetInstance().GetGammaExponent());
 
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_OFFSET, ImageLoader.GetInstance().GetContrast());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_OFFSET, ImageLoader.GetInstance().GetContrast());
-            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_OFFSET, ImageLoader.GetInstance().GetContrast());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_RED_OFFSET, ImageLoader.GetInstance().GetGammaOffset());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_BLUE_OFFSET, ImageLoader.GetInstance().GetGammaOffset());
+            gammaEffect.SetValue((int)D2D1_GAMMATRANSFER_PROP.D2D1_GAMMATRANSFER_PROP_GREEN_OFFSET, ImageLoader.GetInstance().GetGammaOffset());
 
             using var hueEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1HueRotation);
 
             // Hue
             hueEffect.SetInput(gammaEffect.GetOutput(), 0, false);
-            hueEffect.SetValue((int)D2D1_HUEROTATION_PROP.D2D1_HUEROTATION_PROP_ANGLE, ImageLoader.GetInstance().GetOffsetTop());
+            hueEffect.SetValue((int)D2D1_HUEROTATION_PROP.D2D1_HUEROTATION_PROP_ANGLE, ImageLoader.GetInstance().GetHueAngle());
 
             // Saturation
             using var saturationEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Saturation);
 
             saturationEffect.SetInput(hueEffect.GetOutput(), 0, false);
-            saturationEffect.SetValue((int)D2D1_SATURATION_PROP.D2D1_SATURATION_PROP_SATURATION, ImageLoader.GetInstance().GetOffsetLeft());
+            saturationEffect.SetValue((int)D2D1_SATURATION_PROP.D2D1_SATURATION_PROP_SATURATION, ImageLoader.GetInstance().GetSaturation());
 
             // Temperature & Tint
             using var temperatureTint = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1TemperatureTint);
 
             temperatureTint.SetInput(saturationEffect.GetOutput(), 0, false);
-            temperatureTint.SetValue((int)D2D1_TEMPERATUREANDTINT_PROP.D2D1_TEMPERATUREANDTINT_PROP_TEMPERATURE, ImageLoader.GetInstance().GetDisplayWidth());
-            temperatureTint.SetValue((int)D2D1_TEMPERATUREANDTINT_PROP.D2D1_TEMPERATUREANDTINT_PROP_TINT, ImageLoader.GetInstance().GetDisplayHeight());
+            temperatureTint.SetValue((int)D2D1_TEMPERATUREANDTINT_PROP.D2D1_TEMPERATUREANDTINT_PROP_TEMPERATURE, ImageLoader.GetInstance().GetTemperature());
+            temperatureTint.SetValue((int)D2D1_TEMPERATUREANDTINT_PROP.D2D1_TEMPERATUREANDTINT_PROP_TINT, ImageLoader.GetInstance().GetTint());
 
             // Exposure
             using var exposureEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Exposure);
 
             exposureEffect.SetInput(temperatureTint.GetOutput(), 0, false);
-            exposureEffect.SetValue((int)D2D1_EXPOSURE_PROP.D2D1_EXPOSURE_PROP_EXPOSURE_VALUE, ImageLoader.GetInstance().GetViewWidth());
+            exposureEffect.SetValue((int)D2D1_EXPOSURE_PROP.D2D1_EXPOSURE_PROP_EXPOSURE_VALUE, ImageLoader.GetInstance().GetExposure());
 
             // Straighten
             using var exifRotation = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Straighten);
 
             exifRotation.SetInput(exposureEffect.GetOutput(), 0, false);
-            exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_ANGLE, ImageLoader.GetInstance().GetGamma());
+            exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_ANGLE, ImageLoader.GetInstance().GetStraightenAngle());
             // The maintain-size property is a 32-bit BOOL, so it is passed as 4 bytes from an
             // Int32 in both branches.
-            if (ImageLoader.GetInstance().IsAnimated())
+            if (ImageLoader.GetInstance().StraightenKeepsSize())
             {
                 exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(1));
             }

@@ -34,7 +34,7 @@ internal sealed class ImageLoader
 
     public string Caption = string.Empty;
 
-    public Color BackColor = Color.White;
+    public Color SelectionColor = Color.White;
 
     private string currentPath = string.Empty;
 
@@ -67,71 +67,71 @@ internal sealed class ImageLoader
         return page.GetFileName();
     }
 
-    public PhotoBoxSettings GetPhotoBoxSettings() => this.settingsPanel.PanelLayoutMode;
+    public PhotoBoxSettings GetSortMode() => this.settingsPanel.SortMode;
 
-    public AutoZoomMode GetZoomMode() => this.settingsPanel.ToggleModeIndex;
+    public AutoZoomMode GetAutoZoomMode() => this.settingsPanel.AutoZoom;
 
-    public bool IsPhotoBoxBusy() => this.settingsPanel.IsUiControlChecked();
+    public bool IsWheelFlipped() => this.settingsPanel.IsWheelFlipped();
 
-    public bool IsImageLoaded() => this.settingsPanel.IsOverlayChecked();
+    public bool IsPerspectiveOn() => this.settingsPanel.IsPerspectiveOn();
 
-    public bool CanNavigateNext() => this.settingsPanel.CanRespond();
+    public bool IsProcessedRenderOn() => this.settingsPanel.IsProcessedRenderOn();
 
-    public bool CanNavigatePrevious() => this.settingsPanel.IsTopmostChecked();
+    public bool IsTonePreviewOn() => this.settingsPanel.IsTonePreviewOn();
 
-    public bool HasImage() => this.settingsPanel.IsPreviewChecked();
+    public bool IsCropSelectionOn() => this.settingsPanel.IsCropSelectionOn();
 
-    public float GetMinZoom() => this.settingsPanel.upperRatio;
+    public float GetHighlights() => this.settingsPanel.highlights;
 
-    public float GetMaxZoom() => this.settingsPanel.lowerRatio;
+    public float GetShadows() => this.settingsPanel.shadows;
 
-    public float GetZoomStep() => this.settingsPanel.centerOffset;
+    public float GetClarity() => this.settingsPanel.clarity;
 
-    public float GetPanSpeed() => this.settingsPanel.saturationLow;
+    public float GetBlackPoint() => this.settingsPanel.blackPoint;
 
-    public float GetScaleFactor() => this.settingsPanel.saturationHigh;
+    public float GetWhitePoint() => this.settingsPanel.whitePoint;
 
-    public float GetRotation() => this.settingsPanel.saturationOffset;
+    public float GetContrast() => this.settingsPanel.contrast;
 
-    public float GetOpacity() => this.settingsPanel.contrastLow;
+    public float GetGammaAmplitude() => this.settingsPanel.gammaAmplitude;
 
-    public float GetBrightness() => this.settingsPanel.contrastOffset;
+    public float GetGammaExponent() => this.settingsPanel.gammaExponent;
 
-    public float GetContrast() => this.settingsPanel.contrastHigh;
+    public float GetGammaOffset() => this.settingsPanel.gammaOffset;
 
-    public bool IsAnimated() => this.settingsPanel.IsHighlightChecked();
+    public bool StraightenKeepsSize() => this.settingsPanel.StraightenKeepsSize();
 
-    public float GetGamma() => this.settingsPanel.hueOffset;
+    public float GetStraightenAngle() => this.settingsPanel.straightenAngle;
 
-    public float GetOffsetTop() => this.settingsPanel.hueAngle;
+    public float GetHueAngle() => this.settingsPanel.hueAngle;
 
-    public float GetOffsetLeft() => this.settingsPanel.hueRatio;
+    public float GetSaturation() => this.settingsPanel.saturation;
 
-    public float GetDisplayWidth() => this.settingsPanel.gammaHigh;
+    public float GetTemperature() => this.settingsPanel.temperature;
 
-    public float GetDisplayHeight() => this.settingsPanel.gammaLow;
+    public float GetTint() => this.settingsPanel.tint;
 
-    public float GetViewWidth() => this.settingsPanel.gammaOffset;
+    public float GetExposure() => this.settingsPanel.exposure;
 
-    public EffectSettings GetEffectSettings() => this.settingsPanel.backgroundMode;
+    public EffectSettings GetPaperSize() => this.settingsPanel.paperSize;
 
-    public float GetAspectRatio() => this.settingsPanel.ReadValueBox();
+    public float GetPaperDensity() => this.settingsPanel.ReadPaperDensity();
 
-    public bool IsCropped() => this.settingsPanel.IsCropChecked();
+    public bool IsPaperSwapped() => this.settingsPanel.IsPaperSwapped();
 
-    public int GetFrameCount() => this.settingsPanel.spacingX;
+    public int GetProcessingRadius() => this.settingsPanel.processingRadius;
 
-    public int GetPageIndex() => this.settingsPanel.spacingY;
+    public int GetProcessingStrength() => this.settingsPanel.processingStrength;
 
-    public int GetPageCount() => this.settingsPanel.themeIndex;
+    public int GetProcessingMode() => this.settingsPanel.processingMode;
 
-    public float GetDelay() => this.settingsPanel.fontSizeValue;
+    public float GetPenWidth() => this.settingsPanel.penWidth;
 
-    public Color GetBackColor() => this.settingsPanel.textColor;
+    public Color GetPrimaryColor() => this.settingsPanel.primaryColor;
 
-    public Color GetForeColor() => this.settingsPanel.backgroundColor;
+    public Color GetSecondaryColor() => this.settingsPanel.secondaryColor;
 
-    public Color GetBorderColor() => this.settingsPanel.accentColor;
+    public Color GetTertiaryColor() => this.settingsPanel.tertiaryColor;
 
     /// <summary>
     /// Gets the shared <seealso cref="ImageLoader"/> instance.
@@ -160,19 +160,19 @@ internal sealed class ImageLoader
         switch (key)
         {
             case Keys.F6:
-                this.settingsPanel.ToggleAutoFit();
+                this.settingsPanel.ToggleProcessedRender();
                 break;
 
             case Keys.F7:
-                this.settingsPanel.ToggleOverlay();
+                this.settingsPanel.TogglePerspective();
                 break;
 
             case Keys.Control | Keys.Z:
-                this.settingsPanel.ApplyFitMode();
+                this.settingsPanel.StepBackStrokes();
                 break;
 
             case Keys.Control | Keys.A:
-                this.settingsPanel.ApplyCropMode();
+                this.settingsPanel.StepForwardStrokes();
                 break;
         }
     }
@@ -188,7 +188,7 @@ internal sealed class ImageLoader
     /// <summary>
     /// Shows a secondary status message.
     /// </summary>
-    public void ShowWarning(string text)
+    public void ShowSecondaryMessage(string text)
     {
         this.mainForm.SetSecondaryStatusText(text);
     }
@@ -206,12 +206,12 @@ internal sealed class ImageLoader
         return this.LoadImageFile(imagePath);
     }
 
-    public void SetToolTip(string value)
+    public void OpenFolder(string value)
     {
         this.folderBrowser.OpenFolder(value);
     }
 
-    public void ClearStatus()
+    public void RebuildTree()
     {
         this.folderBrowser.RebuildTree();
     }
@@ -275,7 +275,7 @@ internal sealed class ImageLoader
         {
             this.GetViewerPage()?.LoadImage(null, null, null);
             this.ShowMessage($"File size is too large to display (>16384). Image load time: {loadTime:0.00} ms");
-            this.ShowWarning($"DIMENSIONS: {width} x {height} pixels");
+            this.ShowSecondaryMessage($"DIMENSIONS: {width} x {height} pixels");
             this.SetProgress(0);
             return false;
         }
@@ -380,7 +380,7 @@ internal sealed class ImageLoader
             // Show loading status
             this.ShowMessage("Reading image...");
             string fileName = Path.GetFileName(imagePath);
-            this.ShowWarning("Loading: " + fileName);
+            this.ShowSecondaryMessage("Loading: " + fileName);
             this.SetProgress(10);
 
             stopwatch.Restart();
@@ -396,7 +396,7 @@ internal sealed class ImageLoader
             {
                 this.GetViewerPage()?.LoadImage(null, null, null);
                 this.ShowMessage($"File size is too large to load (>2.1GB). Image load time: {loadTime:0.00} ms");
-                this.ShowWarning($"DIMENSIONS: {image.BaseWidth} x {image.BaseHeight} pixels");
+                this.ShowSecondaryMessage($"DIMENSIONS: {image.BaseWidth} x {image.BaseHeight} pixels");
                 this.SetProgress(0);
                 image?.Dispose();
                 return false;
@@ -433,7 +433,7 @@ internal sealed class ImageLoader
             {
                 this.GetViewerPage()?.LoadImage(null, null, null);
                 this.ShowMessage($"File size is too large to display (>16384). Image load time: {loadTime:0.00} ms");
-                this.ShowWarning($"DIMENSIONS: {imageDetail.OriWidth} x {imageDetail.OriHeight} pixels");
+                this.ShowSecondaryMessage($"DIMENSIONS: {imageDetail.OriWidth} x {imageDetail.OriHeight} pixels");
                 this.SetProgress(0);
                 image?.Dispose();
                 return false;
@@ -466,7 +466,7 @@ internal sealed class ImageLoader
         {
             // Handle failure to load the image
             this.ShowMessage("Error");
-            this.ShowWarning(string.Empty);
+            this.ShowSecondaryMessage(string.Empty);
             this.SetProgress(0);
 
             // Only the first word of the delegate error message is shown.
@@ -481,7 +481,7 @@ internal sealed class ImageLoader
         {
             // Handle general exceptions
             this.ShowMessage("Error");
-            this.ShowWarning(string.Empty);
+            this.ShowSecondaryMessage(string.Empty);
             this.SetProgress(0);
 
             MessageDialog.ShowError("Failed to load image: " + ex.Message, "Error", MessageIcon.None);
@@ -634,7 +634,7 @@ internal sealed class ImageLoader
     /// </summary>
     /// <param name="value"></param>
     /// <returns></returns>
-    public float? GetScaleValue(int value)
+    public float? SetZoomLevel(int value)
     {
         // Return null if there is no viewer
         return this.GetViewerPage()?.SetZoomLevelIndex(value);
@@ -647,7 +647,7 @@ internal sealed class ImageLoader
     {
         // Maps the auto-zoom setting onto a viewer zoom mode. Any value not listed falls back to
         // ScaleToFill.
-        switch (this.GetZoomMode())
+        switch (this.GetAutoZoomMode())
         {
             case AutoZoomMode.OriginalSize:
 
@@ -677,77 +677,77 @@ internal sealed class ImageLoader
         this.GetViewerPage()?.SetZoomMode(mode);
     }
 
-    public void SetPhotoBoxValue(int value, float? zoom)
+    public void SetZoomStatus(int value, float? zoom)
     {
         this.settingsPanel?.SetZoomStatus(value, zoom);
     }
 
-    public void RotateLeft()
+    public void ApplyViewerSettings()
     {
         this.GetViewerPage()?.ApplyViewerSettings();
     }
 
-    public void RotateRight()
+    public void CopySelection()
     {
-        this.GetViewerPage()?.ClearViewer();
+        this.GetViewerPage()?.CopySelectionToClipboard();
     }
 
-    public void SetRotation(int value)
+    public void SetStrokeAlpha(int value)
     {
-        this.GetViewerPage()?.SetViewerValue(value);
+        this.GetViewerPage()?.SetStrokeAlpha(value);
     }
 
-    public void SetFlag(bool isChecked)
+    public void UpdatePenCursor(bool isChecked)
     {
-        this.GetViewerPage()?.SetViewerFlag(isChecked);
+        this.GetViewerPage()?.UpdatePenCursor(isChecked);
     }
 
-    public void SetTitle(string value)
+    public void ExecuteCommand(string value)
     {
         this.GetViewerPage()?.ExecuteCommand(value);
     }
 
-    public void SetFlagPair(bool isChecked, bool v)
+    public void SetStepButtonsEnabled(bool isChecked, bool v)
     {
-        this.settingsPanel?.SetCheckedAsync(isChecked, v);
+        this.settingsPanel?.SetStepButtonsEnabled(isChecked, v);
     }
 
-    public void SetFlagT(bool isChecked)
+    public void SetPerspectiveCheckEnabled(bool isChecked)
     {
-        this.settingsPanel?.SetWidthAsync(isChecked);
+        this.settingsPanel?.SetPerspectiveCheckEnabled(isChecked);
     }
 
-    public void SetFlagL(bool isChecked)
+    public void SetProcessedRenderEnabled(bool isChecked)
     {
-        this.settingsPanel?.SetZoomAsync(isChecked);
+        this.settingsPanel?.SetProcessedRenderEnabled(isChecked);
     }
 
-    public void SetFlagN(bool isChecked)
+    public void SetTonePreviewEnabled(bool isChecked)
     {
-        this.settingsPanel?.SetAutoFitAsync(isChecked);
+        this.settingsPanel?.SetTonePreviewEnabled(isChecked);
     }
 
-    public void SetFlagPairS(bool isChecked, bool v)
+    public void SetPerspectiveButtonsEnabled(bool isChecked, bool v)
     {
-        this.settingsPanel?.SetEnabledAsync(isChecked, v);
+        this.settingsPanel?.SetPerspectiveButtonsEnabled(isChecked, v);
     }
 
-    public void SetFlagW(bool isChecked)
+    public void SetToneButtonsEnabled(bool isChecked)
     {
-        this.settingsPanel?.SetGroupEnabled(isChecked);
+        this.settingsPanel?.SetToneButtonsEnabled(isChecked);
     }
 
-    public void SetFlagI(bool isChecked)
+    public void SetPanelsEnabled(bool isChecked)
     {
-        this.settingsPanel?.SetTextAsync(isChecked);
+        this.settingsPanel?.SetPanelsEnabled(isChecked);
     }
 
-    public void NotifyStatus(string v, bool isChecked)
+    public void RenderInBackground(string v, bool isChecked)
     {
         this.GetViewerPage()?.RenderImageInBackground(v, isChecked);
     }
 
-    public void ClearStatusBar()
+    public void RefreshStatusText()
     {
         this.mainForm.RefreshStatusText();
     }
@@ -757,24 +757,24 @@ internal sealed class ImageLoader
         this.settingsPanel?.SetActiveSafe(isChecked);
     }
 
-    public void ResetView()
+    public void SaveImage()
     {
         this.GetViewerPage()?.SaveCurrentImage();
     }
 
-    public void ResetZoom()
+    public void ShowSaveDialog()
     {
         this.GetViewerPage()?.ShowSaveDialog();
     }
 
-    public bool HasActiveEffect()
+    public bool IsSaving()
     {
         return this.GetViewerPage() != null ? this.GetViewerPage().IsSaving() : false;
     }
 
-    public void RefreshView()
+    public void PreviewTone()
     {
-        this.GetViewerPage()?.ShowImageAtActualSize();
+        this.GetViewerPage()?.PreviewTone();
     }
 
     /// <summary>
@@ -896,7 +896,7 @@ internal sealed class ImageLoader
         }
     }
 
-    internal void SetViewerFlag(bool v)
+    internal void SetFpsCheck(bool v)
     {
         this.GetViewerPage()?.SetFpsCheck(v);
     }

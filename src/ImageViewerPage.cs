@@ -21,7 +21,7 @@ public sealed class ImageViewerPage : HolderBase
     private ImageDetailInfo imageInfo;
     private bool _isImgPositionUpdating;
     private IContainer components;
-    private ImageCanvas xDXControl1;
+    private ImageCanvas canvas;
 
     #region Rendering & saving state
 
@@ -60,21 +60,21 @@ public sealed class ImageViewerPage : HolderBase
     #region Settings
 
     /// <summary>
-    /// These settings read their values from loader queries of the same name only by position. Each
+    /// These settings read their values from the loader's queries of the same meaning. Each
     /// getter calls the loader singleton every time, so values are never cached.
     /// </summary>
-    private bool IsWheelFlipped => ImageLoader.GetInstance().IsPhotoBoxBusy();
-    private bool SelectionActive => ImageLoader.GetInstance().IsImageLoaded();
-    private bool ShowImageInfo => ImageLoader.GetInstance().CanNavigateNext();
-    private bool ShouldScaleDown => ImageLoader.GetInstance().CanNavigatePrevious();
-    private bool SelectionEnabled => ImageLoader.GetInstance().HasImage();
-    private EffectSettings PaperSize => ImageLoader.GetInstance().GetEffectSettings();
-    private float PixelScale => ImageLoader.GetInstance().GetAspectRatio();
-    private bool SwapAxes => ImageLoader.GetInstance().IsCropped();
-    private float StrokeWidth => ImageLoader.GetInstance().GetDelay();
-    private Color PrimaryColor => ImageLoader.GetInstance().GetBackColor();
-    private Color SecondaryColor => ImageLoader.GetInstance().GetForeColor();
-    private Color TertiaryColor => ImageLoader.GetInstance().GetBorderColor();
+    private bool IsWheelFlipped => ImageLoader.GetInstance().IsWheelFlipped();
+    private bool SelectionActive => ImageLoader.GetInstance().IsPerspectiveOn();
+    private bool ProcessedRenderOn => ImageLoader.GetInstance().IsProcessedRenderOn();
+    private bool TonePreviewOn => ImageLoader.GetInstance().IsTonePreviewOn();
+    private bool SelectionEnabled => ImageLoader.GetInstance().IsCropSelectionOn();
+    private EffectSettings PaperSize => ImageLoader.GetInstance().GetPaperSize();
+    private float PaperDensity => ImageLoader.GetInstance().GetPaperDensity();
+    private bool SwapAxes => ImageLoader.GetInstance().IsPaperSwapped();
+    private float PenWidth => ImageLoader.GetInstance().GetPenWidth();
+    private Color PrimaryColor => ImageLoader.GetInstance().GetPrimaryColor();
+    private Color SecondaryColor => ImageLoader.GetInstance().GetSecondaryColor();
+    private Color TertiaryColor => ImageLoader.GetInstance().GetTertiaryColor();
 
 
     #endregion
@@ -110,15 +110,15 @@ public sealed class ImageViewerPage : HolderBase
         MouseWheel += ImageViewerPage_MouseWheel;
         ApplyViewerSettings();
 
-        xDXControl1.DragDrop += ImageViewerPage_DragDrop;
-        xDXControl1.DragEnter += ImageViewerPage_DragEnter;
-        xDXControl1.DragOver += ImageViewerPage_DragOver;
-        xDXControl1.MouseDoubleClick += ImageViewerPage_MouseDoubleClick;
-        xDXControl1.ImageMouseMove += ImageViewerPage_ImageMouseMove;
+        canvas.DragDrop += ImageViewerPage_DragDrop;
+        canvas.DragEnter += ImageViewerPage_DragEnter;
+        canvas.DragOver += ImageViewerPage_DragOver;
+        canvas.MouseDoubleClick += ImageViewerPage_MouseDoubleClick;
+        canvas.ImageMouseMove += ImageViewerPage_ImageMouseMove;
 
         // Must stay sorted ascending. OptimizeZoomFactorText finds the step by looking for the
         // first level above the current factor.
-        xDXControl1.ZoomLevels = new float[]
+        canvas.ZoomLevels = new float[]
         {
                 0.018f,
                 0.02f,
@@ -158,7 +158,7 @@ public sealed class ImageViewerPage : HolderBase
                 64f
         };
 
-        xDXControl1.OnZoomChanged += ImageViewerPage_OnZoomChanged;
+        canvas.OnZoomChanged += ImageViewerPage_OnZoomChanged;
     }
 
     #region Image mouse event
@@ -167,16 +167,16 @@ public sealed class ImageViewerPage : HolderBase
     {
         // Skips the event while a readout is still being built, while the canvas is busy, or while
         // the FPS check is on, so fast mouse moves do not stack up status updates.
-        if (_isImgPositionUpdating || xDXControl1.isProcessing || xDXControl1.CheckFPS)
+        if (_isImgPositionUpdating || canvas.isProcessing || canvas.CheckFPS)
             return;
 
         _isImgPositionUpdating = true;
 
-        if (xDXControl1.ImageSourceBounds.Contains(e.ImageX, e.ImageY))
+        if (canvas.ImageSourceBounds.Contains(e.ImageX, e.ImageY))
         {
-            var sampleColor = xDXControl1.GetColorAtRenderTarget(e.ImageX, e.ImageY);
+            var sampleColor = canvas.GetColorAtRenderTarget(e.ImageX, e.ImageY);
             var colorFormat = ResourceStrings.K(1220993760);
-            ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220993713)
+            ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220993713)
                 + e.ImageX.ToString(ResourceStrings.K(1220993616))
                 + ResourceStrings.K(1220993668)
                 + e.ImageY.ToString(ResourceStrings.K(1220993616))
@@ -188,7 +188,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         else
         {
-            ImageLoader.GetInstance().ShowWarning(string.Empty);
+            ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
         }
 
         _isImgPositionUpdating = false;
@@ -201,7 +201,7 @@ public sealed class ImageViewerPage : HolderBase
     private void ImageViewerPage_OnZoomChanged(object? sender, ZoomEventArgs e)
     {
         OptimizeZoomFactorText();
-        xDXControl1.UpdateCursorOnUi();
+        canvas.UpdateCursorOnUi();
     }
 
     /// <summary>
@@ -213,31 +213,31 @@ public sealed class ImageViewerPage : HolderBase
     {
         var zoomLevelIndex = -1;
 
-        for (var i = 0; i < xDXControl1.ZoomLevels.Length; i++)
+        for (var i = 0; i < canvas.ZoomLevels.Length; i++)
         {
-            if (xDXControl1.ZoomLevels[i] > xDXControl1.ZoomFactor)
+            if (canvas.ZoomLevels[i] > canvas.ZoomFactor)
             {
                 zoomLevelIndex = i - 1;
                 break;
             }
 
-            if (i == xDXControl1.ZoomLevels.Length - 1)
+            if (i == canvas.ZoomLevels.Length - 1)
             {
-                zoomLevelIndex = xDXControl1.ZoomLevels.Length - 1;
+                zoomLevelIndex = canvas.ZoomLevels.Length - 1;
                 break;
             }
         }
 
-        ImageLoader.GetInstance().SetPhotoBoxValue(zoomLevelIndex, xDXControl1.ZoomFactor);
+        ImageLoader.GetInstance().SetZoomStatus(zoomLevelIndex, canvas.ZoomFactor);
 
-        var zoomText = (xDXControl1.ZoomFactor * 100f).ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220993097);
+        var zoomText = (canvas.ZoomFactor * 100f).ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220993097);
         // Uses a different number format for factors of 100 % or more than for smaller ones.
-        if (xDXControl1.ZoomFactor >= 1f)
+        if (canvas.ZoomFactor >= 1f)
         {
-            zoomText = (xDXControl1.ZoomFactor * 100f).ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993097);
+            zoomText = (canvas.ZoomFactor * 100f).ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993097);
         }
 
-        ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220993105) + zoomText);
+        ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220993105) + zoomText);
     }
 
     /// <summary>
@@ -248,12 +248,12 @@ public sealed class ImageViewerPage : HolderBase
         if (zoomLevelIndex < 0)
             zoomLevelIndex = 0;
 
-        if (zoomLevelIndex >= xDXControl1.ZoomLevels.Length)
-            zoomLevelIndex = xDXControl1.ZoomLevels.Length - 1;
+        if (zoomLevelIndex >= canvas.ZoomLevels.Length)
+            zoomLevelIndex = canvas.ZoomLevels.Length - 1;
 
-        xDXControl1.ZoomFactor = xDXControl1.ZoomLevels[zoomLevelIndex];
+        canvas.ZoomFactor = canvas.ZoomLevels[zoomLevelIndex];
 
-        return xDXControl1.ZoomFactor;
+        return canvas.ZoomFactor;
     }
 
     #endregion
@@ -269,13 +269,13 @@ public sealed class ImageViewerPage : HolderBase
         if (String.IsNullOrEmpty(imageFile) || image == null)
         {
             _imagePath = null;
-            xDXControl1.SetSourceImage((IgImgData?)null);
-            xDXControl1.Text = ResourceStrings.K(1220993768);
+            canvas.SetSourceImage((IgImgData?)null);
+            canvas.Text = ResourceStrings.K(1220993768);
             ImageLoader.GetInstance().SetImageDetail(null);
 
             ImageLoader.GetInstance().SetProgress(0);
-            ImageLoader.GetInstance().ShowWarning(string.Empty);
-            ImageLoader.GetInstance().ClearStatusBar();
+            ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
+            ImageLoader.GetInstance().RefreshStatusText();
             return;
         }
 
@@ -290,24 +290,24 @@ public sealed class ImageViewerPage : HolderBase
             SingleFrameImage = image
         };
 
-        xDXControl1.Text = string.Empty;
+        canvas.Text = string.Empty;
 
         // Existing bitmaps and crop points are dropped before the new source is set, so nothing
         // from the previous image carries over.
-        xDXControl1.RefreshBitmap(true, true);
-        xDXControl1.ClearCropPoints();
+        canvas.RefreshBitmap(true, true);
+        canvas.ClearCropPoints();
 
         var imgData = new IgImgData(imageData);
-        xDXControl1.SetSourceImage(imgData);
+        canvas.SetSourceImage(imgData);
 
         ImageLoader.GetInstance().SetProgress(60);
 
-        if (ShouldScaleDown)
+        if (TonePreviewOn)
         {
-            ShowImageAtActualSize();
+            PreviewTone();
         }
 
-        if (ShowImageInfo)
+        if (ProcessedRenderOn)
         {
             RenderImageInBackground(string.Empty, false);
         }
@@ -324,12 +324,12 @@ public sealed class ImageViewerPage : HolderBase
     /// </summary>
     internal void RenderImageInBackground(string filePath, bool keepRendering)
     {
-        if (xDXControl1.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
             return;
 
         // Does nothing when the setting is off or when a transform is still running after the wait
         // gives up.
-        if (!ShowImageInfo || WaitForPhotoSaving())
+        if (!ProcessedRenderOn || WaitForRendering())
             return;
 
         // Runs on a thread-pool thread, so every call into the canvas and the loader from here
@@ -354,25 +354,25 @@ public sealed class ImageViewerPage : HolderBase
                         continue;
 
                     ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993586));
-                    xDXControl1.messageText = ResourceStrings.K(1220993557);
-                    xDXControl1.Refresh();
+                    canvas.messageText = ResourceStrings.K(1220993557);
+                    canvas.Refresh();
                     ImageLoader.GetInstance().SetProgress(30);
-                    ImageLoader.GetInstance().SetFlagL(false);
-                    ImageLoader.GetInstance().SetFlagN(false);
+                    ImageLoader.GetInstance().SetProcessedRenderEnabled(false);
+                    ImageLoader.GetInstance().SetTonePreviewEnabled(false);
 
                     var stopwatch = new Stopwatch();
                     stopwatch.Restart();
 
                     var processedImg = GetProcessedImage();
                     ImageLoader.GetInstance().SetProgress(80);
-                    xDXControl1.messageText = string.Empty;
+                    canvas.messageText = string.Empty;
 
                     if (processedImg != null)
                     {
-                        xDXControl1.ApplyLoadedBitmap(filePath, processedImg);
+                        canvas.ApplyLoadedBitmap(filePath, processedImg);
                     }
 
-                    xDXControl1.Refresh();
+                    canvas.Refresh();
                     ImageLoader.GetInstance().SetProgress(0);
                     stopwatch.Stop();
 
@@ -381,17 +381,17 @@ public sealed class ImageViewerPage : HolderBase
                     Monitor.Exit(renderLock);
                     lockTaken = false;
 
-                    ImageLoader.GetInstance().SetFlagL(true);
-                    ImageLoader.GetInstance().SetFlagN(true);
+                    ImageLoader.GetInstance().SetProcessedRenderEnabled(true);
+                    ImageLoader.GetInstance().SetTonePreviewEnabled(true);
 
                     var elapsedMs = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 
-                    if (ShowImageInfo)
+                    if (ProcessedRenderOn)
                     {
                         ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993652));
                         // Only the first completed render reports and exits; the loop repeats only
                         // while the lock could not be taken, up to 150 tries of about 50 ms each.
-                        ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220993605)
+                        ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220993605)
                             + elapsedMs.ToString(ResourceStrings.K(1220993616))
                             + ResourceStrings.K(1220993627));
                         return;
@@ -415,12 +415,12 @@ public sealed class ImageViewerPage : HolderBase
     {
         // A null cached bitmap, or one with an undefined pixel format, yields null, and the caller
         // then skips applying it.
-        if (xDXControl1.GetCachedBitmap() == null
-            || xDXControl1.GetCachedBitmap().PixelFormat == PixelFormat.Undefined
-            || xDXControl1.GetCachedBitmap().PixelFormat == PixelFormat.DontCare)
+        if (canvas.GetCachedBitmap() == null
+            || canvas.GetCachedBitmap().PixelFormat == PixelFormat.Undefined
+            || canvas.GetCachedBitmap().PixelFormat == PixelFormat.DontCare)
             return null;
 
-        var sourceImg = xDXControl1.GetCachedBitmap();
+        var sourceImg = canvas.GetCachedBitmap();
 
         try
         {
@@ -429,7 +429,7 @@ public sealed class ImageViewerPage : HolderBase
             // The clone is the target that is written to, and it is returned. The cached source
             // stays as it was.
             var processedImg = (Bitmap)sourceImg.Clone();
-            BitmapRenderer.LocalContrast.Apply((Bitmap?)null, ImageLoader.GetInstance().GetPageCount(), sourceImg, processedImg, ImageLoader.GetInstance().GetFrameCount(), ImageLoader.GetInstance().GetPageIndex(), 0, 1);
+            BitmapRenderer.LocalContrast.Apply((Bitmap?)null, ImageLoader.GetInstance().GetProcessingMode(), sourceImg, processedImg, ImageLoader.GetInstance().GetProcessingRadius(), ImageLoader.GetInstance().GetProcessingStrength(), 0, 1);
 
             return processedImg;
         }
@@ -445,41 +445,41 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ApplyViewerSettings()
     {
-        xDXControl1.SetProcessedRender(ShowImageInfo);
-        xDXControl1.SetSelectionActive(SelectionActive);
-        xDXControl1.paperDensity = PixelScale;
+        canvas.SetProcessedRender(ProcessedRenderOn);
+        canvas.SetSelectionActive(SelectionActive);
+        canvas.paperDensity = PaperDensity;
 
         // The table sizes are divided by 254, which suggests tenths of a millimetre, and scaled by
-        // PixelScale. For example, 2100 / 254 × 96 ≈ 793.7.
-        var width = PaperSizeTable.Sizes[(int)PaperSize].Width / 254f * PixelScale;
-        var height = PaperSizeTable.Sizes[(int)PaperSize].Height / 254f * PixelScale;
-        xDXControl1.paperSize = new SizeF(width, height);
+        // PaperDensity. For example, 2100 / 254 × 96 ≈ 793.7.
+        var width = PaperSizeTable.Sizes[(int)PaperSize].Width / 254f * PaperDensity;
+        var height = PaperSizeTable.Sizes[(int)PaperSize].Height / 254f * PaperDensity;
+        canvas.paperSize = new SizeF(width, height);
 
-        xDXControl1.swapAxes = SwapAxes;
-        xDXControl1.SetRendererStyle(StrokeWidth, PrimaryColor, SecondaryColor, TertiaryColor);
-        xDXControl1.SetTonePreview(ShouldScaleDown);
-        xDXControl1.EnableSelection = SelectionEnabled;
+        canvas.swapAxes = SwapAxes;
+        canvas.SetRendererStyle(PenWidth, PrimaryColor, SecondaryColor, TertiaryColor);
+        canvas.SetTonePreview(TonePreviewOn);
+        canvas.EnableSelection = SelectionEnabled;
     }
 
-    internal void ClearViewer()
+    internal void CopySelectionToClipboard()
     {
-        xDXControl1.CopyToClipboard();
+        canvas.CopyToClipboard();
     }
 
-    internal void SetViewerValue(int value)
+    internal void SetStrokeAlpha(int value)
     {
-        xDXControl1.SetStrokeAlpha(value);
+        canvas.SetStrokeAlpha(value);
     }
 
-    internal void SetViewerFlag(bool value)
+    internal void UpdatePenCursor(bool value)
     {
-        xDXControl1.UpdateCursor(value);
+        canvas.UpdateCursor(value);
     }
 
     internal void SetFpsCheck(bool value)
     {
-        xDXControl1.CheckFPS = value;
-        xDXControl1.Refresh();
+        canvas.CheckFPS = value;
+        canvas.Refresh();
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <param name="mode"></param>
     internal void SetZoomMode(ZoomMode mode)
     {
-        xDXControl1.ZoomMode = mode;
+        canvas.ZoomMode = mode;
     }
 
     /// <summary>
@@ -497,7 +497,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <param name="color"></param>
     internal void SetBackColor(Color color)
     {
-        xDXControl1.BackColor = color;
+        canvas.BackColor = color;
     }
 
     #endregion
@@ -506,67 +506,67 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ExecuteCommand(string command)
     {
-        if (xDXControl1.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
             return;
 
         if (command == ResourceStrings.K(1220993755))
         {
-            if (WaitForPhotoSaving())
+            if (WaitForRendering())
                 return;
 
-            xDXControl1.ClearBitmapsAndRedraw();
+            canvas.ClearBitmapsAndRedraw();
 
-            if (ShowImageInfo)
+            if (ProcessedRenderOn)
                 RenderImageInBackground(string.Empty, false);
 
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993954));
         }
         else if (command == ResourceStrings.K(1220993844))
         {
-            if (WaitForPhotoSaving())
+            if (WaitForRendering())
                 return;
 
-            xDXControl1.ApplyToneToSource();
+            canvas.ApplyToneToSource();
             // Adding 0.9999 before the cast rounds any fractional size up. For example, 640.2
             // becomes 641, while 640.0 stays 640.
-            imageInfo.OriWidth = (uint)(xDXControl1.SourceWidth + 0.9999f);
-            imageInfo.OriHeight = (uint)(xDXControl1.SourceHeight + 0.9999f);
+            imageInfo.OriWidth = (uint)(canvas.SourceWidth + 0.9999f);
+            imageInfo.OriHeight = (uint)(canvas.SourceHeight + 0.9999f);
             ImageLoader.GetInstance().SetImageDetail(imageInfo);
 
-            if (ShowImageInfo)
+            if (ProcessedRenderOn)
                 RenderImageInBackground(string.Empty, false);
 
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993979));
         }
         else if (command == ResourceStrings.K(1220993798))
         {
-            if (WaitForPhotoSaving())
+            if (WaitForRendering())
                 return;
 
             // Flag T stays off for the whole refresh-and-measure step and is turned back on at the
             // end. An exception in between would leave it off.
-            ImageLoader.GetInstance().SetFlagT(false);
-            xDXControl1.RefreshBitmap(false, true);
+            ImageLoader.GetInstance().SetPerspectiveCheckEnabled(false);
+            canvas.RefreshBitmap(false, true);
 
-            if (ShowImageInfo)
+            if (ProcessedRenderOn)
                 RenderImageInBackground(string.Empty, false);
 
             ImageLoader.GetInstance().ApplyAutoZoom(true);
 
-            imageInfo.OriWidth = (uint)(xDXControl1.GetBitmapSize().width + 0.9999);
-            imageInfo.OriHeight = (uint)(xDXControl1.GetBitmapSize().height + 0.9999);
+            imageInfo.OriWidth = (uint)(canvas.GetBitmapSize().width + 0.9999);
+            imageInfo.OriHeight = (uint)(canvas.GetBitmapSize().height + 0.9999);
             ImageLoader.GetInstance().SetImageDetail(imageInfo);
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993938));
-            ImageLoader.GetInstance().SetFlagT(true);
+            ImageLoader.GetInstance().SetPerspectiveCheckEnabled(true);
         }
         else if (command == ResourceStrings.K(1220993820))
         {
-            if (WaitForPhotoSaving())
+            if (WaitForRendering())
                 return;
 
             // The elapsed time is measured only around the distortion itself, not the zoom reset
             // that follows.
-            ImageLoader.GetInstance().SetFlagT(false);
+            ImageLoader.GetInstance().SetPerspectiveCheckEnabled(false);
 
             var stopwatch = new Stopwatch();
             stopwatch.Restart();
@@ -577,7 +577,7 @@ public sealed class ImageViewerPage : HolderBase
 
             if (isSuccess)
             {
-                ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220994027)
+                ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220994027)
                     + elapsedMs.ToString(ResourceStrings.K(1220993616))
                     + ResourceStrings.K(1220993627));
             }
@@ -587,16 +587,16 @@ public sealed class ImageViewerPage : HolderBase
             }
 
             ImageLoader.GetInstance().ApplyAutoZoom(true);
-            ImageLoader.GetInstance().SetFlagT(true);
+            ImageLoader.GetInstance().SetPerspectiveCheckEnabled(true);
         }
         else if (command == ResourceStrings.K(1220993909))
         {
-            xDXControl1.CommitPendingBitmap();
-            imageInfo.OriWidth = (uint)(xDXControl1.SourceWidth + 0.9999f);
-            imageInfo.OriHeight = (uint)(xDXControl1.SourceHeight + 0.9999f);
+            canvas.CommitPendingBitmap();
+            imageInfo.OriWidth = (uint)(canvas.SourceWidth + 0.9999f);
+            imageInfo.OriHeight = (uint)(canvas.SourceHeight + 0.9999f);
             ImageLoader.GetInstance().SetImageDetail(imageInfo);
 
-            if (ShowImageInfo)
+            if (ProcessedRenderOn)
                 RenderImageInBackground(string.Empty, false);
 
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220994015));
@@ -604,11 +604,11 @@ public sealed class ImageViewerPage : HolderBase
         }
         else if (command == ResourceStrings.K(1220993856))
         {
-            xDXControl1.StepBackStrokes();
+            canvas.StepBackStrokes();
         }
         else if (command == ResourceStrings.K(1220993875))
         {
-            xDXControl1.StepForwardStrokes();
+            canvas.StepForwardStrokes();
         }
     }
 
@@ -621,13 +621,13 @@ public sealed class ImageViewerPage : HolderBase
             Interlocked.Increment(ref _isTransformingImage);
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993078));
 
-            isSuccess = xDXControl1.TryBuildMatrix(out var width, out var height, out var matrix);
+            isSuccess = canvas.TryBuildMatrix(out var width, out var height, out var matrix);
 
             if (isSuccess)
             {
-                xDXControl1.RefreshBitmap(false, true);
-                xDXControl1.messageText = ResourceStrings.K(1220993078);
-                xDXControl1.Refresh();
+                canvas.RefreshBitmap(false, true);
+                canvas.messageText = ResourceStrings.K(1220993078);
+                canvas.Refresh();
                 // Pumps pending messages so the busy text is painted before the blocking
                 // distortion starts. This also lets other UI events run here.
                 Application.DoEvents();
@@ -636,7 +636,7 @@ public sealed class ImageViewerPage : HolderBase
                 // sizes produced here. For example, 799.5 becomes 800.
                 var targetWidth = (int)(width + 0.5f);
                 var targetHeight = (int)(height + 0.5f);
-                xDXControl1.RenderDistortedImage(matrix, targetWidth, targetHeight);
+                canvas.RenderDistortedImage(matrix, targetWidth, targetHeight);
 
                 ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993035));
             }
@@ -653,47 +653,47 @@ public sealed class ImageViewerPage : HolderBase
         finally
         {
             Cursor = Cursors.Default;
-            xDXControl1.messageText = string.Empty;
-            xDXControl1.Invalidate();
+            canvas.messageText = string.Empty;
+            canvas.Invalidate();
             Interlocked.Decrement(ref _isTransformingImage);
         }
 
         return isSuccess;
     }
 
-    internal void ShowImageAtActualSize()
+    internal void PreviewTone()
     {
-        if (WaitForPhotoSaving())
+        if (WaitForRendering())
             return;
 
-        xDXControl1.SetZoomMode(ZoomMode.ScaleToWidth, false, false);
-        xDXControl1.ApplyToneIfPreviewed(false);
+        canvas.SetZoomMode(ZoomMode.ScaleToWidth, false, false);
+        canvas.ApplyToneIfPreviewed(false);
 
-        if (ShowImageInfo)
+        if (ProcessedRenderOn)
         {
             RenderImageInBackground(string.Empty, false);
         }
 
-        imageInfo.OriWidth = (uint)(xDXControl1.SourceWidth + 0.9999f);
-        imageInfo.OriHeight = (uint)(xDXControl1.SourceHeight + 0.9999f);
+        imageInfo.OriWidth = (uint)(canvas.SourceWidth + 0.9999f);
+        imageInfo.OriHeight = (uint)(canvas.SourceHeight + 0.9999f);
         ImageLoader.GetInstance().SetImageDetail(imageInfo);
     }
 
     internal void ApplyEffect(ImageEffects.EffectType effectType)
     {
-        if (WaitForPhotoSaving())
+        if (WaitForRendering())
             return;
 
-        xDXControl1.SetZoomMode(ZoomMode.ScaleToWidth, false, false);
-        xDXControl1.ApplyEffect(effectType);
+        canvas.SetZoomMode(ZoomMode.ScaleToWidth, false, false);
+        canvas.ApplyEffect(effectType);
 
-        if (ShowImageInfo)
+        if (ProcessedRenderOn)
         {
             RenderImageInBackground(string.Empty, false);
         }
 
-        imageInfo.OriWidth = (uint)(xDXControl1.SourceWidth + 0.9999f);
-        imageInfo.OriHeight = (uint)(xDXControl1.SourceHeight + 0.9999f);
+        imageInfo.OriWidth = (uint)(canvas.SourceWidth + 0.9999f);
+        imageInfo.OriHeight = (uint)(canvas.SourceHeight + 0.9999f);
         ImageLoader.GetInstance().SetImageDetail(imageInfo);
     }
 
@@ -703,7 +703,7 @@ public sealed class ImageViewerPage : HolderBase
     /// work, and false once nothing is transforming. It never checks the saving counter, whatever
     /// its name suggests.
     /// </summary>
-    private bool WaitForPhotoSaving()
+    private bool WaitForRendering()
     {
         // wait for the rendering progress
         var retryMax = 300;
@@ -774,7 +774,7 @@ public sealed class ImageViewerPage : HolderBase
         switch (mouseAction)
         {
             case WheelAction.Zoom:
-                xDXControl1.ZoomByDeltaToPoint(e.Delta, e.Location, true);
+                canvas.ZoomByDeltaToPoint(e.Delta, e.Location, true);
                 return;
 
 
@@ -783,11 +783,11 @@ public sealed class ImageViewerPage : HolderBase
                 {
                     // Adds a quarter of PanDistance to the raw wheel delta. For example, a delta
                     // of 120 with PanDistance 40 pans 130.
-                    xDXControl1.PanUp(e.Delta + xDXControl1.PanDistance / 4f, true);
+                    canvas.PanUp(e.Delta + canvas.PanDistance / 4f, true);
                 }
                 else
                 {
-                    xDXControl1.PanDown(Math.Abs(e.Delta) + xDXControl1.PanDistance / 4f, true);
+                    canvas.PanDown(Math.Abs(e.Delta) + canvas.PanDistance / 4f, true);
                 }
                 return;
 
@@ -796,11 +796,11 @@ public sealed class ImageViewerPage : HolderBase
                 if (e.Delta > 0)
                 {
                     // PanMore adds four times PanDistance instead. For example, 120 + 160 = 280.
-                    xDXControl1.PanUp(e.Delta + xDXControl1.PanDistance * 4f, true);
+                    canvas.PanUp(e.Delta + canvas.PanDistance * 4f, true);
                 }
                 else
                 {
-                    xDXControl1.PanDown(Math.Abs(e.Delta) + xDXControl1.PanDistance * 4f, true);
+                    canvas.PanDown(Math.Abs(e.Delta) + canvas.PanDistance * 4f, true);
                 }
                 return;
 
@@ -808,11 +808,11 @@ public sealed class ImageViewerPage : HolderBase
             case WheelAction.PanLeftRight:
                 if (e.Delta > 0)
                 {
-                    xDXControl1.PanLeft(e.Delta + xDXControl1.PanDistance / 4f, true);
+                    canvas.PanLeft(e.Delta + canvas.PanDistance / 4f, true);
                 }
                 else
                 {
-                    xDXControl1.PanRight(Math.Abs(e.Delta) + xDXControl1.PanDistance / 4f, true);
+                    canvas.PanRight(Math.Abs(e.Delta) + canvas.PanDistance / 4f, true);
                 }
                 return;
         }
@@ -882,33 +882,33 @@ public sealed class ImageViewerPage : HolderBase
 
     private void ImageViewerPage_MouseEnter(object? sender, EventArgs e)
     {
-        xDXControl1.UpdateCursorOnUi();
+        canvas.UpdateCursorOnUi();
     }
 
     private void ImageViewerPage_MouseDoubleClick(object? sender, MouseEventArgs e)
     {
-        var p = xDXControl1.PointToClient(Cursor.Position);
+        var p = canvas.PointToClient(Cursor.Position);
         // Double-click steps 1, 2, 3, 4 from the zoom band it is in. Factors in the gaps between
         // bands (for example 1.85) and factors from 3.8 up fall through to a plain refresh.
-        if (xDXControl1.ZoomFactor < 1)
+        if (canvas.ZoomFactor < 1)
         {
-            xDXControl1.ZoomToPoint(1, p, true);
+            canvas.ZoomToPoint(1, p, true);
         }
-        else if (xDXControl1.ZoomFactor > 0.9 && xDXControl1.ZoomFactor < 1.8)
+        else if (canvas.ZoomFactor > 0.9 && canvas.ZoomFactor < 1.8)
         {
-            xDXControl1.ZoomToPoint(2, p, true);
+            canvas.ZoomToPoint(2, p, true);
         }
-        else if (xDXControl1.ZoomFactor > 1.9 && xDXControl1.ZoomFactor < 2.8)
+        else if (canvas.ZoomFactor > 1.9 && canvas.ZoomFactor < 2.8)
         {
-            xDXControl1.ZoomToPoint(3, p, true);
+            canvas.ZoomToPoint(3, p, true);
         }
-        else if (xDXControl1.ZoomFactor > 2.9 && xDXControl1.ZoomFactor < 3.8)
+        else if (canvas.ZoomFactor > 2.9 && canvas.ZoomFactor < 3.8)
         {
-            xDXControl1.ZoomToPoint(4, p, true);
+            canvas.ZoomToPoint(4, p, true);
         }
         else
         {
-            xDXControl1.Refresh(true, false, true);
+            canvas.Refresh(true, false, true);
         }
     }
 
@@ -936,13 +936,13 @@ public sealed class ImageViewerPage : HolderBase
     public void SaveImageToFile(double density, string? fileName)
     {
         // Returns quietly, with no status message, when there is no bitmap to save.
-        var currentImg = xDXControl1.GetBitmapOnUiThread();
+        var currentImg = canvas.GetBitmapOnUiThread();
 
         if (currentImg == null)
             return;
 
         ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993159));
-        ImageLoader.GetInstance().ShowWarning(fileName ?? string.Empty);
+        ImageLoader.GetInstance().ShowSecondaryMessage(fileName ?? string.Empty);
         try
         {
             Interlocked.Increment(ref _isPhotoSaving);
@@ -950,12 +950,12 @@ public sealed class ImageViewerPage : HolderBase
             if (SaveImage(currentImg, density, fileName, out var err))
             {
                 ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993254));
-                ImageLoader.GetInstance().ShowWarning(fileName + ResourceStrings.K(1220993267));
+                ImageLoader.GetInstance().ShowSecondaryMessage(fileName + ResourceStrings.K(1220993267));
             }
             else
             {
                 ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993218));
-                ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220993241) + err);
+                ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220993241) + err);
             }
         }
         finally
@@ -1132,38 +1132,38 @@ public sealed class ImageViewerPage : HolderBase
 
     private void InitializeComponent()
     {
-        this.xDXControl1 = new ImageCanvas();
+        this.canvas = new ImageCanvas();
         this.SuspendLayout();
         // 
-        // xDXControl1
+        // canvas
         // 
-        this.xDXControl1.AllowDrop = true;
-        this.xDXControl1.BaseDpi = 96F;
-        this.xDXControl1.CheckFPS = false;
-        this.xDXControl1.Dock = DockStyle.Fill;
-        this.xDXControl1.EnableTransparent = true;
-        this.xDXControl1.Font = new Font("Microsoft Sans Serif", 10.5F, System.Drawing.FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
-        this.xDXControl1.Location = new Point(0, 0);
-        this.xDXControl1.MaxZoom = 1000F;
-        this.xDXControl1.Name = "xDXControl1";
-        this.xDXControl1.Padding = new Padding(6, 0, 6, 0);
-        this.xDXControl1.RequestUpdateFrame = false;
-        this.xDXControl1.Size = new Size(722, 687);
-        this.xDXControl1.TabIndex = 8;
-        this.xDXControl1.Text = "d";
-        this.xDXControl1.MouseEnter += new EventHandler(this.ImageViewerPage_MouseEnter);
+        this.canvas.AllowDrop = true;
+        this.canvas.BaseDpi = 96F;
+        this.canvas.CheckFPS = false;
+        this.canvas.Dock = DockStyle.Fill;
+        this.canvas.EnableTransparent = true;
+        this.canvas.Font = new Font("Microsoft Sans Serif", 10.5F, System.Drawing.FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
+        this.canvas.Location = new Point(0, 0);
+        this.canvas.MaxZoom = 1000F;
+        this.canvas.Name = "canvas";
+        this.canvas.Padding = new Padding(6, 0, 6, 0);
+        this.canvas.RequestUpdateFrame = false;
+        this.canvas.Size = new Size(722, 687);
+        this.canvas.TabIndex = 8;
+        this.canvas.Text = "d";
+        this.canvas.MouseEnter += new EventHandler(this.ImageViewerPage_MouseEnter);
         // 
         // ImageViewerPage
         // 
         this.AutoScaleDimensions = new SizeF(7F, 17F);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.Controls.Add(this.xDXControl1);
+        this.Controls.Add(this.canvas);
         ((Card)this).s = ResourceStrings.K(1220994741);
         this.Name = "ImageViewerPage";
         this.Size = new Size(722, 687);
         this.Controls.SetChildIndex(this.rm, 0);
         this.Controls.SetChildIndex(this.rl, 0);
-        this.Controls.SetChildIndex(this.xDXControl1, 0);
+        this.Controls.SetChildIndex(this.canvas, 0);
         this.ResumeLayout(false);
 
     }

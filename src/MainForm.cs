@@ -225,14 +225,14 @@ public sealed class MainForm : FormBase
 
 	private void MainForm_Load(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().SetToolTip(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+		ImageLoader.GetInstance().OpenFolder(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 		SetSecondaryStatusText(ResourceStrings.K(1220990754));
 	}
 
 	private void MainForm_Shown(object sender, EventArgs e)
 	{
 		CenterEmptyHint();
-		ImageLoader.GetInstance().SetFlagI(false);
+		ImageLoader.GetInstance().SetPanelsEnabled(false);
 		StartFadeIn();
 		updateInfoMenuItem.Visible = false;
 		ImageLoader.GetInstance().SetAutoFit(false);
@@ -271,7 +271,7 @@ public sealed class MainForm : FormBase
 		// seconds (num / 10), and after more than 150 polls, about 15 seconds, it gives up and
 		// closes anyway.
 		int num = 0;
-		while (ImageLoader.GetInstance().HasActiveEffect())
+		while (ImageLoader.GetInstance().IsSaving())
 		{
 			num++;
 			System.Threading.Thread.Sleep(100);
@@ -347,7 +347,7 @@ public sealed class MainForm : FormBase
 
 	public void RefreshStatusText()
 	{
-		if (!ImageLoader.GetInstance().IsPhotoBoxBusy())
+		if (!ImageLoader.GetInstance().IsWheelFlipped())
 		{
 			((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220990010);
 			return;
@@ -366,7 +366,7 @@ public sealed class MainForm : FormBase
 		if (page != null)
 		{
 			((Control)emptyHintLabel).Visible = false;
-			ImageLoader.GetInstance().SetFlagI(true);
+			ImageLoader.GetInstance().SetPanelsEnabled(true);
 		}
 	}
 
@@ -375,7 +375,7 @@ public sealed class MainForm : FormBase
 		// When no card has focus, the empty hint is shown again and the loader flag is cleared.
 		if (board.FocusedCard == null)
 		{
-			ImageLoader.GetInstance().SetFlagI(false);
+			ImageLoader.GetInstance().SetPanelsEnabled(false);
 			((Control)emptyHintLabel).Visible = true;
 			RefreshStatusText();
 		}
@@ -604,23 +604,23 @@ public sealed class MainForm : FormBase
 		if (openFolderDialog2.ShowDialog().GetValueOrDefault())
 		{
 			string folderName = openFolderDialog2.FolderName;
-			ImageLoader.GetInstance().SetToolTip(folderName);
+			ImageLoader.GetInstance().OpenFolder(folderName);
 		}
 	}
 
 	private void ClearMenuItem_Click(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().ClearStatus();
+		ImageLoader.GetInstance().RebuildTree();
 	}
 
 	private void ResetViewMenuItem_Click(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().ResetView();
+		ImageLoader.GetInstance().SaveImage();
 	}
 
 	private void ResetZoomMenuItem_Click(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().ResetZoom();
+		ImageLoader.GetInstance().ShowSaveDialog();
 	}
 
 	private void ExitMenuItem_Click(object sender, EventArgs e)
@@ -630,7 +630,7 @@ public sealed class MainForm : FormBase
 
 	private void RotateRightMenuItem_Click(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateRight();
+		ImageLoader.GetInstance().CopySelection();
 	}
 
 	private void ThemeMenuItem_Click(object sender, EventArgs e)
@@ -653,7 +653,7 @@ public sealed class MainForm : FormBase
 		// This item has no CheckOnClick, so the handler flips Checked itself before passing the
 		// new state on.
 		viewerFlagMenuItem.Checked = !viewerFlagMenuItem.Checked;
-		ImageLoader.GetInstance().SetViewerFlag(viewerFlagMenuItem.Checked);
+		ImageLoader.GetInstance().SetFpsCheck(viewerFlagMenuItem.Checked);
 	}
 
 	private void FolderBrowserMenuItem_Click(object sender, EventArgs e)

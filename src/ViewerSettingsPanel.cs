@@ -8,38 +8,38 @@ using System.Windows.Forms;
 
 public sealed class ViewerSettingsPanel : BaseForm
 {
-	public int spacingX = 20;
-	public int spacingY = 10;
-	public int themeIndex = 1;
+	public int processingRadius = 20;
+	public int processingStrength = 10;
+	public int processingMode = 1;
 	public bool autoFitEnabled = true;
-	public PhotoBoxSettings PanelLayoutMode;
+	public PhotoBoxSettings SortMode;
 
-	public float fontSizeValue = 8f;
-	public AutoZoomMode ToggleModeIndex;
-	public Color textColor = Color.Black;
-	public Color backgroundColor = Color.White;
-	public Color accentColor = Color.White;
+	public float penWidth = 8f;
+	public AutoZoomMode AutoZoom;
+	public Color primaryColor = Color.Black;
+	public Color secondaryColor = Color.White;
+	public Color tertiaryColor = Color.White;
 
 
-	public float upperRatio;
-	public float lowerRatio;
-	public float centerOffset;
+	public float highlights;
+	public float shadows;
+	public float clarity;
 	public float lineSpacing = 1.25f;
-	public float saturationLow;
-	public float saturationHigh = 1f;
-	public float saturationOffset;
-	public float contrastLow = 1f;
-	public float contrastOffset = 1f;
-	public float contrastHigh;
-	public float hueOffset;
-	public float hueAngle;
-	public float hueRatio = 0.5f;
-	public float gammaLow;
+	public float blackPoint;
+	public float whitePoint = 1f;
+	public float contrast;
+	public float gammaAmplitude = 1f;
+	public float gammaExponent = 1f;
 	public float gammaOffset;
-	public float gammaHigh;
+	public float straightenAngle;
+	public float hueAngle;
+	public float saturation = 0.5f;
+	public float tint;
+	public float exposure;
+	public float temperature;
 	public float defaultScale = 1f;
 	private bool isResetting;
-	public EffectSettings backgroundMode;
+	public EffectSettings paperSize;
 	private IContainer components;
 	private FlowLayoutPanel mainFlowPanel;
 	private Panel infoHeaderPanel;
@@ -146,37 +146,37 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.secondaryColorLabel.Enabled = false;
 		this.infoPanel.Visible = false;
 	}
-	public bool IsUiControlChecked()
+	public bool IsWheelFlipped()
 	{
 		return this.uiControlCheckBox.Checked;
 	}
-	public bool IsOverlayChecked()
+	public bool IsPerspectiveOn()
 	{
 		return this.checkeredCheckBox.Checked;
 	}
-	public bool CanRespond()
+	public bool IsProcessedRenderOn()
 	{
 		// Pointer events are acted on only when positioning is checked and no slider reset is
 		// running.
 		return this.pointerPositioningCheckBox.Checked && !this.isResetting;
 	}
-	public bool IsPreviewChecked()
+	public bool IsCropSelectionOn()
 	{
 		return this.backColorCheckBox.Checked;
 	}
-	public bool IsCropChecked()
+	public bool IsPaperSwapped()
 	{
 		return this.transparentCheckBox.Checked;
 	}
-	public bool IsTopmostChecked()
+	public bool IsTonePreviewOn()
 	{
 		return this.stretchPreviewCheckBox.Checked;
 	}
-	public bool IsHighlightChecked()
+	public bool StraightenKeepsSize()
 	{
 		return this.lockAspectCheckBox.Checked;
 	}
-	public float ReadValueBox()
+	public float ReadPaperDensity()
 	{
 		float result;
 		// If the text box does not parse as a float, 96 is returned.
@@ -186,7 +186,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		return 96f;
 	}
-	public void SetValueBox(float value)
+	public void SetPaperDensity(float value)
 	{
 		this.secondaryValueTextBox.Text = value.ToString();
 	}
@@ -236,11 +236,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return createParams;
 		}
 	}
-	public void ToggleAutoFit()
+	public void ToggleProcessedRender()
 	{
 		this.pointerPositioningCheckBox.Checked = !this.pointerPositioningCheckBox.Checked;
 	}
-	public void ToggleOverlay()
+	public void TogglePerspective()
 	{
 		this.checkeredCheckBox.Checked = !this.checkeredCheckBox.Checked;
 	}
@@ -561,7 +561,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void SetZoomStatus(int value, float? scale)
 	{
-		ImageLoader.GetInstance().ShowWarning(string.Empty);
+		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
 		if (value >= 0)
 		{
 			// The call is marshalled to the UI thread, so it can be made from other threads.
@@ -587,26 +587,26 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnOpacitySliderChanged(object sender, ValueChangedEventArgs e)
 	{
-		ImageLoader.GetInstance().GetScaleValue(e.K());
+		ImageLoader.GetInstance().SetZoomLevel(e.K());
 	}
 	private void OnZoomModeLabelClick(object sender, EventArgs e)
 	{
 		// Steps through the zoom modes, wrapping from K back to c. The label text is taken from a
 		// comma-separated list indexed by the mode's numeric value, so that list needs an entry
 		// for every mode.
-		this.ToggleModeIndex += 1;
-		if (this.ToggleModeIndex > AutoZoomMode.K)
+		this.AutoZoom += 1;
+		if (this.AutoZoom > AutoZoomMode.K)
 		{
-			this.ToggleModeIndex = AutoZoomMode.c;
+			this.AutoZoom = AutoZoomMode.c;
 		}
 		string[] array = ResourceStrings.K(1220988569).Split(new char[]
 		{
 			','
 		});
 		// If the list has fewer entries than the enum, indexing throws IndexOutOfRangeException.
-		string text = array[(int)this.ToggleModeIndex] ?? string.Empty;
+		string text = array[(int)this.AutoZoom] ?? string.Empty;
 		this.zoomModeLabel.Text = ((text != null) ? text : string.Empty);
-		ImageLoader.GetInstance().ShowWarning(ResourceStrings.K(1220988612) + text);
+		ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220988612) + text);
 		ImageLoader.GetInstance().ApplyAutoZoom(true);
 	}
 	private void OnOpacityResetClick(object sender, EventArgs e)
@@ -617,8 +617,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private void OnPointerZoomChanged(object sender, ValueChangedEventArgs e)
 	{
 		this.pointerZoomLabel.Text = ResourceStrings.K(1220988631) + e.K();
-		this.spacingX = e.K();
-		if (!this.CanRespond())
+		this.processingRadius = e.K();
+		if (!this.IsProcessedRenderOn())
 		{
 			return;
 		}
@@ -628,16 +628,16 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		if (e.abo() == MouseState.L)
 		{
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
 		}
-		ImageLoader.GetInstance().NotifyStatus(string.Empty, true);
+		ImageLoader.GetInstance().RenderInBackground(string.Empty, true);
 	}
 	private void OnPanInertiaChanged(object sender, ValueChangedEventArgs e)
 	{
 		this.panInertiaLabel.Text = ResourceStrings.K(1220988634) + e.K();
-		this.spacingY = e.K();
-		if (!this.CanRespond())
+		this.processingStrength = e.K();
+		if (!this.IsProcessedRenderOn())
 		{
 			return;
 		}
@@ -647,52 +647,52 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		if (e.abo() == MouseState.L)
 		{
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
 		}
-		ImageLoader.GetInstance().NotifyStatus(string.Empty, true);
+		ImageLoader.GetInstance().RenderInBackground(string.Empty, true);
 	}
 	private void OnTransparencyOpacityChanged(object sender, ValueChangedEventArgs e)
 	{
 		this.transparencyOpacityLabel.Text = ResourceStrings.K(1220988713) + e.K();
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
-		this.fontSizeValue = (float)e.K();
+		this.penWidth = (float)e.K();
 		if (e.abo() == MouseState.e)
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RotateLeft();
+		ImageLoader.GetInstance().ApplyViewerSettings();
 		// Rotation 160 is used while the second colour is checked and 255 otherwise.
 		// OnSecondColorCheckedChanged uses the same pair.
 		if (this.secondColorCheckBox.Checked)
 		{
-			ImageLoader.GetInstance().SetRotation(160);
+			ImageLoader.GetInstance().SetStrokeAlpha(160);
 		}
 		else
 		{
-			ImageLoader.GetInstance().SetRotation(255);
+			ImageLoader.GetInstance().SetStrokeAlpha(255);
 		}
-		ImageLoader.GetInstance().SetFlag(true);
+		ImageLoader.GetInstance().UpdatePenCursor(true);
 	}
 	private void OnSecondColorCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.secondColorCheckBox.Checked)
 		{
-			ImageLoader.GetInstance().SetRotation(160);
+			ImageLoader.GetInstance().SetStrokeAlpha(160);
 			return;
 		}
-		ImageLoader.GetInstance().SetRotation(255);
+		ImageLoader.GetInstance().SetStrokeAlpha(255);
 	}
 	private void OnWhiteGridCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.whiteGridRadio.Checked)
 		{
-			this.backgroundColor = Color.White;
-			ImageLoader.GetInstance().RotateLeft();
+			this.secondaryColor = Color.White;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 			if (this.secondColorCheckBox.Checked)
 			{
-				ImageLoader.GetInstance().SetRotation(160);
+				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
@@ -700,11 +700,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.redGridRadio.Checked)
 		{
-			this.backgroundColor = Color.Red;
-			ImageLoader.GetInstance().RotateLeft();
+			this.secondaryColor = Color.Red;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 			if (this.secondColorCheckBox.Checked)
 			{
-				ImageLoader.GetInstance().SetRotation(160);
+				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
@@ -712,11 +712,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.blueGridRadio.Checked)
 		{
-			this.backgroundColor = Color.Blue;
-			ImageLoader.GetInstance().RotateLeft();
+			this.secondaryColor = Color.Blue;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 			if (this.secondColorCheckBox.Checked)
 			{
-				ImageLoader.GetInstance().SetRotation(160);
+				ImageLoader.GetInstance().SetStrokeAlpha(160);
 				return;
 			}
 		}
@@ -725,39 +725,39 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.blackGridRadio.Checked)
 		{
-			this.backgroundColor = Color.Black;
-			ImageLoader.GetInstance().RotateLeft();
+			this.secondaryColor = Color.Black;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 			if (this.secondColorCheckBox.Checked)
 			{
-				ImageLoader.GetInstance().SetRotation(160);
+				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
 	private void OnResetGridSmallClick(object sender, EventArgs e)
 	{
-		this.ApplyFitMode();
+		this.StepBackStrokes();
 	}
 	private void OnResetGridLargeClick(object sender, EventArgs e)
 	{
-		this.ApplyCropMode();
+		this.StepForwardStrokes();
 	}
-	public void ApplyFitMode()
+	public void StepBackStrokes()
 	{
 		if (this.resetGridSmallButton.ana())
 		{
-			ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993856));
+			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993856));
 		}
 	}
-	public void ApplyCropMode()
+	public void StepForwardStrokes()
 	{
 		if (this.resetGridLargeButton.ana())
 		{
-			ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993875));
+			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993875));
 		}
 	}
 	private void OnUiControlCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().ClearStatusBar();
+		ImageLoader.GetInstance().RefreshStatusText();
 	}
 	private void OnProfileLinkClick(object sender, EventArgs e)
 	{
@@ -775,18 +775,18 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnZoomPresetClick(object sender, EventArgs e)
 	{
-		// Cycles PanelLayoutMode from W back to K. The comma-separated list must hold an entry for
+		// Cycles SortMode from W back to K. The comma-separated list must hold an entry for
 		// every value.
-		this.PanelLayoutMode += 1;
-		if (this.PanelLayoutMode > PhotoBoxSettings.W)
+		this.SortMode += 1;
+		if (this.SortMode > PhotoBoxSettings.W)
 		{
-			this.PanelLayoutMode = PhotoBoxSettings.K;
+			this.SortMode = PhotoBoxSettings.K;
 		}
 		string[] array = ResourceStrings.K(1220988803).Split(new char[]
 		{
 			','
 		});
-		string text = array[(int)this.PanelLayoutMode] ?? string.Empty;
+		string text = array[(int)this.SortMode] ?? string.Empty;
 		if (text.Contains(ResourceStrings.K(1220987910)))
 		{
 			this.zoomPresetLabel.Text = text + ResourceStrings.K(1220987915);
@@ -795,9 +795,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			this.zoomPresetLabel.Text = text + ResourceStrings.K(1220987932);
 		}
-		ImageLoader.GetInstance().ClearStatus();
+		ImageLoader.GetInstance().RebuildTree();
 	}
-	public void SetCheckedAsync(bool fitChecked, bool cropChecked)
+	public void SetStepButtonsEnabled(bool fitChecked, bool cropChecked)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
@@ -805,7 +805,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			this.resetGridLargeButton.K(cropChecked);
 		}));
 	}
-	public void SetEnabledAsync(bool primaryEnabled, bool secondaryEnabled)
+	public void SetPerspectiveButtonsEnabled(bool primaryEnabled, bool secondaryEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
@@ -814,7 +814,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			this.checkeredResetButton.Enabled = secondaryEnabled;
 		}));
 	}
-	public void SetGroupEnabled(bool isEnabled)
+	public void SetToneButtonsEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
@@ -822,28 +822,28 @@ public sealed class ViewerSettingsPanel : BaseForm
 			this.stretchApplyButton.Enabled = isEnabled;
 		}));
 	}
-	public void SetAutoFitAsync(bool isEnabled)
+	public void SetTonePreviewEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
 			this.stretchPreviewCheckBox.Enabled = isEnabled;
 		}));
 	}
-	public void SetWidthAsync(bool isEnabled)
+	public void SetPerspectiveCheckEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
 			this.checkeredCheckBox.Enabled = isEnabled;
 		}));
 	}
-	public void SetZoomAsync(bool isEnabled)
+	public void SetProcessedRenderEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
 			this.pointerPositioningCheckBox.Enabled = isEnabled;
 		}));
 	}
-	public void SetTextAsync(bool isEnabled)
+	public void SetPanelsEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
@@ -856,8 +856,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnPointerPositioningCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
-		ImageLoader.GetInstance().ShowWarning(string.Empty);
+		ImageLoader.GetInstance().ApplyViewerSettings();
+		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
 		if (this.pointerPositioningCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988001));
@@ -866,49 +866,49 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988076));
 		}
-		ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+		ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 	}
 	private void OnCheckeredCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
+		ImageLoader.GetInstance().ApplyViewerSettings();
 		if (this.checkeredCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988091));
-			ImageLoader.GetInstance().ShowWarning(string.Empty);
+			ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
 			return;
 		}
 		ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988168));
-		ImageLoader.GetInstance().ShowWarning(string.Empty);
+		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
 		// Turning the overlay off disables all three apply and reset buttons.
 		this.applyButton.Enabled = false;
 		this.applyAltButton.Enabled = false;
 		this.checkeredResetButton.Enabled = false;
 		if (this.pointerPositioningCheckBox.Checked)
 		{
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
 	private void OnApplyClick(object sender, EventArgs e)
 	{
-		// The panels are disabled around SetTitle and enabled again afterwards. The button states
+		// The panels are disabled around ExecuteCommand and enabled again afterwards. The button states
 		// are set in between.
-		this.SetTextAsync(false);
-		ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993820));
+		this.SetPanelsEnabled(false);
+		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993820));
 		this.applyButton.Enabled = false;
 		this.applyAltButton.Enabled = true;
 		this.checkeredResetButton.Enabled = true;
-		this.SetTextAsync(true);
+		this.SetPanelsEnabled(true);
 	}
 	private void OnApplyAltClick(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993798));
+		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993798));
 		this.applyButton.Enabled = true;
 		this.applyAltButton.Enabled = false;
 		this.checkeredResetButton.Enabled = false;
 	}
 	private void OnCheckeredResetClick(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993909));
+		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993909));
 		this.applyButton.Enabled = false;
 		this.applyAltButton.Enabled = false;
 		this.checkeredResetButton.Enabled = false;
@@ -922,8 +922,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 			this.transparentCheckBox.Enabled = false;
 			this.secondaryValueTextBox.Enabled = false;
 			this.secondaryColorLabel.Enabled = false;
-			this.backgroundMode = EffectSettings.MeasuredSize;
-			ImageLoader.GetInstance().RotateLeft();
+			this.paperSize = EffectSettings.MeasuredSize;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 			return;
 		}
 		this.transparentCheckBox.Enabled = true;
@@ -934,48 +934,48 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.whiteCheckeredRadio.Checked)
 		{
-			this.backgroundMode = EffectSettings.A4;
-			ImageLoader.GetInstance().RotateLeft();
+			this.paperSize = EffectSettings.A4;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 		}
 	}
 	private void OnBlackCheckeredCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.blackCheckeredRadio.Checked)
 		{
-			this.backgroundMode = EffectSettings.Letter;
-			ImageLoader.GetInstance().RotateLeft();
+			this.paperSize = EffectSettings.Letter;
+			ImageLoader.GetInstance().ApplyViewerSettings();
 		}
 	}
 	private void OnTransparentCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
+		ImageLoader.GetInstance().ApplyViewerSettings();
 	}
 	private void OnSecondaryValueTextChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
+		ImageLoader.GetInstance().ApplyViewerSettings();
 	}
 	private void OnNoScaleCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.noScaleRadio.Checked)
 		{
-			this.themeIndex = 0;
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			this.processingMode = 0;
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
 	private void OnSmartFitCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.smartFitRadio.Checked)
 		{
-			this.themeIndex = 1;
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			this.processingMode = 1;
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
 	private void OnFillWindowCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.fillWindowRadio.Checked)
 		{
-			this.themeIndex = 2;
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			this.processingMode = 2;
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
 	private void OnToggleInfoClick(object sender, EventArgs e)
@@ -991,21 +991,21 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnStretchPreviewCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
-		ImageLoader.GetInstance().ShowWarning(string.Empty);
+		ImageLoader.GetInstance().ApplyViewerSettings();
+		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
 		if (this.stretchPreviewCheckBox.Checked)
 		{
-			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
+			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988259));
 		}
 		else
 		{
-			ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993755));
+			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993755));
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988248));
 		}
 		// isResetting stays true while the five sliders are reset, so their change handlers still
-		// update their labels but return before RefreshView and before enabling the apply and
-		// reset buttons. It also makes CanRespond false for that time. Keep the reset calls
+		// update their labels but return before PreviewTone and before enabling the apply and
+		// reset buttons. It also makes IsProcessedRenderOn false for that time. Keep the reset calls
 		// between these two assignments.
 		this.isResetting = true;
 		this.scaleSlider.ResetValues();
@@ -1027,10 +1027,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num = (float)e.K();
 		float num2 = (float)e.T();
 		float num3 = (float)e.s();
-		// With the defaults (left -100, right 100) both lowerRatio and upperRatio start at 0.
+		// With the defaults (left -100, right 100) both shadows and highlights start at 0.
 		// Moving the left thumb to -50 gives 0.5.
-		this.lowerRatio = (num + 100f) / 100f;
-		this.upperRatio = (num2 - 100f) / 100f;
+		this.shadows = (num + 100f) / 100f;
+		this.highlights = (num2 - 100f) / 100f;
 		// Where the middle thumb sits between the left and right thumbs, as 0..1. If the left and
 		// right values were equal this would divide by zero, so it is only used when
 		// LimitMiddleRange is set.
@@ -1044,10 +1044,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		// Turns the 0..1 position into -1..1 with 0 at the centre. Example: position 0.75 gives
 		// 0.5, shown as 50.
-		this.centerOffset = (num4 - 0.5f) * 2f;
+		this.clarity = (num4 - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.scaleLabel.Text = (this.lowerRatio * 100f).ToString(format) + separator + (this.centerOffset * 100f).ToString(format) + separator + (this.upperRatio * 100f).ToString(format);
+		this.scaleLabel.Text = (this.shadows * 100f).ToString(format) + separator + (this.clarity * 100f).ToString(format) + separator + (this.highlights * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1058,7 +1058,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
@@ -1069,17 +1069,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num3 = (float)e.s();
 		// The same mapping as the scale slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
-		this.saturationLow = (num + 100f) / 100f / 4f;
-		this.saturationHigh = (num2 - 100f) / 100f / 4f;
+		this.blackPoint = (num + 100f) / 100f / 4f;
+		this.whitePoint = (num2 - 100f) / 100f / 4f;
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.horizontalSlider.LimitMiddleRange)
 		{
 			num4 = (num3 - (float)this.horizontalSlider.Minimum) / (float)(this.horizontalSlider.Maximum - this.horizontalSlider.Minimum);
 		}
-		this.saturationOffset = (num4 - 0.5f) * 2f;
+		this.contrast = (num4 - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.horizontalLabel.Text = (this.saturationLow * 100f).ToString(format) + separator + (this.saturationOffset * 100f).ToString(format) + separator + (this.saturationHigh * 100f).ToString(format);
+		this.horizontalLabel.Text = (this.blackPoint * 100f).ToString(format) + separator + (this.contrast * 100f).ToString(format) + separator + (this.whitePoint * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1088,7 +1088,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
@@ -1098,10 +1098,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num2 = (float)e.T();
 		float num3 = (float)e.s();
 		// The left value maps to (left + 100) / 100 and then 1 is added, so the default left of
-		// -100 gives contrastLow 1. The label subtracts the 1 again so the default still shows 0.
-		this.contrastLow = (num + 100f) / 100f;
-		this.contrastLow += 1f;
-		this.contrastHigh = (num2 - 100f) / 100f;
+		// -100 gives gammaAmplitude 1. The label subtracts the 1 again so the default still shows 0.
+		this.gammaAmplitude = (num + 100f) / 100f;
+		this.gammaAmplitude += 1f;
+		this.gammaOffset = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.verticalSlider.LimitMiddleRange)
 		{
@@ -1110,10 +1110,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
 		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
 		// Example: position 0.75 gives 1.25, shown as 50.
-		this.contrastOffset = num4 + 0.5f;
+		this.gammaExponent = num4 + 0.5f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.verticalLabel.Text = ((this.contrastLow - 1f) * 100f).ToString(format) + separator + ((this.contrastOffset - 1f) * 2f * 100f).ToString(format) + separator + (this.contrastHigh * 100f).ToString(format);
+		this.verticalLabel.Text = ((this.gammaAmplitude - 1f) * 100f).ToString(format) + separator + ((this.gammaExponent - 1f) * 2f * 100f).ToString(format) + separator + (this.gammaOffset * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1122,7 +1122,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
@@ -1135,28 +1135,28 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// -50 gives 0.5, which is 90.
 		this.hueAngle = (num + 100f) / 100f;
 		this.hueAngle *= 180f;
-		// hueRatio is 1 at the default right value of 100. The label shows (hueRatio - 1) * 100,
+		// saturation is 1 at the default right value of 100. The label shows (saturation - 1) * 100,
 		// so the default reads 0.
-		this.hueRatio = (num2 - 100f) / 100f;
-		this.hueRatio += 1f;
+		this.saturation = (num2 - 100f) / 100f;
+		this.saturation += 1f;
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.angleSlider.LimitMiddleRange)
 		{
 			num4 = (num3 - (float)this.angleSlider.Minimum) / (float)(this.angleSlider.Maximum - this.angleSlider.Minimum);
 		}
 		// The middle position is spread over -15..15. Example: position 0.6 gives 3.
-		this.hueOffset = (num4 - 0.5f) * 2f * 15f;
+		this.straightenAngle = (num4 - 0.5f) * 2f * 15f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		// An exact zero uses the same format as the other two numbers. Any other offset gets its
 		// own format string.
-		if (this.hueOffset == 0f)
+		if (this.straightenAngle == 0f)
 		{
-			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.hueOffset.ToString(format) + separator + ((this.hueRatio - 1f) * 100f).ToString(format);
+			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(format) + separator + ((this.saturation - 1f) * 100f).ToString(format);
 		}
 		else
 		{
-			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.hueOffset.ToString(ResourceStrings.K(1220993094)) + separator + ((this.hueRatio - 1f) * 100f).ToString(format);
+			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(ResourceStrings.K(1220993094)) + separator + ((this.saturation - 1f) * 100f).ToString(format);
 		}
 		if (this.isResetting)
 		{
@@ -1166,7 +1166,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
@@ -1175,8 +1175,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num = (float)e.K();
 		float num2 = (float)e.T();
 		float num3 = (float)e.s();
-		this.gammaLow = (num + 100f) / 100f;
-		this.gammaHigh = (num2 - 100f) / 100f;
+		this.tint = (num + 100f) / 100f;
+		this.temperature = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.precompressionSlider.LimitMiddleRange)
 		{
@@ -1184,10 +1184,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		// Scaled by 4 rather than 2, so the middle position spans -2..2. Example: position 0.75
 		// gives 1, shown as 100.
-		this.gammaOffset = (num4 - 0.5f) * 4f;
+		this.exposure = (num4 - 0.5f) * 4f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.precompressionLabel.Text = (this.gammaLow * 100f).ToString(format) + separator + (this.gammaOffset * 100f).ToString(format) + separator + (this.gammaHigh * 100f).ToString(format);
+		this.precompressionLabel.Text = (this.tint * 100f).ToString(format) + separator + (this.exposure * 100f).ToString(format) + separator + (this.temperature * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1196,31 +1196,31 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
 	private void OnStretchResetClick(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993844));
+		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993844));
 		this.stretchResetButton.Enabled = false;
 		this.stretchApplyButton.Enabled = false;
 	}
 	private void OnStretchApplyClick(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993755));
+		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993755));
 		this.stretchResetButton.Enabled = false;
 		this.stretchApplyButton.Enabled = false;
 	}
 	private void OnLockAspectCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RefreshView();
+		ImageLoader.GetInstance().PreviewTone();
 		this.stretchResetButton.Enabled = true;
 		this.stretchApplyButton.Enabled = true;
 	}
 	private void OnBackColorCheckedChanged(object sender, EventArgs e)
 	{
-		ImageLoader.GetInstance().RotateLeft();
+		ImageLoader.GetInstance().ApplyViewerSettings();
 		if (this.backColorCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988349));
@@ -1232,21 +1232,21 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		if (this.whiteBackRadio.Checked)
 		{
-			ImageLoader.GetInstance().BackColor = Color.White;
+			ImageLoader.GetInstance().SelectionColor = Color.White;
 		}
 	}
 	private void OnBlueBackCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.blueBackRadio.Checked)
 		{
-			ImageLoader.GetInstance().BackColor = Color.Blue;
+			ImageLoader.GetInstance().SelectionColor = Color.Blue;
 		}
 	}
 	private void OnRedBackCheckedChanged(object sender, EventArgs e)
 	{
 		if (this.redBackRadio.Checked)
 		{
-			ImageLoader.GetInstance().BackColor = Color.Red;
+			ImageLoader.GetInstance().SelectionColor = Color.Red;
 		}
 	}
 	protected override void Dispose(bool disposing)

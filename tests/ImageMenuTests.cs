@@ -28,7 +28,7 @@ public class ImageMenuTests
             {
                 Assert.True(ImageLoader.GetInstance().LoadImageFile(path));
                 var page = (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
-                test(main, Field<ImageCanvas>(page, "xDXControl1"), path);
+                test(main, Field<ImageCanvas>(page, "canvas"), path);
             });
         }
         finally

@@ -161,7 +161,7 @@ public class MenuJobTests
     {
         RunProgram(new string[0], main =>
         {
-            var canvas = Field<ImageCanvas>(Open(NewImage("fps.png")), "xDXControl1");
+            var canvas = Field<ImageCanvas>(Open(NewImage("fps.png")), "canvas");
             Item(main, "viewerFlagMenuItem").PerformClick();
             Assert.True(Item(main, "viewerFlagMenuItem").Checked && canvas.CheckFPS);
             Item(main, "viewerFlagMenuItem").PerformClick();

@@ -30,7 +30,7 @@ public class PanelJobTests : IDisposable
     {
         RunProgram(new string[0], main =>
         {
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var top = Assert.Single(Tree(main).Nodes);
             Assert.Equal(Path.GetFileName(root), top.GetTitle());
             Assert.True(top.GetExpanded());
@@ -48,7 +48,7 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var tree = Tree(main);
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var b = tree.Nodes[0].GetChildren()[1];
             var deep = b.GetChildren()[0];
             Assert.Empty(deep.GetChildren());
@@ -88,8 +88,8 @@ public class PanelJobTests : IDisposable
     {
         RunProgram(new string[0], main =>
         {
-            Field<ViewerSettingsPanel>(main, "viewerSettings").PanelLayoutMode = (PhotoBoxSettings)1;
-            ImageLoader.GetInstance().SetToolTip(root);
+            Field<ViewerSettingsPanel>(main, "viewerSettings").SortMode = (PhotoBoxSettings)1;
+            ImageLoader.GetInstance().OpenFolder(root);
             Assert.Equal(new[] { "b", "a" }, Titles(Tree(main).Nodes[0].GetChildren()));
         });
     }
@@ -102,10 +102,10 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            panel.ToggleModeIndex = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkToClientSize;
+            panel.AutoZoom = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkToClientSize;
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
             var page = (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
-            var canvas = Field<ImageCanvas>(page, "xDXControl1");
+            var canvas = Field<ImageCanvas>(page, "canvas");
             Assert.Equal(ImageGlass.Base.PhotoBox.ZoomMode.ScaleToHeight, canvas.ZoomMode);
             Assert.NotEqual(ResourceStrings.K(1220986974), Field<AutoHeightLabel>(panel, "formatLabel").Text);
 
@@ -121,7 +121,7 @@ public class PanelJobTests : IDisposable
             Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
             Field<pH>(panel, "blueBackRadio").Checked = true;
             Assert.True(canvas.EnableSelection);
-            Assert.Equal(Color.Blue, ImageLoader.GetInstance().BackColor);
+            Assert.Equal(Color.Blue, ImageLoader.GetInstance().SelectionColor);
         });
     }
 
@@ -136,13 +136,13 @@ public class PanelJobTests : IDisposable
             var slider = Field<TripleSlider>(panel, "scaleSlider");
             slider.LeftValue = -50;
             slider.MiddleValue = 100;
-            Assert.Equal(0.5f, ImageLoader.GetInstance().GetMaxZoom());
-            Assert.Equal(0f, ImageLoader.GetInstance().GetMinZoom());
-            Assert.Equal(0.5f, ImageLoader.GetInstance().GetZoomStep());
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetShadows());
+            Assert.Equal(0f, ImageLoader.GetInstance().GetHighlights());
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetClarity());
 
             // The panel's button that bakes the tone into the image lets the replaced bitmap go.
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
-            var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "xDXControl1");
+            var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "canvas");
             var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "stretchResetButton"), new object[] { EventArgs.Empty });
             Assert.True(untoned.IsDisposed);
@@ -171,7 +171,7 @@ public class PanelJobTests : IDisposable
     {
         RunProgram(new string[0], main =>
         {
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var tree = Tree(main);
             tree.SelectNode(tree.Nodes[0]);
             var events = Field<IEventDispatcher>(main, "eventDispatcher");

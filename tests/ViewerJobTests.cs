@@ -27,7 +27,7 @@ public class ViewerJobTests
 
     private static ImageViewerPage Page(MainForm main) => (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
 
-    private static ImageCanvas Canvas(MainForm main) => Field<ImageCanvas>(Page(main), "xDXControl1");
+    private static ImageCanvas Canvas(MainForm main) => Field<ImageCanvas>(Page(main), "canvas");
 
     private static T Panel<T>(MainForm main, string name) => Field<T>(Field<ViewerSettingsPanel>(main, "viewerSettings"), name);
 
@@ -156,7 +156,7 @@ public class ViewerJobTests
         RunProgram(new string[0], main =>
         {
             // Fitted whole, so the view has room outside the image.
-            Field<ViewerSettingsPanel>(main, "viewerSettings").ToggleModeIndex = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkAndEnlargeToClientSize;
+            Field<ViewerSettingsPanel>(main, "viewerSettings").AutoZoom = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkAndEnlargeToClientSize;
             ImageLoader.GetInstance().LoadImageFile(Image("pixel.png", 40, 30));
             var canvas = Canvas(main);
             var inside = Point.Round(canvas.ImageToPoint(new PointF(10.2f, 1.2f)));
