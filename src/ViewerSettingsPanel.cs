@@ -45,7 +45,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private Panel infoHeaderPanel;
 	private AutoHeightLabel infoTitleLabel;
 	private lH toggleInfoLabel;
-	private FlowLayoutPanel checkeredPanel;
+	private FlowLayoutPanel perspectivePanel;
 	private Panel infoPanel;
 	private TableLayoutPanel infoTable;
 	private AutoHeightLabel formatLabel;
@@ -64,123 +64,123 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private AutoHeightLabel alphaLabel;
 	private FlowLayoutPanel viewToolPanel;
 	private AutoHeightLabel viewToolTitleLabel;
-	private lH zoomPresetLabel;
+	private lH sortModeLabel;
 	private FlowLayoutPanel viewControlPanel;
 	private AutoHeightLabel viewControlTitleLabel;
 	private AutoHeightLabel mosaicLabel;
 	private AutoHeightLabel zoomModeLabel;
-	private CircleCheckBox uiControlCheckBox;
-	private ValueSlider opacitySlider;
-	private AutoHeightLabel opacityLabel;
-	private AutoHeightLabel opacityResetButton;
-	private FlowLayoutPanel backColorPanel;
-	private CircleCheckBox backColorCheckBox;
+	private CircleCheckBox flipWheelCheckBox;
+	private ValueSlider zoomSlider;
+	private AutoHeightLabel zoomLabel;
+	private AutoHeightLabel zoomResetButton;
+	private FlowLayoutPanel cropSelectionPanel;
+	private CircleCheckBox cropSelectionCheckBox;
 	private FlowLayoutPanel viewControlSpacer;
-	private FlowLayoutPanel backColorSpacer;
-	private pH whiteBackRadio;
-	private pH blueBackRadio;
-	private pH redBackRadio;
-	private FlowLayoutPanel transparencyPanel;
-	private AutoHeightLabel transparencyTitleLabel;
-	private CircleCheckBox secondColorCheckBox;
-	private ValueSlider transparencyOpacitySlider;
-	private AutoHeightLabel gridColorLabel;
-	private AutoHeightLabel transparencyOpacityLabel;
-	private pH whiteGridRadio;
-	private pH redGridRadio;
-	private pH blueGridRadio;
-	private pH blackGridRadio;
-	private DialogButton resetGridSmallButton;
-	private DialogButton resetGridLargeButton;
-	private FlowLayoutPanel stretchPanel;
-	private CircleCheckBox stretchPreviewCheckBox;
-	private AutoHeightLabel stretchApplyButton;
-	private AutoHeightLabel stretchResetButton;
+	private FlowLayoutPanel cropSelectionSpacer;
+	private pH whiteSelectionRadio;
+	private pH blueSelectionRadio;
+	private pH redSelectionRadio;
+	private FlowLayoutPanel penPanel;
+	private AutoHeightLabel penTitleLabel;
+	private CircleCheckBox translucentPenCheckBox;
+	private ValueSlider penWidthSlider;
+	private AutoHeightLabel penColorLabel;
+	private AutoHeightLabel penWidthLabel;
+	private pH whitePenRadio;
+	private pH redPenRadio;
+	private pH bluePenRadio;
+	private pH blackPenRadio;
+	private DialogButton stepBackButton;
+	private DialogButton stepForwardButton;
+	private FlowLayoutPanel tonePanel;
+	private CircleCheckBox tonePreviewCheckBox;
+	private AutoHeightLabel toneDiscardButton;
+	private AutoHeightLabel toneCommitButton;
 	private ToolTip toolTip;
-	private FlowLayoutPanel stretchOptionsPanel;
-	private AutoHeightLabel scaleTitleLabel;
-	private TripleSlider scaleSlider;
-	private AutoHeightLabel scaleLabel;
-	private AutoHeightLabel horizontalTitleLabel;
-	private TripleSlider horizontalSlider;
-	private AutoHeightLabel horizontalLabel;
-	private AutoHeightLabel verticalTitleLabel;
-	private TripleSlider verticalSlider;
-	private AutoHeightLabel verticalLabel;
-	private AutoHeightLabel angleTitleLabel;
-	private CircleCheckBox lockAspectCheckBox;
-	private TripleSlider angleSlider;
-	private AutoHeightLabel angleLabel;
-	private AutoHeightLabel precompressionTitleLabel;
-	private TripleSlider precompressionSlider;
-	private AutoHeightLabel precompressionLabel;
-	private AutoHeightLabel secondaryColorLabel;
-	private FocusTextBox secondaryValueTextBox;
-	private AutoHeightLabel applyButton;
-	private AutoHeightLabel applyAltButton;
-	private AutoHeightLabel checkeredResetButton;
-	private FlowLayoutPanel pointerPanel;
-	private CircleCheckBox pointerPositioningCheckBox;
-	private ValueSlider pointerZoomSlider;
+	private FlowLayoutPanel toneOptionsPanel;
+	private AutoHeightLabel highlightsShadowsTitleLabel;
+	private TripleSlider highlightsShadowsSlider;
+	private AutoHeightLabel highlightsShadowsLabel;
+	private AutoHeightLabel brightnessContrastTitleLabel;
+	private TripleSlider brightnessContrastSlider;
+	private AutoHeightLabel brightnessContrastLabel;
+	private AutoHeightLabel gammaTitleLabel;
+	private TripleSlider gammaSlider;
+	private AutoHeightLabel gammaLabel;
+	private AutoHeightLabel hueSaturationTitleLabel;
+	private CircleCheckBox keepSizeCheckBox;
+	private TripleSlider hueSaturationSlider;
+	private AutoHeightLabel hueSaturationLabel;
+	private AutoHeightLabel temperatureTintTitleLabel;
+	private TripleSlider temperatureTintSlider;
+	private AutoHeightLabel temperatureTintLabel;
+	private AutoHeightLabel paperDensityLabel;
+	private FocusTextBox paperDensityTextBox;
+	private AutoHeightLabel perspectiveApplyButton;
+	private AutoHeightLabel perspectiveDiscardButton;
+	private AutoHeightLabel perspectiveCommitButton;
+	private FlowLayoutPanel processingPanel;
+	private CircleCheckBox processedRenderCheckBox;
+	private ValueSlider radiusSlider;
 	private lH profileLinkLabel;
-	private ValueSlider panInertiaSlider;
-	private AutoHeightLabel pointerZoomLabel;
-	private AutoHeightLabel panInertiaLabel;
-	private pH noScaleRadio;
-	private pH smartFitRadio;
-	private pH fillWindowRadio;
-	private CircleCheckBox checkeredCheckBox;
+	private ValueSlider strengthSlider;
+	private AutoHeightLabel radiusLabel;
+	private AutoHeightLabel strengthLabel;
+	private pH lightnessRadio;
+	private pH colorRadio;
+	private pH colorAlphaRadio;
+	private CircleCheckBox perspectiveCheckBox;
 	private lH sourceLinkLabel;
-	private CircleCheckBox transparentCheckBox;
-	private pH optimizedRadio;
-	private pH whiteCheckeredRadio;
-	private pH blackCheckeredRadio;
+	private CircleCheckBox swapPaperCheckBox;
+	private pH measuredSizeRadio;
+	private pH a4Radio;
+	private pH letterRadio;
 	public ViewerSettingsPanel()
 	{
 		this.InitializeComponent();
 		this.DoubleBuffered = true;
-		// These start disabled to match the optimized radio, which is checked in
+		// These start disabled to match the measured size radio, which is checked in
 		// InitializeComponent.
-		this.transparentCheckBox.Enabled = false;
-		this.secondaryValueTextBox.Enabled = false;
-		this.secondaryColorLabel.Enabled = false;
+		this.swapPaperCheckBox.Enabled = false;
+		this.paperDensityTextBox.Enabled = false;
+		this.paperDensityLabel.Enabled = false;
 		this.infoPanel.Visible = false;
 	}
 	public bool IsWheelFlipped()
 	{
-		return this.uiControlCheckBox.Checked;
+		return this.flipWheelCheckBox.Checked;
 	}
 	public bool IsPerspectiveOn()
 	{
-		return this.checkeredCheckBox.Checked;
+		return this.perspectiveCheckBox.Checked;
 	}
 	public bool IsProcessedRenderOn()
 	{
-		// Pointer events are acted on only when positioning is checked and no slider reset is
+		// The processed render is on only when its box is checked and no slider reset is
 		// running.
-		return this.pointerPositioningCheckBox.Checked && !this.isResetting;
+		return this.processedRenderCheckBox.Checked && !this.isResetting;
 	}
 	public bool IsCropSelectionOn()
 	{
-		return this.backColorCheckBox.Checked;
+		return this.cropSelectionCheckBox.Checked;
 	}
 	public bool IsPaperSwapped()
 	{
-		return this.transparentCheckBox.Checked;
+		return this.swapPaperCheckBox.Checked;
 	}
 	public bool IsTonePreviewOn()
 	{
-		return this.stretchPreviewCheckBox.Checked;
+		return this.tonePreviewCheckBox.Checked;
 	}
 	public bool StraightenKeepsSize()
 	{
-		return this.lockAspectCheckBox.Checked;
+		return this.keepSizeCheckBox.Checked;
 	}
 	public float ReadPaperDensity()
 	{
 		float result;
 		// If the text box does not parse as a float, 96 is returned.
-		if (float.TryParse(this.secondaryValueTextBox.Text, out result))
+		if (float.TryParse(this.paperDensityTextBox.Text, out result))
 		{
 			return result;
 		}
@@ -188,16 +188,16 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void SetPaperDensity(float value)
 	{
-		this.secondaryValueTextBox.Text = value.ToString();
+		this.paperDensityTextBox.Text = value.ToString();
 	}
 	public int MeasureLabelWidth()
 	{
-		Size size = TextRenderer.MeasureText(this.scaleLabel.Text, this.Font);
+		Size size = TextRenderer.MeasureText(this.highlightsShadowsLabel.Text, this.Font);
 		// The width is measured from the label's current text before that text is replaced, so the
 		// result matches what was on screen. Example: the slider ends at 183, the text is 96 wide,
 		// and at 100% scaling the padding is 30, which gives 309.
-		int result = this.scaleSlider.Right + size.Width + (int)(30f * DpiHelper.DpiScaleX);
-		this.scaleLabel.Text = ResourceStrings.K(1220987769);
+		int result = this.highlightsShadowsSlider.Right + size.Width + (int)(30f * DpiHelper.DpiScaleX);
+		this.highlightsShadowsLabel.Text = ResourceStrings.K(1220987769);
 		return result;
 	}
 	public void SetActiveSafe(bool visible)
@@ -215,9 +215,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 				this.profileLinkLabel.Visible = visible;
 				// When the link labels are hidden, the flow break moves onto the check box, so the
 				// next control still starts on a new row.
-				this.pointerPanel.SetFlowBreak(this.pointerPositioningCheckBox, !visible);
+				this.processingPanel.SetFlowBreak(this.processedRenderCheckBox, !visible);
 				this.sourceLinkLabel.Visible = visible;
-				this.checkeredPanel.SetFlowBreak(this.checkeredCheckBox, !visible);
+				this.perspectivePanel.SetFlowBreak(this.perspectiveCheckBox, !visible);
 			}));
 		}
 		catch
@@ -238,11 +238,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void ToggleProcessedRender()
 	{
-		this.pointerPositioningCheckBox.Checked = !this.pointerPositioningCheckBox.Checked;
+		this.processedRenderCheckBox.Checked = !this.processedRenderCheckBox.Checked;
 	}
 	public void TogglePerspective()
 	{
-		this.checkeredCheckBox.Checked = !this.checkeredCheckBox.Checked;
+		this.perspectiveCheckBox.Checked = !this.perspectiveCheckBox.Checked;
 	}
 	public void ShowImageDetails(ImageGlass.Base.ImageDetailInfo info)
 	{
@@ -531,33 +531,33 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void ApplyColorScheme()
 	{
-		this.opacitySlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.opacitySlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.opacitySlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.pointerZoomSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
-		this.pointerZoomSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
-		this.pointerZoomSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.panInertiaSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
-		this.panInertiaSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
-		this.panInertiaSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.transparencyOpacitySlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.transparencyOpacitySlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.transparencyOpacitySlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.scaleSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.scaleSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.scaleSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.horizontalSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.horizontalSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.horizontalSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.verticalSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.verticalSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.verticalSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.angleSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.angleSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.angleSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
-		this.precompressionSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
-		this.precompressionSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
-		this.precompressionSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.zoomSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.zoomSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.zoomSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.radiusSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
+		this.radiusSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
+		this.radiusSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.strengthSlider.ThumbColor = ThemeProvider.Current().GetPalette().LightestBackground();
+		this.strengthSlider.BarColor = ThemeProvider.Current().GetPalette().DarkAccentBackground();
+		this.strengthSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.penWidthSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.penWidthSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.penWidthSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.highlightsShadowsSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.highlightsShadowsSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.highlightsShadowsSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.brightnessContrastSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.brightnessContrastSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.brightnessContrastSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.gammaSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.gammaSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.gammaSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.hueSaturationSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.hueSaturationSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.hueSaturationSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
+		this.temperatureTintSlider.ThumbColor = ThemeProvider.Current().GetPalette().DarkSuccessColor();
+		this.temperatureTintSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
+		this.temperatureTintSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
 	}
 	public void SetZoomStatus(int value, float? scale)
 	{
@@ -568,11 +568,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 			// Invoke blocks until the delegate has run.
 			base.Invoke(new MethodInvoker(delegate
 			{
-				// suppressEvents keeps this programmatic change from firing OnOpacitySliderChanged
+				// suppressEvents keeps this programmatic change from firing OnZoomSliderChanged
 				// and feeding the value back to the loader.
-				this.opacitySlider.suppressEvents = true;
-				this.opacitySlider.Value = value;
-				this.opacitySlider.suppressEvents = false;
+				this.zoomSlider.suppressEvents = true;
+				this.zoomSlider.Value = value;
+				this.zoomSlider.suppressEvents = false;
 				float num = 100f;
 				// A null scale gives a text that is only the suffix. Values below 1 use one
 				// format, and values of 1 or more use another.
@@ -581,11 +581,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 				{
 					text = (scale * num)?.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993097);
 				}
-				this.opacityLabel.Text = text;
+				this.zoomLabel.Text = text;
 			}));
 		}
 	}
-	private void OnOpacitySliderChanged(object sender, ValueChangedEventArgs e)
+	private void OnZoomSliderChanged(object sender, ValueChangedEventArgs e)
 	{
 		ImageLoader.GetInstance().SetZoomLevel(e.K());
 	}
@@ -609,14 +609,14 @@ public sealed class ViewerSettingsPanel : BaseForm
 		ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220988612) + text);
 		ImageLoader.GetInstance().ApplyAutoZoom(true);
 	}
-	private void OnOpacityResetClick(object sender, EventArgs e)
+	private void OnZoomResetClick(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().SetZoomMode(ZoomMode.LockZoom);
 		ImageLoader.GetInstance().SetZoomMode(ZoomMode.ScaleToWidth);
 	}
-	private void OnPointerZoomChanged(object sender, ValueChangedEventArgs e)
+	private void OnRadiusChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.pointerZoomLabel.Text = ResourceStrings.K(1220988631) + e.K();
+		this.radiusLabel.Text = ResourceStrings.K(1220988631) + e.K();
 		this.processingRadius = e.K();
 		if (!this.IsProcessedRenderOn())
 		{
@@ -633,9 +633,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().RenderInBackground(string.Empty, true);
 	}
-	private void OnPanInertiaChanged(object sender, ValueChangedEventArgs e)
+	private void OnStrengthChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.panInertiaLabel.Text = ResourceStrings.K(1220988634) + e.K();
+		this.strengthLabel.Text = ResourceStrings.K(1220988634) + e.K();
 		this.processingStrength = e.K();
 		if (!this.IsProcessedRenderOn())
 		{
@@ -652,9 +652,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().RenderInBackground(string.Empty, true);
 	}
-	private void OnTransparencyOpacityChanged(object sender, ValueChangedEventArgs e)
+	private void OnPenWidthChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.transparencyOpacityLabel.Text = ResourceStrings.K(1220988713) + e.K();
+		this.penWidthLabel.Text = ResourceStrings.K(1220988713) + e.K();
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
 		this.penWidth = (float)e.K();
@@ -663,9 +663,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().ApplyViewerSettings();
-		// Rotation 160 is used while the second colour is checked and 255 otherwise.
-		// OnSecondColorCheckedChanged uses the same pair.
-		if (this.secondColorCheckBox.Checked)
+		// Alpha 160 is used while the translucent pen is checked and 255 otherwise.
+		// OnTranslucentPenCheckedChanged uses the same pair.
+		if (this.translucentPenCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().SetStrokeAlpha(160);
 		}
@@ -675,87 +675,87 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().UpdatePenCursor(true);
 	}
-	private void OnSecondColorCheckedChanged(object sender, EventArgs e)
+	private void OnTranslucentPenCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.secondColorCheckBox.Checked)
+		if (this.translucentPenCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().SetStrokeAlpha(160);
 			return;
 		}
 		ImageLoader.GetInstance().SetStrokeAlpha(255);
 	}
-	private void OnWhiteGridCheckedChanged(object sender, EventArgs e)
+	private void OnWhitePenCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.whiteGridRadio.Checked)
+		if (this.whitePenRadio.Checked)
 		{
 			this.secondaryColor = Color.White;
 			ImageLoader.GetInstance().ApplyViewerSettings();
-			if (this.secondColorCheckBox.Checked)
+			if (this.translucentPenCheckBox.Checked)
 			{
 				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
-	private void OnRedGridCheckedChanged(object sender, EventArgs e)
+	private void OnRedPenCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.redGridRadio.Checked)
+		if (this.redPenRadio.Checked)
 		{
 			this.secondaryColor = Color.Red;
 			ImageLoader.GetInstance().ApplyViewerSettings();
-			if (this.secondColorCheckBox.Checked)
+			if (this.translucentPenCheckBox.Checked)
 			{
 				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
-	private void OnBlueGridCheckedChanged(object sender, EventArgs e)
+	private void OnBluePenCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.blueGridRadio.Checked)
+		if (this.bluePenRadio.Checked)
 		{
 			this.secondaryColor = Color.Blue;
 			ImageLoader.GetInstance().ApplyViewerSettings();
-			if (this.secondColorCheckBox.Checked)
+			if (this.translucentPenCheckBox.Checked)
 			{
 				ImageLoader.GetInstance().SetStrokeAlpha(160);
 				return;
 			}
 		}
 	}
-	private void OnBlackGridCheckedChanged(object sender, EventArgs e)
+	private void OnBlackPenCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.blackGridRadio.Checked)
+		if (this.blackPenRadio.Checked)
 		{
 			this.secondaryColor = Color.Black;
 			ImageLoader.GetInstance().ApplyViewerSettings();
-			if (this.secondColorCheckBox.Checked)
+			if (this.translucentPenCheckBox.Checked)
 			{
 				ImageLoader.GetInstance().SetStrokeAlpha(160);
 			}
 		}
 	}
-	private void OnResetGridSmallClick(object sender, EventArgs e)
+	private void OnStepBackClick(object sender, EventArgs e)
 	{
 		this.StepBackStrokes();
 	}
-	private void OnResetGridLargeClick(object sender, EventArgs e)
+	private void OnStepForwardClick(object sender, EventArgs e)
 	{
 		this.StepForwardStrokes();
 	}
 	public void StepBackStrokes()
 	{
-		if (this.resetGridSmallButton.ana())
+		if (this.stepBackButton.ana())
 		{
 			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993856));
 		}
 	}
 	public void StepForwardStrokes()
 	{
-		if (this.resetGridLargeButton.ana())
+		if (this.stepForwardButton.ana())
 		{
 			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993875));
 		}
 	}
-	private void OnUiControlCheckedChanged(object sender, EventArgs e)
+	private void OnFlipWheelCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().RefreshStatusText();
 	}
@@ -773,7 +773,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			UseShellExecute = true
 		});
 	}
-	private void OnZoomPresetClick(object sender, EventArgs e)
+	private void OnSortModeClick(object sender, EventArgs e)
 	{
 		// Cycles SortMode from W back to K. The comma-separated list must hold an entry for
 		// every value.
@@ -789,11 +789,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		string text = array[(int)this.SortMode] ?? string.Empty;
 		if (text.Contains(ResourceStrings.K(1220987910)))
 		{
-			this.zoomPresetLabel.Text = text + ResourceStrings.K(1220987915);
+			this.sortModeLabel.Text = text + ResourceStrings.K(1220987915);
 		}
 		else
 		{
-			this.zoomPresetLabel.Text = text + ResourceStrings.K(1220987932);
+			this.sortModeLabel.Text = text + ResourceStrings.K(1220987932);
 		}
 		ImageLoader.GetInstance().RebuildTree();
 	}
@@ -801,46 +801,46 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.resetGridSmallButton.K(fitChecked);
-			this.resetGridLargeButton.K(cropChecked);
+			this.stepBackButton.K(fitChecked);
+			this.stepForwardButton.K(cropChecked);
 		}));
 	}
 	public void SetPerspectiveButtonsEnabled(bool primaryEnabled, bool secondaryEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.applyButton.Enabled = primaryEnabled;
-			this.applyAltButton.Enabled = secondaryEnabled;
-			this.checkeredResetButton.Enabled = secondaryEnabled;
+			this.perspectiveApplyButton.Enabled = primaryEnabled;
+			this.perspectiveDiscardButton.Enabled = secondaryEnabled;
+			this.perspectiveCommitButton.Enabled = secondaryEnabled;
 		}));
 	}
 	public void SetToneButtonsEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.stretchResetButton.Enabled = isEnabled;
-			this.stretchApplyButton.Enabled = isEnabled;
+			this.toneCommitButton.Enabled = isEnabled;
+			this.toneDiscardButton.Enabled = isEnabled;
 		}));
 	}
 	public void SetTonePreviewEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.stretchPreviewCheckBox.Enabled = isEnabled;
+			this.tonePreviewCheckBox.Enabled = isEnabled;
 		}));
 	}
 	public void SetPerspectiveCheckEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.checkeredCheckBox.Enabled = isEnabled;
+			this.perspectiveCheckBox.Enabled = isEnabled;
 		}));
 	}
 	public void SetProcessedRenderEnabled(bool isEnabled)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.pointerPositioningCheckBox.Enabled = isEnabled;
+			this.processedRenderCheckBox.Enabled = isEnabled;
 		}));
 	}
 	public void SetPanelsEnabled(bool isEnabled)
@@ -848,17 +848,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 		base.Invoke(new MethodInvoker(delegate
 		{
 			this.viewControlPanel.Enabled = isEnabled;
-			this.transparencyPanel.Enabled = isEnabled;
-			this.stretchPanel.Enabled = isEnabled;
-			this.pointerPanel.Enabled = isEnabled;
-			this.checkeredPanel.Enabled = isEnabled;
+			this.penPanel.Enabled = isEnabled;
+			this.tonePanel.Enabled = isEnabled;
+			this.processingPanel.Enabled = isEnabled;
+			this.perspectivePanel.Enabled = isEnabled;
 		}));
 	}
-	private void OnPointerPositioningCheckedChanged(object sender, EventArgs e)
+	private void OnProcessedRenderCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
 		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
-		if (this.pointerPositioningCheckBox.Checked)
+		if (this.processedRenderCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988001));
 		}
@@ -868,10 +868,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 	}
-	private void OnCheckeredCheckedChanged(object sender, EventArgs e)
+	private void OnPerspectiveCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
-		if (this.checkeredCheckBox.Checked)
+		if (this.perspectiveCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988091));
 			ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
@@ -879,100 +879,100 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988168));
 		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
-		// Turning the overlay off disables all three apply and reset buttons.
-		this.applyButton.Enabled = false;
-		this.applyAltButton.Enabled = false;
-		this.checkeredResetButton.Enabled = false;
-		if (this.pointerPositioningCheckBox.Checked)
+		// Turning the perspective off disables all three apply and reset buttons.
+		this.perspectiveApplyButton.Enabled = false;
+		this.perspectiveDiscardButton.Enabled = false;
+		this.perspectiveCommitButton.Enabled = false;
+		if (this.processedRenderCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
-	private void OnApplyClick(object sender, EventArgs e)
+	private void OnPerspectiveApplyClick(object sender, EventArgs e)
 	{
 		// The panels are disabled around ExecuteCommand and enabled again afterwards. The button states
 		// are set in between.
 		this.SetPanelsEnabled(false);
 		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993820));
-		this.applyButton.Enabled = false;
-		this.applyAltButton.Enabled = true;
-		this.checkeredResetButton.Enabled = true;
+		this.perspectiveApplyButton.Enabled = false;
+		this.perspectiveDiscardButton.Enabled = true;
+		this.perspectiveCommitButton.Enabled = true;
 		this.SetPanelsEnabled(true);
 	}
-	private void OnApplyAltClick(object sender, EventArgs e)
+	private void OnPerspectiveDiscardClick(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993798));
-		this.applyButton.Enabled = true;
-		this.applyAltButton.Enabled = false;
-		this.checkeredResetButton.Enabled = false;
+		this.perspectiveApplyButton.Enabled = true;
+		this.perspectiveDiscardButton.Enabled = false;
+		this.perspectiveCommitButton.Enabled = false;
 	}
-	private void OnCheckeredResetClick(object sender, EventArgs e)
+	private void OnPerspectiveCommitClick(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993909));
-		this.applyButton.Enabled = false;
-		this.applyAltButton.Enabled = false;
-		this.checkeredResetButton.Enabled = false;
+		this.perspectiveApplyButton.Enabled = false;
+		this.perspectiveDiscardButton.Enabled = false;
+		this.perspectiveCommitButton.Enabled = false;
 	}
-	private void OnOptimizedCheckedChanged(object sender, EventArgs e)
+	private void OnMeasuredSizeCheckedChanged(object sender, EventArgs e)
 	{
-		// The optimized mode disables the transparency and value inputs. Any other mode enables
+		// The measured size mode disables the paper swap and density inputs. Any other mode enables
 		// them again.
-		if (this.optimizedRadio.Checked)
+		if (this.measuredSizeRadio.Checked)
 		{
-			this.transparentCheckBox.Enabled = false;
-			this.secondaryValueTextBox.Enabled = false;
-			this.secondaryColorLabel.Enabled = false;
+			this.swapPaperCheckBox.Enabled = false;
+			this.paperDensityTextBox.Enabled = false;
+			this.paperDensityLabel.Enabled = false;
 			this.paperSize = EffectSettings.MeasuredSize;
 			ImageLoader.GetInstance().ApplyViewerSettings();
 			return;
 		}
-		this.transparentCheckBox.Enabled = true;
-		this.secondaryValueTextBox.Enabled = true;
-		this.secondaryColorLabel.Enabled = true;
+		this.swapPaperCheckBox.Enabled = true;
+		this.paperDensityTextBox.Enabled = true;
+		this.paperDensityLabel.Enabled = true;
 	}
-	private void OnWhiteCheckeredCheckedChanged(object sender, EventArgs e)
+	private void OnA4CheckedChanged(object sender, EventArgs e)
 	{
-		if (this.whiteCheckeredRadio.Checked)
+		if (this.a4Radio.Checked)
 		{
 			this.paperSize = EffectSettings.A4;
 			ImageLoader.GetInstance().ApplyViewerSettings();
 		}
 	}
-	private void OnBlackCheckeredCheckedChanged(object sender, EventArgs e)
+	private void OnLetterCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.blackCheckeredRadio.Checked)
+		if (this.letterRadio.Checked)
 		{
 			this.paperSize = EffectSettings.Letter;
 			ImageLoader.GetInstance().ApplyViewerSettings();
 		}
 	}
-	private void OnTransparentCheckedChanged(object sender, EventArgs e)
+	private void OnSwapPaperCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
 	}
-	private void OnSecondaryValueTextChanged(object sender, EventArgs e)
+	private void OnPaperDensityTextChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
 	}
-	private void OnNoScaleCheckedChanged(object sender, EventArgs e)
+	private void OnLightnessCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.noScaleRadio.Checked)
+		if (this.lightnessRadio.Checked)
 		{
 			this.processingMode = 0;
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
-	private void OnSmartFitCheckedChanged(object sender, EventArgs e)
+	private void OnColorCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.smartFitRadio.Checked)
+		if (this.colorRadio.Checked)
 		{
 			this.processingMode = 1;
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 		}
 	}
-	private void OnFillWindowCheckedChanged(object sender, EventArgs e)
+	private void OnColorAlphaCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.fillWindowRadio.Checked)
+		if (this.colorAlphaRadio.Checked)
 		{
 			this.processingMode = 2;
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
@@ -989,11 +989,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		this.toggleInfoLabel.Text = ResourceStrings.K(1220997951);
 	}
-	private void OnStretchPreviewCheckedChanged(object sender, EventArgs e)
+	private void OnTonePreviewCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
 		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
-		if (this.stretchPreviewCheckBox.Checked)
+		if (this.tonePreviewCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988259));
@@ -1008,21 +1008,21 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// reset buttons. It also makes IsProcessedRenderOn false for that time. Keep the reset calls
 		// between these two assignments.
 		this.isResetting = true;
-		this.scaleSlider.ResetValues();
-		// Each slider is enabled only while the stretch preview is checked.
-		this.scaleSlider.Enabled = this.stretchPreviewCheckBox.Checked;
-		this.horizontalSlider.ResetValues();
-		this.horizontalSlider.Enabled = this.stretchPreviewCheckBox.Checked;
-		this.verticalSlider.ResetValues();
-		this.verticalSlider.Enabled = this.stretchPreviewCheckBox.Checked;
-		this.angleSlider.ResetValues();
-		this.angleSlider.Enabled = this.stretchPreviewCheckBox.Checked;
-		this.precompressionSlider.ResetValues();
-		this.precompressionSlider.Enabled = this.stretchPreviewCheckBox.Checked;
+		this.highlightsShadowsSlider.ResetValues();
+		// Each slider is enabled only while the tone preview is checked.
+		this.highlightsShadowsSlider.Enabled = this.tonePreviewCheckBox.Checked;
+		this.brightnessContrastSlider.ResetValues();
+		this.brightnessContrastSlider.Enabled = this.tonePreviewCheckBox.Checked;
+		this.gammaSlider.ResetValues();
+		this.gammaSlider.Enabled = this.tonePreviewCheckBox.Checked;
+		this.hueSaturationSlider.ResetValues();
+		this.hueSaturationSlider.Enabled = this.tonePreviewCheckBox.Checked;
+		this.temperatureTintSlider.ResetValues();
+		this.temperatureTintSlider.Enabled = this.tonePreviewCheckBox.Checked;
 		this.isResetting = false;
-		this.stretchOptionsPanel.Visible = this.stretchPreviewCheckBox.Checked;
+		this.toneOptionsPanel.Visible = this.tonePreviewCheckBox.Checked;
 	}
-	private void OnScaleChanged(object sender, TripleValueChangedEventArgs e)
+	private void OnHighlightsShadowsChanged(object sender, TripleValueChangedEventArgs e)
 	{
 		float num = (float)e.K();
 		float num2 = (float)e.T();
@@ -1035,19 +1035,19 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// right values were equal this would divide by zero, so it is only used when
 		// LimitMiddleRange is set.
 		float num4 = (num3 - num) / (num2 - num);
-		if (!this.scaleSlider.LimitMiddleRange)
+		if (!this.highlightsShadowsSlider.LimitMiddleRange)
 		{
 			// With LimitMiddleRange off, as every slider here is set up, the middle position is
 			// measured across the whole Minimum..Maximum range instead. Example: Minimum -200,
 			// Maximum 200, middle 0 gives 0.5.
-			num4 = (num3 - (float)this.scaleSlider.Minimum) / (float)(this.scaleSlider.Maximum - this.scaleSlider.Minimum);
+			num4 = (num3 - (float)this.highlightsShadowsSlider.Minimum) / (float)(this.highlightsShadowsSlider.Maximum - this.highlightsShadowsSlider.Minimum);
 		}
 		// Turns the 0..1 position into -1..1 with 0 at the centre. Example: position 0.75 gives
 		// 0.5, shown as 50.
 		this.clarity = (num4 - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.scaleLabel.Text = (this.shadows * 100f).ToString(format) + separator + (this.clarity * 100f).ToString(format) + separator + (this.highlights * 100f).ToString(format);
+		this.highlightsShadowsLabel.Text = (this.shadows * 100f).ToString(format) + separator + (this.clarity * 100f).ToString(format) + separator + (this.highlights * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1059,27 +1059,27 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnHorizontalChanged(object sender, TripleValueChangedEventArgs e)
+	private void OnBrightnessContrastChanged(object sender, TripleValueChangedEventArgs e)
 	{
 		float num = (float)e.K();
 		float num2 = (float)e.T();
 		float num3 = (float)e.s();
-		// The same mapping as the scale slider, divided by 4 more, so the full left range -200..0
+		// The same mapping as the highlights and shadows slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
 		this.blackPoint = (num + 100f) / 100f / 4f;
 		this.whitePoint = (num2 - 100f) / 100f / 4f;
 		float num4 = (num3 - num) / (num2 - num);
-		if (!this.horizontalSlider.LimitMiddleRange)
+		if (!this.brightnessContrastSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.horizontalSlider.Minimum) / (float)(this.horizontalSlider.Maximum - this.horizontalSlider.Minimum);
+			num4 = (num3 - (float)this.brightnessContrastSlider.Minimum) / (float)(this.brightnessContrastSlider.Maximum - this.brightnessContrastSlider.Minimum);
 		}
 		this.contrast = (num4 - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.horizontalLabel.Text = (this.blackPoint * 100f).ToString(format) + separator + (this.contrast * 100f).ToString(format) + separator + (this.whitePoint * 100f).ToString(format);
+		this.brightnessContrastLabel.Text = (this.blackPoint * 100f).ToString(format) + separator + (this.contrast * 100f).ToString(format) + separator + (this.whitePoint * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1089,10 +1089,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnVerticalChanged(object sender, TripleValueChangedEventArgs e)
+	private void OnGammaChanged(object sender, TripleValueChangedEventArgs e)
 	{
 		float num = (float)e.K();
 		float num2 = (float)e.T();
@@ -1103,9 +1103,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.gammaAmplitude += 1f;
 		this.gammaOffset = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
-		if (!this.verticalSlider.LimitMiddleRange)
+		if (!this.gammaSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.verticalSlider.Minimum) / (float)(this.verticalSlider.Maximum - this.verticalSlider.Minimum);
+			num4 = (num3 - (float)this.gammaSlider.Minimum) / (float)(this.gammaSlider.Maximum - this.gammaSlider.Minimum);
 		}
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
 		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
@@ -1113,7 +1113,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.gammaExponent = num4 + 0.5f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.verticalLabel.Text = ((this.gammaAmplitude - 1f) * 100f).ToString(format) + separator + ((this.gammaExponent - 1f) * 2f * 100f).ToString(format) + separator + (this.gammaOffset * 100f).ToString(format);
+		this.gammaLabel.Text = ((this.gammaAmplitude - 1f) * 100f).ToString(format) + separator + ((this.gammaExponent - 1f) * 2f * 100f).ToString(format) + separator + (this.gammaOffset * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1123,10 +1123,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnAngleChanged(object sender, TripleValueChangedEventArgs e)
+	private void OnHueSaturationChanged(object sender, TripleValueChangedEventArgs e)
 	{
 		float num = (float)e.K();
 		float num2 = (float)e.T();
@@ -1140,9 +1140,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.saturation = (num2 - 100f) / 100f;
 		this.saturation += 1f;
 		float num4 = (num3 - num) / (num2 - num);
-		if (!this.angleSlider.LimitMiddleRange)
+		if (!this.hueSaturationSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.angleSlider.Minimum) / (float)(this.angleSlider.Maximum - this.angleSlider.Minimum);
+			num4 = (num3 - (float)this.hueSaturationSlider.Minimum) / (float)(this.hueSaturationSlider.Maximum - this.hueSaturationSlider.Minimum);
 		}
 		// The middle position is spread over -15..15. Example: position 0.6 gives 3.
 		this.straightenAngle = (num4 - 0.5f) * 2f * 15f;
@@ -1152,11 +1152,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// own format string.
 		if (this.straightenAngle == 0f)
 		{
-			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(format) + separator + ((this.saturation - 1f) * 100f).ToString(format);
+			this.hueSaturationLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(format) + separator + ((this.saturation - 1f) * 100f).ToString(format);
 		}
 		else
 		{
-			this.angleLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(ResourceStrings.K(1220993094)) + separator + ((this.saturation - 1f) * 100f).ToString(format);
+			this.hueSaturationLabel.Text = this.hueAngle.ToString(format) + separator + this.straightenAngle.ToString(ResourceStrings.K(1220993094)) + separator + ((this.saturation - 1f) * 100f).ToString(format);
 		}
 		if (this.isResetting)
 		{
@@ -1167,10 +1167,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnPrecompressionChanged(object sender, TripleValueChangedEventArgs e)
+	private void OnTemperatureTintChanged(object sender, TripleValueChangedEventArgs e)
 	{
 		float num = (float)e.K();
 		float num2 = (float)e.T();
@@ -1178,16 +1178,16 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.tint = (num + 100f) / 100f;
 		this.temperature = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
-		if (!this.precompressionSlider.LimitMiddleRange)
+		if (!this.temperatureTintSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.precompressionSlider.Minimum) / (float)(this.precompressionSlider.Maximum - this.precompressionSlider.Minimum);
+			num4 = (num3 - (float)this.temperatureTintSlider.Minimum) / (float)(this.temperatureTintSlider.Maximum - this.temperatureTintSlider.Minimum);
 		}
 		// Scaled by 4 rather than 2, so the middle position spans -2..2. Example: position 0.75
 		// gives 1, shown as 100.
 		this.exposure = (num4 - 0.5f) * 4f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		this.precompressionLabel.Text = (this.tint * 100f).ToString(format) + separator + (this.exposure * 100f).ToString(format) + separator + (this.temperature * 100f).ToString(format);
+		this.temperatureTintLabel.Text = (this.tint * 100f).ToString(format) + separator + (this.exposure * 100f).ToString(format) + separator + (this.temperature * 100f).ToString(format);
 		if (this.isResetting)
 		{
 			return;
@@ -1197,54 +1197,54 @@ public sealed class ViewerSettingsPanel : BaseForm
 			return;
 		}
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnStretchResetClick(object sender, EventArgs e)
+	private void OnToneCommitClick(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993844));
-		this.stretchResetButton.Enabled = false;
-		this.stretchApplyButton.Enabled = false;
+		this.toneCommitButton.Enabled = false;
+		this.toneDiscardButton.Enabled = false;
 	}
-	private void OnStretchApplyClick(object sender, EventArgs e)
+	private void OnToneDiscardClick(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993755));
-		this.stretchResetButton.Enabled = false;
-		this.stretchApplyButton.Enabled = false;
+		this.toneCommitButton.Enabled = false;
+		this.toneDiscardButton.Enabled = false;
 	}
-	private void OnLockAspectCheckedChanged(object sender, EventArgs e)
+	private void OnKeepSizeCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().PreviewTone();
-		this.stretchResetButton.Enabled = true;
-		this.stretchApplyButton.Enabled = true;
+		this.toneCommitButton.Enabled = true;
+		this.toneDiscardButton.Enabled = true;
 	}
-	private void OnBackColorCheckedChanged(object sender, EventArgs e)
+	private void OnCropSelectionCheckedChanged(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ApplyViewerSettings();
-		if (this.backColorCheckBox.Checked)
+		if (this.cropSelectionCheckBox.Checked)
 		{
 			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988349));
 			return;
 		}
 		ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220988302));
 	}
-	private void OnWhiteBackCheckedChanged(object sender, EventArgs e)
+	private void OnWhiteSelectionCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.whiteBackRadio.Checked)
+		if (this.whiteSelectionRadio.Checked)
 		{
 			ImageLoader.GetInstance().SelectionColor = Color.White;
 		}
 	}
-	private void OnBlueBackCheckedChanged(object sender, EventArgs e)
+	private void OnBlueSelectionCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.blueBackRadio.Checked)
+		if (this.blueSelectionRadio.Checked)
 		{
 			ImageLoader.GetInstance().SelectionColor = Color.Blue;
 		}
 	}
-	private void OnRedBackCheckedChanged(object sender, EventArgs e)
+	private void OnRedSelectionCheckedChanged(object sender, EventArgs e)
 	{
-		if (this.redBackRadio.Checked)
+		if (this.redSelectionRadio.Checked)
 		{
 			ImageLoader.GetInstance().SelectionColor = Color.Red;
 		}
@@ -1283,77 +1283,77 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.alphaLabel = new AutoHeightLabel();
 		this.viewToolPanel = new FlowLayoutPanel();
 		this.viewToolTitleLabel = new AutoHeightLabel();
-		this.zoomPresetLabel = new lH();
+		this.sortModeLabel = new lH();
 		this.viewControlPanel = new FlowLayoutPanel();
 		this.viewControlTitleLabel = new AutoHeightLabel();
 		this.mosaicLabel = new AutoHeightLabel();
 		this.zoomModeLabel = new AutoHeightLabel();
-		this.uiControlCheckBox = new CircleCheckBox();
-		this.opacitySlider = new ValueSlider();
-		this.opacityLabel = new AutoHeightLabel();
-		this.opacityResetButton = new AutoHeightLabel();
+		this.flipWheelCheckBox = new CircleCheckBox();
+		this.zoomSlider = new ValueSlider();
+		this.zoomLabel = new AutoHeightLabel();
+		this.zoomResetButton = new AutoHeightLabel();
 		this.viewControlSpacer = new FlowLayoutPanel();
-		this.backColorPanel = new FlowLayoutPanel();
-		this.backColorCheckBox = new CircleCheckBox();
-		this.whiteBackRadio = new pH();
-		this.blueBackRadio = new pH();
-		this.redBackRadio = new pH();
-		this.backColorSpacer = new FlowLayoutPanel();
-		this.transparencyPanel = new FlowLayoutPanel();
-		this.transparencyTitleLabel = new AutoHeightLabel();
-		this.secondColorCheckBox = new CircleCheckBox();
-		this.transparencyOpacitySlider = new ValueSlider();
-		this.transparencyOpacityLabel = new AutoHeightLabel();
-		this.gridColorLabel = new AutoHeightLabel();
-		this.whiteGridRadio = new pH();
-		this.redGridRadio = new pH();
-		this.blueGridRadio = new pH();
-		this.blackGridRadio = new pH();
-		this.resetGridSmallButton = new DialogButton();
-		this.resetGridLargeButton = new DialogButton();
-		this.stretchPanel = new FlowLayoutPanel();
-		this.stretchPreviewCheckBox = new CircleCheckBox();
-		this.stretchApplyButton = new AutoHeightLabel();
-		this.stretchResetButton = new AutoHeightLabel();
-		this.stretchOptionsPanel = new FlowLayoutPanel();
-		this.scaleTitleLabel = new AutoHeightLabel();
-		this.scaleSlider = new TripleSlider();
-		this.scaleLabel = new AutoHeightLabel();
-		this.horizontalTitleLabel = new AutoHeightLabel();
-		this.horizontalSlider = new TripleSlider();
-		this.horizontalLabel = new AutoHeightLabel();
-		this.verticalTitleLabel = new AutoHeightLabel();
-		this.verticalSlider = new TripleSlider();
-		this.verticalLabel = new AutoHeightLabel();
-		this.angleTitleLabel = new AutoHeightLabel();
-		this.lockAspectCheckBox = new CircleCheckBox();
-		this.angleSlider = new TripleSlider();
-		this.angleLabel = new AutoHeightLabel();
-		this.precompressionTitleLabel = new AutoHeightLabel();
-		this.precompressionSlider = new TripleSlider();
-		this.precompressionLabel = new AutoHeightLabel();
-		this.pointerPanel = new FlowLayoutPanel();
-		this.pointerPositioningCheckBox = new CircleCheckBox();
+		this.cropSelectionPanel = new FlowLayoutPanel();
+		this.cropSelectionCheckBox = new CircleCheckBox();
+		this.whiteSelectionRadio = new pH();
+		this.blueSelectionRadio = new pH();
+		this.redSelectionRadio = new pH();
+		this.cropSelectionSpacer = new FlowLayoutPanel();
+		this.penPanel = new FlowLayoutPanel();
+		this.penTitleLabel = new AutoHeightLabel();
+		this.translucentPenCheckBox = new CircleCheckBox();
+		this.penWidthSlider = new ValueSlider();
+		this.penWidthLabel = new AutoHeightLabel();
+		this.penColorLabel = new AutoHeightLabel();
+		this.whitePenRadio = new pH();
+		this.redPenRadio = new pH();
+		this.bluePenRadio = new pH();
+		this.blackPenRadio = new pH();
+		this.stepBackButton = new DialogButton();
+		this.stepForwardButton = new DialogButton();
+		this.tonePanel = new FlowLayoutPanel();
+		this.tonePreviewCheckBox = new CircleCheckBox();
+		this.toneDiscardButton = new AutoHeightLabel();
+		this.toneCommitButton = new AutoHeightLabel();
+		this.toneOptionsPanel = new FlowLayoutPanel();
+		this.highlightsShadowsTitleLabel = new AutoHeightLabel();
+		this.highlightsShadowsSlider = new TripleSlider();
+		this.highlightsShadowsLabel = new AutoHeightLabel();
+		this.brightnessContrastTitleLabel = new AutoHeightLabel();
+		this.brightnessContrastSlider = new TripleSlider();
+		this.brightnessContrastLabel = new AutoHeightLabel();
+		this.gammaTitleLabel = new AutoHeightLabel();
+		this.gammaSlider = new TripleSlider();
+		this.gammaLabel = new AutoHeightLabel();
+		this.hueSaturationTitleLabel = new AutoHeightLabel();
+		this.keepSizeCheckBox = new CircleCheckBox();
+		this.hueSaturationSlider = new TripleSlider();
+		this.hueSaturationLabel = new AutoHeightLabel();
+		this.temperatureTintTitleLabel = new AutoHeightLabel();
+		this.temperatureTintSlider = new TripleSlider();
+		this.temperatureTintLabel = new AutoHeightLabel();
+		this.processingPanel = new FlowLayoutPanel();
+		this.processedRenderCheckBox = new CircleCheckBox();
 		this.profileLinkLabel = new lH();
-		this.pointerZoomSlider = new ValueSlider();
-		this.pointerZoomLabel = new AutoHeightLabel();
-		this.panInertiaSlider = new ValueSlider();
-		this.panInertiaLabel = new AutoHeightLabel();
-		this.noScaleRadio = new pH();
-		this.smartFitRadio = new pH();
-		this.fillWindowRadio = new pH();
-		this.checkeredPanel = new FlowLayoutPanel();
-		this.checkeredCheckBox = new CircleCheckBox();
+		this.radiusSlider = new ValueSlider();
+		this.radiusLabel = new AutoHeightLabel();
+		this.strengthSlider = new ValueSlider();
+		this.strengthLabel = new AutoHeightLabel();
+		this.lightnessRadio = new pH();
+		this.colorRadio = new pH();
+		this.colorAlphaRadio = new pH();
+		this.perspectivePanel = new FlowLayoutPanel();
+		this.perspectiveCheckBox = new CircleCheckBox();
 		this.sourceLinkLabel = new lH();
-		this.optimizedRadio = new pH();
-		this.whiteCheckeredRadio = new pH();
-		this.blackCheckeredRadio = new pH();
-		this.transparentCheckBox = new CircleCheckBox();
-		this.secondaryColorLabel = new AutoHeightLabel();
-		this.secondaryValueTextBox = new FocusTextBox();
-		this.applyButton = new AutoHeightLabel();
-		this.applyAltButton = new AutoHeightLabel();
-		this.checkeredResetButton = new AutoHeightLabel();
+		this.measuredSizeRadio = new pH();
+		this.a4Radio = new pH();
+		this.letterRadio = new pH();
+		this.swapPaperCheckBox = new CircleCheckBox();
+		this.paperDensityLabel = new AutoHeightLabel();
+		this.paperDensityTextBox = new FocusTextBox();
+		this.perspectiveApplyButton = new AutoHeightLabel();
+		this.perspectiveDiscardButton = new AutoHeightLabel();
+		this.perspectiveCommitButton = new AutoHeightLabel();
 		this.toolTip = new ToolTip(this.components);
 		this.mainFlowPanel.SuspendLayout();
 		this.infoHeaderPanel.SuspendLayout();
@@ -1361,22 +1361,22 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.infoTable.SuspendLayout();
 		this.viewToolPanel.SuspendLayout();
 		this.viewControlPanel.SuspendLayout();
-		this.backColorPanel.SuspendLayout();
-		this.transparencyPanel.SuspendLayout();
-		this.stretchPanel.SuspendLayout();
-		this.stretchOptionsPanel.SuspendLayout();
-		this.pointerPanel.SuspendLayout();
-		this.checkeredPanel.SuspendLayout();
+		this.cropSelectionPanel.SuspendLayout();
+		this.penPanel.SuspendLayout();
+		this.tonePanel.SuspendLayout();
+		this.toneOptionsPanel.SuspendLayout();
+		this.processingPanel.SuspendLayout();
+		this.perspectivePanel.SuspendLayout();
 		base.SuspendLayout();
 		this.mainFlowPanel.Controls.Add(this.infoHeaderPanel);
 		this.mainFlowPanel.Controls.Add(this.infoPanel);
 		this.mainFlowPanel.Controls.Add(this.viewToolPanel);
 		this.mainFlowPanel.Controls.Add(this.viewControlPanel);
-		this.mainFlowPanel.Controls.Add(this.backColorPanel);
-		this.mainFlowPanel.Controls.Add(this.transparencyPanel);
-		this.mainFlowPanel.Controls.Add(this.stretchPanel);
-		this.mainFlowPanel.Controls.Add(this.pointerPanel);
-		this.mainFlowPanel.Controls.Add(this.checkeredPanel);
+		this.mainFlowPanel.Controls.Add(this.cropSelectionPanel);
+		this.mainFlowPanel.Controls.Add(this.penPanel);
+		this.mainFlowPanel.Controls.Add(this.tonePanel);
+		this.mainFlowPanel.Controls.Add(this.processingPanel);
+		this.mainFlowPanel.Controls.Add(this.perspectivePanel);
 		this.mainFlowPanel.Dock = DockStyle.Fill;
 		this.mainFlowPanel.FlowDirection = FlowDirection.TopDown;
 		this.mainFlowPanel.Location = new Point(0, 23);
@@ -1622,7 +1622,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.viewToolPanel.AutoSize = true;
 		this.viewToolPanel.BorderStyle = BorderStyle.FixedSingle;
 		this.viewToolPanel.Controls.Add(this.viewToolTitleLabel);
-		this.viewToolPanel.Controls.Add(this.zoomPresetLabel);
+		this.viewToolPanel.Controls.Add(this.sortModeLabel);
 		this.mainFlowPanel.SetFlowBreak(this.viewToolPanel, true);
 		this.viewToolPanel.Location = new Point(3, 189);
 		this.viewToolPanel.Margin = new Padding(3, 3, 3, 0);
@@ -1640,30 +1640,30 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.viewToolTitleLabel.TabIndex = 31;
 		this.viewToolTitleLabel.Text = ResourceStrings.K(1220980781);
 		this.viewToolTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.zoomPresetLabel.SetAutoSize(true);
-		this.zoomPresetLabel.BackColor = Color.Transparent;
-		this.zoomPresetLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
-		this.zoomPresetLabel.ForeColor = Color.FromArgb(79, 115, 251);
-		this.zoomPresetLabel.Location = new Point(71, 3);
-		this.zoomPresetLabel.Margin = new Padding(0, 3, 0, 3);
-		this.zoomPresetLabel.Name = ResourceStrings.K(1220980786);
-		this.zoomPresetLabel.Padding = new Padding(1, 0, 1, 0);
-		this.zoomPresetLabel.Size = new Size(117, 19);
-		this.zoomPresetLabel.TabIndex = 32;
-		this.zoomPresetLabel.Text = ResourceStrings.K(1220980755);
-		this.zoomPresetLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.zoomPresetLabel, ResourceStrings.K(1220980842));
-		this.zoomPresetLabel.Click += this.OnZoomPresetClick;
+		this.sortModeLabel.SetAutoSize(true);
+		this.sortModeLabel.BackColor = Color.Transparent;
+		this.sortModeLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
+		this.sortModeLabel.ForeColor = Color.FromArgb(79, 115, 251);
+		this.sortModeLabel.Location = new Point(71, 3);
+		this.sortModeLabel.Margin = new Padding(0, 3, 0, 3);
+		this.sortModeLabel.Name = ResourceStrings.K(1220980786);
+		this.sortModeLabel.Padding = new Padding(1, 0, 1, 0);
+		this.sortModeLabel.Size = new Size(117, 19);
+		this.sortModeLabel.TabIndex = 32;
+		this.sortModeLabel.Text = ResourceStrings.K(1220980755);
+		this.sortModeLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.sortModeLabel, ResourceStrings.K(1220980842));
+		this.sortModeLabel.Click += this.OnSortModeClick;
 		this.viewControlPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 		this.viewControlPanel.AutoSize = true;
 		this.viewControlPanel.BorderStyle = BorderStyle.FixedSingle;
 		this.viewControlPanel.Controls.Add(this.viewControlTitleLabel);
 		this.viewControlPanel.Controls.Add(this.mosaicLabel);
 		this.viewControlPanel.Controls.Add(this.zoomModeLabel);
-		this.viewControlPanel.Controls.Add(this.uiControlCheckBox);
-		this.viewControlPanel.Controls.Add(this.opacitySlider);
-		this.viewControlPanel.Controls.Add(this.opacityLabel);
-		this.viewControlPanel.Controls.Add(this.opacityResetButton);
+		this.viewControlPanel.Controls.Add(this.flipWheelCheckBox);
+		this.viewControlPanel.Controls.Add(this.zoomSlider);
+		this.viewControlPanel.Controls.Add(this.zoomLabel);
+		this.viewControlPanel.Controls.Add(this.zoomResetButton);
 		this.viewControlPanel.Controls.Add(this.viewControlSpacer);
 		this.mainFlowPanel.SetFlowBreak(this.viewControlPanel, true);
 		this.viewControlPanel.Location = new Point(3, 219);
@@ -1707,57 +1707,57 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.zoomModeLabel.TextAlign = ContentAlignment.MiddleLeft;
 		this.toolTip.SetToolTip(this.zoomModeLabel, ResourceStrings.K(1220981051));
 		this.zoomModeLabel.Click += this.OnZoomModeLabelClick;
-		this.uiControlCheckBox.AutoSize = true;
-		this.viewControlPanel.SetFlowBreak(this.uiControlCheckBox, true);
-		this.uiControlCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f);
-		this.uiControlCheckBox.Location = new Point(183, 3);
-		this.uiControlCheckBox.Name = ResourceStrings.K(1220981092);
-		this.uiControlCheckBox.Size = new Size(65, 21);
-		this.uiControlCheckBox.TabIndex = 44;
-		this.uiControlCheckBox.Text = ResourceStrings.K(1220981111);
-		this.toolTip.SetToolTip(this.uiControlCheckBox, ResourceStrings.K(1220981060));
-		this.uiControlCheckBox.SetDrawPressed(false);
-		this.uiControlCheckBox.CheckedChanged += this.OnUiControlCheckedChanged;
-		this.opacitySlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.opacitySlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.opacitySlider.ThumbSize = 16;
-		this.opacitySlider.RoundedCorners = true;
-		this.opacitySlider.MaxValue = 35;
-		this.opacitySlider.MinValue = 0;
-		this.opacitySlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.opacitySlider.Value = 20;
-		this.opacitySlider.Location = new Point(3, 27);
-		this.opacitySlider.Margin = new Padding(3, 0, 3, 3);
-		this.opacitySlider.Name = ResourceStrings.K(1220981159);
-		this.opacitySlider.Size = new Size(180, 16);
-		this.opacitySlider.TabIndex = 45;
-		this.opacitySlider.Text = ResourceStrings.K(1220981168);
-		this.toolTip.SetToolTip(this.opacitySlider, ResourceStrings.K(1220981132));
-		this.opacitySlider.AddValueChanged(this.OnOpacitySliderChanged);
-		this.opacityLabel.SetAutoSize(true);
-		this.opacityLabel.BackColor = Color.Transparent;
-		this.opacityLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.opacityLabel.Location = new Point(186, 27);
-		this.opacityLabel.Margin = new Padding(0);
-		this.opacityLabel.Name = ResourceStrings.K(1220981245);
-		this.opacityLabel.Size = new Size(40, 17);
-		this.opacityLabel.TabIndex = 46;
-		this.opacityLabel.Text = ResourceStrings.K(1220981187);
-		this.opacityLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.opacityLabel, ResourceStrings.K(1220981204));
-		this.opacityResetButton.SetAutoSize(true);
-		this.opacityResetButton.BackColor = Color.Transparent;
-		this.opacityResetButton.FlatStyle = FlatStyle.Flat;
-		this.opacityResetButton.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
-		this.opacityResetButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.opacityResetButton.Location = new Point(229, 27);
-		this.opacityResetButton.Name = ResourceStrings.K(1220982305);
-		this.opacityResetButton.Size = new Size(32, 17);
-		this.opacityResetButton.TabIndex = 47;
-		this.opacityResetButton.Text = ResourceStrings.K(1220982323);
-		this.opacityResetButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.opacityResetButton, ResourceStrings.K(1220982276));
-		this.opacityResetButton.Click += this.OnOpacityResetClick;
+		this.flipWheelCheckBox.AutoSize = true;
+		this.viewControlPanel.SetFlowBreak(this.flipWheelCheckBox, true);
+		this.flipWheelCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f);
+		this.flipWheelCheckBox.Location = new Point(183, 3);
+		this.flipWheelCheckBox.Name = ResourceStrings.K(1220981092);
+		this.flipWheelCheckBox.Size = new Size(65, 21);
+		this.flipWheelCheckBox.TabIndex = 44;
+		this.flipWheelCheckBox.Text = ResourceStrings.K(1220981111);
+		this.toolTip.SetToolTip(this.flipWheelCheckBox, ResourceStrings.K(1220981060));
+		this.flipWheelCheckBox.SetDrawPressed(false);
+		this.flipWheelCheckBox.CheckedChanged += this.OnFlipWheelCheckedChanged;
+		this.zoomSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.zoomSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.zoomSlider.ThumbSize = 16;
+		this.zoomSlider.RoundedCorners = true;
+		this.zoomSlider.MaxValue = 35;
+		this.zoomSlider.MinValue = 0;
+		this.zoomSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.zoomSlider.Value = 20;
+		this.zoomSlider.Location = new Point(3, 27);
+		this.zoomSlider.Margin = new Padding(3, 0, 3, 3);
+		this.zoomSlider.Name = ResourceStrings.K(1220981159);
+		this.zoomSlider.Size = new Size(180, 16);
+		this.zoomSlider.TabIndex = 45;
+		this.zoomSlider.Text = ResourceStrings.K(1220981168);
+		this.toolTip.SetToolTip(this.zoomSlider, ResourceStrings.K(1220981132));
+		this.zoomSlider.AddValueChanged(this.OnZoomSliderChanged);
+		this.zoomLabel.SetAutoSize(true);
+		this.zoomLabel.BackColor = Color.Transparent;
+		this.zoomLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.zoomLabel.Location = new Point(186, 27);
+		this.zoomLabel.Margin = new Padding(0);
+		this.zoomLabel.Name = ResourceStrings.K(1220981245);
+		this.zoomLabel.Size = new Size(40, 17);
+		this.zoomLabel.TabIndex = 46;
+		this.zoomLabel.Text = ResourceStrings.K(1220981187);
+		this.zoomLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.zoomLabel, ResourceStrings.K(1220981204));
+		this.zoomResetButton.SetAutoSize(true);
+		this.zoomResetButton.BackColor = Color.Transparent;
+		this.zoomResetButton.FlatStyle = FlatStyle.Flat;
+		this.zoomResetButton.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+		this.zoomResetButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.zoomResetButton.Location = new Point(229, 27);
+		this.zoomResetButton.Name = ResourceStrings.K(1220982305);
+		this.zoomResetButton.Size = new Size(32, 17);
+		this.zoomResetButton.TabIndex = 47;
+		this.zoomResetButton.Text = ResourceStrings.K(1220982323);
+		this.zoomResetButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.zoomResetButton, ResourceStrings.K(1220982276));
+		this.zoomResetButton.Click += this.OnZoomResetClick;
 		this.viewControlSpacer.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 		this.viewControlSpacer.AutoSize = true;
 		this.viewControlSpacer.BorderStyle = BorderStyle.FixedSingle;
@@ -1767,555 +1767,555 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.viewControlSpacer.Name = ResourceStrings.K(1220989528);
 		this.viewControlSpacer.Size = new Size(2, 2);
 		this.viewControlSpacer.TabIndex = 48;
-		this.backColorPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.backColorPanel.AutoSize = true;
-		this.backColorPanel.BorderStyle = BorderStyle.FixedSingle;
-		this.backColorPanel.Controls.Add(this.backColorCheckBox);
-		this.backColorPanel.Controls.Add(this.whiteBackRadio);
-		this.backColorPanel.Controls.Add(this.blueBackRadio);
-		this.backColorPanel.Controls.Add(this.redBackRadio);
-		this.backColorPanel.Controls.Add(this.backColorSpacer);
-		this.mainFlowPanel.SetFlowBreak(this.backColorPanel, true);
-		this.backColorPanel.Location = new Point(3, 270);
-		this.backColorPanel.Margin = new Padding(3, 3, 3, 0);
-		this.backColorPanel.Name = ResourceStrings.K(1220982381);
-		this.backColorPanel.Size = new Size(312, 29);
-		this.backColorPanel.TabIndex = 50;
-		this.backColorCheckBox.AutoSize = true;
-		this.backColorCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
-		this.backColorCheckBox.Location = new Point(8, 2);
-		this.backColorCheckBox.Margin = new Padding(8, 2, 0, 2);
-		this.backColorCheckBox.Name = ResourceStrings.K(1220982394);
-		this.backColorCheckBox.Size = new Size(84, 23);
-		this.backColorCheckBox.TabIndex = 51;
-		this.backColorCheckBox.Text = ResourceStrings.K(1220982365);
-		this.toolTip.SetToolTip(this.backColorCheckBox, ResourceStrings.K(1220982434));
-		this.backColorCheckBox.SetDrawPressed(false);
-		this.backColorCheckBox.CheckedChanged += this.OnBackColorCheckedChanged;
-		this.whiteBackRadio.K(false);
-		this.whiteBackRadio.AutoSize = true;
-		this.whiteBackRadio.Checked = true;
-		this.whiteBackRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.whiteBackRadio.Location = new Point(95, 3);
-		this.whiteBackRadio.Margin = new Padding(3, 3, 0, 3);
-		this.whiteBackRadio.Name = ResourceStrings.K(1220982421);
-		this.whiteBackRadio.Size = new Size(38, 21);
-		this.whiteBackRadio.TabIndex = 184;
-		this.whiteBackRadio.TabStop = true;
-		this.whiteBackRadio.Text = ResourceStrings.K(1220982497);
-		this.whiteBackRadio.CheckedChanged += this.OnWhiteBackCheckedChanged;
-		this.blueBackRadio.K(false);
-		this.blueBackRadio.AutoSize = true;
-		this.blueBackRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.blueBackRadio.Location = new Point(136, 3);
-		this.blueBackRadio.Margin = new Padding(3, 3, 0, 3);
-		this.blueBackRadio.Name = ResourceStrings.K(1220982504);
-		this.blueBackRadio.Size = new Size(38, 21);
-		this.blueBackRadio.TabIndex = 185;
-		this.blueBackRadio.Text = ResourceStrings.K(1220982469);
-		this.blueBackRadio.CheckedChanged += this.OnBlueBackCheckedChanged;
-		this.redBackRadio.K(false);
-		this.redBackRadio.AutoSize = true;
-		this.redBackRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.redBackRadio.Location = new Point(177, 3);
-		this.redBackRadio.Margin = new Padding(3, 3, 0, 3);
-		this.redBackRadio.Name = ResourceStrings.K(1220982476);
-		this.redBackRadio.Size = new Size(38, 21);
-		this.redBackRadio.TabIndex = 186;
-		this.redBackRadio.Text = ResourceStrings.K(1220982494);
-		this.redBackRadio.CheckedChanged += this.OnRedBackCheckedChanged;
-		this.backColorSpacer.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.backColorSpacer.AutoSize = true;
-		this.backColorSpacer.BorderStyle = BorderStyle.FixedSingle;
-		this.backColorPanel.SetFlowBreak(this.backColorSpacer, true);
-		this.backColorSpacer.Location = new Point(218, 3);
-		this.backColorSpacer.Margin = new Padding(3, 3, 3, 0);
-		this.backColorSpacer.Name = ResourceStrings.K(1220982561);
-		this.backColorSpacer.Size = new Size(2, 2);
-		this.backColorSpacer.TabIndex = 48;
-		this.transparencyPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.transparencyPanel.AutoSize = true;
-		this.transparencyPanel.BorderStyle = BorderStyle.FixedSingle;
-		this.transparencyPanel.Controls.Add(this.transparencyTitleLabel);
-		this.transparencyPanel.Controls.Add(this.secondColorCheckBox);
-		this.transparencyPanel.Controls.Add(this.transparencyOpacitySlider);
-		this.transparencyPanel.Controls.Add(this.transparencyOpacityLabel);
-		this.transparencyPanel.Controls.Add(this.gridColorLabel);
-		this.transparencyPanel.Controls.Add(this.whiteGridRadio);
-		this.transparencyPanel.Controls.Add(this.redGridRadio);
-		this.transparencyPanel.Controls.Add(this.blueGridRadio);
-		this.transparencyPanel.Controls.Add(this.blackGridRadio);
-		this.transparencyPanel.Controls.Add(this.resetGridSmallButton);
-		this.transparencyPanel.Controls.Add(this.resetGridLargeButton);
-		this.mainFlowPanel.SetFlowBreak(this.transparencyPanel, true);
-		this.transparencyPanel.Location = new Point(3, 302);
-		this.transparencyPanel.Margin = new Padding(3, 3, 3, 0);
-		this.transparencyPanel.Name = ResourceStrings.K(1220982590);
-		this.transparencyPanel.Size = new Size(312, 98);
-		this.transparencyPanel.TabIndex = 80;
-		this.transparencyTitleLabel.SetAutoSize(true);
-		this.transparencyTitleLabel.BackColor = Color.Transparent;
-		this.transparencyTitleLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
-		this.transparencyTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.transparencyTitleLabel.Location = new Point(3, 3);
-		this.transparencyTitleLabel.Margin = new Padding(3, 3, 3, 0);
-		this.transparencyTitleLabel.Name = ResourceStrings.K(1220982545);
-		this.transparencyTitleLabel.Size = new Size(170, 19);
-		this.transparencyTitleLabel.TabIndex = 81;
-		this.transparencyTitleLabel.Text = ResourceStrings.K(1220982627);
-		this.transparencyTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.secondColorCheckBox.AutoSize = true;
-		this.transparencyPanel.SetFlowBreak(this.secondColorCheckBox, true);
-		this.secondColorCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
-		this.secondColorCheckBox.Location = new Point(183, 3);
-		this.secondColorCheckBox.Margin = new Padding(7, 3, 3, 3);
-		this.secondColorCheckBox.Name = ResourceStrings.K(1220982592);
-		this.secondColorCheckBox.Size = new Size(63, 21);
-		this.secondColorCheckBox.TabIndex = 82;
-		this.secondColorCheckBox.Text = ResourceStrings.K(1220982623);
-		this.toolTip.SetToolTip(this.secondColorCheckBox, ResourceStrings.K(1220982690));
-		this.secondColorCheckBox.SetDrawPressed(false);
-		this.secondColorCheckBox.CheckedChanged += this.OnSecondColorCheckedChanged;
-		this.transparencyOpacitySlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.transparencyOpacitySlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.transparencyOpacitySlider.ThumbSize = 16;
-		this.transparencyOpacitySlider.RoundedCorners = false;
-		this.transparencyOpacitySlider.MaxValue = 400;
-		this.transparencyOpacitySlider.MinValue = 1;
-		this.transparencyOpacitySlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.transparencyOpacitySlider.Value = 12;
-		this.transparencyOpacitySlider.Location = new Point(3, 27);
-		this.transparencyOpacitySlider.Margin = new Padding(3, 0, 3, 3);
-		this.transparencyOpacitySlider.Name = ResourceStrings.K(1220982715);
-		this.transparencyOpacitySlider.Size = new Size(180, 16);
-		this.transparencyOpacitySlider.TabIndex = 83;
-		this.transparencyOpacitySlider.Text = ResourceStrings.K(1220982674);
-		this.toolTip.SetToolTip(this.transparencyOpacitySlider, ResourceStrings.K(1220981132));
-		this.transparencyOpacitySlider.AddValueChanged(this.OnTransparencyOpacityChanged);
-		this.transparencyOpacityLabel.SetAutoSize(true);
-		this.transparencyOpacityLabel.BackColor = Color.Transparent;
-		this.transparencyPanel.SetFlowBreak(this.transparencyOpacityLabel, true);
-		this.transparencyOpacityLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.transparencyOpacityLabel.Location = new Point(189, 27);
-		this.transparencyOpacityLabel.Margin = new Padding(3, 0, 0, 3);
-		this.transparencyOpacityLabel.Name = ResourceStrings.K(1220982765);
-		this.transparencyOpacityLabel.Size = new Size(58, 17);
-		this.transparencyOpacityLabel.TabIndex = 84;
-		this.transparencyOpacityLabel.Text = ResourceStrings.K(1220982777);
-		this.transparencyOpacityLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.gridColorLabel.SetAutoSize(true);
-		this.gridColorLabel.BackColor = Color.Transparent;
-		this.gridColorLabel.Font = new Font(ResourceStrings.K(1220999579), 9f);
-		this.gridColorLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.gridColorLabel.Location = new Point(0, 47);
-		this.gridColorLabel.Margin = new Padding(0, 0, 3, 3);
-		this.gridColorLabel.Name = ResourceStrings.K(1220982728);
-		this.gridColorLabel.Size = new Size(68, 17);
-		this.gridColorLabel.TabIndex = 85;
-		this.gridColorLabel.Text = ResourceStrings.K(1220981797);
-		this.gridColorLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.whiteGridRadio.K(false);
-		this.whiteGridRadio.AutoSize = true;
-		this.whiteGridRadio.Checked = true;
-		this.whiteGridRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.whiteGridRadio.Location = new Point(74, 47);
-		this.whiteGridRadio.Margin = new Padding(3, 0, 0, 3);
-		this.whiteGridRadio.Name = ResourceStrings.K(1220981817);
-		this.whiteGridRadio.Size = new Size(35, 16);
-		this.whiteGridRadio.TabIndex = 86;
-		this.whiteGridRadio.TabStop = true;
-		this.whiteGridRadio.Text = ResourceStrings.K(1220982497);
-		this.whiteGridRadio.CheckedChanged += this.OnWhiteGridCheckedChanged;
-		this.redGridRadio.K(false);
-		this.redGridRadio.AutoSize = true;
-		this.redGridRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.redGridRadio.Location = new Point(112, 47);
-		this.redGridRadio.Margin = new Padding(3, 0, 0, 3);
-		this.redGridRadio.Name = ResourceStrings.K(1220981780);
-		this.redGridRadio.Size = new Size(35, 16);
-		this.redGridRadio.TabIndex = 87;
-		this.redGridRadio.Text = ResourceStrings.K(1220982494);
-		this.redGridRadio.CheckedChanged += this.OnRedGridCheckedChanged;
-		this.blueGridRadio.K(false);
-		this.blueGridRadio.AutoSize = true;
-		this.blueGridRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.blueGridRadio.Location = new Point(150, 47);
-		this.blueGridRadio.Margin = new Padding(3, 0, 0, 3);
-		this.blueGridRadio.Name = ResourceStrings.K(1220981857);
-		this.blueGridRadio.Size = new Size(35, 16);
-		this.blueGridRadio.TabIndex = 88;
-		this.blueGridRadio.Text = ResourceStrings.K(1220982469);
-		this.blueGridRadio.CheckedChanged += this.OnBlueGridCheckedChanged;
-		this.blackGridRadio.K(false);
-		this.blackGridRadio.AutoSize = true;
-		this.transparencyPanel.SetFlowBreak(this.blackGridRadio, true);
-		this.blackGridRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.blackGridRadio.Location = new Point(188, 47);
-		this.blackGridRadio.Margin = new Padding(3, 0, 0, 3);
-		this.blackGridRadio.Name = ResourceStrings.K(1220981885);
-		this.blackGridRadio.Size = new Size(35, 16);
-		this.blackGridRadio.TabIndex = 89;
-		this.blackGridRadio.Text = ResourceStrings.K(1220981832);
-		this.blackGridRadio.CheckedChanged += this.OnBlackGridCheckedChanged;
-		this.resetGridSmallButton.AutoSize = true;
-		this.resetGridSmallButton.BackColor = Color.Transparent;
-		this.resetGridSmallButton.K = ButtonStyle.K;
-		this.resetGridSmallButton.K(false);
-		this.resetGridSmallButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.resetGridSmallButton.Location = new Point(3, 67);
-		this.resetGridSmallButton.Margin = new Padding(3, 0, 3, 0);
-		this.resetGridSmallButton.Name = ResourceStrings.K(1220981843);
-		this.resetGridSmallButton.s = 16;
-		this.resetGridSmallButton.Size = new Size(108, 29);
-		this.resetGridSmallButton.TabIndex = 90;
-		this.resetGridSmallButton.K(ResourceStrings.K(1220981935));
-		this.resetGridSmallButton.Click += this.OnResetGridSmallClick;
-		this.resetGridLargeButton.AutoSize = true;
-		this.resetGridLargeButton.BackColor = Color.Transparent;
-		this.resetGridLargeButton.K = ButtonStyle.K;
-		this.resetGridLargeButton.K(false);
-		this.resetGridLargeButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
-		this.resetGridLargeButton.Location = new Point(117, 67);
-		this.resetGridLargeButton.Margin = new Padding(3, 0, 3, 0);
-		this.resetGridLargeButton.Name = ResourceStrings.K(1220981890);
-		this.resetGridLargeButton.s = 16;
-		this.resetGridLargeButton.Size = new Size(109, 29);
-		this.resetGridLargeButton.TabIndex = 91;
-		this.resetGridLargeButton.K(ResourceStrings.K(1220981918));
-		this.resetGridLargeButton.Click += this.OnResetGridLargeClick;
-		this.stretchPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.stretchPanel.AutoSize = true;
-		this.stretchPanel.BorderStyle = BorderStyle.FixedSingle;
-		this.stretchPanel.Controls.Add(this.stretchPreviewCheckBox);
-		this.stretchPanel.Controls.Add(this.stretchApplyButton);
-		this.stretchPanel.Controls.Add(this.stretchResetButton);
-		this.stretchPanel.Controls.Add(this.stretchOptionsPanel);
-		this.mainFlowPanel.SetFlowBreak(this.stretchPanel, true);
-		this.stretchPanel.Location = new Point(3, 403);
-		this.stretchPanel.Margin = new Padding(3, 3, 3, 0);
-		this.stretchPanel.Name = ResourceStrings.K(1220982013);
-		this.stretchPanel.Size = new Size(312, 239);
-		this.stretchPanel.TabIndex = 100;
-		this.stretchPreviewCheckBox.AutoSize = true;
-		this.stretchPreviewCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
-		this.stretchPreviewCheckBox.Location = new Point(8, 2);
-		this.stretchPreviewCheckBox.Margin = new Padding(8, 2, 3, 2);
-		this.stretchPreviewCheckBox.Name = ResourceStrings.K(1220981969);
-		this.stretchPreviewCheckBox.Size = new Size(112, 23);
-		this.stretchPreviewCheckBox.TabIndex = 101;
-		this.stretchPreviewCheckBox.Text = ResourceStrings.K(1220982063);
-		this.stretchPreviewCheckBox.SetDrawPressed(false);
-		this.stretchPreviewCheckBox.CheckedChanged += this.OnStretchPreviewCheckedChanged;
-		this.stretchApplyButton.SetAutoSize(true);
-		this.stretchApplyButton.BackColor = Color.Transparent;
-		this.stretchApplyButton.Enabled = false;
-		this.stretchApplyButton.FlatStyle = FlatStyle.Flat;
-		this.stretchApplyButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
-		this.stretchApplyButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.stretchApplyButton.Location = new Point(183, 3);
-		this.stretchApplyButton.Margin = new Padding(60, 3, 3, 3);
-		this.stretchApplyButton.Name = ResourceStrings.K(1220982072);
-		this.stretchApplyButton.Size = new Size(21, 19);
-		this.stretchApplyButton.TabIndex = 108;
-		this.stretchApplyButton.Text = ResourceStrings.K(1220982038);
-		this.stretchApplyButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.stretchApplyButton, ResourceStrings.K(1220982041));
-		this.stretchApplyButton.Click += this.OnStretchApplyClick;
-		this.stretchResetButton.SetAutoSize(true);
-		this.stretchResetButton.BackColor = Color.Transparent;
-		this.stretchResetButton.Enabled = false;
-		this.stretchResetButton.FlatStyle = FlatStyle.Flat;
-		this.stretchResetButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
-		this.stretchResetButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.stretchResetButton.Location = new Point(213, 3);
-		this.stretchResetButton.Margin = new Padding(6, 3, 3, 3);
-		this.stretchResetButton.Name = ResourceStrings.K(1220982122);
-		this.stretchResetButton.Size = new Size(29, 19);
-		this.stretchResetButton.TabIndex = 106;
-		this.stretchResetButton.Text = ResourceStrings.K(1220982081);
-		this.stretchResetButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.stretchResetButton, ResourceStrings.K(1220982088));
-		this.stretchResetButton.Click += this.OnStretchResetClick;
-		this.stretchOptionsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.stretchOptionsPanel.Controls.Add(this.scaleTitleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.scaleSlider);
-		this.stretchOptionsPanel.Controls.Add(this.scaleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.horizontalTitleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.horizontalSlider);
-		this.stretchOptionsPanel.Controls.Add(this.horizontalLabel);
-		this.stretchOptionsPanel.Controls.Add(this.verticalTitleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.verticalSlider);
-		this.stretchOptionsPanel.Controls.Add(this.verticalLabel);
-		this.stretchOptionsPanel.Controls.Add(this.angleTitleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.lockAspectCheckBox);
-		this.stretchOptionsPanel.Controls.Add(this.angleSlider);
-		this.stretchOptionsPanel.Controls.Add(this.angleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.precompressionTitleLabel);
-		this.stretchOptionsPanel.Controls.Add(this.precompressionSlider);
-		this.stretchOptionsPanel.Controls.Add(this.precompressionLabel);
-		this.stretchOptionsPanel.Location = new Point(3, 27);
-		this.stretchOptionsPanel.Margin = new Padding(3, 0, 3, 3);
-		this.stretchOptionsPanel.Name = ResourceStrings.K(1220982187);
-		this.stretchOptionsPanel.Size = new Size(304, 207);
-		this.stretchOptionsPanel.TabIndex = 123;
-		this.stretchOptionsPanel.Visible = false;
-		this.scaleTitleLabel.SetAutoSize(true);
-		this.scaleTitleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.scaleTitleLabel, true);
-		this.scaleTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.scaleTitleLabel.Location = new Point(6, 0);
-		this.scaleTitleLabel.Margin = new Padding(6, 0, 6, 3);
-		this.scaleTitleLabel.Name = ResourceStrings.K(1220982154);
-		this.scaleTitleLabel.Size = new Size(102, 17);
-		this.scaleTitleLabel.TabIndex = 117;
-		this.scaleTitleLabel.Text = ResourceStrings.K(1220982255);
-		this.scaleTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.scaleSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.scaleSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.scaleSlider.ThumbSize = 16;
-		this.scaleSlider.RoundedCorners = false;
-		this.scaleSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.scaleSlider.LeftValue = -100;
-		this.scaleSlider.LimitMiddleRange = false;
-		this.scaleSlider.Location = new Point(3, 20);
-		this.scaleSlider.MiddleValue = 0;
-		this.scaleSlider.Margin = new Padding(3, 0, 3, 0);
-		this.scaleSlider.Name = ResourceStrings.K(1220982214);
-		this.scaleSlider.RightValue = 100;
-		this.scaleSlider.Size = new Size(180, 16);
-		this.scaleSlider.TabIndex = 102;
-		this.scaleSlider.Text = ResourceStrings.K(1220983334);
-		this.toolTip.SetToolTip(this.scaleSlider, ResourceStrings.K(1220983356));
-		this.scaleSlider.Maximum = 200;
-		this.scaleSlider.Minimum = -200;
-		this.scaleSlider.AddValueChangedListener(this.OnScaleChanged);
-		this.scaleLabel.SetAutoSize(true);
-		this.scaleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.scaleLabel, true);
-		this.scaleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.scaleLabel.Location = new Point(186, 20);
-		this.scaleLabel.Margin = new Padding(0, 0, 6, 3);
-		this.scaleLabel.Name = ResourceStrings.K(1220983365);
-		this.scaleLabel.Size = new Size(96, 17);
-		this.scaleLabel.TabIndex = 105;
-		this.scaleLabel.Text = ResourceStrings.K(1220983461);
-		this.scaleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.scaleLabel, ResourceStrings.K(1220982255));
-		this.horizontalTitleLabel.SetAutoSize(true);
-		this.horizontalTitleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.horizontalTitleLabel, true);
-		this.horizontalTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.horizontalTitleLabel.Location = new Point(6, 40);
-		this.horizontalTitleLabel.Margin = new Padding(6, 0, 6, 3);
-		this.horizontalTitleLabel.Name = ResourceStrings.K(1220983472);
-		this.horizontalTitleLabel.Size = new Size(150, 17);
-		this.horizontalTitleLabel.TabIndex = 118;
-		this.horizontalTitleLabel.Text = ResourceStrings.K(1220983441);
-		this.horizontalTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.horizontalTitleLabel, ResourceStrings.K(1220983441));
-		this.horizontalSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.horizontalSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.horizontalSlider.ThumbSize = 16;
-		this.horizontalSlider.RoundedCorners = false;
-		this.horizontalSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.horizontalSlider.LeftValue = -100;
-		this.horizontalSlider.LimitMiddleRange = false;
-		this.horizontalSlider.Location = new Point(3, 60);
-		this.horizontalSlider.MiddleValue = 0;
-		this.horizontalSlider.Margin = new Padding(3, 0, 3, 0);
-		this.horizontalSlider.Name = ResourceStrings.K(1220983536);
-		this.horizontalSlider.RightValue = 100;
-		this.horizontalSlider.Size = new Size(180, 16);
-		this.horizontalSlider.TabIndex = 109;
-		this.horizontalSlider.Text = ResourceStrings.K(1220983334);
-		this.toolTip.SetToolTip(this.horizontalSlider, ResourceStrings.K(1220983516));
-		this.horizontalSlider.Maximum = 200;
-		this.horizontalSlider.Minimum = -200;
-		this.horizontalSlider.AddValueChangedListener(this.OnHorizontalChanged);
-		this.horizontalLabel.SetAutoSize(true);
-		this.horizontalLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.horizontalLabel, true);
-		this.horizontalLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.horizontalLabel.Location = new Point(186, 60);
-		this.horizontalLabel.Margin = new Padding(0, 0, 6, 3);
-		this.horizontalLabel.Name = ResourceStrings.K(1220983583);
-		this.horizontalLabel.Size = new Size(39, 17);
-		this.horizontalLabel.TabIndex = 110;
-		this.horizontalLabel.Text = ResourceStrings.K(1220987769);
-		this.horizontalLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.horizontalLabel, ResourceStrings.K(1220983441));
-		this.verticalTitleLabel.SetAutoSize(true);
-		this.verticalTitleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.verticalTitleLabel, true);
-		this.verticalTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.verticalTitleLabel.Location = new Point(6, 80);
-		this.verticalTitleLabel.Margin = new Padding(6, 0, 6, 3);
-		this.verticalTitleLabel.Name = ResourceStrings.K(1220983675);
-		this.verticalTitleLabel.Size = new Size(126, 17);
-		this.verticalTitleLabel.TabIndex = 119;
-		this.verticalTitleLabel.Text = ResourceStrings.K(1220983624);
-		this.verticalTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.verticalTitleLabel, ResourceStrings.K(1220983727));
-		this.verticalSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.verticalSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.verticalSlider.ThumbSize = 16;
-		this.verticalSlider.RoundedCorners = false;
-		this.verticalSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.verticalSlider.LeftValue = -100;
-		this.verticalSlider.LimitMiddleRange = false;
-		this.verticalSlider.Location = new Point(3, 100);
-		this.verticalSlider.MiddleValue = 0;
-		this.verticalSlider.Margin = new Padding(3, 0, 3, 0);
-		this.verticalSlider.Name = ResourceStrings.K(1220983688);
-		this.verticalSlider.RightValue = 100;
-		this.verticalSlider.Size = new Size(180, 16);
-		this.verticalSlider.TabIndex = 115;
-		this.verticalSlider.Text = ResourceStrings.K(1220983334);
-		this.toolTip.SetToolTip(this.verticalSlider, ResourceStrings.K(1220983780));
-		this.verticalSlider.Maximum = 200;
-		this.verticalSlider.Minimum = -200;
-		this.verticalSlider.AddValueChangedListener(this.OnVerticalChanged);
-		this.verticalLabel.SetAutoSize(true);
-		this.verticalLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.verticalLabel, true);
-		this.verticalLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.verticalLabel.Location = new Point(186, 100);
-		this.verticalLabel.Margin = new Padding(0, 0, 6, 3);
-		this.verticalLabel.Name = ResourceStrings.K(1220983775);
-		this.verticalLabel.Size = new Size(39, 17);
-		this.verticalLabel.TabIndex = 116;
-		this.verticalLabel.Text = ResourceStrings.K(1220987769);
-		this.verticalLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.verticalLabel, ResourceStrings.K(1220983727));
-		this.angleTitleLabel.BackColor = Color.Transparent;
-		this.angleTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.angleTitleLabel.Location = new Point(6, 120);
-		this.angleTitleLabel.Margin = new Padding(6, 0, 6, 3);
-		this.angleTitleLabel.Name = ResourceStrings.K(1220982827);
-		this.angleTitleLabel.Size = new Size(114, 17);
-		this.angleTitleLabel.TabIndex = 120;
-		this.angleTitleLabel.Text = ResourceStrings.K(1220982794);
-		this.angleTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.angleTitleLabel, ResourceStrings.K(1220982794));
-		this.lockAspectCheckBox.AutoSize = true;
-		this.lockAspectCheckBox.Checked = true;
-		this.lockAspectCheckBox.CheckState = CheckState.Checked;
-		this.stretchOptionsPanel.SetFlowBreak(this.lockAspectCheckBox, true);
-		this.lockAspectCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
-		this.lockAspectCheckBox.Location = new Point(142, 120);
-		this.lockAspectCheckBox.Margin = new Padding(16, 0, 3, 3);
-		this.lockAspectCheckBox.Name = ResourceStrings.K(1220982895);
-		this.lockAspectCheckBox.Size = new Size(87, 21);
-		this.lockAspectCheckBox.TabIndex = 122;
-		this.lockAspectCheckBox.Text = ResourceStrings.K(1220982853);
-		this.toolTip.SetToolTip(this.lockAspectCheckBox, ResourceStrings.K(1220982690));
-		this.lockAspectCheckBox.SetDrawPressed(false);
-		this.lockAspectCheckBox.CheckedChanged += this.OnLockAspectCheckedChanged;
-		this.angleSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.angleSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.angleSlider.ThumbSize = 16;
-		this.angleSlider.RoundedCorners = false;
-		this.angleSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.angleSlider.LeftValue = -100;
-		this.angleSlider.LimitMiddleRange = false;
-		this.angleSlider.Location = new Point(3, 144);
-		this.angleSlider.MiddleValue = 0;
-		this.angleSlider.Margin = new Padding(3, 0, 3, 0);
-		this.angleSlider.Name = ResourceStrings.K(1220982868);
-		this.angleSlider.RightValue = 100;
-		this.angleSlider.Size = new Size(180, 16);
-		this.angleSlider.TabIndex = 111;
-		this.angleSlider.Text = ResourceStrings.K(1220983334);
-		this.toolTip.SetToolTip(this.angleSlider, ResourceStrings.K(1220982962));
-		this.angleSlider.Maximum = 200;
-		this.angleSlider.Minimum = -200;
-		this.angleSlider.AddValueChangedListener(this.OnAngleChanged);
-		this.angleLabel.SetAutoSize(true);
-		this.angleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.angleLabel, true);
-		this.angleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.angleLabel.Location = new Point(186, 144);
-		this.angleLabel.Margin = new Padding(0, 0, 6, 3);
-		this.angleLabel.Name = ResourceStrings.K(1220982981);
-		this.angleLabel.Size = new Size(39, 17);
-		this.angleLabel.TabIndex = 112;
-		this.angleLabel.Text = ResourceStrings.K(1220987769);
-		this.angleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.angleLabel, ResourceStrings.K(1220983075));
-		this.precompressionTitleLabel.SetAutoSize(true);
-		this.precompressionTitleLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.precompressionTitleLabel, true);
-		this.precompressionTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.precompressionTitleLabel.Location = new Point(6, 164);
-		this.precompressionTitleLabel.Margin = new Padding(6, 0, 6, 3);
-		this.precompressionTitleLabel.Name = ResourceStrings.K(1220983068);
-		this.precompressionTitleLabel.Size = new Size(102, 17);
-		this.precompressionTitleLabel.TabIndex = 121;
-		this.precompressionTitleLabel.Text = ResourceStrings.K(1220983167);
-		this.precompressionTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.precompressionTitleLabel, ResourceStrings.K(1220983167));
-		this.precompressionSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.precompressionSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.precompressionSlider.ThumbSize = 16;
-		this.precompressionSlider.RoundedCorners = false;
-		this.precompressionSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.precompressionSlider.LeftValue = -100;
-		this.precompressionSlider.LimitMiddleRange = false;
-		this.precompressionSlider.Location = new Point(3, 184);
-		this.precompressionSlider.MiddleValue = 0;
-		this.precompressionSlider.Margin = new Padding(3, 0, 3, 0);
-		this.precompressionSlider.Name = ResourceStrings.K(1220983126);
-		this.precompressionSlider.RightValue = 100;
-		this.precompressionSlider.Size = new Size(180, 16);
-		this.precompressionSlider.TabIndex = 113;
-		this.precompressionSlider.Text = ResourceStrings.K(1220983334);
-		this.toolTip.SetToolTip(this.precompressionSlider, ResourceStrings.K(1220983228));
-		this.precompressionSlider.Maximum = 200;
-		this.precompressionSlider.Minimum = -200;
-		this.precompressionSlider.AddValueChangedListener(this.OnPrecompressionChanged);
-		this.precompressionLabel.SetAutoSize(true);
-		this.precompressionLabel.BackColor = Color.Transparent;
-		this.stretchOptionsPanel.SetFlowBreak(this.precompressionLabel, true);
-		this.precompressionLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.precompressionLabel.Location = new Point(186, 184);
-		this.precompressionLabel.Margin = new Padding(0, 0, 6, 3);
-		this.precompressionLabel.Name = ResourceStrings.K(1220983237);
-		this.precompressionLabel.Size = new Size(39, 17);
-		this.precompressionLabel.TabIndex = 114;
-		this.precompressionLabel.Text = ResourceStrings.K(1220987769);
-		this.precompressionLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.precompressionLabel, ResourceStrings.K(1220983167));
-		this.pointerPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.pointerPanel.AutoSize = true;
-		this.pointerPanel.BorderStyle = BorderStyle.FixedSingle;
-		this.pointerPanel.Controls.Add(this.pointerPositioningCheckBox);
-		this.pointerPanel.Controls.Add(this.profileLinkLabel);
-		this.pointerPanel.Controls.Add(this.pointerZoomSlider);
-		this.pointerPanel.Controls.Add(this.pointerZoomLabel);
-		this.pointerPanel.Controls.Add(this.panInertiaSlider);
-		this.pointerPanel.Controls.Add(this.panInertiaLabel);
-		this.pointerPanel.Controls.Add(this.noScaleRadio);
-		this.pointerPanel.Controls.Add(this.smartFitRadio);
-		this.pointerPanel.Controls.Add(this.fillWindowRadio);
-		this.mainFlowPanel.SetFlowBreak(this.pointerPanel, true);
-		this.pointerPanel.Location = new Point(3, 645);
-		this.pointerPanel.Margin = new Padding(3, 3, 3, 0);
-		this.pointerPanel.Name = ResourceStrings.K(1220984355);
-		this.pointerPanel.Size = new Size(312, 90);
-		this.pointerPanel.TabIndex = 150;
-		this.pointerPositioningCheckBox.AutoSize = true;
-		this.pointerPositioningCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
-		this.pointerPositioningCheckBox.Location = new Point(8, 2);
-		this.pointerPositioningCheckBox.Margin = new Padding(8, 2, 3, 2);
-		this.pointerPositioningCheckBox.Name = ResourceStrings.K(1220984325);
-		this.pointerPositioningCheckBox.Size = new Size(112, 23);
-		this.pointerPositioningCheckBox.TabIndex = 151;
-		this.pointerPositioningCheckBox.Text = ResourceStrings.K(1220984337);
-		this.toolTip.SetToolTip(this.pointerPositioningCheckBox, ResourceStrings.K(1220984418));
-		this.pointerPositioningCheckBox.SetDrawPressed(false);
-		this.pointerPositioningCheckBox.CheckedChanged += this.OnPointerPositioningCheckedChanged;
+		this.cropSelectionPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.cropSelectionPanel.AutoSize = true;
+		this.cropSelectionPanel.BorderStyle = BorderStyle.FixedSingle;
+		this.cropSelectionPanel.Controls.Add(this.cropSelectionCheckBox);
+		this.cropSelectionPanel.Controls.Add(this.whiteSelectionRadio);
+		this.cropSelectionPanel.Controls.Add(this.blueSelectionRadio);
+		this.cropSelectionPanel.Controls.Add(this.redSelectionRadio);
+		this.cropSelectionPanel.Controls.Add(this.cropSelectionSpacer);
+		this.mainFlowPanel.SetFlowBreak(this.cropSelectionPanel, true);
+		this.cropSelectionPanel.Location = new Point(3, 270);
+		this.cropSelectionPanel.Margin = new Padding(3, 3, 3, 0);
+		this.cropSelectionPanel.Name = ResourceStrings.K(1220982381);
+		this.cropSelectionPanel.Size = new Size(312, 29);
+		this.cropSelectionPanel.TabIndex = 50;
+		this.cropSelectionCheckBox.AutoSize = true;
+		this.cropSelectionCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
+		this.cropSelectionCheckBox.Location = new Point(8, 2);
+		this.cropSelectionCheckBox.Margin = new Padding(8, 2, 0, 2);
+		this.cropSelectionCheckBox.Name = ResourceStrings.K(1220982394);
+		this.cropSelectionCheckBox.Size = new Size(84, 23);
+		this.cropSelectionCheckBox.TabIndex = 51;
+		this.cropSelectionCheckBox.Text = ResourceStrings.K(1220982365);
+		this.toolTip.SetToolTip(this.cropSelectionCheckBox, ResourceStrings.K(1220982434));
+		this.cropSelectionCheckBox.SetDrawPressed(false);
+		this.cropSelectionCheckBox.CheckedChanged += this.OnCropSelectionCheckedChanged;
+		this.whiteSelectionRadio.K(false);
+		this.whiteSelectionRadio.AutoSize = true;
+		this.whiteSelectionRadio.Checked = true;
+		this.whiteSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.whiteSelectionRadio.Location = new Point(95, 3);
+		this.whiteSelectionRadio.Margin = new Padding(3, 3, 0, 3);
+		this.whiteSelectionRadio.Name = ResourceStrings.K(1220982421);
+		this.whiteSelectionRadio.Size = new Size(38, 21);
+		this.whiteSelectionRadio.TabIndex = 184;
+		this.whiteSelectionRadio.TabStop = true;
+		this.whiteSelectionRadio.Text = ResourceStrings.K(1220982497);
+		this.whiteSelectionRadio.CheckedChanged += this.OnWhiteSelectionCheckedChanged;
+		this.blueSelectionRadio.K(false);
+		this.blueSelectionRadio.AutoSize = true;
+		this.blueSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.blueSelectionRadio.Location = new Point(136, 3);
+		this.blueSelectionRadio.Margin = new Padding(3, 3, 0, 3);
+		this.blueSelectionRadio.Name = ResourceStrings.K(1220982504);
+		this.blueSelectionRadio.Size = new Size(38, 21);
+		this.blueSelectionRadio.TabIndex = 185;
+		this.blueSelectionRadio.Text = ResourceStrings.K(1220982469);
+		this.blueSelectionRadio.CheckedChanged += this.OnBlueSelectionCheckedChanged;
+		this.redSelectionRadio.K(false);
+		this.redSelectionRadio.AutoSize = true;
+		this.redSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.redSelectionRadio.Location = new Point(177, 3);
+		this.redSelectionRadio.Margin = new Padding(3, 3, 0, 3);
+		this.redSelectionRadio.Name = ResourceStrings.K(1220982476);
+		this.redSelectionRadio.Size = new Size(38, 21);
+		this.redSelectionRadio.TabIndex = 186;
+		this.redSelectionRadio.Text = ResourceStrings.K(1220982494);
+		this.redSelectionRadio.CheckedChanged += this.OnRedSelectionCheckedChanged;
+		this.cropSelectionSpacer.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.cropSelectionSpacer.AutoSize = true;
+		this.cropSelectionSpacer.BorderStyle = BorderStyle.FixedSingle;
+		this.cropSelectionPanel.SetFlowBreak(this.cropSelectionSpacer, true);
+		this.cropSelectionSpacer.Location = new Point(218, 3);
+		this.cropSelectionSpacer.Margin = new Padding(3, 3, 3, 0);
+		this.cropSelectionSpacer.Name = ResourceStrings.K(1220982561);
+		this.cropSelectionSpacer.Size = new Size(2, 2);
+		this.cropSelectionSpacer.TabIndex = 48;
+		this.penPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.penPanel.AutoSize = true;
+		this.penPanel.BorderStyle = BorderStyle.FixedSingle;
+		this.penPanel.Controls.Add(this.penTitleLabel);
+		this.penPanel.Controls.Add(this.translucentPenCheckBox);
+		this.penPanel.Controls.Add(this.penWidthSlider);
+		this.penPanel.Controls.Add(this.penWidthLabel);
+		this.penPanel.Controls.Add(this.penColorLabel);
+		this.penPanel.Controls.Add(this.whitePenRadio);
+		this.penPanel.Controls.Add(this.redPenRadio);
+		this.penPanel.Controls.Add(this.bluePenRadio);
+		this.penPanel.Controls.Add(this.blackPenRadio);
+		this.penPanel.Controls.Add(this.stepBackButton);
+		this.penPanel.Controls.Add(this.stepForwardButton);
+		this.mainFlowPanel.SetFlowBreak(this.penPanel, true);
+		this.penPanel.Location = new Point(3, 302);
+		this.penPanel.Margin = new Padding(3, 3, 3, 0);
+		this.penPanel.Name = ResourceStrings.K(1220982590);
+		this.penPanel.Size = new Size(312, 98);
+		this.penPanel.TabIndex = 80;
+		this.penTitleLabel.SetAutoSize(true);
+		this.penTitleLabel.BackColor = Color.Transparent;
+		this.penTitleLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
+		this.penTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.penTitleLabel.Location = new Point(3, 3);
+		this.penTitleLabel.Margin = new Padding(3, 3, 3, 0);
+		this.penTitleLabel.Name = ResourceStrings.K(1220982545);
+		this.penTitleLabel.Size = new Size(170, 19);
+		this.penTitleLabel.TabIndex = 81;
+		this.penTitleLabel.Text = ResourceStrings.K(1220982627);
+		this.penTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.translucentPenCheckBox.AutoSize = true;
+		this.penPanel.SetFlowBreak(this.translucentPenCheckBox, true);
+		this.translucentPenCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+		this.translucentPenCheckBox.Location = new Point(183, 3);
+		this.translucentPenCheckBox.Margin = new Padding(7, 3, 3, 3);
+		this.translucentPenCheckBox.Name = ResourceStrings.K(1220982592);
+		this.translucentPenCheckBox.Size = new Size(63, 21);
+		this.translucentPenCheckBox.TabIndex = 82;
+		this.translucentPenCheckBox.Text = ResourceStrings.K(1220982623);
+		this.toolTip.SetToolTip(this.translucentPenCheckBox, ResourceStrings.K(1220982690));
+		this.translucentPenCheckBox.SetDrawPressed(false);
+		this.translucentPenCheckBox.CheckedChanged += this.OnTranslucentPenCheckedChanged;
+		this.penWidthSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.penWidthSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.penWidthSlider.ThumbSize = 16;
+		this.penWidthSlider.RoundedCorners = false;
+		this.penWidthSlider.MaxValue = 400;
+		this.penWidthSlider.MinValue = 1;
+		this.penWidthSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.penWidthSlider.Value = 12;
+		this.penWidthSlider.Location = new Point(3, 27);
+		this.penWidthSlider.Margin = new Padding(3, 0, 3, 3);
+		this.penWidthSlider.Name = ResourceStrings.K(1220982715);
+		this.penWidthSlider.Size = new Size(180, 16);
+		this.penWidthSlider.TabIndex = 83;
+		this.penWidthSlider.Text = ResourceStrings.K(1220982674);
+		this.toolTip.SetToolTip(this.penWidthSlider, ResourceStrings.K(1220981132));
+		this.penWidthSlider.AddValueChanged(this.OnPenWidthChanged);
+		this.penWidthLabel.SetAutoSize(true);
+		this.penWidthLabel.BackColor = Color.Transparent;
+		this.penPanel.SetFlowBreak(this.penWidthLabel, true);
+		this.penWidthLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.penWidthLabel.Location = new Point(189, 27);
+		this.penWidthLabel.Margin = new Padding(3, 0, 0, 3);
+		this.penWidthLabel.Name = ResourceStrings.K(1220982765);
+		this.penWidthLabel.Size = new Size(58, 17);
+		this.penWidthLabel.TabIndex = 84;
+		this.penWidthLabel.Text = ResourceStrings.K(1220982777);
+		this.penWidthLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.penColorLabel.SetAutoSize(true);
+		this.penColorLabel.BackColor = Color.Transparent;
+		this.penColorLabel.Font = new Font(ResourceStrings.K(1220999579), 9f);
+		this.penColorLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.penColorLabel.Location = new Point(0, 47);
+		this.penColorLabel.Margin = new Padding(0, 0, 3, 3);
+		this.penColorLabel.Name = ResourceStrings.K(1220982728);
+		this.penColorLabel.Size = new Size(68, 17);
+		this.penColorLabel.TabIndex = 85;
+		this.penColorLabel.Text = ResourceStrings.K(1220981797);
+		this.penColorLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.whitePenRadio.K(false);
+		this.whitePenRadio.AutoSize = true;
+		this.whitePenRadio.Checked = true;
+		this.whitePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.whitePenRadio.Location = new Point(74, 47);
+		this.whitePenRadio.Margin = new Padding(3, 0, 0, 3);
+		this.whitePenRadio.Name = ResourceStrings.K(1220981817);
+		this.whitePenRadio.Size = new Size(35, 16);
+		this.whitePenRadio.TabIndex = 86;
+		this.whitePenRadio.TabStop = true;
+		this.whitePenRadio.Text = ResourceStrings.K(1220982497);
+		this.whitePenRadio.CheckedChanged += this.OnWhitePenCheckedChanged;
+		this.redPenRadio.K(false);
+		this.redPenRadio.AutoSize = true;
+		this.redPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.redPenRadio.Location = new Point(112, 47);
+		this.redPenRadio.Margin = new Padding(3, 0, 0, 3);
+		this.redPenRadio.Name = ResourceStrings.K(1220981780);
+		this.redPenRadio.Size = new Size(35, 16);
+		this.redPenRadio.TabIndex = 87;
+		this.redPenRadio.Text = ResourceStrings.K(1220982494);
+		this.redPenRadio.CheckedChanged += this.OnRedPenCheckedChanged;
+		this.bluePenRadio.K(false);
+		this.bluePenRadio.AutoSize = true;
+		this.bluePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.bluePenRadio.Location = new Point(150, 47);
+		this.bluePenRadio.Margin = new Padding(3, 0, 0, 3);
+		this.bluePenRadio.Name = ResourceStrings.K(1220981857);
+		this.bluePenRadio.Size = new Size(35, 16);
+		this.bluePenRadio.TabIndex = 88;
+		this.bluePenRadio.Text = ResourceStrings.K(1220982469);
+		this.bluePenRadio.CheckedChanged += this.OnBluePenCheckedChanged;
+		this.blackPenRadio.K(false);
+		this.blackPenRadio.AutoSize = true;
+		this.penPanel.SetFlowBreak(this.blackPenRadio, true);
+		this.blackPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.blackPenRadio.Location = new Point(188, 47);
+		this.blackPenRadio.Margin = new Padding(3, 0, 0, 3);
+		this.blackPenRadio.Name = ResourceStrings.K(1220981885);
+		this.blackPenRadio.Size = new Size(35, 16);
+		this.blackPenRadio.TabIndex = 89;
+		this.blackPenRadio.Text = ResourceStrings.K(1220981832);
+		this.blackPenRadio.CheckedChanged += this.OnBlackPenCheckedChanged;
+		this.stepBackButton.AutoSize = true;
+		this.stepBackButton.BackColor = Color.Transparent;
+		this.stepBackButton.K = ButtonStyle.K;
+		this.stepBackButton.K(false);
+		this.stepBackButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.stepBackButton.Location = new Point(3, 67);
+		this.stepBackButton.Margin = new Padding(3, 0, 3, 0);
+		this.stepBackButton.Name = ResourceStrings.K(1220981843);
+		this.stepBackButton.s = 16;
+		this.stepBackButton.Size = new Size(108, 29);
+		this.stepBackButton.TabIndex = 90;
+		this.stepBackButton.K(ResourceStrings.K(1220981935));
+		this.stepBackButton.Click += this.OnStepBackClick;
+		this.stepForwardButton.AutoSize = true;
+		this.stepForwardButton.BackColor = Color.Transparent;
+		this.stepForwardButton.K = ButtonStyle.K;
+		this.stepForwardButton.K(false);
+		this.stepForwardButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
+		this.stepForwardButton.Location = new Point(117, 67);
+		this.stepForwardButton.Margin = new Padding(3, 0, 3, 0);
+		this.stepForwardButton.Name = ResourceStrings.K(1220981890);
+		this.stepForwardButton.s = 16;
+		this.stepForwardButton.Size = new Size(109, 29);
+		this.stepForwardButton.TabIndex = 91;
+		this.stepForwardButton.K(ResourceStrings.K(1220981918));
+		this.stepForwardButton.Click += this.OnStepForwardClick;
+		this.tonePanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.tonePanel.AutoSize = true;
+		this.tonePanel.BorderStyle = BorderStyle.FixedSingle;
+		this.tonePanel.Controls.Add(this.tonePreviewCheckBox);
+		this.tonePanel.Controls.Add(this.toneDiscardButton);
+		this.tonePanel.Controls.Add(this.toneCommitButton);
+		this.tonePanel.Controls.Add(this.toneOptionsPanel);
+		this.mainFlowPanel.SetFlowBreak(this.tonePanel, true);
+		this.tonePanel.Location = new Point(3, 403);
+		this.tonePanel.Margin = new Padding(3, 3, 3, 0);
+		this.tonePanel.Name = ResourceStrings.K(1220982013);
+		this.tonePanel.Size = new Size(312, 239);
+		this.tonePanel.TabIndex = 100;
+		this.tonePreviewCheckBox.AutoSize = true;
+		this.tonePreviewCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
+		this.tonePreviewCheckBox.Location = new Point(8, 2);
+		this.tonePreviewCheckBox.Margin = new Padding(8, 2, 3, 2);
+		this.tonePreviewCheckBox.Name = ResourceStrings.K(1220981969);
+		this.tonePreviewCheckBox.Size = new Size(112, 23);
+		this.tonePreviewCheckBox.TabIndex = 101;
+		this.tonePreviewCheckBox.Text = ResourceStrings.K(1220982063);
+		this.tonePreviewCheckBox.SetDrawPressed(false);
+		this.tonePreviewCheckBox.CheckedChanged += this.OnTonePreviewCheckedChanged;
+		this.toneDiscardButton.SetAutoSize(true);
+		this.toneDiscardButton.BackColor = Color.Transparent;
+		this.toneDiscardButton.Enabled = false;
+		this.toneDiscardButton.FlatStyle = FlatStyle.Flat;
+		this.toneDiscardButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
+		this.toneDiscardButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.toneDiscardButton.Location = new Point(183, 3);
+		this.toneDiscardButton.Margin = new Padding(60, 3, 3, 3);
+		this.toneDiscardButton.Name = ResourceStrings.K(1220982072);
+		this.toneDiscardButton.Size = new Size(21, 19);
+		this.toneDiscardButton.TabIndex = 108;
+		this.toneDiscardButton.Text = ResourceStrings.K(1220982038);
+		this.toneDiscardButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.toneDiscardButton, ResourceStrings.K(1220982041));
+		this.toneDiscardButton.Click += this.OnToneDiscardClick;
+		this.toneCommitButton.SetAutoSize(true);
+		this.toneCommitButton.BackColor = Color.Transparent;
+		this.toneCommitButton.Enabled = false;
+		this.toneCommitButton.FlatStyle = FlatStyle.Flat;
+		this.toneCommitButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
+		this.toneCommitButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.toneCommitButton.Location = new Point(213, 3);
+		this.toneCommitButton.Margin = new Padding(6, 3, 3, 3);
+		this.toneCommitButton.Name = ResourceStrings.K(1220982122);
+		this.toneCommitButton.Size = new Size(29, 19);
+		this.toneCommitButton.TabIndex = 106;
+		this.toneCommitButton.Text = ResourceStrings.K(1220982081);
+		this.toneCommitButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.toneCommitButton, ResourceStrings.K(1220982088));
+		this.toneCommitButton.Click += this.OnToneCommitClick;
+		this.toneOptionsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.toneOptionsPanel.Controls.Add(this.highlightsShadowsTitleLabel);
+		this.toneOptionsPanel.Controls.Add(this.highlightsShadowsSlider);
+		this.toneOptionsPanel.Controls.Add(this.highlightsShadowsLabel);
+		this.toneOptionsPanel.Controls.Add(this.brightnessContrastTitleLabel);
+		this.toneOptionsPanel.Controls.Add(this.brightnessContrastSlider);
+		this.toneOptionsPanel.Controls.Add(this.brightnessContrastLabel);
+		this.toneOptionsPanel.Controls.Add(this.gammaTitleLabel);
+		this.toneOptionsPanel.Controls.Add(this.gammaSlider);
+		this.toneOptionsPanel.Controls.Add(this.gammaLabel);
+		this.toneOptionsPanel.Controls.Add(this.hueSaturationTitleLabel);
+		this.toneOptionsPanel.Controls.Add(this.keepSizeCheckBox);
+		this.toneOptionsPanel.Controls.Add(this.hueSaturationSlider);
+		this.toneOptionsPanel.Controls.Add(this.hueSaturationLabel);
+		this.toneOptionsPanel.Controls.Add(this.temperatureTintTitleLabel);
+		this.toneOptionsPanel.Controls.Add(this.temperatureTintSlider);
+		this.toneOptionsPanel.Controls.Add(this.temperatureTintLabel);
+		this.toneOptionsPanel.Location = new Point(3, 27);
+		this.toneOptionsPanel.Margin = new Padding(3, 0, 3, 3);
+		this.toneOptionsPanel.Name = ResourceStrings.K(1220982187);
+		this.toneOptionsPanel.Size = new Size(304, 207);
+		this.toneOptionsPanel.TabIndex = 123;
+		this.toneOptionsPanel.Visible = false;
+		this.highlightsShadowsTitleLabel.SetAutoSize(true);
+		this.highlightsShadowsTitleLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.highlightsShadowsTitleLabel, true);
+		this.highlightsShadowsTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.highlightsShadowsTitleLabel.Location = new Point(6, 0);
+		this.highlightsShadowsTitleLabel.Margin = new Padding(6, 0, 6, 3);
+		this.highlightsShadowsTitleLabel.Name = ResourceStrings.K(1220982154);
+		this.highlightsShadowsTitleLabel.Size = new Size(102, 17);
+		this.highlightsShadowsTitleLabel.TabIndex = 117;
+		this.highlightsShadowsTitleLabel.Text = ResourceStrings.K(1220982255);
+		this.highlightsShadowsTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.highlightsShadowsSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.highlightsShadowsSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.highlightsShadowsSlider.ThumbSize = 16;
+		this.highlightsShadowsSlider.RoundedCorners = false;
+		this.highlightsShadowsSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.highlightsShadowsSlider.LeftValue = -100;
+		this.highlightsShadowsSlider.LimitMiddleRange = false;
+		this.highlightsShadowsSlider.Location = new Point(3, 20);
+		this.highlightsShadowsSlider.MiddleValue = 0;
+		this.highlightsShadowsSlider.Margin = new Padding(3, 0, 3, 0);
+		this.highlightsShadowsSlider.Name = ResourceStrings.K(1220982214);
+		this.highlightsShadowsSlider.RightValue = 100;
+		this.highlightsShadowsSlider.Size = new Size(180, 16);
+		this.highlightsShadowsSlider.TabIndex = 102;
+		this.highlightsShadowsSlider.Text = ResourceStrings.K(1220983334);
+		this.toolTip.SetToolTip(this.highlightsShadowsSlider, ResourceStrings.K(1220983356));
+		this.highlightsShadowsSlider.Maximum = 200;
+		this.highlightsShadowsSlider.Minimum = -200;
+		this.highlightsShadowsSlider.AddValueChangedListener(this.OnHighlightsShadowsChanged);
+		this.highlightsShadowsLabel.SetAutoSize(true);
+		this.highlightsShadowsLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.highlightsShadowsLabel, true);
+		this.highlightsShadowsLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.highlightsShadowsLabel.Location = new Point(186, 20);
+		this.highlightsShadowsLabel.Margin = new Padding(0, 0, 6, 3);
+		this.highlightsShadowsLabel.Name = ResourceStrings.K(1220983365);
+		this.highlightsShadowsLabel.Size = new Size(96, 17);
+		this.highlightsShadowsLabel.TabIndex = 105;
+		this.highlightsShadowsLabel.Text = ResourceStrings.K(1220983461);
+		this.highlightsShadowsLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.highlightsShadowsLabel, ResourceStrings.K(1220982255));
+		this.brightnessContrastTitleLabel.SetAutoSize(true);
+		this.brightnessContrastTitleLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.brightnessContrastTitleLabel, true);
+		this.brightnessContrastTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.brightnessContrastTitleLabel.Location = new Point(6, 40);
+		this.brightnessContrastTitleLabel.Margin = new Padding(6, 0, 6, 3);
+		this.brightnessContrastTitleLabel.Name = ResourceStrings.K(1220983472);
+		this.brightnessContrastTitleLabel.Size = new Size(150, 17);
+		this.brightnessContrastTitleLabel.TabIndex = 118;
+		this.brightnessContrastTitleLabel.Text = ResourceStrings.K(1220983441);
+		this.brightnessContrastTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.brightnessContrastTitleLabel, ResourceStrings.K(1220983441));
+		this.brightnessContrastSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.brightnessContrastSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.brightnessContrastSlider.ThumbSize = 16;
+		this.brightnessContrastSlider.RoundedCorners = false;
+		this.brightnessContrastSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.brightnessContrastSlider.LeftValue = -100;
+		this.brightnessContrastSlider.LimitMiddleRange = false;
+		this.brightnessContrastSlider.Location = new Point(3, 60);
+		this.brightnessContrastSlider.MiddleValue = 0;
+		this.brightnessContrastSlider.Margin = new Padding(3, 0, 3, 0);
+		this.brightnessContrastSlider.Name = ResourceStrings.K(1220983536);
+		this.brightnessContrastSlider.RightValue = 100;
+		this.brightnessContrastSlider.Size = new Size(180, 16);
+		this.brightnessContrastSlider.TabIndex = 109;
+		this.brightnessContrastSlider.Text = ResourceStrings.K(1220983334);
+		this.toolTip.SetToolTip(this.brightnessContrastSlider, ResourceStrings.K(1220983516));
+		this.brightnessContrastSlider.Maximum = 200;
+		this.brightnessContrastSlider.Minimum = -200;
+		this.brightnessContrastSlider.AddValueChangedListener(this.OnBrightnessContrastChanged);
+		this.brightnessContrastLabel.SetAutoSize(true);
+		this.brightnessContrastLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.brightnessContrastLabel, true);
+		this.brightnessContrastLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.brightnessContrastLabel.Location = new Point(186, 60);
+		this.brightnessContrastLabel.Margin = new Padding(0, 0, 6, 3);
+		this.brightnessContrastLabel.Name = ResourceStrings.K(1220983583);
+		this.brightnessContrastLabel.Size = new Size(39, 17);
+		this.brightnessContrastLabel.TabIndex = 110;
+		this.brightnessContrastLabel.Text = ResourceStrings.K(1220987769);
+		this.brightnessContrastLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.brightnessContrastLabel, ResourceStrings.K(1220983441));
+		this.gammaTitleLabel.SetAutoSize(true);
+		this.gammaTitleLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.gammaTitleLabel, true);
+		this.gammaTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.gammaTitleLabel.Location = new Point(6, 80);
+		this.gammaTitleLabel.Margin = new Padding(6, 0, 6, 3);
+		this.gammaTitleLabel.Name = ResourceStrings.K(1220983675);
+		this.gammaTitleLabel.Size = new Size(126, 17);
+		this.gammaTitleLabel.TabIndex = 119;
+		this.gammaTitleLabel.Text = ResourceStrings.K(1220983624);
+		this.gammaTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.gammaTitleLabel, ResourceStrings.K(1220983727));
+		this.gammaSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.gammaSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.gammaSlider.ThumbSize = 16;
+		this.gammaSlider.RoundedCorners = false;
+		this.gammaSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.gammaSlider.LeftValue = -100;
+		this.gammaSlider.LimitMiddleRange = false;
+		this.gammaSlider.Location = new Point(3, 100);
+		this.gammaSlider.MiddleValue = 0;
+		this.gammaSlider.Margin = new Padding(3, 0, 3, 0);
+		this.gammaSlider.Name = ResourceStrings.K(1220983688);
+		this.gammaSlider.RightValue = 100;
+		this.gammaSlider.Size = new Size(180, 16);
+		this.gammaSlider.TabIndex = 115;
+		this.gammaSlider.Text = ResourceStrings.K(1220983334);
+		this.toolTip.SetToolTip(this.gammaSlider, ResourceStrings.K(1220983780));
+		this.gammaSlider.Maximum = 200;
+		this.gammaSlider.Minimum = -200;
+		this.gammaSlider.AddValueChangedListener(this.OnGammaChanged);
+		this.gammaLabel.SetAutoSize(true);
+		this.gammaLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.gammaLabel, true);
+		this.gammaLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.gammaLabel.Location = new Point(186, 100);
+		this.gammaLabel.Margin = new Padding(0, 0, 6, 3);
+		this.gammaLabel.Name = ResourceStrings.K(1220983775);
+		this.gammaLabel.Size = new Size(39, 17);
+		this.gammaLabel.TabIndex = 116;
+		this.gammaLabel.Text = ResourceStrings.K(1220987769);
+		this.gammaLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.gammaLabel, ResourceStrings.K(1220983727));
+		this.hueSaturationTitleLabel.BackColor = Color.Transparent;
+		this.hueSaturationTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.hueSaturationTitleLabel.Location = new Point(6, 120);
+		this.hueSaturationTitleLabel.Margin = new Padding(6, 0, 6, 3);
+		this.hueSaturationTitleLabel.Name = ResourceStrings.K(1220982827);
+		this.hueSaturationTitleLabel.Size = new Size(114, 17);
+		this.hueSaturationTitleLabel.TabIndex = 120;
+		this.hueSaturationTitleLabel.Text = ResourceStrings.K(1220982794);
+		this.hueSaturationTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.hueSaturationTitleLabel, ResourceStrings.K(1220982794));
+		this.keepSizeCheckBox.AutoSize = true;
+		this.keepSizeCheckBox.Checked = true;
+		this.keepSizeCheckBox.CheckState = CheckState.Checked;
+		this.toneOptionsPanel.SetFlowBreak(this.keepSizeCheckBox, true);
+		this.keepSizeCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+		this.keepSizeCheckBox.Location = new Point(142, 120);
+		this.keepSizeCheckBox.Margin = new Padding(16, 0, 3, 3);
+		this.keepSizeCheckBox.Name = ResourceStrings.K(1220982895);
+		this.keepSizeCheckBox.Size = new Size(87, 21);
+		this.keepSizeCheckBox.TabIndex = 122;
+		this.keepSizeCheckBox.Text = ResourceStrings.K(1220982853);
+		this.toolTip.SetToolTip(this.keepSizeCheckBox, ResourceStrings.K(1220982690));
+		this.keepSizeCheckBox.SetDrawPressed(false);
+		this.keepSizeCheckBox.CheckedChanged += this.OnKeepSizeCheckedChanged;
+		this.hueSaturationSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.hueSaturationSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.hueSaturationSlider.ThumbSize = 16;
+		this.hueSaturationSlider.RoundedCorners = false;
+		this.hueSaturationSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.hueSaturationSlider.LeftValue = -100;
+		this.hueSaturationSlider.LimitMiddleRange = false;
+		this.hueSaturationSlider.Location = new Point(3, 144);
+		this.hueSaturationSlider.MiddleValue = 0;
+		this.hueSaturationSlider.Margin = new Padding(3, 0, 3, 0);
+		this.hueSaturationSlider.Name = ResourceStrings.K(1220982868);
+		this.hueSaturationSlider.RightValue = 100;
+		this.hueSaturationSlider.Size = new Size(180, 16);
+		this.hueSaturationSlider.TabIndex = 111;
+		this.hueSaturationSlider.Text = ResourceStrings.K(1220983334);
+		this.toolTip.SetToolTip(this.hueSaturationSlider, ResourceStrings.K(1220982962));
+		this.hueSaturationSlider.Maximum = 200;
+		this.hueSaturationSlider.Minimum = -200;
+		this.hueSaturationSlider.AddValueChangedListener(this.OnHueSaturationChanged);
+		this.hueSaturationLabel.SetAutoSize(true);
+		this.hueSaturationLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.hueSaturationLabel, true);
+		this.hueSaturationLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.hueSaturationLabel.Location = new Point(186, 144);
+		this.hueSaturationLabel.Margin = new Padding(0, 0, 6, 3);
+		this.hueSaturationLabel.Name = ResourceStrings.K(1220982981);
+		this.hueSaturationLabel.Size = new Size(39, 17);
+		this.hueSaturationLabel.TabIndex = 112;
+		this.hueSaturationLabel.Text = ResourceStrings.K(1220987769);
+		this.hueSaturationLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.hueSaturationLabel, ResourceStrings.K(1220983075));
+		this.temperatureTintTitleLabel.SetAutoSize(true);
+		this.temperatureTintTitleLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.temperatureTintTitleLabel, true);
+		this.temperatureTintTitleLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.temperatureTintTitleLabel.Location = new Point(6, 164);
+		this.temperatureTintTitleLabel.Margin = new Padding(6, 0, 6, 3);
+		this.temperatureTintTitleLabel.Name = ResourceStrings.K(1220983068);
+		this.temperatureTintTitleLabel.Size = new Size(102, 17);
+		this.temperatureTintTitleLabel.TabIndex = 121;
+		this.temperatureTintTitleLabel.Text = ResourceStrings.K(1220983167);
+		this.temperatureTintTitleLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.temperatureTintTitleLabel, ResourceStrings.K(1220983167));
+		this.temperatureTintSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.temperatureTintSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.temperatureTintSlider.ThumbSize = 16;
+		this.temperatureTintSlider.RoundedCorners = false;
+		this.temperatureTintSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.temperatureTintSlider.LeftValue = -100;
+		this.temperatureTintSlider.LimitMiddleRange = false;
+		this.temperatureTintSlider.Location = new Point(3, 184);
+		this.temperatureTintSlider.MiddleValue = 0;
+		this.temperatureTintSlider.Margin = new Padding(3, 0, 3, 0);
+		this.temperatureTintSlider.Name = ResourceStrings.K(1220983126);
+		this.temperatureTintSlider.RightValue = 100;
+		this.temperatureTintSlider.Size = new Size(180, 16);
+		this.temperatureTintSlider.TabIndex = 113;
+		this.temperatureTintSlider.Text = ResourceStrings.K(1220983334);
+		this.toolTip.SetToolTip(this.temperatureTintSlider, ResourceStrings.K(1220983228));
+		this.temperatureTintSlider.Maximum = 200;
+		this.temperatureTintSlider.Minimum = -200;
+		this.temperatureTintSlider.AddValueChangedListener(this.OnTemperatureTintChanged);
+		this.temperatureTintLabel.SetAutoSize(true);
+		this.temperatureTintLabel.BackColor = Color.Transparent;
+		this.toneOptionsPanel.SetFlowBreak(this.temperatureTintLabel, true);
+		this.temperatureTintLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.temperatureTintLabel.Location = new Point(186, 184);
+		this.temperatureTintLabel.Margin = new Padding(0, 0, 6, 3);
+		this.temperatureTintLabel.Name = ResourceStrings.K(1220983237);
+		this.temperatureTintLabel.Size = new Size(39, 17);
+		this.temperatureTintLabel.TabIndex = 114;
+		this.temperatureTintLabel.Text = ResourceStrings.K(1220987769);
+		this.temperatureTintLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.temperatureTintLabel, ResourceStrings.K(1220983167));
+		this.processingPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.processingPanel.AutoSize = true;
+		this.processingPanel.BorderStyle = BorderStyle.FixedSingle;
+		this.processingPanel.Controls.Add(this.processedRenderCheckBox);
+		this.processingPanel.Controls.Add(this.profileLinkLabel);
+		this.processingPanel.Controls.Add(this.radiusSlider);
+		this.processingPanel.Controls.Add(this.radiusLabel);
+		this.processingPanel.Controls.Add(this.strengthSlider);
+		this.processingPanel.Controls.Add(this.strengthLabel);
+		this.processingPanel.Controls.Add(this.lightnessRadio);
+		this.processingPanel.Controls.Add(this.colorRadio);
+		this.processingPanel.Controls.Add(this.colorAlphaRadio);
+		this.mainFlowPanel.SetFlowBreak(this.processingPanel, true);
+		this.processingPanel.Location = new Point(3, 645);
+		this.processingPanel.Margin = new Padding(3, 3, 3, 0);
+		this.processingPanel.Name = ResourceStrings.K(1220984355);
+		this.processingPanel.Size = new Size(312, 90);
+		this.processingPanel.TabIndex = 150;
+		this.processedRenderCheckBox.AutoSize = true;
+		this.processedRenderCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
+		this.processedRenderCheckBox.Location = new Point(8, 2);
+		this.processedRenderCheckBox.Margin = new Padding(8, 2, 3, 2);
+		this.processedRenderCheckBox.Name = ResourceStrings.K(1220984325);
+		this.processedRenderCheckBox.Size = new Size(112, 23);
+		this.processedRenderCheckBox.TabIndex = 151;
+		this.processedRenderCheckBox.Text = ResourceStrings.K(1220984337);
+		this.toolTip.SetToolTip(this.processedRenderCheckBox, ResourceStrings.K(1220984418));
+		this.processedRenderCheckBox.SetDrawPressed(false);
+		this.processedRenderCheckBox.CheckedChanged += this.OnProcessedRenderCheckedChanged;
 		this.profileLinkLabel.BackColor = Color.Transparent;
-		this.pointerPanel.SetFlowBreak(this.profileLinkLabel, true);
+		this.processingPanel.SetFlowBreak(this.profileLinkLabel, true);
 		this.profileLinkLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
 		this.profileLinkLabel.ForeColor = Color.FromArgb(79, 115, 251);
 		this.profileLinkLabel.Location = new Point(126, 4);
@@ -2327,124 +2327,124 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.profileLinkLabel.TextAlign = ContentAlignment.MiddleLeft;
 		this.toolTip.SetToolTip(this.profileLinkLabel, ResourceStrings.K(1220984464));
 		this.profileLinkLabel.Click += this.OnProfileLinkClick;
-		this.pointerZoomSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.pointerZoomSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.pointerZoomSlider.ThumbSize = 16;
-		this.pointerZoomSlider.RoundedCorners = true;
-		this.pointerZoomSlider.MaxValue = 600;
-		this.pointerZoomSlider.MinValue = 1;
-		this.pointerZoomSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.pointerZoomSlider.Value = 20;
-		this.pointerZoomSlider.Location = new Point(3, 27);
-		this.pointerZoomSlider.Margin = new Padding(3, 0, 3, 3);
-		this.pointerZoomSlider.Name = ResourceStrings.K(1220984519);
-		this.pointerZoomSlider.Size = new Size(180, 16);
-		this.pointerZoomSlider.TabIndex = 152;
-		this.pointerZoomSlider.Text = ResourceStrings.K(1220984519);
-		this.toolTip.SetToolTip(this.pointerZoomSlider, ResourceStrings.K(1220981132));
-		this.pointerZoomSlider.AddValueChanged(this.OnPointerZoomChanged);
-		this.pointerZoomLabel.SetAutoSize(true);
-		this.pointerZoomLabel.BackColor = Color.Transparent;
-		this.pointerPanel.SetFlowBreak(this.pointerZoomLabel, true);
-		this.pointerZoomLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.pointerZoomLabel.Location = new Point(186, 27);
-		this.pointerZoomLabel.Margin = new Padding(0, 0, 6, 3);
-		this.pointerZoomLabel.Name = ResourceStrings.K(1220984543);
-		this.pointerZoomLabel.Size = new Size(58, 17);
-		this.pointerZoomLabel.TabIndex = 153;
-		this.pointerZoomLabel.Text = ResourceStrings.K(1220984616);
-		this.pointerZoomLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.panInertiaSlider.BackColor = Color.FromArgb(40, 40, 40);
-		this.panInertiaSlider.BarColor = Color.FromArgb(128, 255, 128);
-		this.panInertiaSlider.ThumbSize = 16;
-		this.panInertiaSlider.RoundedCorners = true;
-		this.panInertiaSlider.MaxValue = 200;
-		this.panInertiaSlider.MinValue = 1;
-		this.panInertiaSlider.ThumbColor = Color.FromArgb(0, 192, 0);
-		this.panInertiaSlider.Value = 10;
-		this.panInertiaSlider.Location = new Point(3, 47);
-		this.panInertiaSlider.Margin = new Padding(3, 0, 3, 3);
-		this.panInertiaSlider.Name = ResourceStrings.K(1220984635);
-		this.panInertiaSlider.Size = new Size(180, 16);
-		this.panInertiaSlider.TabIndex = 154;
-		this.panInertiaSlider.Text = ResourceStrings.K(1220984635);
-		this.toolTip.SetToolTip(this.panInertiaSlider, ResourceStrings.K(1220981132));
-		this.panInertiaSlider.AddValueChanged(this.OnPanInertiaChanged);
-		this.panInertiaLabel.SetAutoSize(true);
-		this.panInertiaLabel.BackColor = Color.Transparent;
-		this.pointerPanel.SetFlowBreak(this.panInertiaLabel, true);
-		this.panInertiaLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.panInertiaLabel.Location = new Point(186, 47);
-		this.panInertiaLabel.Margin = new Padding(0, 0, 6, 3);
-		this.panInertiaLabel.Name = ResourceStrings.K(1220984599);
-		this.panInertiaLabel.Size = new Size(58, 17);
-		this.panInertiaLabel.TabIndex = 155;
-		this.panInertiaLabel.Text = ResourceStrings.K(1220984676);
-		this.panInertiaLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.noScaleRadio.K(false);
-		this.noScaleRadio.AutoSize = true;
-		this.noScaleRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.noScaleRadio.Location = new Point(3, 67);
-		this.noScaleRadio.Margin = new Padding(3, 0, 0, 0);
-		this.noScaleRadio.Name = ResourceStrings.K(1220984695);
-		this.noScaleRadio.Size = new Size(62, 21);
-		this.noScaleRadio.TabIndex = 156;
-		this.noScaleRadio.Text = ResourceStrings.K(1220984649);
-		this.noScaleRadio.CheckedChanged += this.OnNoScaleCheckedChanged;
-		this.smartFitRadio.K(false);
-		this.smartFitRadio.AutoSize = true;
-		this.smartFitRadio.Checked = true;
-		this.smartFitRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.smartFitRadio.Location = new Point(68, 67);
-		this.smartFitRadio.Margin = new Padding(3, 0, 3, 0);
-		this.smartFitRadio.Name = ResourceStrings.K(1220984668);
-		this.smartFitRadio.Size = new Size(74, 21);
-		this.smartFitRadio.TabIndex = 157;
-		this.smartFitRadio.TabStop = true;
-		this.smartFitRadio.Text = ResourceStrings.K(1220984756);
-		this.smartFitRadio.CheckedChanged += this.OnSmartFitCheckedChanged;
-		this.fillWindowRadio.K(false);
-		this.fillWindowRadio.AutoSize = true;
-		this.fillWindowRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.fillWindowRadio.Location = new Point(148, 67);
-		this.fillWindowRadio.Margin = new Padding(3, 0, 0, 0);
-		this.fillWindowRadio.Name = ResourceStrings.K(1220984709);
-		this.fillWindowRadio.Size = new Size(74, 21);
-		this.fillWindowRadio.TabIndex = 158;
-		this.fillWindowRadio.Text = ResourceStrings.K(1220984733);
-		this.fillWindowRadio.CheckedChanged += this.OnFillWindowCheckedChanged;
-		this.checkeredPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-		this.checkeredPanel.AutoSize = true;
-		this.checkeredPanel.BorderStyle = BorderStyle.FixedSingle;
-		this.checkeredPanel.Controls.Add(this.checkeredCheckBox);
-		this.checkeredPanel.Controls.Add(this.sourceLinkLabel);
-		this.checkeredPanel.Controls.Add(this.optimizedRadio);
-		this.checkeredPanel.Controls.Add(this.whiteCheckeredRadio);
-		this.checkeredPanel.Controls.Add(this.blackCheckeredRadio);
-		this.checkeredPanel.Controls.Add(this.transparentCheckBox);
-		this.checkeredPanel.Controls.Add(this.secondaryColorLabel);
-		this.checkeredPanel.Controls.Add(this.secondaryValueTextBox);
-		this.checkeredPanel.Controls.Add(this.applyButton);
-		this.checkeredPanel.Controls.Add(this.applyAltButton);
-		this.checkeredPanel.Controls.Add(this.checkeredResetButton);
-		this.mainFlowPanel.SetFlowBreak(this.checkeredPanel, true);
-		this.checkeredPanel.Location = new Point(3, 738);
-		this.checkeredPanel.Margin = new Padding(3, 3, 3, 0);
-		this.checkeredPanel.Name = ResourceStrings.K(1220984802);
-		this.checkeredPanel.Size = new Size(312, 102);
-		this.checkeredPanel.TabIndex = 180;
-		this.checkeredCheckBox.AutoSize = true;
-		this.checkeredCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
-		this.checkeredCheckBox.Location = new Point(8, 2);
-		this.checkeredCheckBox.Margin = new Padding(8, 2, 3, 2);
-		this.checkeredCheckBox.Name = ResourceStrings.K(1220984771);
-		this.checkeredCheckBox.Size = new Size(112, 23);
-		this.checkeredCheckBox.TabIndex = 181;
-		this.checkeredCheckBox.Text = ResourceStrings.K(1220984794);
-		this.checkeredCheckBox.SetDrawPressed(false);
-		this.checkeredCheckBox.CheckedChanged += this.OnCheckeredCheckedChanged;
+		this.radiusSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.radiusSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.radiusSlider.ThumbSize = 16;
+		this.radiusSlider.RoundedCorners = true;
+		this.radiusSlider.MaxValue = 600;
+		this.radiusSlider.MinValue = 1;
+		this.radiusSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.radiusSlider.Value = 20;
+		this.radiusSlider.Location = new Point(3, 27);
+		this.radiusSlider.Margin = new Padding(3, 0, 3, 3);
+		this.radiusSlider.Name = ResourceStrings.K(1220984519);
+		this.radiusSlider.Size = new Size(180, 16);
+		this.radiusSlider.TabIndex = 152;
+		this.radiusSlider.Text = ResourceStrings.K(1220984519);
+		this.toolTip.SetToolTip(this.radiusSlider, ResourceStrings.K(1220981132));
+		this.radiusSlider.AddValueChanged(this.OnRadiusChanged);
+		this.radiusLabel.SetAutoSize(true);
+		this.radiusLabel.BackColor = Color.Transparent;
+		this.processingPanel.SetFlowBreak(this.radiusLabel, true);
+		this.radiusLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.radiusLabel.Location = new Point(186, 27);
+		this.radiusLabel.Margin = new Padding(0, 0, 6, 3);
+		this.radiusLabel.Name = ResourceStrings.K(1220984543);
+		this.radiusLabel.Size = new Size(58, 17);
+		this.radiusLabel.TabIndex = 153;
+		this.radiusLabel.Text = ResourceStrings.K(1220984616);
+		this.radiusLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.strengthSlider.BackColor = Color.FromArgb(40, 40, 40);
+		this.strengthSlider.BarColor = Color.FromArgb(128, 255, 128);
+		this.strengthSlider.ThumbSize = 16;
+		this.strengthSlider.RoundedCorners = true;
+		this.strengthSlider.MaxValue = 200;
+		this.strengthSlider.MinValue = 1;
+		this.strengthSlider.ThumbColor = Color.FromArgb(0, 192, 0);
+		this.strengthSlider.Value = 10;
+		this.strengthSlider.Location = new Point(3, 47);
+		this.strengthSlider.Margin = new Padding(3, 0, 3, 3);
+		this.strengthSlider.Name = ResourceStrings.K(1220984635);
+		this.strengthSlider.Size = new Size(180, 16);
+		this.strengthSlider.TabIndex = 154;
+		this.strengthSlider.Text = ResourceStrings.K(1220984635);
+		this.toolTip.SetToolTip(this.strengthSlider, ResourceStrings.K(1220981132));
+		this.strengthSlider.AddValueChanged(this.OnStrengthChanged);
+		this.strengthLabel.SetAutoSize(true);
+		this.strengthLabel.BackColor = Color.Transparent;
+		this.processingPanel.SetFlowBreak(this.strengthLabel, true);
+		this.strengthLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.strengthLabel.Location = new Point(186, 47);
+		this.strengthLabel.Margin = new Padding(0, 0, 6, 3);
+		this.strengthLabel.Name = ResourceStrings.K(1220984599);
+		this.strengthLabel.Size = new Size(58, 17);
+		this.strengthLabel.TabIndex = 155;
+		this.strengthLabel.Text = ResourceStrings.K(1220984676);
+		this.strengthLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.lightnessRadio.K(false);
+		this.lightnessRadio.AutoSize = true;
+		this.lightnessRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.lightnessRadio.Location = new Point(3, 67);
+		this.lightnessRadio.Margin = new Padding(3, 0, 0, 0);
+		this.lightnessRadio.Name = ResourceStrings.K(1220984695);
+		this.lightnessRadio.Size = new Size(62, 21);
+		this.lightnessRadio.TabIndex = 156;
+		this.lightnessRadio.Text = ResourceStrings.K(1220984649);
+		this.lightnessRadio.CheckedChanged += this.OnLightnessCheckedChanged;
+		this.colorRadio.K(false);
+		this.colorRadio.AutoSize = true;
+		this.colorRadio.Checked = true;
+		this.colorRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.colorRadio.Location = new Point(68, 67);
+		this.colorRadio.Margin = new Padding(3, 0, 3, 0);
+		this.colorRadio.Name = ResourceStrings.K(1220984668);
+		this.colorRadio.Size = new Size(74, 21);
+		this.colorRadio.TabIndex = 157;
+		this.colorRadio.TabStop = true;
+		this.colorRadio.Text = ResourceStrings.K(1220984756);
+		this.colorRadio.CheckedChanged += this.OnColorCheckedChanged;
+		this.colorAlphaRadio.K(false);
+		this.colorAlphaRadio.AutoSize = true;
+		this.colorAlphaRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.colorAlphaRadio.Location = new Point(148, 67);
+		this.colorAlphaRadio.Margin = new Padding(3, 0, 0, 0);
+		this.colorAlphaRadio.Name = ResourceStrings.K(1220984709);
+		this.colorAlphaRadio.Size = new Size(74, 21);
+		this.colorAlphaRadio.TabIndex = 158;
+		this.colorAlphaRadio.Text = ResourceStrings.K(1220984733);
+		this.colorAlphaRadio.CheckedChanged += this.OnColorAlphaCheckedChanged;
+		this.perspectivePanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+		this.perspectivePanel.AutoSize = true;
+		this.perspectivePanel.BorderStyle = BorderStyle.FixedSingle;
+		this.perspectivePanel.Controls.Add(this.perspectiveCheckBox);
+		this.perspectivePanel.Controls.Add(this.sourceLinkLabel);
+		this.perspectivePanel.Controls.Add(this.measuredSizeRadio);
+		this.perspectivePanel.Controls.Add(this.a4Radio);
+		this.perspectivePanel.Controls.Add(this.letterRadio);
+		this.perspectivePanel.Controls.Add(this.swapPaperCheckBox);
+		this.perspectivePanel.Controls.Add(this.paperDensityLabel);
+		this.perspectivePanel.Controls.Add(this.paperDensityTextBox);
+		this.perspectivePanel.Controls.Add(this.perspectiveApplyButton);
+		this.perspectivePanel.Controls.Add(this.perspectiveDiscardButton);
+		this.perspectivePanel.Controls.Add(this.perspectiveCommitButton);
+		this.mainFlowPanel.SetFlowBreak(this.perspectivePanel, true);
+		this.perspectivePanel.Location = new Point(3, 738);
+		this.perspectivePanel.Margin = new Padding(3, 3, 3, 0);
+		this.perspectivePanel.Name = ResourceStrings.K(1220984802);
+		this.perspectivePanel.Size = new Size(312, 102);
+		this.perspectivePanel.TabIndex = 180;
+		this.perspectiveCheckBox.AutoSize = true;
+		this.perspectiveCheckBox.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
+		this.perspectiveCheckBox.Location = new Point(8, 2);
+		this.perspectiveCheckBox.Margin = new Padding(8, 2, 3, 2);
+		this.perspectiveCheckBox.Name = ResourceStrings.K(1220984771);
+		this.perspectiveCheckBox.Size = new Size(112, 23);
+		this.perspectiveCheckBox.TabIndex = 181;
+		this.perspectiveCheckBox.Text = ResourceStrings.K(1220984794);
+		this.perspectiveCheckBox.SetDrawPressed(false);
+		this.perspectiveCheckBox.CheckedChanged += this.OnPerspectiveCheckedChanged;
 		this.sourceLinkLabel.BackColor = Color.Transparent;
-		this.checkeredPanel.SetFlowBreak(this.sourceLinkLabel, true);
+		this.perspectivePanel.SetFlowBreak(this.sourceLinkLabel, true);
 		this.sourceLinkLabel.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold);
 		this.sourceLinkLabel.ForeColor = Color.FromArgb(79, 115, 251);
 		this.sourceLinkLabel.Location = new Point(126, 4);
@@ -2456,115 +2456,115 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.sourceLinkLabel.TextAlign = ContentAlignment.MiddleLeft;
 		this.toolTip.SetToolTip(this.sourceLinkLabel, ResourceStrings.K(1220983909));
 		this.sourceLinkLabel.Click += this.OnSourceLinkClick;
-		this.optimizedRadio.K(false);
-		this.optimizedRadio.AutoSize = true;
-		this.optimizedRadio.Checked = true;
-		this.optimizedRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.optimizedRadio.Location = new Point(3, 27);
-		this.optimizedRadio.Margin = new Padding(3, 0, 0, 3);
-		this.optimizedRadio.Name = ResourceStrings.K(1220983892);
-		this.optimizedRadio.Size = new Size(74, 21);
-		this.optimizedRadio.TabIndex = 182;
-		this.optimizedRadio.TabStop = true;
-		this.optimizedRadio.Text = ResourceStrings.K(1220983982);
-		this.optimizedRadio.CheckedChanged += this.OnOptimizedCheckedChanged;
-		this.whiteCheckeredRadio.K(false);
-		this.whiteCheckeredRadio.AutoSize = true;
-		this.whiteCheckeredRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.whiteCheckeredRadio.Location = new Point(80, 27);
-		this.whiteCheckeredRadio.Margin = new Padding(3, 0, 0, 3);
-		this.whiteCheckeredRadio.Name = ResourceStrings.K(1220983999);
-		this.whiteCheckeredRadio.Size = new Size(42, 21);
-		this.whiteCheckeredRadio.TabIndex = 183;
-		this.whiteCheckeredRadio.Text = ResourceStrings.K(1220983939);
-		this.whiteCheckeredRadio.CheckedChanged += this.OnWhiteCheckeredCheckedChanged;
-		this.blackCheckeredRadio.K(false);
-		this.blackCheckeredRadio.AutoSize = true;
-		this.blackCheckeredRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.blackCheckeredRadio.Location = new Point(125, 27);
-		this.blackCheckeredRadio.Margin = new Padding(3, 0, 0, 3);
-		this.blackCheckeredRadio.Name = ResourceStrings.K(1220983946);
-		this.blackCheckeredRadio.Size = new Size(41, 21);
-		this.blackCheckeredRadio.TabIndex = 184;
-		this.blackCheckeredRadio.Text = ResourceStrings.K(1220983966);
-		this.blackCheckeredRadio.CheckedChanged += this.OnBlackCheckeredCheckedChanged;
-		this.transparentCheckBox.AutoSize = true;
-		this.checkeredPanel.SetFlowBreak(this.transparentCheckBox, true);
-		this.transparentCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
-		this.transparentCheckBox.Location = new Point(169, 27);
-		this.transparentCheckBox.Margin = new Padding(3, 0, 0, 3);
-		this.transparentCheckBox.Name = ResourceStrings.K(1220984033);
-		this.transparentCheckBox.Size = new Size(51, 21);
-		this.transparentCheckBox.TabIndex = 185;
-		this.transparentCheckBox.Text = ResourceStrings.K(1220984050);
-		this.transparentCheckBox.SetDrawPressed(false);
-		this.transparentCheckBox.CheckedChanged += this.OnTransparentCheckedChanged;
-		this.secondaryColorLabel.SetAutoSize(true);
-		this.secondaryColorLabel.BackColor = Color.Transparent;
-		this.secondaryColorLabel.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
-		this.secondaryColorLabel.ForeColor = Color.FromArgb(220, 220, 220);
-		this.secondaryColorLabel.Location = new Point(3, 54);
-		this.secondaryColorLabel.Margin = new Padding(3, 3, 0, 3);
-		this.secondaryColorLabel.Name = ResourceStrings.K(1220984007);
-		this.secondaryColorLabel.Size = new Size(151, 17);
-		this.secondaryColorLabel.TabIndex = 186;
-		this.secondaryColorLabel.Text = ResourceStrings.K(1220984017);
-		this.secondaryColorLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.secondaryColorLabel, ResourceStrings.K(1220984114));
-		this.secondaryValueTextBox.BorderStyle = BorderStyle.FixedSingle;
-		this.checkeredPanel.SetFlowBreak(this.secondaryValueTextBox, true);
-		this.secondaryValueTextBox.Location = new Point(157, 51);
-		this.secondaryValueTextBox.Margin = new Padding(3, 0, 3, 0);
-		this.secondaryValueTextBox.Name = ResourceStrings.K(1220984079);
-		this.secondaryValueTextBox.Size = new Size(51, 23);
-		this.secondaryValueTextBox.TabIndex = 187;
-		this.secondaryValueTextBox.Text = ResourceStrings.K(1220984089);
-		this.secondaryValueTextBox.TextChanged += this.OnSecondaryValueTextChanged;
-		this.applyButton.SetAutoSize(true);
-		this.applyButton.BackColor = Color.Transparent;
-		this.applyButton.Enabled = false;
-		this.applyButton.FlatStyle = FlatStyle.Flat;
-		this.applyButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
-		this.applyButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.applyButton.Location = new Point(8, 77);
-		this.applyButton.Margin = new Padding(8, 3, 3, 3);
-		this.applyButton.Name = ResourceStrings.K(1220993820);
-		this.applyButton.Size = new Size(37, 19);
-		this.applyButton.TabIndex = 190;
-		this.applyButton.Text = ResourceStrings.K(1220984163);
-		this.applyButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.applyButton, ResourceStrings.K(1220984180));
-		this.applyButton.Click += this.OnApplyClick;
-		this.applyAltButton.SetAutoSize(true);
-		this.applyAltButton.BackColor = Color.Transparent;
-		this.applyAltButton.Enabled = false;
-		this.applyAltButton.FlatStyle = FlatStyle.Flat;
-		this.applyAltButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f);
-		this.applyAltButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.applyAltButton.Location = new Point(56, 77);
-		this.applyAltButton.Margin = new Padding(8, 3, 3, 3);
-		this.applyAltButton.Name = ResourceStrings.K(1220993798);
-		this.applyAltButton.Size = new Size(20, 20);
-		this.applyAltButton.TabIndex = 191;
-		this.applyAltButton.Text = ResourceStrings.K(1220982038);
-		this.applyAltButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.applyAltButton, ResourceStrings.K(1220984131));
-		this.applyAltButton.Click += this.OnApplyAltClick;
-		this.checkeredResetButton.SetAutoSize(true);
-		this.checkeredResetButton.BackColor = Color.Transparent;
-		this.checkeredResetButton.Enabled = false;
-		this.checkeredResetButton.FlatStyle = FlatStyle.Flat;
-		this.checkeredResetButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f);
-		this.checkeredResetButton.ForeColor = Color.FromArgb(220, 220, 220);
-		this.checkeredResetButton.Location = new Point(87, 77);
-		this.checkeredResetButton.Margin = new Padding(8, 3, 3, 3);
-		this.checkeredResetButton.Name = ResourceStrings.K(1220993909);
-		this.checkeredResetButton.Size = new Size(28, 20);
-		this.checkeredResetButton.TabIndex = 192;
-		this.checkeredResetButton.Text = ResourceStrings.K(1220982081);
-		this.checkeredResetButton.TextAlign = ContentAlignment.MiddleLeft;
-		this.toolTip.SetToolTip(this.checkeredResetButton, ResourceStrings.K(1220984156));
-		this.checkeredResetButton.Click += this.OnCheckeredResetClick;
+		this.measuredSizeRadio.K(false);
+		this.measuredSizeRadio.AutoSize = true;
+		this.measuredSizeRadio.Checked = true;
+		this.measuredSizeRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.measuredSizeRadio.Location = new Point(3, 27);
+		this.measuredSizeRadio.Margin = new Padding(3, 0, 0, 3);
+		this.measuredSizeRadio.Name = ResourceStrings.K(1220983892);
+		this.measuredSizeRadio.Size = new Size(74, 21);
+		this.measuredSizeRadio.TabIndex = 182;
+		this.measuredSizeRadio.TabStop = true;
+		this.measuredSizeRadio.Text = ResourceStrings.K(1220983982);
+		this.measuredSizeRadio.CheckedChanged += this.OnMeasuredSizeCheckedChanged;
+		this.a4Radio.K(false);
+		this.a4Radio.AutoSize = true;
+		this.a4Radio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.a4Radio.Location = new Point(80, 27);
+		this.a4Radio.Margin = new Padding(3, 0, 0, 3);
+		this.a4Radio.Name = ResourceStrings.K(1220983999);
+		this.a4Radio.Size = new Size(42, 21);
+		this.a4Radio.TabIndex = 183;
+		this.a4Radio.Text = ResourceStrings.K(1220983939);
+		this.a4Radio.CheckedChanged += this.OnA4CheckedChanged;
+		this.letterRadio.K(false);
+		this.letterRadio.AutoSize = true;
+		this.letterRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.letterRadio.Location = new Point(125, 27);
+		this.letterRadio.Margin = new Padding(3, 0, 0, 3);
+		this.letterRadio.Name = ResourceStrings.K(1220983946);
+		this.letterRadio.Size = new Size(41, 21);
+		this.letterRadio.TabIndex = 184;
+		this.letterRadio.Text = ResourceStrings.K(1220983966);
+		this.letterRadio.CheckedChanged += this.OnLetterCheckedChanged;
+		this.swapPaperCheckBox.AutoSize = true;
+		this.perspectivePanel.SetFlowBreak(this.swapPaperCheckBox, true);
+		this.swapPaperCheckBox.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
+		this.swapPaperCheckBox.Location = new Point(169, 27);
+		this.swapPaperCheckBox.Margin = new Padding(3, 0, 0, 3);
+		this.swapPaperCheckBox.Name = ResourceStrings.K(1220984033);
+		this.swapPaperCheckBox.Size = new Size(51, 21);
+		this.swapPaperCheckBox.TabIndex = 185;
+		this.swapPaperCheckBox.Text = ResourceStrings.K(1220984050);
+		this.swapPaperCheckBox.SetDrawPressed(false);
+		this.swapPaperCheckBox.CheckedChanged += this.OnSwapPaperCheckedChanged;
+		this.paperDensityLabel.SetAutoSize(true);
+		this.paperDensityLabel.BackColor = Color.Transparent;
+		this.paperDensityLabel.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+		this.paperDensityLabel.ForeColor = Color.FromArgb(220, 220, 220);
+		this.paperDensityLabel.Location = new Point(3, 54);
+		this.paperDensityLabel.Margin = new Padding(3, 3, 0, 3);
+		this.paperDensityLabel.Name = ResourceStrings.K(1220984007);
+		this.paperDensityLabel.Size = new Size(151, 17);
+		this.paperDensityLabel.TabIndex = 186;
+		this.paperDensityLabel.Text = ResourceStrings.K(1220984017);
+		this.paperDensityLabel.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.paperDensityLabel, ResourceStrings.K(1220984114));
+		this.paperDensityTextBox.BorderStyle = BorderStyle.FixedSingle;
+		this.perspectivePanel.SetFlowBreak(this.paperDensityTextBox, true);
+		this.paperDensityTextBox.Location = new Point(157, 51);
+		this.paperDensityTextBox.Margin = new Padding(3, 0, 3, 0);
+		this.paperDensityTextBox.Name = ResourceStrings.K(1220984079);
+		this.paperDensityTextBox.Size = new Size(51, 23);
+		this.paperDensityTextBox.TabIndex = 187;
+		this.paperDensityTextBox.Text = ResourceStrings.K(1220984089);
+		this.paperDensityTextBox.TextChanged += this.OnPaperDensityTextChanged;
+		this.perspectiveApplyButton.SetAutoSize(true);
+		this.perspectiveApplyButton.BackColor = Color.Transparent;
+		this.perspectiveApplyButton.Enabled = false;
+		this.perspectiveApplyButton.FlatStyle = FlatStyle.Flat;
+		this.perspectiveApplyButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f, FontStyle.Bold, GraphicsUnit.Point, 134);
+		this.perspectiveApplyButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.perspectiveApplyButton.Location = new Point(8, 77);
+		this.perspectiveApplyButton.Margin = new Padding(8, 3, 3, 3);
+		this.perspectiveApplyButton.Name = ResourceStrings.K(1220993820);
+		this.perspectiveApplyButton.Size = new Size(37, 19);
+		this.perspectiveApplyButton.TabIndex = 190;
+		this.perspectiveApplyButton.Text = ResourceStrings.K(1220984163);
+		this.perspectiveApplyButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.perspectiveApplyButton, ResourceStrings.K(1220984180));
+		this.perspectiveApplyButton.Click += this.OnPerspectiveApplyClick;
+		this.perspectiveDiscardButton.SetAutoSize(true);
+		this.perspectiveDiscardButton.BackColor = Color.Transparent;
+		this.perspectiveDiscardButton.Enabled = false;
+		this.perspectiveDiscardButton.FlatStyle = FlatStyle.Flat;
+		this.perspectiveDiscardButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f);
+		this.perspectiveDiscardButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.perspectiveDiscardButton.Location = new Point(56, 77);
+		this.perspectiveDiscardButton.Margin = new Padding(8, 3, 3, 3);
+		this.perspectiveDiscardButton.Name = ResourceStrings.K(1220993798);
+		this.perspectiveDiscardButton.Size = new Size(20, 20);
+		this.perspectiveDiscardButton.TabIndex = 191;
+		this.perspectiveDiscardButton.Text = ResourceStrings.K(1220982038);
+		this.perspectiveDiscardButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.perspectiveDiscardButton, ResourceStrings.K(1220984131));
+		this.perspectiveDiscardButton.Click += this.OnPerspectiveDiscardClick;
+		this.perspectiveCommitButton.SetAutoSize(true);
+		this.perspectiveCommitButton.BackColor = Color.Transparent;
+		this.perspectiveCommitButton.Enabled = false;
+		this.perspectiveCommitButton.FlatStyle = FlatStyle.Flat;
+		this.perspectiveCommitButton.Font = new Font(ResourceStrings.K(1220999579), 10.5f);
+		this.perspectiveCommitButton.ForeColor = Color.FromArgb(220, 220, 220);
+		this.perspectiveCommitButton.Location = new Point(87, 77);
+		this.perspectiveCommitButton.Margin = new Padding(8, 3, 3, 3);
+		this.perspectiveCommitButton.Name = ResourceStrings.K(1220993909);
+		this.perspectiveCommitButton.Size = new Size(28, 20);
+		this.perspectiveCommitButton.TabIndex = 192;
+		this.perspectiveCommitButton.Text = ResourceStrings.K(1220982081);
+		this.perspectiveCommitButton.TextAlign = ContentAlignment.MiddleLeft;
+		this.toolTip.SetToolTip(this.perspectiveCommitButton, ResourceStrings.K(1220984156));
+		this.perspectiveCommitButton.Click += this.OnPerspectiveCommitClick;
 		base.AutoScaleDimensions = new SizeF(7f, 17f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(this.mainFlowPanel);
@@ -2585,18 +2585,18 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.viewToolPanel.PerformLayout();
 		this.viewControlPanel.ResumeLayout(false);
 		this.viewControlPanel.PerformLayout();
-		this.backColorPanel.ResumeLayout(false);
-		this.backColorPanel.PerformLayout();
-		this.transparencyPanel.ResumeLayout(false);
-		this.transparencyPanel.PerformLayout();
-		this.stretchPanel.ResumeLayout(false);
-		this.stretchPanel.PerformLayout();
-		this.stretchOptionsPanel.ResumeLayout(false);
-		this.stretchOptionsPanel.PerformLayout();
-		this.pointerPanel.ResumeLayout(false);
-		this.pointerPanel.PerformLayout();
-		this.checkeredPanel.ResumeLayout(false);
-		this.checkeredPanel.PerformLayout();
+		this.cropSelectionPanel.ResumeLayout(false);
+		this.cropSelectionPanel.PerformLayout();
+		this.penPanel.ResumeLayout(false);
+		this.penPanel.PerformLayout();
+		this.tonePanel.ResumeLayout(false);
+		this.tonePanel.PerformLayout();
+		this.toneOptionsPanel.ResumeLayout(false);
+		this.toneOptionsPanel.PerformLayout();
+		this.processingPanel.ResumeLayout(false);
+		this.processingPanel.PerformLayout();
+		this.perspectivePanel.ResumeLayout(false);
+		this.perspectivePanel.PerformLayout();
 		base.ResumeLayout(false);
 	}
 }

@@ -110,16 +110,16 @@ public class PanelJobTests : IDisposable
             Assert.NotEqual(ResourceStrings.K(1220986974), Field<AutoHeightLabel>(panel, "formatLabel").Text);
 
             var zoom = canvas.ZoomFactor;
-            Field<ValueSlider>(panel, "opacitySlider").Value = 0;
+            Field<ValueSlider>(panel, "zoomSlider").Value = 0;
             Assert.True(canvas.ZoomFactor < zoom);
 
-            Field<ValueSlider>(panel, "transparencyOpacitySlider").Value = 30;
-            Field<pH>(panel, "redGridRadio").Checked = true;
+            Field<ValueSlider>(panel, "penWidthSlider").Value = 30;
+            Field<pH>(panel, "redPenRadio").Checked = true;
             Assert.Equal(30f, canvas.GetPenWidth());
             Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
 
-            Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
-            Field<pH>(panel, "blueBackRadio").Checked = true;
+            Field<CircleCheckBox>(panel, "cropSelectionCheckBox").Checked = true;
+            Field<pH>(panel, "blueSelectionRadio").Checked = true;
             Assert.True(canvas.EnableSelection);
             Assert.Equal(Color.Blue, ImageLoader.GetInstance().SelectionColor);
         });
@@ -132,8 +132,8 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
-            var slider = Field<TripleSlider>(panel, "scaleSlider");
+            Field<CircleCheckBox>(panel, "tonePreviewCheckBox").Checked = true;
+            var slider = Field<TripleSlider>(panel, "highlightsShadowsSlider");
             slider.LeftValue = -50;
             slider.MiddleValue = 100;
             Assert.Equal(0.5f, ImageLoader.GetInstance().GetShadows());
@@ -144,7 +144,7 @@ public class PanelJobTests : IDisposable
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
             var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "canvas");
             var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "stretchResetButton"), new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "toneCommitButton"), new object[] { EventArgs.Empty });
             Assert.True(untoned.IsDisposed);
         });
     }
@@ -157,9 +157,9 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
+            Field<CircleCheckBox>(panel, "tonePreviewCheckBox").Checked = true;
             Application.DoEvents();
-            var slider = Field<TripleSlider>(panel, "precompressionSlider");
+            var slider = Field<TripleSlider>(panel, "temperatureTintSlider");
             foreach (Control c in new Control[] { slider, slider.Parent })
                 Assert.Equal(c.Parent.PointToScreen(c.Location), c.PointToScreen(Point.Empty));
         });

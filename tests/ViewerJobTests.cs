@@ -125,13 +125,13 @@ public class ViewerJobTests
             Xdo(at + "click 4");
             Assert.True(canvas.ZoomFactor > zoom);
             Assert.StartsWith(ResourceStrings.K(1220993105), Status(main, "secondaryStatusLabel"));
-            Assert.Equal(Array.FindLastIndex(canvas.ZoomLevels, z => z <= canvas.ZoomFactor), Panel<ValueSlider>(main, "opacitySlider").Value);
+            Assert.Equal(Array.FindLastIndex(canvas.ZoomLevels, z => z <= canvas.ZoomFactor), Panel<ValueSlider>(main, "zoomSlider").Value);
 
             // With the panel's wheel box checked the plain wheel pans instead (the modifiers, which
             // the X server hands only to a focused window, were tried by hand).
             page.SetZoomLevelIndex(Array.IndexOf(canvas.ZoomLevels, 4f));
             zoom = canvas.ZoomFactor;
-            Panel<CheckBox>(main, "uiControlCheckBox").Checked = true;
+            Panel<CheckBox>(main, "flipWheelCheckBox").Checked = true;
             var corner = canvas.PointToImage(Point.Empty);
             Xdo(at + "click 5");
             Assert.True(canvas.PointToImage(Point.Empty).Y > corner.Y);
@@ -208,23 +208,23 @@ public class ViewerJobTests
         {
             ImageLoader.GetInstance().LoadImageFile(Image("select.png", 200, 150));
             var canvas = Canvas(main);
-            Panel<CheckBox>(main, "backColorCheckBox").Checked = true;
+            Panel<CheckBox>(main, "cropSelectionCheckBox").Checked = true;
             Drag(canvas, 1, 10, 10, 90, 50);
             Assert.Equal(4, Field<List<PointF>>(canvas, "_selectionPoints").Count);
 
             // F7 turns the points on; four clicks ready the panel's apply button; Esc clears them.
-            Panel<CheckBox>(main, "backColorCheckBox").Checked = false;
+            Panel<CheckBox>(main, "cropSelectionCheckBox").Checked = false;
             ImageLoader.GetInstance().HandleKeyPress(Keys.F7);
             var points = Field<List<PointF>>(canvas, "perspectivePoints");
             Xdo(To(canvas, 10, 10) + "click 1 " + To(canvas, 90, 12) + "click 1 " + To(canvas, 95, 60) + "click 1 " + To(canvas, 8, 55) + "click 1");
             Assert.Equal(4, points.Count);
-            Assert.True(Panel<Control>(main, "applyButton").Enabled);
+            Assert.True(Panel<Control>(main, "perspectiveApplyButton").Enabled);
             Assert.True(canvas.TryBuildMatrix(out var width, out var height, out _));
             Assert.InRange(width * canvas.ZoomFactor, 80, 90);
             Assert.InRange(height * canvas.ZoomFactor, 43, 50);
 
             // The panel's apply button warps the image to the size the points give.
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Panel<Control>(main, "applyButton"), new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Panel<Control>(main, "perspectiveApplyButton"), new object[] { EventArgs.Empty });
             Pump();
             Assert.Equal(((int)(width + 0.5f), (int)(height + 0.5f)), ((int)canvas.SourceWidth, (int)canvas.SourceHeight));
 
@@ -239,8 +239,8 @@ public class ViewerJobTests
     {
         RunProgram(new string[0], main =>
         {
-            var pointer = Panel<CheckBox>(main, "pointerPositioningCheckBox");
-            var checkered = Panel<CheckBox>(main, "checkeredCheckBox");
+            var pointer = Panel<CheckBox>(main, "processedRenderCheckBox");
+            var checkered = Panel<CheckBox>(main, "perspectiveCheckBox");
             var (p, c) = (pointer.Checked, checkered.Checked);
             ImageLoader.GetInstance().HandleKeyPress(Keys.F6);
             Assert.Equal((!p, c), (pointer.Checked, checkered.Checked));
