@@ -143,7 +143,7 @@ internal abstract class CanvasRenderer
 
     public virtual void ClearCursor()
     {
-        SetCursor((Cursor?)null);
+        SetCursor(null);
     }
 
     protected void SetCursor(Cursor? value)

@@ -589,12 +589,12 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Applies the selected <seealso cref="ImageEffects.EffectType" /> to the bitmap.
 	/// </summary>
-	internal void ApplyEffect(ImageEffects.EffectType FilterNumber)
+	internal void ApplyEffect(ImageEffects.EffectType effectType)
 	{
 		while (isLoading || isProcessing)
 			Thread.Sleep(10);
 
-		switch (FilterNumber)
+		switch (effectType)
 		{
 			case ImageEffects.EffectType.FlipHorizontal:
 			case ImageEffects.EffectType.FlipVertical:
@@ -611,7 +611,7 @@ public sealed class ImageCanvas : DXCanvas
 			case ImageEffects.EffectType.EdgeDetect:
 			case ImageEffects.EffectType.CropAndFill:
 				{
-					ApplyEffectToSource(FilterNumber);
+					ApplyEffectToSource(effectType);
 					break;
 				}
 		}
@@ -662,9 +662,9 @@ public sealed class ImageCanvas : DXCanvas
 
 					stopwatch.Stop();
 
-					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
+					float executionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
-					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + executionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					if (applyToSource)
 						bitmapSource = m_sourceBitmap.GetSize();
@@ -698,11 +698,11 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Applies the selected <seealso cref="ImageEffects.EffectType" /> to the source bitmap.
 	/// </summary>
-	private void ApplyEffectToSource(ImageEffects.EffectType FilterNumber)
+	private void ApplyEffectToSource(ImageEffects.EffectType effectType)
 	{
-		IComObject<ID2D1BitmapRenderTarget> RenderRoot;
+		IComObject<ID2D1BitmapRenderTarget> renderRoot;
 		D2D_SIZE_F bitmapSource;
-		IComObject<ID2D1Bitmap1> a;
+		IComObject<ID2D1Bitmap1> previous;
 		Stopwatch stopwatch;
 
 		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
@@ -711,38 +711,38 @@ public sealed class ImageCanvas : DXCanvas
 		try
 		{
 			isProcessing = true;
-			a = m_sourceBitmap;
+			previous = m_sourceBitmap;
 			stopwatch = new Stopwatch();
 
 			stopwatch.Restart();
 
-			bitmapSource = a.GetSize();
+			bitmapSource = previous.GetSize();
 
-			RenderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
+			renderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
 
 			try
 			{
-				RenderRoot.BeginDraw();
+				renderRoot.BeginDraw();
 
-				RenderRoot.DrawBitmap(a);
+				renderRoot.DrawBitmap(previous);
 
-				RenderRoot.EndDraw();
-				var bitmap = RenderRoot.GetBitmap();
+				renderRoot.EndDraw();
+				var bitmap = renderRoot.GetBitmap();
 				try
 				{
 					DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
 
 					// Relies on the four orientation values being next to each other in the enum,
 					// from FlipHorizontal to Rotate90CCW.
-					if (FilterNumber >= ImageEffects.EffectType.FlipHorizontal && FilterNumber <= ImageEffects.EffectType.Rotate90CCW)
+					if (effectType >= ImageEffects.EffectType.FlipHorizontal && effectType <= ImageEffects.EffectType.Rotate90CCW)
 					{
-						m_sourceBitmap = ImageEffects.ApplyOrientation(Device, bitmap, FilterNumber);
+						m_sourceBitmap = ImageEffects.ApplyOrientation(Device, bitmap, effectType);
 
 						renderer?.Deactivate();
 						ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 					}
 
-					if (FilterNumber == ImageEffects.EffectType.Crop || FilterNumber == ImageEffects.EffectType.CropAndFill)
+					if (effectType == ImageEffects.EffectType.Crop || effectType == ImageEffects.EffectType.CropAndFill)
 					{
 						// Without a complete rectangle nothing is cropped; the early return still
 						// runs every finally, so isProcessing is reset, and the released derived
@@ -759,7 +759,7 @@ public sealed class ImageCanvas : DXCanvas
 						var p2 = _selectionPoints[2];
 						var x2 = p2.X;
 						var y2 = p2.Y;
-						if (FilterNumber == ImageEffects.EffectType.Crop)
+						if (effectType == ImageEffects.EffectType.Crop)
 							m_sourceBitmap = ImageEffects.ApplyCrop(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
 						else
 							m_sourceBitmap = ImageEffects.ApplyCropAndFill(Device, bitmap, Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
@@ -769,22 +769,22 @@ public sealed class ImageCanvas : DXCanvas
 						_selectionPoints.Clear();
 					}
 
-					if (FilterNumber == ImageEffects.EffectType.Invert)
+					if (effectType == ImageEffects.EffectType.Invert)
 						m_sourceBitmap = ImageEffects.ApplyInvert(Device, bitmap);
 
-					if (FilterNumber == ImageEffects.EffectType.GrayscaleBT601 || FilterNumber == ImageEffects.EffectType.GrayscaleBT709 || FilterNumber == ImageEffects.EffectType.GrayscaleBT2100)
-						m_sourceBitmap = ImageEffects.ApplyGrayscale(Device, bitmap, FilterNumber);
+					if (effectType == ImageEffects.EffectType.GrayscaleBT601 || effectType == ImageEffects.EffectType.GrayscaleBT709 || effectType == ImageEffects.EffectType.GrayscaleBT2100)
+						m_sourceBitmap = ImageEffects.ApplyGrayscale(Device, bitmap, effectType);
 
-					if (FilterNumber == ImageEffects.EffectType.Sharpen)
+					if (effectType == ImageEffects.EffectType.Sharpen)
 						m_sourceBitmap = ImageEffects.ApplySharpen(Device, bitmap);
 
-					if (FilterNumber == ImageEffects.EffectType.GaussianBlur)
+					if (effectType == ImageEffects.EffectType.GaussianBlur)
 						m_sourceBitmap = ImageEffects.ApplyGaussianBlur(Device, bitmap);
 
-					if (FilterNumber == ImageEffects.EffectType.DirectionalBlur)
+					if (effectType == ImageEffects.EffectType.DirectionalBlur)
 						m_sourceBitmap = ImageEffects.ApplyDirectionalBlur(Device, bitmap);
 
-					if (FilterNumber == ImageEffects.EffectType.EdgeDetect)
+					if (effectType == ImageEffects.EffectType.EdgeDetect)
 					{
 						m_sourceBitmap = ImageEffects.ApplyEdgeDetect(Device, bitmap);
 						renderer?.Deactivate();
@@ -793,13 +793,13 @@ public sealed class ImageCanvas : DXCanvas
 
 					stopwatch.Stop();
 
-					float ExecutionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
+					float executionTime = stopwatch.ElapsedTicks * 1000f / Stopwatch.Frequency;
 					ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220995193));
-					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + ExecutionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
+					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + executionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					// The old source, drawn into the target above, is released once replaced.
 					_imageD2D = m_sourceBitmap;
-					a.Dispose();
+					previous.Dispose();
 
 					bitmapSource = m_sourceBitmap.GetSize();
 					SourceWidth = bitmapSource.width;
@@ -812,7 +812,7 @@ public sealed class ImageCanvas : DXCanvas
 			}
 			finally
 			{
-				if (RenderRoot is not null) RenderRoot.Dispose();
+				if (renderRoot is not null) renderRoot.Dispose();
 			}
 		}
 		finally
@@ -1128,17 +1128,17 @@ public sealed class ImageCanvas : DXCanvas
 	/// Builds the perspective matrix from <see cref="perspectivePoints"/>
 	/// </summary>
 	/// <returns></returns>
-	internal bool TryBuildMatrix(out float AnnotationDestWidth, out float AnnotationDestHeight, out double[] anno_points)
+	internal bool TryBuildMatrix(out float width, out float height, out double[] points)
 	{
-		AnnotationDestWidth = 0;
-		AnnotationDestHeight = 0;
-		anno_points = Array.Empty<double>();
+		width = 0;
+		height = 0;
+		points = Array.Empty<double>();
 
 		// fewer than 4 selection points?
 		if (IsPerspectiveIncomplete())
 			return false;
 
-		GetPerspectiveSize(out AnnotationDestWidth, out AnnotationDestHeight);
+		GetPerspectiveSize(out width, out height);
 
 		// Layout per point: source X, source Y, destination X, destination Y. Point 0 maps to (0,
 		// 0), point 3 to (0, height), point 2 to (width, height) and point 1 to (width, 0); the
@@ -1149,19 +1149,19 @@ public sealed class ImageCanvas : DXCanvas
 
 		results[4] = perspectivePoints[3].X;
 		results[5] = perspectivePoints[3].Y;
-		results[7] = AnnotationDestHeight;
+		results[7] = height;
 
 		results[8] = perspectivePoints[2].X;
 		results[9] = perspectivePoints[2].Y;
 
-		results[10] = AnnotationDestWidth;
-		results[11] = AnnotationDestHeight;
+		results[10] = width;
+		results[11] = height;
 
 		results[12] = perspectivePoints[1].X;
 		results[13] = perspectivePoints[1].Y;
-		results[14] = AnnotationDestWidth;
+		results[14] = width;
 
-		anno_points = results;
+		points = results;
 		return true;
 	}
 
@@ -1316,7 +1316,7 @@ public sealed class ImageCanvas : DXCanvas
 		return true;
 	}
 
-	private void GetPerspectiveSize(out float AnnotationDestWidth, out float AnnotationDestHeight)
+	private void GetPerspectiveSize(out float width, out float height)
 	{
 		var p = perspectivePoints[0];
 		var x0 = p.X;
@@ -1368,8 +1368,8 @@ public sealed class ImageCanvas : DXCanvas
 
 		// Width is the longer of the top edge (0 to 1) and the bottom edge (2 to 3); height is the
 		// longer of the two side edges. Example: edges of 400 and 380 give a width of 400.
-		AnnotationDestWidth = (float)(d1 > d3 ? d1 : d3);
-		AnnotationDestHeight = (float)(d4 > d2 ? d4 : d2);
+		width = (float)(d1 > d3 ? d1 : d3);
+		height = (float)(d4 > d2 ? d4 : d2);
 
 		// A source size below 10 in either side keeps the measured edge lengths; otherwise the
 		// source size replaces them, with the sides exchanged when swapAxes is set.
@@ -1379,13 +1379,13 @@ public sealed class ImageCanvas : DXCanvas
 		}
 		else if (!swapAxes)
 		{
-			AnnotationDestWidth = paperSize.Width;
-			AnnotationDestHeight = paperSize.Height;
+			width = paperSize.Width;
+			height = paperSize.Height;
 		}
 		else
 		{
-			AnnotationDestWidth = paperSize.Height;
-			AnnotationDestHeight = paperSize.Width;
+			width = paperSize.Height;
+			height = paperSize.Width;
 		}
 	}
 
@@ -1445,7 +1445,7 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary> Copies the content of a render target to a <see cref="Bitmap"/></summary>
-	private Bitmap RenderTargetToBitmap(IComObject<ID2D1DeviceContext6> device, IComObject<ID2D1RenderTarget> RenderTarget, bool IsDisposedSecondEffected)
+	private Bitmap RenderTargetToBitmap(IComObject<ID2D1DeviceContext6> device, IComObject<ID2D1RenderTarget> renderTarget, bool unpremultiply)
 	{
 		var bitmapProps = new D2D1_BITMAP_PROPERTIES1()
 		{
@@ -1459,12 +1459,12 @@ public sealed class ImageCanvas : DXCanvas
 			dpiY = 96f
 		};
 
-		var renderTargetSize = RenderTarget.GetSize().ToD2D_SIZE_U();
+		var renderTargetSize = renderTarget.GetSize().ToD2D_SIZE_U();
 		var bitmap = ID2D1DeviceContextExtensions.CreateBitmap<ID2D1Bitmap1>(device, renderTargetSize, bitmapProps);
 
 		try
 		{
-			bitmap.CopyFromRenderTarget(RenderTarget);
+			bitmap.CopyFromRenderTarget(renderTarget);
 			var mappedRect = bitmap.Map(D2D1_MAP_OPTIONS.D2D1_MAP_OPTIONS_READ);
 			var pitch = mappedRect.pitch;
 			// The buffer covers whole rows including row padding, so each row starts at i * pitch.
@@ -1473,7 +1473,7 @@ public sealed class ImageCanvas : DXCanvas
 			Marshal.Copy(mappedRect.bits, pixels, 0, bufferSize);
 			bitmap.Unmap();
 
-			if (IsDisposedSecondEffected)
+			if (unpremultiply)
 			{
 				// When enabled, colour values are divided by alpha to undo premultiplication;
 				// fully opaque pixels are left as they are.

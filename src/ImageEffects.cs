@@ -242,7 +242,7 @@ internal sealed class ImageEffects
             }
             else
             {
-                exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes((Int32)0));
+                exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(0));
             }
             
             exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_SCALE_MODE, D2D1_STRAIGHTEN_SCALE_MODE.D2D1_STRAIGHTEN_SCALE_MODE_ANISOTROPIC);

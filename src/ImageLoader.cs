@@ -206,9 +206,9 @@ internal sealed class ImageLoader
         return this.LoadImageFile(imagePath);
     }
 
-    public void OpenFolder(string value)
+    public void OpenFolder(string folderPath)
     {
-        this.folderBrowser.OpenFolder(value);
+        this.folderBrowser.OpenFolder(folderPath);
     }
 
     public void RebuildTree()
@@ -286,7 +286,7 @@ internal sealed class ImageLoader
         {
             var page = new ImageViewerPage();
             page.s = ResourceStrings.K(1220994440);
-            ((Control)page).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+            page.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
             this.boardControl.AddCard(page);
         }
 
@@ -632,12 +632,12 @@ internal sealed class ImageLoader
     /// <summary>
     /// Gets zoom values for zoombar
     /// </summary>
-    /// <param name="value"></param>
+    /// <param name="zoomLevelIndex"></param>
     /// <returns></returns>
-    public float? SetZoomLevel(int value)
+    public float? SetZoomLevel(int zoomLevelIndex)
     {
         // Return null if there is no viewer
-        return this.GetViewerPage()?.SetZoomLevelIndex(value);
+        return this.GetViewerPage()?.SetZoomLevelIndex(zoomLevelIndex);
     }
 
     /// <summary>
@@ -677,9 +677,9 @@ internal sealed class ImageLoader
         this.GetViewerPage()?.SetZoomMode(mode);
     }
 
-    public void SetZoomStatus(int value, float? zoom)
+    public void SetZoomStatus(int zoomLevelIndex, float? zoom)
     {
-        this.settingsPanel?.SetZoomStatus(value, zoom);
+        this.settingsPanel?.SetZoomStatus(zoomLevelIndex, zoom);
     }
 
     public void ApplyViewerSettings()
@@ -692,59 +692,59 @@ internal sealed class ImageLoader
         this.GetViewerPage()?.CopySelectionToClipboard();
     }
 
-    public void SetStrokeAlpha(int value)
+    public void SetStrokeAlpha(int alpha)
     {
-        this.GetViewerPage()?.SetStrokeAlpha(value);
+        this.GetViewerPage()?.SetStrokeAlpha(alpha);
     }
 
-    public void UpdatePenCursor(bool isChecked)
+    public void UpdatePenCursor(bool drawing)
     {
-        this.GetViewerPage()?.UpdatePenCursor(isChecked);
+        this.GetViewerPage()?.UpdatePenCursor(drawing);
     }
 
-    public void ExecuteCommand(string value)
+    public void ExecuteCommand(string command)
     {
-        this.GetViewerPage()?.ExecuteCommand(value);
+        this.GetViewerPage()?.ExecuteCommand(command);
     }
 
-    public void SetStepButtonsEnabled(bool isChecked, bool v)
+    public void SetStepButtonsEnabled(bool canStepBack, bool canStepForward)
     {
-        this.settingsPanel?.SetStepButtonsEnabled(isChecked, v);
+        this.settingsPanel?.SetStepButtonsEnabled(canStepBack, canStepForward);
     }
 
-    public void SetPerspectiveCheckEnabled(bool isChecked)
+    public void SetPerspectiveCheckEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetPerspectiveCheckEnabled(isChecked);
+        this.settingsPanel?.SetPerspectiveCheckEnabled(isEnabled);
     }
 
-    public void SetProcessedRenderEnabled(bool isChecked)
+    public void SetProcessedRenderEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetProcessedRenderEnabled(isChecked);
+        this.settingsPanel?.SetProcessedRenderEnabled(isEnabled);
     }
 
-    public void SetTonePreviewEnabled(bool isChecked)
+    public void SetTonePreviewEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetTonePreviewEnabled(isChecked);
+        this.settingsPanel?.SetTonePreviewEnabled(isEnabled);
     }
 
-    public void SetPerspectiveButtonsEnabled(bool isChecked, bool v)
+    public void SetPerspectiveButtonsEnabled(bool applyEnabled, bool isDistorted)
     {
-        this.settingsPanel?.SetPerspectiveButtonsEnabled(isChecked, v);
+        this.settingsPanel?.SetPerspectiveButtonsEnabled(applyEnabled, isDistorted);
     }
 
-    public void SetToneButtonsEnabled(bool isChecked)
+    public void SetToneButtonsEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetToneButtonsEnabled(isChecked);
+        this.settingsPanel?.SetToneButtonsEnabled(isEnabled);
     }
 
-    public void SetPanelsEnabled(bool isChecked)
+    public void SetPanelsEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetPanelsEnabled(isChecked);
+        this.settingsPanel?.SetPanelsEnabled(isEnabled);
     }
 
-    public void RenderInBackground(string v, bool isChecked)
+    public void RenderInBackground(string filePath, bool keepRendering)
     {
-        this.GetViewerPage()?.RenderImageInBackground(v, isChecked);
+        this.GetViewerPage()?.RenderImageInBackground(filePath, keepRendering);
     }
 
     public void RefreshStatusText()
@@ -896,8 +896,8 @@ internal sealed class ImageLoader
         }
     }
 
-    internal void SetFpsCheck(bool v)
+    internal void SetFpsCheck(bool isOn)
     {
-        this.GetViewerPage()?.SetFpsCheck(v);
+        this.GetViewerPage()?.SetFpsCheck(isOn);
     }
 }

@@ -269,7 +269,7 @@ public sealed class ImageViewerPage : HolderBase
         if (String.IsNullOrEmpty(imageFile) || image == null)
         {
             _imagePath = null;
-            canvas.SetSourceImage((IgImgData?)null);
+            canvas.SetSourceImage(null);
             canvas.Text = ResourceStrings.K(1220993768);
             ImageLoader.GetInstance().SetImageDetail(null);
 
@@ -429,7 +429,7 @@ public sealed class ImageViewerPage : HolderBase
             // The clone is the target that is written to, and it is returned. The cached source
             // stays as it was.
             var processedImg = (Bitmap)sourceImg.Clone();
-            BitmapRenderer.LocalContrast.Apply((Bitmap?)null, ImageLoader.GetInstance().GetProcessingMode(), sourceImg, processedImg, ImageLoader.GetInstance().GetProcessingRadius(), ImageLoader.GetInstance().GetProcessingStrength(), 0, 1);
+            BitmapRenderer.LocalContrast.Apply(null, ImageLoader.GetInstance().GetProcessingMode(), sourceImg, processedImg, ImageLoader.GetInstance().GetProcessingRadius(), ImageLoader.GetInstance().GetProcessingStrength(), 0, 1);
 
             return processedImg;
         }
@@ -1158,7 +1158,7 @@ public sealed class ImageViewerPage : HolderBase
         this.AutoScaleDimensions = new SizeF(7F, 17F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.Controls.Add(this.canvas);
-        ((Card)this).s = ResourceStrings.K(1220994741);
+        this.s = ResourceStrings.K(1220994741);
         this.Name = "ImageViewerPage";
         this.Size = new Size(722, 687);
         this.Controls.SetChildIndex(this.rm, 0);

@@ -657,7 +657,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.penWidthLabel.Text = ResourceStrings.K(1220988713) + e.K();
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
-		this.penWidth = (float)e.K();
+		this.penWidth = e.K();
 		if (e.abo() == MouseState.e)
 		{
 			return;
@@ -797,21 +797,21 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		ImageLoader.GetInstance().RebuildTree();
 	}
-	public void SetStepButtonsEnabled(bool fitChecked, bool cropChecked)
+	public void SetStepButtonsEnabled(bool canStepBack, bool canStepForward)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.stepBackButton.K(fitChecked);
-			this.stepForwardButton.K(cropChecked);
+			this.stepBackButton.K(canStepBack);
+			this.stepForwardButton.K(canStepForward);
 		}));
 	}
-	public void SetPerspectiveButtonsEnabled(bool primaryEnabled, bool secondaryEnabled)
+	public void SetPerspectiveButtonsEnabled(bool applyEnabled, bool isDistorted)
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.perspectiveApplyButton.Enabled = primaryEnabled;
-			this.perspectiveDiscardButton.Enabled = secondaryEnabled;
-			this.perspectiveCommitButton.Enabled = secondaryEnabled;
+			this.perspectiveApplyButton.Enabled = applyEnabled;
+			this.perspectiveDiscardButton.Enabled = isDistorted;
+			this.perspectiveCommitButton.Enabled = isDistorted;
 		}));
 	}
 	public void SetToneButtonsEnabled(bool isEnabled)
@@ -1024,9 +1024,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHighlightsShadowsChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = e.K();
+		float num2 = e.T();
+		float num3 = e.s();
 		// With the defaults (left -100, right 100) both shadows and highlights start at 0.
 		// Moving the left thumb to -50 gives 0.5.
 		this.shadows = (num + 100f) / 100f;
@@ -1040,7 +1040,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			// With LimitMiddleRange off, as every slider here is set up, the middle position is
 			// measured across the whole Minimum..Maximum range instead. Example: Minimum -200,
 			// Maximum 200, middle 0 gives 0.5.
-			num4 = (num3 - (float)this.highlightsShadowsSlider.Minimum) / (float)(this.highlightsShadowsSlider.Maximum - this.highlightsShadowsSlider.Minimum);
+			num4 = (num3 - this.highlightsShadowsSlider.Minimum) / (this.highlightsShadowsSlider.Maximum - this.highlightsShadowsSlider.Minimum);
 		}
 		// Turns the 0..1 position into -1..1 with 0 at the centre. Example: position 0.75 gives
 		// 0.5, shown as 50.
@@ -1064,9 +1064,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnBrightnessContrastChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = e.K();
+		float num2 = e.T();
+		float num3 = e.s();
 		// The same mapping as the highlights and shadows slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
 		this.blackPoint = (num + 100f) / 100f / 4f;
@@ -1074,7 +1074,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.brightnessContrastSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.brightnessContrastSlider.Minimum) / (float)(this.brightnessContrastSlider.Maximum - this.brightnessContrastSlider.Minimum);
+			num4 = (num3 - this.brightnessContrastSlider.Minimum) / (this.brightnessContrastSlider.Maximum - this.brightnessContrastSlider.Minimum);
 		}
 		this.contrast = (num4 - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
@@ -1094,9 +1094,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnGammaChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = e.K();
+		float num2 = e.T();
+		float num3 = e.s();
 		// The left value maps to (left + 100) / 100 and then 1 is added, so the default left of
 		// -100 gives gammaAmplitude 1. The label subtracts the 1 again so the default still shows 0.
 		this.gammaAmplitude = (num + 100f) / 100f;
@@ -1105,7 +1105,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.gammaSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.gammaSlider.Minimum) / (float)(this.gammaSlider.Maximum - this.gammaSlider.Minimum);
+			num4 = (num3 - this.gammaSlider.Minimum) / (this.gammaSlider.Maximum - this.gammaSlider.Minimum);
 		}
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
 		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
@@ -1128,9 +1128,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHueSaturationChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = e.K();
+		float num2 = e.T();
+		float num3 = e.s();
 		// The left value is mapped to (left + 100) / 100 and then scaled to degrees. Example: left
 		// -50 gives 0.5, which is 90.
 		this.hueAngle = (num + 100f) / 100f;
@@ -1142,7 +1142,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.hueSaturationSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.hueSaturationSlider.Minimum) / (float)(this.hueSaturationSlider.Maximum - this.hueSaturationSlider.Minimum);
+			num4 = (num3 - this.hueSaturationSlider.Minimum) / (this.hueSaturationSlider.Maximum - this.hueSaturationSlider.Minimum);
 		}
 		// The middle position is spread over -15..15. Example: position 0.6 gives 3.
 		this.straightenAngle = (num4 - 0.5f) * 2f * 15f;
@@ -1172,15 +1172,15 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnTemperatureTintChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = e.K();
+		float num2 = e.T();
+		float num3 = e.s();
 		this.tint = (num + 100f) / 100f;
 		this.temperature = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
 		if (!this.temperatureTintSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - (float)this.temperatureTintSlider.Minimum) / (float)(this.temperatureTintSlider.Maximum - this.temperatureTintSlider.Minimum);
+			num4 = (num3 - this.temperatureTintSlider.Minimum) / (this.temperatureTintSlider.Maximum - this.temperatureTintSlider.Minimum);
 		}
 		// Scaled by 4 rather than 2, so the middle position spans -2..2. Example: position 0.75
 		// gives 1, shown as 100.
