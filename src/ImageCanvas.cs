@@ -1311,7 +1311,6 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			diffX = 0;
 		}
-		_ = perspectivePoints[(int)pointIndex];
 		perspectivePoints[(int)pointIndex] = new PointF(p.X + diffX, p.Y + diffY);
 		return true;
 	}

@@ -355,7 +355,6 @@ internal sealed class ImageLoader
         try
         {
             // Wait until the viewer finished rendering
-            waitCount = 0;
             // Blocks the calling thread in 50 ms steps while the viewer renders. After more than
             // 500 waits, about 25 seconds, the render count is reset on every further pass until
             // IsRendering returns false. The shown counter is waitCount / 4, so it rises once

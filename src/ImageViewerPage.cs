@@ -543,8 +543,8 @@ public sealed class ImageViewerPage : HolderBase
             if (WaitForRendering())
                 return;
 
-            // Flag T stays off for the whole refresh-and-measure step and is turned back on at the
-            // end. An exception in between would leave it off.
+            // The perspective box stays disabled for the whole refresh-and-measure step and is
+            // enabled again at the end. An exception in between would leave it disabled.
             ImageLoader.GetInstance().SetPerspectiveCheckEnabled(false);
             canvas.RefreshBitmap(false, true);
 

@@ -22,7 +22,7 @@ public class PanelJobTests : IDisposable
 
     private static string[] Titles(ItemList<NavItem> nodes) => nodes.Select(n => n.GetTitle()).ToArray();
 
-    // J30: File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
+    // File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
     // it expanded with its subfolders sorted by name. Files are not listed: the file-type list is a
     // hidden string (FolderBrowserForm.cs:571), so pic.png never joins the tree.
     [Fact]
@@ -39,7 +39,7 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // J31: a folder's grandchildren load when it is expanded; F2 rebuilds the tree and keeps the
+    // A folder's grandchildren load when it is expanded; F2 rebuilds the tree and keeps the
     // selected root expanded and selected; a folder dropped on the tree joins it as a root; a file
     // node (as the tree would list it) opens its image in the viewer when selected.
     [Fact]
@@ -82,7 +82,7 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // The sort modes the zoom-preset label steps through order the tree: mode 1 is by name, reversed.
+    // The sort modes the sort-mode label steps through order the tree: mode 1 is by name, reversed.
     [Fact]
     public void SortModeOrdersTheTree()
     {
@@ -94,7 +94,7 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // J32: the settings panel's controls reach the viewer through ImageLoader: zoom mode and
+    // The settings panel's controls reach the viewer through ImageLoader: zoom mode and
     // slider, pen width and colour, selection and its colour; the image details fill in after a load.
     [Fact]
     public void SettingsPanelControlsReachTheViewer()
@@ -165,7 +165,7 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // J33: selecting a folder in the tree lists its items in the event panel, which follows the theme.
+    // Selecting a folder in the tree lists its items in the event panel, which follows the theme.
     [Fact]
     public void EventPanelListsTheSelectedFolderAndFollowsTheTheme()
     {

@@ -7,7 +7,7 @@ using ImageGlass.Viewer;
 using ImageMagick;
 using static StartupTests;
 
-// The viewer card's jobs (J11-J19) on a real MainForm: images opened through ImageLoader as the
+// The viewer card's jobs on a real MainForm: images opened through ImageLoader as the
 // File menu and a drop do, then zoom, pan, the pixel readout, strokes, the selection and the
 // perspective points, driven by the messages and keys the program receives.
 public class ViewerJobTests
