@@ -414,7 +414,7 @@ public sealed class FolderBrowserForm : BaseForm
                         {
                             // Selecting a folder passes its child nodes to the loader instead of
                             // opening an image.
-                            ImageLoader.GetInstance().RaiseNotification(node.GetChildren());
+                            ImageLoader.GetInstance().ShowEventItems(node.GetChildren());
                         }
                     }
                 }
@@ -442,7 +442,7 @@ public sealed class FolderBrowserForm : BaseForm
 
     private void TreeView_SelectionReset(object sender, EventArgs e)
     {
-        ImageLoader.GetInstance().RaiseNotification(null);
+        ImageLoader.GetInstance().ShowEventItems(null);
     }
 
     /// <summary>

@@ -492,7 +492,7 @@ internal sealed class ImageLoader
         return loaded;
     }
 
-    public void RaiseNotification(ItemList<NavItem> items)
+    public void ShowEventItems(ItemList<NavItem> items)
     {
         this.eventDispatcher?.ShowItems(items);
     }

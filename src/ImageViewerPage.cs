@@ -116,7 +116,7 @@ public sealed class ImageViewerPage : HolderBase
         canvas.MouseDoubleClick += ImageViewerPage_MouseDoubleClick;
         canvas.ImageMouseMove += ImageViewerPage_ImageMouseMove;
 
-        // Must stay sorted ascending. OptimizeZoomFactorText finds the step by looking for the
+        // Must stay sorted ascending. ShowZoomFactor finds the step by looking for the
         // first level above the current factor.
         canvas.ZoomLevels = new float[]
         {
@@ -200,7 +200,7 @@ public sealed class ImageViewerPage : HolderBase
 
     private void ImageViewerPage_OnZoomChanged(object? sender, ZoomEventArgs e)
     {
-        OptimizeZoomFactorText();
+        ShowZoomFactor();
         canvas.UpdateCursorOnUi();
     }
 
@@ -209,7 +209,7 @@ public sealed class ImageViewerPage : HolderBase
     /// gives index 14 (0.4). A factor below 0.018 gives -1, and one at or above 64 gives the last
     /// index.
     /// </summary>
-    private void OptimizeZoomFactorText()
+    private void ShowZoomFactor()
     {
         var zoomLevelIndex = -1;
 
