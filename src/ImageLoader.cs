@@ -34,7 +34,7 @@ internal sealed class ImageLoader
 
     public string Caption = string.Empty;
 
-    public Color BackColor = Color.White;
+    public Color SelectionColor = Color.White;
 
     private string currentPath = string.Empty;
 
@@ -67,71 +67,71 @@ internal sealed class ImageLoader
         return page.GetFileName();
     }
 
-    public PhotoBoxSettings GetPhotoBoxSettings() => this.settingsPanel.PanelLayoutMode;
+    public PhotoBoxSettings GetSortMode() => this.settingsPanel.SortMode;
 
-    public AutoZoomMode GetZoomMode() => this.settingsPanel.ToggleModeIndex;
+    public AutoZoomMode GetAutoZoomMode() => this.settingsPanel.AutoZoom;
 
-    public bool IsPhotoBoxBusy() => this.settingsPanel.IsUiControlChecked();
+    public bool IsWheelFlipped() => this.settingsPanel.IsWheelFlipped();
 
-    public bool IsImageLoaded() => this.settingsPanel.IsOverlayChecked();
+    public bool IsPerspectiveOn() => this.settingsPanel.IsPerspectiveOn();
 
-    public bool CanNavigateNext() => this.settingsPanel.CanRespond();
+    public bool IsProcessedRenderOn() => this.settingsPanel.IsProcessedRenderOn();
 
-    public bool CanNavigatePrevious() => this.settingsPanel.IsTopmostChecked();
+    public bool IsTonePreviewOn() => this.settingsPanel.IsTonePreviewOn();
 
-    public bool HasImage() => this.settingsPanel.IsPreviewChecked();
+    public bool IsCropSelectionOn() => this.settingsPanel.IsCropSelectionOn();
 
-    public float GetMinZoom() => this.settingsPanel.upperRatio;
+    public float GetHighlights() => this.settingsPanel.highlights;
 
-    public float GetMaxZoom() => this.settingsPanel.lowerRatio;
+    public float GetShadows() => this.settingsPanel.shadows;
 
-    public float GetZoomStep() => this.settingsPanel.centerOffset;
+    public float GetClarity() => this.settingsPanel.clarity;
 
-    public float GetPanSpeed() => this.settingsPanel.saturationLow;
+    public float GetBlackPoint() => this.settingsPanel.blackPoint;
 
-    public float GetScaleFactor() => this.settingsPanel.saturationHigh;
+    public float GetWhitePoint() => this.settingsPanel.whitePoint;
 
-    public float GetRotation() => this.settingsPanel.saturationOffset;
+    public float GetContrast() => this.settingsPanel.contrast;
 
-    public float GetOpacity() => this.settingsPanel.contrastLow;
+    public float GetGammaAmplitude() => this.settingsPanel.gammaAmplitude;
 
-    public float GetBrightness() => this.settingsPanel.contrastOffset;
+    public float GetGammaExponent() => this.settingsPanel.gammaExponent;
 
-    public float GetContrast() => this.settingsPanel.contrastHigh;
+    public float GetGammaOffset() => this.settingsPanel.gammaOffset;
 
-    public bool IsAnimated() => this.settingsPanel.IsHighlightChecked();
+    public bool StraightenKeepsSize() => this.settingsPanel.StraightenKeepsSize();
 
-    public float GetGamma() => this.settingsPanel.hueOffset;
+    public float GetStraightenAngle() => this.settingsPanel.straightenAngle;
 
-    public float GetOffsetTop() => this.settingsPanel.hueAngle;
+    public float GetHueAngle() => this.settingsPanel.hueAngle;
 
-    public float GetOffsetLeft() => this.settingsPanel.hueRatio;
+    public float GetSaturation() => this.settingsPanel.saturation;
 
-    public float GetDisplayWidth() => this.settingsPanel.gammaHigh;
+    public float GetTemperature() => this.settingsPanel.temperature;
 
-    public float GetDisplayHeight() => this.settingsPanel.gammaLow;
+    public float GetTint() => this.settingsPanel.tint;
 
-    public float GetViewWidth() => this.settingsPanel.gammaOffset;
+    public float GetExposure() => this.settingsPanel.exposure;
 
-    public EffectSettings GetEffectSettings() => this.settingsPanel.backgroundMode;
+    public EffectSettings GetPaperSize() => this.settingsPanel.paperSize;
 
-    public float GetAspectRatio() => this.settingsPanel.ReadValueBox();
+    public float GetPaperDensity() => this.settingsPanel.ReadPaperDensity();
 
-    public bool IsCropped() => this.settingsPanel.IsCropChecked();
+    public bool IsPaperSwapped() => this.settingsPanel.IsPaperSwapped();
 
-    public int GetFrameCount() => this.settingsPanel.spacingX;
+    public int GetProcessingRadius() => this.settingsPanel.processingRadius;
 
-    public int GetPageIndex() => this.settingsPanel.spacingY;
+    public int GetProcessingStrength() => this.settingsPanel.processingStrength;
 
-    public int GetPageCount() => this.settingsPanel.themeIndex;
+    public int GetProcessingMode() => this.settingsPanel.processingMode;
 
-    public float GetDelay() => this.settingsPanel.fontSizeValue;
+    public float GetPenWidth() => this.settingsPanel.penWidth;
 
-    public Color GetBackColor() => this.settingsPanel.textColor;
+    public Color GetPrimaryColor() => this.settingsPanel.primaryColor;
 
-    public Color GetForeColor() => this.settingsPanel.backgroundColor;
+    public Color GetSecondaryColor() => this.settingsPanel.secondaryColor;
 
-    public Color GetBorderColor() => this.settingsPanel.accentColor;
+    public Color GetTertiaryColor() => this.settingsPanel.tertiaryColor;
 
     /// <summary>
     /// Gets the shared <seealso cref="ImageLoader"/> instance.
@@ -160,19 +160,19 @@ internal sealed class ImageLoader
         switch (key)
         {
             case Keys.F6:
-                this.settingsPanel.ToggleAutoFit();
+                this.settingsPanel.ToggleProcessedRender();
                 break;
 
             case Keys.F7:
-                this.settingsPanel.ToggleOverlay();
+                this.settingsPanel.TogglePerspective();
                 break;
 
             case Keys.Control | Keys.Z:
-                this.settingsPanel.ApplyFitMode();
+                this.settingsPanel.StepBackStrokes();
                 break;
 
             case Keys.Control | Keys.A:
-                this.settingsPanel.ApplyCropMode();
+                this.settingsPanel.StepForwardStrokes();
                 break;
         }
     }
@@ -188,7 +188,7 @@ internal sealed class ImageLoader
     /// <summary>
     /// Shows a secondary status message.
     /// </summary>
-    public void ShowWarning(string text)
+    public void ShowSecondaryMessage(string text)
     {
         this.mainForm.SetSecondaryStatusText(text);
     }
@@ -206,12 +206,12 @@ internal sealed class ImageLoader
         return this.LoadImageFile(imagePath);
     }
 
-    public void SetToolTip(string value)
+    public void OpenFolder(string folderPath)
     {
-        this.folderBrowser.OpenFolder(value);
+        this.folderBrowser.OpenFolder(folderPath);
     }
 
-    public void ClearStatus()
+    public void RebuildTree()
     {
         this.folderBrowser.RebuildTree();
     }
@@ -275,7 +275,7 @@ internal sealed class ImageLoader
         {
             this.GetViewerPage()?.LoadImage(null, null, null);
             this.ShowMessage($"File size is too large to display (>16384). Image load time: {loadTime:0.00} ms");
-            this.ShowWarning($"DIMENSIONS: {width} x {height} pixels");
+            this.ShowSecondaryMessage($"DIMENSIONS: {width} x {height} pixels");
             this.SetProgress(0);
             return false;
         }
@@ -286,7 +286,7 @@ internal sealed class ImageLoader
         {
             var page = new ImageViewerPage();
             page.Title = ResourceStrings.K(1220994440);
-            ((Control)page).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+            page.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
             this.boardControl.AddCard(page);
         }
 
@@ -355,7 +355,6 @@ internal sealed class ImageLoader
         try
         {
             // Wait until the viewer finished rendering
-            waitCount = 0;
             // Blocks the calling thread in 50 ms steps while the viewer renders. After more than
             // 500 waits, about 25 seconds, the render count is reset on every further pass until
             // IsRendering returns false. The shown counter is waitCount / 4, so it rises once
@@ -380,7 +379,7 @@ internal sealed class ImageLoader
             // Show loading status
             this.ShowMessage("Reading image...");
             string fileName = Path.GetFileName(imagePath);
-            this.ShowWarning("Loading: " + fileName);
+            this.ShowSecondaryMessage("Loading: " + fileName);
             this.SetProgress(10);
 
             stopwatch.Restart();
@@ -396,7 +395,7 @@ internal sealed class ImageLoader
             {
                 this.GetViewerPage()?.LoadImage(null, null, null);
                 this.ShowMessage($"File size is too large to load (>2.1GB). Image load time: {loadTime:0.00} ms");
-                this.ShowWarning($"DIMENSIONS: {image.BaseWidth} x {image.BaseHeight} pixels");
+                this.ShowSecondaryMessage($"DIMENSIONS: {image.BaseWidth} x {image.BaseHeight} pixels");
                 this.SetProgress(0);
                 image?.Dispose();
                 return false;
@@ -433,7 +432,7 @@ internal sealed class ImageLoader
             {
                 this.GetViewerPage()?.LoadImage(null, null, null);
                 this.ShowMessage($"File size is too large to display (>16384). Image load time: {loadTime:0.00} ms");
-                this.ShowWarning($"DIMENSIONS: {imageDetail.OriWidth} x {imageDetail.OriHeight} pixels");
+                this.ShowSecondaryMessage($"DIMENSIONS: {imageDetail.OriWidth} x {imageDetail.OriHeight} pixels");
                 this.SetProgress(0);
                 image?.Dispose();
                 return false;
@@ -466,7 +465,7 @@ internal sealed class ImageLoader
         {
             // Handle failure to load the image
             this.ShowMessage("Error");
-            this.ShowWarning(string.Empty);
+            this.ShowSecondaryMessage(string.Empty);
             this.SetProgress(0);
 
             // Only the first word of the delegate error message is shown.
@@ -481,7 +480,7 @@ internal sealed class ImageLoader
         {
             // Handle general exceptions
             this.ShowMessage("Error");
-            this.ShowWarning(string.Empty);
+            this.ShowSecondaryMessage(string.Empty);
             this.SetProgress(0);
 
             MessageDialog.ShowError("Failed to load image: " + ex.Message, "Error", MessageIcon.None);
@@ -493,9 +492,9 @@ internal sealed class ImageLoader
         return loaded;
     }
 
-    public void RaiseNotification(ItemList<NavItem> items)
+    public void ShowEventItems(ItemList<NavItem> items)
     {
-        this.eventDispatcher?.K(items);
+        this.eventDispatcher?.ShowItems(items);
     }
 
     /// <summary>
@@ -632,12 +631,12 @@ internal sealed class ImageLoader
     /// <summary>
     /// Gets zoom values for zoombar
     /// </summary>
-    /// <param name="value"></param>
+    /// <param name="zoomLevelIndex"></param>
     /// <returns></returns>
-    public float? GetScaleValue(int value)
+    public float? SetZoomLevel(int zoomLevelIndex)
     {
         // Return null if there is no viewer
-        return this.GetViewerPage()?.SetZoomLevelIndex(value);
+        return this.GetViewerPage()?.SetZoomLevelIndex(zoomLevelIndex);
     }
 
     /// <summary>
@@ -647,7 +646,7 @@ internal sealed class ImageLoader
     {
         // Maps the auto-zoom setting onto a viewer zoom mode. Any value not listed falls back to
         // ScaleToFill.
-        switch (this.GetZoomMode())
+        switch (this.GetAutoZoomMode())
         {
             case AutoZoomMode.OriginalSize:
 
@@ -677,77 +676,77 @@ internal sealed class ImageLoader
         this.GetViewerPage()?.SetZoomMode(mode);
     }
 
-    public void SetPhotoBoxValue(int value, float? zoom)
+    public void SetZoomStatus(int zoomLevelIndex, float? zoom)
     {
-        this.settingsPanel?.SetZoomStatus(value, zoom);
+        this.settingsPanel?.SetZoomStatus(zoomLevelIndex, zoom);
     }
 
-    public void RotateLeft()
+    public void ApplyViewerSettings()
     {
         this.GetViewerPage()?.ApplyViewerSettings();
     }
 
-    public void RotateRight()
+    public void CopySelection()
     {
-        this.GetViewerPage()?.ClearViewer();
+        this.GetViewerPage()?.CopySelectionToClipboard();
     }
 
-    public void SetRotation(int value)
+    public void SetStrokeAlpha(int alpha)
     {
-        this.GetViewerPage()?.SetViewerValue(value);
+        this.GetViewerPage()?.SetStrokeAlpha(alpha);
     }
 
-    public void SetFlag(bool isChecked)
+    public void UpdatePenCursor(bool drawing)
     {
-        this.GetViewerPage()?.SetViewerFlag(isChecked);
+        this.GetViewerPage()?.UpdatePenCursor(drawing);
     }
 
-    public void SetTitle(string value)
+    public void ExecuteCommand(string command)
     {
-        this.GetViewerPage()?.ExecuteCommand(value);
+        this.GetViewerPage()?.ExecuteCommand(command);
     }
 
-    public void SetFlagPair(bool isChecked, bool v)
+    public void SetStepButtonsEnabled(bool canStepBack, bool canStepForward)
     {
-        this.settingsPanel?.SetCheckedAsync(isChecked, v);
+        this.settingsPanel?.SetStepButtonsEnabled(canStepBack, canStepForward);
     }
 
-    public void SetFlagT(bool isChecked)
+    public void SetPerspectiveCheckEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetWidthAsync(isChecked);
+        this.settingsPanel?.SetPerspectiveCheckEnabled(isEnabled);
     }
 
-    public void SetFlagL(bool isChecked)
+    public void SetProcessedRenderEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetZoomAsync(isChecked);
+        this.settingsPanel?.SetProcessedRenderEnabled(isEnabled);
     }
 
-    public void SetFlagN(bool isChecked)
+    public void SetTonePreviewEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetAutoFitAsync(isChecked);
+        this.settingsPanel?.SetTonePreviewEnabled(isEnabled);
     }
 
-    public void SetFlagPairS(bool isChecked, bool v)
+    public void SetPerspectiveButtonsEnabled(bool applyEnabled, bool isDistorted)
     {
-        this.settingsPanel?.SetEnabledAsync(isChecked, v);
+        this.settingsPanel?.SetPerspectiveButtonsEnabled(applyEnabled, isDistorted);
     }
 
-    public void SetFlagW(bool isChecked)
+    public void SetToneButtonsEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetGroupEnabled(isChecked);
+        this.settingsPanel?.SetToneButtonsEnabled(isEnabled);
     }
 
-    public void SetFlagI(bool isChecked)
+    public void SetPanelsEnabled(bool isEnabled)
     {
-        this.settingsPanel?.SetTextAsync(isChecked);
+        this.settingsPanel?.SetPanelsEnabled(isEnabled);
     }
 
-    public void NotifyStatus(string v, bool isChecked)
+    public void RenderInBackground(string filePath, bool keepRendering)
     {
-        this.GetViewerPage()?.RenderImageInBackground(v, isChecked);
+        this.GetViewerPage()?.RenderImageInBackground(filePath, keepRendering);
     }
 
-    public void ClearStatusBar()
+    public void RefreshStatusText()
     {
         this.mainForm.RefreshStatusText();
     }
@@ -757,24 +756,24 @@ internal sealed class ImageLoader
         this.settingsPanel?.SetActiveSafe(isChecked);
     }
 
-    public void ResetView()
+    public void SaveImage()
     {
         this.GetViewerPage()?.SaveCurrentImage();
     }
 
-    public void ResetZoom()
+    public void ShowSaveDialog()
     {
         this.GetViewerPage()?.ShowSaveDialog();
     }
 
-    public bool HasActiveEffect()
+    public bool IsSaving()
     {
         return this.GetViewerPage() != null ? this.GetViewerPage().IsSaving() : false;
     }
 
-    public void RefreshView()
+    public void PreviewTone()
     {
-        this.GetViewerPage()?.ShowImageAtActualSize();
+        this.GetViewerPage()?.PreviewTone();
     }
 
     /// <summary>
@@ -896,8 +895,8 @@ internal sealed class ImageLoader
         }
     }
 
-    internal void SetViewerFlag(bool v)
+    internal void SetFpsCheck(bool isOn)
     {
-        this.GetViewerPage()?.SetFpsCheck(v);
+        this.GetViewerPage()?.SetFpsCheck(isOn);
     }
 }

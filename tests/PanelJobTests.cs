@@ -22,7 +22,7 @@ public class PanelJobTests : IDisposable
 
     private static string[] Titles(ItemList<NavItem> nodes) => nodes.Select(n => n.GetTitle()).ToArray();
 
-    // J30: File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
+    // File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
     // it expanded with its subfolders sorted by name. Files are not listed: the file-type list is a
     // hidden string (FolderBrowserForm.cs:571), so pic.png never joins the tree.
     [Fact]
@@ -30,7 +30,7 @@ public class PanelJobTests : IDisposable
     {
         RunProgram(new string[0], main =>
         {
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var top = Assert.Single(Tree(main).Nodes);
             Assert.Equal(Path.GetFileName(root), top.GetTitle());
             Assert.True(top.GetExpanded());
@@ -39,7 +39,7 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // J31: a folder's grandchildren load when it is expanded; F2 rebuilds the tree and keeps the
+    // A folder's grandchildren load when it is expanded; F2 rebuilds the tree and keeps the
     // selected root expanded and selected; a folder dropped on the tree joins it as a root; a file
     // node (as the tree would list it) opens its image in the viewer when selected.
     [Fact]
@@ -48,7 +48,7 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var tree = Tree(main);
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var b = tree.Nodes[0].GetChildren()[1];
             var deep = b.GetChildren()[0];
             Assert.Empty(deep.GetChildren());
@@ -82,19 +82,19 @@ public class PanelJobTests : IDisposable
         });
     }
 
-    // The sort modes the zoom-preset label steps through order the tree: mode 1 is by name, reversed.
+    // The sort modes the sort-mode label steps through order the tree: mode 1 is by name, reversed.
     [Fact]
     public void SortModeOrdersTheTree()
     {
         RunProgram(new string[0], main =>
         {
-            Field<ViewerSettingsPanel>(main, "viewerSettings").PanelLayoutMode = (PhotoBoxSettings)1;
-            ImageLoader.GetInstance().SetToolTip(root);
+            Field<ViewerSettingsPanel>(main, "viewerSettings").SortMode = (PhotoBoxSettings)1;
+            ImageLoader.GetInstance().OpenFolder(root);
             Assert.Equal(new[] { "b", "a" }, Titles(Tree(main).Nodes[0].GetChildren()));
         });
     }
 
-    // J32: the settings panel's controls reach the viewer through ImageLoader: zoom mode and
+    // The settings panel's controls reach the viewer through ImageLoader: zoom mode and
     // slider, pen width and colour, selection and its colour; the image details fill in after a load.
     [Fact]
     public void SettingsPanelControlsReachTheViewer()
@@ -102,26 +102,26 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            panel.ToggleModeIndex = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkToClientSize;
+            panel.AutoZoom = ImageGlass.Base.PhotoBox.AutoZoomMode.ShrinkToClientSize;
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
             var page = (ImageViewerPage)Field<BoardControl>(main, "board").FocusedCard;
-            var canvas = Field<ImageCanvas>(page, "xDXControl1");
+            var canvas = Field<ImageCanvas>(page, "canvas");
             Assert.Equal(ImageGlass.Base.PhotoBox.ZoomMode.ScaleToHeight, canvas.ZoomMode);
             Assert.NotEqual(ResourceStrings.K(1220986974), Field<AutoHeightLabel>(panel, "formatLabel").Text);
 
             var zoom = canvas.ZoomFactor;
-            Field<ValueSlider>(panel, "opacitySlider").Value = 0;
+            Field<ValueSlider>(panel, "zoomSlider").Value = 0;
             Assert.True(canvas.ZoomFactor < zoom);
 
-            Field<ValueSlider>(panel, "transparencyOpacitySlider").Value = 30;
-            Field<pH>(panel, "redGridRadio").Checked = true;
-            Assert.Equal(30f, canvas.GetBorderWidth());
+            Field<ValueSlider>(panel, "penWidthSlider").Value = 30;
+            Field<pH>(panel, "redPenRadio").Checked = true;
+            Assert.Equal(30f, canvas.GetPenWidth());
             Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
 
-            Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
-            Field<pH>(panel, "blueBackRadio").Checked = true;
+            Field<CircleCheckBox>(panel, "cropSelectionCheckBox").Checked = true;
+            Field<pH>(panel, "blueSelectionRadio").Checked = true;
             Assert.True(canvas.EnableSelection);
-            Assert.Equal(Color.Blue, ImageLoader.GetInstance().BackColor);
+            Assert.Equal(Color.Blue, ImageLoader.GetInstance().SelectionColor);
         });
     }
 
@@ -132,19 +132,19 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
-            var slider = Field<TripleSlider>(panel, "scaleSlider");
+            Field<CircleCheckBox>(panel, "tonePreviewCheckBox").Checked = true;
+            var slider = Field<TripleSlider>(panel, "highlightsShadowsSlider");
             slider.LeftValue = -50;
             slider.MiddleValue = 100;
-            Assert.Equal(0.5f, ImageLoader.GetInstance().GetMaxZoom());
-            Assert.Equal(0f, ImageLoader.GetInstance().GetMinZoom());
-            Assert.Equal(0.5f, ImageLoader.GetInstance().GetZoomStep());
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetShadows());
+            Assert.Equal(0f, ImageLoader.GetInstance().GetHighlights());
+            Assert.Equal(0.5f, ImageLoader.GetInstance().GetClarity());
 
             // The panel's button that bakes the tone into the image lets the replaced bitmap go.
             Assert.True(ImageLoader.GetInstance().LoadImageFile(Path.Combine(root, "b", "pic.png")));
-            var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "xDXControl1");
-            var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_d2dBitmap");
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "stretchResetButton"), new object[] { EventArgs.Empty });
+            var canvas = Field<ImageCanvas>(Field<BoardControl>(main, "board").FocusedCard, "canvas");
+            var untoned = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<Control>(panel, "toneCommitButton"), new object[] { EventArgs.Empty });
             Assert.True(untoned.IsDisposed);
         });
     }
@@ -157,21 +157,21 @@ public class PanelJobTests : IDisposable
         RunProgram(new string[0], main =>
         {
             var panel = Field<ViewerSettingsPanel>(main, "viewerSettings");
-            Field<CircleCheckBox>(panel, "stretchPreviewCheckBox").Checked = true;
+            Field<CircleCheckBox>(panel, "tonePreviewCheckBox").Checked = true;
             Application.DoEvents();
-            var slider = Field<TripleSlider>(panel, "precompressionSlider");
+            var slider = Field<TripleSlider>(panel, "temperatureTintSlider");
             foreach (Control c in new Control[] { slider, slider.Parent })
                 Assert.Equal(c.Parent.PointToScreen(c.Location), c.PointToScreen(Point.Empty));
         });
     }
 
-    // J33: selecting a folder in the tree lists its items in the event panel, which follows the theme.
+    // Selecting a folder in the tree lists its items in the event panel, which follows the theme.
     [Fact]
     public void EventPanelListsTheSelectedFolderAndFollowsTheTheme()
     {
         RunProgram(new string[0], main =>
         {
-            ImageLoader.GetInstance().SetToolTip(root);
+            ImageLoader.GetInstance().OpenFolder(root);
             var tree = Tree(main);
             tree.SelectNode(tree.Nodes[0]);
             var events = Field<IEventDispatcher>(main, "eventDispatcher");
