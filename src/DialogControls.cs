@@ -45,7 +45,7 @@ public class DialogButtonBase : Button
 {
     private bool toggled;
 
-    public void K(string text)
+    public void SetText(string text)
     {
         Text = text;
     }
@@ -53,13 +53,13 @@ public class DialogButtonBase : Button
     /// <summary>
     /// Sets the toggle state; a toggled button is drawn as pressed.
     /// </summary>
-    public void K(bool value)
+    public void SetToggled(bool value)
     {
         toggled = value;
         Invalidate();
     }
 
-    public bool ana()
+    public bool IsToggled()
     {
         return toggled;
     }
@@ -82,7 +82,7 @@ public class DialogButton : DialogButtonBase
     }
 
     [DefaultValue(ButtonStyle.K)]
-    public new ButtonStyle K
+    public new ButtonStyle Style
     {
         get { return style; }
         set { style = value; Invalidate(); }
@@ -92,7 +92,7 @@ public class DialogButton : DialogButtonBase
     /// The corner radius.
     /// </summary>
     [DefaultValue(16)]
-    public int s
+    public int CornerRadius
     {
         get { return radius; }
         set { radius = value; Invalidate(); }
@@ -130,7 +130,7 @@ public class DialogButton : DialogButtonBase
     {
         var palette = ThemeProvider.Current().GetPalette();
         Color fill = style == ButtonStyle.general_primary ? palette.AccentBackground() : palette.ControlBackground();
-        if (ana() || hover)
+        if (IsToggled() || hover)
         {
             fill = palette.HoverBackground();
         }
@@ -141,7 +141,7 @@ public class DialogButton : DialogButtonBase
         e.Graphics.Clear(Parent?.BackColor ?? BackColor);
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
         var bounds = new Rectangle(0, 0, Width - 1, Height - 1);
-        using (var path = RoundedPaths.K(bounds, Math.Min(radius / 2, Height / 2)))
+        using (var path = RoundedPaths.Create(bounds, Math.Min(radius / 2, Height / 2)))
         using (var brush = new SolidBrush(fill))
         using (var pen = new Pen(Focused ? palette.DarkAccentBorder() : palette.BorderColor()))
         {

@@ -8,18 +8,18 @@ internal static class DpiScaler
 
     private static float scaleY = 1f;
 
-    public static void K(float dpiScaleX, float dpiScaleY, Size screenSize)
+    public static void SetScale(float dpiScaleX, float dpiScaleY, Size screenSize)
     {
         scaleX = dpiScaleX;
         scaleY = dpiScaleY;
     }
 
-    public static float K()
+    public static float ScaleX()
     {
         return scaleX;
     }
 
-    public static float s()
+    public static float ScaleY()
     {
         return scaleY;
     }

@@ -16,8 +16,8 @@ public enum PhotoBoxSettings
     Modified,
     ModifiedDescending,
     Natural,
-    K = Name,
-    W = Natural,
+    First = Name,
+    Last = Natural,
 }
 
 /// <summary>

@@ -27,12 +27,12 @@ internal sealed class InstanceRelay
     [DllImport("user32.dll", EntryPoint = "SendMessageW")]
     private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref CopyData lParam);
 
-    public static InstanceRelay K()
+    public static InstanceRelay GetInstance()
     {
         return instance;
     }
 
-    public void K(string path)
+    public void Send(string path)
     {
         var current = Process.GetCurrentProcess();
         foreach (var process in Process.GetProcessesByName(current.ProcessName))
@@ -58,7 +58,7 @@ internal sealed class InstanceRelay
         }
     }
 
-    public void K(Message m, out string text)
+    public void Receive(Message m, out string text)
     {
         var data = (CopyData)m.GetLParam(typeof(CopyData));
         text = data.lpData == IntPtr.Zero ? string.Empty : Marshal.PtrToStringUni(data.lpData, data.cbData / 2);

@@ -939,7 +939,7 @@ public sealed class MainForm : FormBase
 		// is all the text after the first comma.
 		if (m.Msg == 74)
 		{
-			InstanceRelay.K().K(m, out var text);
+			InstanceRelay.GetInstance().Receive(m, out var text);
 			string[] array = text.Split(new char[] { ',' }, 2);
 			if (array.Length > 1 && array[0] == ResourceStrings.K(1220990419))
 			{

@@ -34,7 +34,7 @@ public sealed class MessageDialog : ButtonDialog
 
 	[Description("Determines the maximum width of the message box when it autosizes around the displayed message.")]
 	[DefaultValue(350)]
-	public new int Kind
+	public new int MaxWidth
 	{
 		get
 		{

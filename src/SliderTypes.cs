@@ -48,9 +48,9 @@ public sealed class ValueChangedEventArgs : EventArgs
         this.state = state;
     }
 
-    public int K() => value;
+    public int Value() => value;
 
-    public MouseState abo() => state;
+    public MouseState State() => state;
 }
 
 /// <summary>
@@ -74,13 +74,13 @@ public sealed class TripleValueChangedEventArgs : EventArgs
         this.state = state;
     }
 
-    public int K() => left;
+    public int LeftValue() => left;
 
-    public int s() => middle;
+    public int MiddleValue() => middle;
 
-    public int T() => right;
+    public int RightValue() => right;
 
-    public MouseState ako() => state;
+    public MouseState State() => state;
 }
 
 public sealed partial class TripleSlider

@@ -12,6 +12,6 @@ public sealed class ThemedContextMenu : ContextMenuStrip
     public ThemedContextMenu()
     {
         // Replaces the default renderer so the menu is drawn by Fg.
-        Renderer = new Fg();
+        Renderer = new MenuThemeRenderer();
     }
 }

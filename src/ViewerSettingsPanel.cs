@@ -44,7 +44,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private FlowLayoutPanel mainFlowPanel;
 	private Panel infoHeaderPanel;
 	private AutoHeightLabel infoTitleLabel;
-	private lH toggleInfoLabel;
+	private ClickableLabel toggleInfoLabel;
 	private FlowLayoutPanel perspectivePanel;
 	private Panel infoPanel;
 	private TableLayoutPanel infoTable;
@@ -64,7 +64,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private AutoHeightLabel alphaLabel;
 	private FlowLayoutPanel viewToolPanel;
 	private AutoHeightLabel viewToolTitleLabel;
-	private lH sortModeLabel;
+	private ClickableLabel sortModeLabel;
 	private FlowLayoutPanel viewControlPanel;
 	private AutoHeightLabel viewControlTitleLabel;
 	private AutoHeightLabel mosaicLabel;
@@ -77,19 +77,19 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private CircleCheckBox cropSelectionCheckBox;
 	private FlowLayoutPanel viewControlSpacer;
 	private FlowLayoutPanel cropSelectionSpacer;
-	private pH whiteSelectionRadio;
-	private pH blueSelectionRadio;
-	private pH redSelectionRadio;
+	private SettingsRadioButton whiteSelectionRadio;
+	private SettingsRadioButton blueSelectionRadio;
+	private SettingsRadioButton redSelectionRadio;
 	private FlowLayoutPanel penPanel;
 	private AutoHeightLabel penTitleLabel;
 	private CircleCheckBox translucentPenCheckBox;
 	private ValueSlider penWidthSlider;
 	private AutoHeightLabel penColorLabel;
 	private AutoHeightLabel penWidthLabel;
-	private pH whitePenRadio;
-	private pH redPenRadio;
-	private pH bluePenRadio;
-	private pH blackPenRadio;
+	private SettingsRadioButton whitePenRadio;
+	private SettingsRadioButton redPenRadio;
+	private SettingsRadioButton bluePenRadio;
+	private SettingsRadioButton blackPenRadio;
 	private DialogButton stepBackButton;
 	private DialogButton stepForwardButton;
 	private FlowLayoutPanel tonePanel;
@@ -122,19 +122,19 @@ public sealed class ViewerSettingsPanel : BaseForm
 	private FlowLayoutPanel processingPanel;
 	private CircleCheckBox processedRenderCheckBox;
 	private ValueSlider radiusSlider;
-	private lH profileLinkLabel;
+	private ClickableLabel profileLinkLabel;
 	private ValueSlider strengthSlider;
 	private AutoHeightLabel radiusLabel;
 	private AutoHeightLabel strengthLabel;
-	private pH lightnessRadio;
-	private pH colorRadio;
-	private pH colorAlphaRadio;
+	private SettingsRadioButton lightnessRadio;
+	private SettingsRadioButton colorRadio;
+	private SettingsRadioButton colorAlphaRadio;
 	private CircleCheckBox perspectiveCheckBox;
-	private lH sourceLinkLabel;
+	private ClickableLabel sourceLinkLabel;
 	private CircleCheckBox swapPaperCheckBox;
-	private pH measuredSizeRadio;
-	private pH a4Radio;
-	private pH letterRadio;
+	private SettingsRadioButton measuredSizeRadio;
+	private SettingsRadioButton a4Radio;
+	private SettingsRadioButton letterRadio;
 	public ViewerSettingsPanel()
 	{
 		this.InitializeComponent();
@@ -587,7 +587,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnZoomSliderChanged(object sender, ValueChangedEventArgs e)
 	{
-		ImageLoader.GetInstance().SetZoomLevel(e.K());
+		ImageLoader.GetInstance().SetZoomLevel(e.Value());
 	}
 	private void OnZoomModeLabelClick(object sender, EventArgs e)
 	{
@@ -616,17 +616,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnRadiusChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.radiusLabel.Text = ResourceStrings.K(1220988631) + e.K();
-		this.processingRadius = e.K();
+		this.radiusLabel.Text = ResourceStrings.K(1220988631) + e.Value();
+		this.processingRadius = e.Value();
 		if (!this.IsProcessedRenderOn())
 		{
 			return;
 		}
-		if (e.abo() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
-		if (e.abo() == MouseState.L)
+		if (e.State() == MouseState.L)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -635,17 +635,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnStrengthChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.strengthLabel.Text = ResourceStrings.K(1220988634) + e.K();
-		this.processingStrength = e.K();
+		this.strengthLabel.Text = ResourceStrings.K(1220988634) + e.Value();
+		this.processingStrength = e.Value();
 		if (!this.IsProcessedRenderOn())
 		{
 			return;
 		}
-		if (e.abo() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
-		if (e.abo() == MouseState.L)
+		if (e.State() == MouseState.L)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -654,11 +654,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnPenWidthChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.penWidthLabel.Text = ResourceStrings.K(1220988713) + e.K();
+		this.penWidthLabel.Text = ResourceStrings.K(1220988713) + e.Value();
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
-		this.penWidth = e.K();
-		if (e.abo() == MouseState.e)
+		this.penWidth = e.Value();
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -743,14 +743,14 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void StepBackStrokes()
 	{
-		if (this.stepBackButton.ana())
+		if (this.stepBackButton.IsToggled())
 		{
 			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993856));
 		}
 	}
 	public void StepForwardStrokes()
 	{
-		if (this.stepForwardButton.ana())
+		if (this.stepForwardButton.IsToggled())
 		{
 			ImageLoader.GetInstance().ExecuteCommand(ResourceStrings.K(1220993875));
 		}
@@ -778,9 +778,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// Cycles SortMode from W back to K. The comma-separated list must hold an entry for
 		// every value.
 		this.SortMode += 1;
-		if (this.SortMode > PhotoBoxSettings.W)
+		if (this.SortMode > PhotoBoxSettings.Last)
 		{
-			this.SortMode = PhotoBoxSettings.K;
+			this.SortMode = PhotoBoxSettings.First;
 		}
 		string[] array = ResourceStrings.K(1220988803).Split(new char[]
 		{
@@ -801,8 +801,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.stepBackButton.K(canStepBack);
-			this.stepForwardButton.K(canStepForward);
+			this.stepBackButton.SetToggled(canStepBack);
+			this.stepForwardButton.SetToggled(canStepForward);
 		}));
 	}
 	public void SetPerspectiveButtonsEnabled(bool applyEnabled, bool isDistorted)
@@ -1024,9 +1024,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHighlightsShadowsChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.K();
-		float num2 = e.T();
-		float num3 = e.s();
+		float num = e.LeftValue();
+		float num2 = e.RightValue();
+		float num3 = e.MiddleValue();
 		// With the defaults (left -100, right 100) both shadows and highlights start at 0.
 		// Moving the left thumb to -50 gives 0.5.
 		this.shadows = (num + 100f) / 100f;
@@ -1054,7 +1054,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		// A mouse state of e returns before the view is refreshed, so this state updates only the
 		// fields and the label.
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1064,9 +1064,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnBrightnessContrastChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.K();
-		float num2 = e.T();
-		float num3 = e.s();
+		float num = e.LeftValue();
+		float num2 = e.RightValue();
+		float num3 = e.MiddleValue();
 		// The same mapping as the highlights and shadows slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
 		this.blackPoint = (num + 100f) / 100f / 4f;
@@ -1084,7 +1084,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1094,9 +1094,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnGammaChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.K();
-		float num2 = e.T();
-		float num3 = e.s();
+		float num = e.LeftValue();
+		float num2 = e.RightValue();
+		float num3 = e.MiddleValue();
 		// The left value maps to (left + 100) / 100 and then 1 is added, so the default left of
 		// -100 gives gammaAmplitude 1. The label subtracts the 1 again so the default still shows 0.
 		this.gammaAmplitude = (num + 100f) / 100f;
@@ -1118,7 +1118,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1128,9 +1128,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHueSaturationChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.K();
-		float num2 = e.T();
-		float num3 = e.s();
+		float num = e.LeftValue();
+		float num2 = e.RightValue();
+		float num3 = e.MiddleValue();
 		// The left value is mapped to (left + 100) / 100 and then scaled to degrees. Example: left
 		// -50 gives 0.5, which is 90.
 		this.hueAngle = (num + 100f) / 100f;
@@ -1162,7 +1162,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1172,9 +1172,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnTemperatureTintChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.K();
-		float num2 = e.T();
-		float num3 = e.s();
+		float num = e.LeftValue();
+		float num2 = e.RightValue();
+		float num3 = e.MiddleValue();
 		this.tint = (num + 100f) / 100f;
 		this.temperature = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
@@ -1192,7 +1192,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1264,7 +1264,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.mainFlowPanel = new FlowLayoutPanel();
 		this.infoHeaderPanel = new Panel();
 		this.infoTitleLabel = new AutoHeightLabel();
-		this.toggleInfoLabel = new lH();
+		this.toggleInfoLabel = new ClickableLabel();
 		this.infoPanel = new Panel();
 		this.infoTable = new TableLayoutPanel();
 		this.formatLabel = new AutoHeightLabel();
@@ -1283,7 +1283,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.alphaLabel = new AutoHeightLabel();
 		this.viewToolPanel = new FlowLayoutPanel();
 		this.viewToolTitleLabel = new AutoHeightLabel();
-		this.sortModeLabel = new lH();
+		this.sortModeLabel = new ClickableLabel();
 		this.viewControlPanel = new FlowLayoutPanel();
 		this.viewControlTitleLabel = new AutoHeightLabel();
 		this.mosaicLabel = new AutoHeightLabel();
@@ -1295,9 +1295,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.viewControlSpacer = new FlowLayoutPanel();
 		this.cropSelectionPanel = new FlowLayoutPanel();
 		this.cropSelectionCheckBox = new CircleCheckBox();
-		this.whiteSelectionRadio = new pH();
-		this.blueSelectionRadio = new pH();
-		this.redSelectionRadio = new pH();
+		this.whiteSelectionRadio = new SettingsRadioButton();
+		this.blueSelectionRadio = new SettingsRadioButton();
+		this.redSelectionRadio = new SettingsRadioButton();
 		this.cropSelectionSpacer = new FlowLayoutPanel();
 		this.penPanel = new FlowLayoutPanel();
 		this.penTitleLabel = new AutoHeightLabel();
@@ -1305,10 +1305,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.penWidthSlider = new ValueSlider();
 		this.penWidthLabel = new AutoHeightLabel();
 		this.penColorLabel = new AutoHeightLabel();
-		this.whitePenRadio = new pH();
-		this.redPenRadio = new pH();
-		this.bluePenRadio = new pH();
-		this.blackPenRadio = new pH();
+		this.whitePenRadio = new SettingsRadioButton();
+		this.redPenRadio = new SettingsRadioButton();
+		this.bluePenRadio = new SettingsRadioButton();
+		this.blackPenRadio = new SettingsRadioButton();
 		this.stepBackButton = new DialogButton();
 		this.stepForwardButton = new DialogButton();
 		this.tonePanel = new FlowLayoutPanel();
@@ -1334,20 +1334,20 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.temperatureTintLabel = new AutoHeightLabel();
 		this.processingPanel = new FlowLayoutPanel();
 		this.processedRenderCheckBox = new CircleCheckBox();
-		this.profileLinkLabel = new lH();
+		this.profileLinkLabel = new ClickableLabel();
 		this.radiusSlider = new ValueSlider();
 		this.radiusLabel = new AutoHeightLabel();
 		this.strengthSlider = new ValueSlider();
 		this.strengthLabel = new AutoHeightLabel();
-		this.lightnessRadio = new pH();
-		this.colorRadio = new pH();
-		this.colorAlphaRadio = new pH();
+		this.lightnessRadio = new SettingsRadioButton();
+		this.colorRadio = new SettingsRadioButton();
+		this.colorAlphaRadio = new SettingsRadioButton();
 		this.perspectivePanel = new FlowLayoutPanel();
 		this.perspectiveCheckBox = new CircleCheckBox();
-		this.sourceLinkLabel = new lH();
-		this.measuredSizeRadio = new pH();
-		this.a4Radio = new pH();
-		this.letterRadio = new pH();
+		this.sourceLinkLabel = new ClickableLabel();
+		this.measuredSizeRadio = new SettingsRadioButton();
+		this.a4Radio = new SettingsRadioButton();
+		this.letterRadio = new SettingsRadioButton();
 		this.swapPaperCheckBox = new CircleCheckBox();
 		this.paperDensityLabel = new AutoHeightLabel();
 		this.paperDensityTextBox = new FocusTextBox();
@@ -1792,7 +1792,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.toolTip.SetToolTip(this.cropSelectionCheckBox, ResourceStrings.K(1220982434));
 		this.cropSelectionCheckBox.SetDrawPressed(false);
 		this.cropSelectionCheckBox.CheckedChanged += this.OnCropSelectionCheckedChanged;
-		this.whiteSelectionRadio.K(false);
+		this.whiteSelectionRadio.SetDrawPressed(false);
 		this.whiteSelectionRadio.AutoSize = true;
 		this.whiteSelectionRadio.Checked = true;
 		this.whiteSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -1804,7 +1804,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.whiteSelectionRadio.TabStop = true;
 		this.whiteSelectionRadio.Text = ResourceStrings.K(1220982497);
 		this.whiteSelectionRadio.CheckedChanged += this.OnWhiteSelectionCheckedChanged;
-		this.blueSelectionRadio.K(false);
+		this.blueSelectionRadio.SetDrawPressed(false);
 		this.blueSelectionRadio.AutoSize = true;
 		this.blueSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.blueSelectionRadio.Location = new Point(136, 3);
@@ -1814,7 +1814,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.blueSelectionRadio.TabIndex = 185;
 		this.blueSelectionRadio.Text = ResourceStrings.K(1220982469);
 		this.blueSelectionRadio.CheckedChanged += this.OnBlueSelectionCheckedChanged;
-		this.redSelectionRadio.K(false);
+		this.redSelectionRadio.SetDrawPressed(false);
 		this.redSelectionRadio.AutoSize = true;
 		this.redSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.redSelectionRadio.Location = new Point(177, 3);
@@ -1914,7 +1914,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.penColorLabel.TabIndex = 85;
 		this.penColorLabel.Text = ResourceStrings.K(1220981797);
 		this.penColorLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.whitePenRadio.K(false);
+		this.whitePenRadio.SetDrawPressed(false);
 		this.whitePenRadio.AutoSize = true;
 		this.whitePenRadio.Checked = true;
 		this.whitePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
@@ -1926,7 +1926,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.whitePenRadio.TabStop = true;
 		this.whitePenRadio.Text = ResourceStrings.K(1220982497);
 		this.whitePenRadio.CheckedChanged += this.OnWhitePenCheckedChanged;
-		this.redPenRadio.K(false);
+		this.redPenRadio.SetDrawPressed(false);
 		this.redPenRadio.AutoSize = true;
 		this.redPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.redPenRadio.Location = new Point(112, 47);
@@ -1936,7 +1936,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.redPenRadio.TabIndex = 87;
 		this.redPenRadio.Text = ResourceStrings.K(1220982494);
 		this.redPenRadio.CheckedChanged += this.OnRedPenCheckedChanged;
-		this.bluePenRadio.K(false);
+		this.bluePenRadio.SetDrawPressed(false);
 		this.bluePenRadio.AutoSize = true;
 		this.bluePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.bluePenRadio.Location = new Point(150, 47);
@@ -1946,7 +1946,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.bluePenRadio.TabIndex = 88;
 		this.bluePenRadio.Text = ResourceStrings.K(1220982469);
 		this.bluePenRadio.CheckedChanged += this.OnBluePenCheckedChanged;
-		this.blackPenRadio.K(false);
+		this.blackPenRadio.SetDrawPressed(false);
 		this.blackPenRadio.AutoSize = true;
 		this.penPanel.SetFlowBreak(this.blackPenRadio, true);
 		this.blackPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
@@ -1959,29 +1959,29 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.blackPenRadio.CheckedChanged += this.OnBlackPenCheckedChanged;
 		this.stepBackButton.AutoSize = true;
 		this.stepBackButton.BackColor = Color.Transparent;
-		this.stepBackButton.K = ButtonStyle.K;
-		this.stepBackButton.K(false);
+		this.stepBackButton.Style = ButtonStyle.K;
+		this.stepBackButton.SetToggled(false);
 		this.stepBackButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.stepBackButton.Location = new Point(3, 67);
 		this.stepBackButton.Margin = new Padding(3, 0, 3, 0);
 		this.stepBackButton.Name = ResourceStrings.K(1220981843);
-		this.stepBackButton.s = 16;
+		this.stepBackButton.CornerRadius = 16;
 		this.stepBackButton.Size = new Size(108, 29);
 		this.stepBackButton.TabIndex = 90;
-		this.stepBackButton.K(ResourceStrings.K(1220981935));
+		this.stepBackButton.SetText(ResourceStrings.K(1220981935));
 		this.stepBackButton.Click += this.OnStepBackClick;
 		this.stepForwardButton.AutoSize = true;
 		this.stepForwardButton.BackColor = Color.Transparent;
-		this.stepForwardButton.K = ButtonStyle.K;
-		this.stepForwardButton.K(false);
+		this.stepForwardButton.Style = ButtonStyle.K;
+		this.stepForwardButton.SetToggled(false);
 		this.stepForwardButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.stepForwardButton.Location = new Point(117, 67);
 		this.stepForwardButton.Margin = new Padding(3, 0, 3, 0);
 		this.stepForwardButton.Name = ResourceStrings.K(1220981890);
-		this.stepForwardButton.s = 16;
+		this.stepForwardButton.CornerRadius = 16;
 		this.stepForwardButton.Size = new Size(109, 29);
 		this.stepForwardButton.TabIndex = 91;
-		this.stepForwardButton.K(ResourceStrings.K(1220981918));
+		this.stepForwardButton.SetText(ResourceStrings.K(1220981918));
 		this.stepForwardButton.Click += this.OnStepForwardClick;
 		this.tonePanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 		this.tonePanel.AutoSize = true;
@@ -2381,7 +2381,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.strengthLabel.TabIndex = 155;
 		this.strengthLabel.Text = ResourceStrings.K(1220984676);
 		this.strengthLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.lightnessRadio.K(false);
+		this.lightnessRadio.SetDrawPressed(false);
 		this.lightnessRadio.AutoSize = true;
 		this.lightnessRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.lightnessRadio.Location = new Point(3, 67);
@@ -2391,7 +2391,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.lightnessRadio.TabIndex = 156;
 		this.lightnessRadio.Text = ResourceStrings.K(1220984649);
 		this.lightnessRadio.CheckedChanged += this.OnLightnessCheckedChanged;
-		this.colorRadio.K(false);
+		this.colorRadio.SetDrawPressed(false);
 		this.colorRadio.AutoSize = true;
 		this.colorRadio.Checked = true;
 		this.colorRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -2403,7 +2403,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.colorRadio.TabStop = true;
 		this.colorRadio.Text = ResourceStrings.K(1220984756);
 		this.colorRadio.CheckedChanged += this.OnColorCheckedChanged;
-		this.colorAlphaRadio.K(false);
+		this.colorAlphaRadio.SetDrawPressed(false);
 		this.colorAlphaRadio.AutoSize = true;
 		this.colorAlphaRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.colorAlphaRadio.Location = new Point(148, 67);
@@ -2456,7 +2456,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.sourceLinkLabel.TextAlign = ContentAlignment.MiddleLeft;
 		this.toolTip.SetToolTip(this.sourceLinkLabel, ResourceStrings.K(1220983909));
 		this.sourceLinkLabel.Click += this.OnSourceLinkClick;
-		this.measuredSizeRadio.K(false);
+		this.measuredSizeRadio.SetDrawPressed(false);
 		this.measuredSizeRadio.AutoSize = true;
 		this.measuredSizeRadio.Checked = true;
 		this.measuredSizeRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -2468,7 +2468,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.measuredSizeRadio.TabStop = true;
 		this.measuredSizeRadio.Text = ResourceStrings.K(1220983982);
 		this.measuredSizeRadio.CheckedChanged += this.OnMeasuredSizeCheckedChanged;
-		this.a4Radio.K(false);
+		this.a4Radio.SetDrawPressed(false);
 		this.a4Radio.AutoSize = true;
 		this.a4Radio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.a4Radio.Location = new Point(80, 27);
@@ -2478,7 +2478,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.a4Radio.TabIndex = 183;
 		this.a4Radio.Text = ResourceStrings.K(1220983939);
 		this.a4Radio.CheckedChanged += this.OnA4CheckedChanged;
-		this.letterRadio.K(false);
+		this.letterRadio.SetDrawPressed(false);
 		this.letterRadio.AutoSize = true;
 		this.letterRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.letterRadio.Location = new Point(125, 27);

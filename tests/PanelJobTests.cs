@@ -114,12 +114,12 @@ public class PanelJobTests : IDisposable
             Assert.True(canvas.ZoomFactor < zoom);
 
             Field<ValueSlider>(panel, "penWidthSlider").Value = 30;
-            Field<pH>(panel, "redPenRadio").Checked = true;
+            Field<SettingsRadioButton>(panel, "redPenRadio").Checked = true;
             Assert.Equal(30f, canvas.GetPenWidth());
             Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
 
             Field<CircleCheckBox>(panel, "cropSelectionCheckBox").Checked = true;
-            Field<pH>(panel, "blueSelectionRadio").Checked = true;
+            Field<SettingsRadioButton>(panel, "blueSelectionRadio").Checked = true;
             Assert.True(canvas.EnableSelection);
             Assert.Equal(Color.Blue, ImageLoader.GetInstance().SelectionColor);
         });
