@@ -1,6 +1,6 @@
 /*
  * Stands for Windows' user32 GetDC/ReleaseDC and gdi32 GetDeviceCaps, which DpiHelper
- * (src/Main.Fields.cs) calls through P/Invoke. Mono has neither (it maps gdi32 to libgdiplus,
+ * (src/DpiHelper.cs) calls through P/Invoke. Mono has neither (it maps gdi32 to libgdiplus,
  * which lacks GetDeviceCaps); stubs/app.config maps these three entry points to this library,
  * which the project file builds with gcc. The screen's device context is the X display, and
  * GetDeviceCaps answers from its default screen, for the indexes DpiHelper asks.
