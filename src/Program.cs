@@ -249,7 +249,7 @@ internal static class Program
         // Caps Magick.NET memory at 85 percent.
         ImageMagick.ResourceLimits.LimitMemory(new ImageMagick.Percentage(85));
 
-        Program2.Main();
+        ApplicationConfiguration.Initialize();
         Application.Run(new MainForm(filePath));
     }
 

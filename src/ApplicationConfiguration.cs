@@ -3,9 +3,9 @@ using System.Windows.Forms;
 /// <summary>
 /// Sets the WinForms startup defaults; these must run before any window is created.
 /// </summary>
-internal static class Program2
+internal static class ApplicationConfiguration
 {
-    public static void Main()
+    public static void Initialize()
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
