@@ -294,21 +294,21 @@ public sealed class CircleCheckBox : CheckBox {
                 // Anti-aliasing only for the rounded outline; it is switched off again so the
                 // fills and text keep hard edges.
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                using System.Drawing.Drawing2D.GraphicsPath outline = RoundedPaths.K(check, 5);
+                using System.Drawing.Drawing2D.GraphicsPath outline = RoundedPaths.Create(check, 5);
                 graphics.DrawPath(pen, outline);
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                 if (base.Checked) {
                     using (SolidBrush f = new SolidBrush(ThemeProvider.Current().GetPalette().LightAccentBorder())) {
                         // Fill is inset by one pixel and one smaller than the outline so the
                         // border stays visible around it.
-                        using System.Drawing.Drawing2D.GraphicsPath fill = RoundedPaths.K(new Rectangle(1, R.Height / 2 - size / 2 + 1, size - 1, size - 1), 2);
+                        using System.Drawing.Drawing2D.GraphicsPath fill = RoundedPaths.Create(new Rectangle(1, R.Height / 2 - size / 2 + 1, size - 1, size - 1), 2);
                         graphics.FillPath(f, fill);
                         Rectangle rCheck = new Rectangle(1, R.Height / 2 - size / 2, size, size);
                         // The tick image is chosen by the theme's kind.
                         if (ThemeProvider.Current().Mode == ThemeKind.Light) {
-                            graphics.DrawImage(CheckImages.s(), rCheck);
+                            graphics.DrawImage(CheckImages.Dark(), rCheck);
                         } else {
-                            graphics.DrawImage(CheckImages.alj(), rCheck);
+                            graphics.DrawImage(CheckImages.Light(), rCheck);
                         }
                     }
                 }

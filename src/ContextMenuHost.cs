@@ -234,12 +234,12 @@ sealed class ContextMenuHost
         {
             ToolStripMenuItem firstItem = new ToolStripMenuItem(ResourceStrings.K(1220998943));
             firstItem.Tag = ResourceStrings.K(1220999035);
-            firstItem.Image = CloseIcons.G();
+            firstItem.Image = CloseIcons.Dark();
             firstItem.Click += OnMenuItemClick;
 
             ToolStripMenuItem secondItem = new ToolStripMenuItem(ResourceStrings.K(1220998994));
             secondItem.Tag = ResourceStrings.K(1220999097);
-            secondItem.Image = CloseIcons.Z();
+            secondItem.Image = CloseIcons.Light();
             secondItem.Click += OnMenuItemClick;
 
             ToolStripMenuItem thirdItem = new ToolStripMenuItem(ResourceStrings.K(1220999059));

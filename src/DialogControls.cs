@@ -141,7 +141,7 @@ public class DialogButton : DialogButtonBase
         e.Graphics.Clear(Parent?.BackColor ?? BackColor);
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
         var bounds = new Rectangle(0, 0, Width - 1, Height - 1);
-        using (var path = RoundedPaths.K(bounds, Math.Min(radius / 2, Height / 2)))
+        using (var path = RoundedPaths.Create(bounds, Math.Min(radius / 2, Height / 2)))
         using (var brush = new SolidBrush(fill))
         using (var pen = new Pen(Focused ? palette.DarkAccentBorder() : palette.BorderColor()))
         {

@@ -1,11 +1,11 @@
 using System.Drawing.Drawing2D;
 
 /// <summary>
-/// Rounded-rectangle outlines. K and Create are the same function under the two names the files use.
+/// Rounded-rectangle outlines.
 /// </summary>
 public static class RoundedPaths
 {
-    public static GraphicsPath K(Rectangle bounds, int radius)
+    public static GraphicsPath Create(Rectangle bounds, int radius)
     {
         var path = new GraphicsPath();
         var diameter = Math.Max(1, Math.Min(radius * 2, Math.Min(bounds.Width, bounds.Height)));
@@ -20,8 +20,6 @@ public static class RoundedPaths
         path.CloseFigure();
         return path;
     }
-
-    public static GraphicsPath Create(Rectangle bounds, int radius) => K(bounds, radius);
 }
 
 /// <summary>
@@ -51,9 +49,9 @@ public static class CheckImages
 
     private static readonly Bitmap light = new Bitmap(12, 12);
 
-    public static Bitmap s() => dark;
+    public static Bitmap Dark() => dark;
 
-    public static Bitmap alj() => light;
+    public static Bitmap Light() => light;
 }
 
 /// <summary>
@@ -65,11 +63,7 @@ public static class CloseIcons
 
     private static readonly Bitmap light = new Bitmap(12, 12);
 
-    public static Bitmap p() => dark;
+    public static Bitmap Dark() => dark;
 
-    public static Bitmap k() => light;
-
-    public static Bitmap G() => dark;
-
-    public static Bitmap Z() => light;
+    public static Bitmap Light() => light;
 }

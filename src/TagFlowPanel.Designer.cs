@@ -155,7 +155,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
                         if (rectangle.Width <= this.contentBounds.Width)
                         {
-                            if (x + rectangle.Width + (tag.Hot() ? CheckImages.s().Width : 0) > this.contentBounds.Right)
+                            if (x + rectangle.Width + (tag.Hot() ? CheckImages.Dark().Width : 0) > this.contentBounds.Right)
                             {
                                 y += this.rowHeight;
                                 x = this.contentBounds.X;
@@ -172,10 +172,10 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
                             if (tag.Hot())
                             {
-                                rectangle.Width += CheckImages.s().Width;
+                                rectangle.Width += CheckImages.Dark().Width;
                             }
 
-                            using GraphicsPath path = RoundedPaths.K(rectangle, 12);
+                            using GraphicsPath path = RoundedPaths.Create(rectangle, 12);
 
                             if (rectangle.Bottom > 0 && rectangle.Top < base.Bounds.Height)
                             {
@@ -227,15 +227,15 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
             if (tag.Hot())
             {
-                Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CheckImages.s() : CheckImages.alj();
+                Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CheckImages.Dark() : CheckImages.Light();
                 graphics.DrawImage(image, textLocation);
-                graphics.DrawString(tag.Text(), this.tagFont, textBrush, new Point(textLocation.X + CheckImages.s().Width, textLocation.Y));
+                graphics.DrawString(tag.Text(), this.tagFont, textBrush, new Point(textLocation.X + CheckImages.Dark().Width, textLocation.Y));
                 return;
             }
 
             if (tag.Selected() && this.IsDisabledShown())
             {
-                Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CloseIcons.p() : CloseIcons.k();
+                Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CloseIcons.Dark() : CloseIcons.Light();
                 int height = endLocation.Y - textLocation.Y;
                 Point point = new Point(endLocation.X - image.Width + 2, endLocation.Y - height + 2);
                 tag.TextBounds(new Rectangle(point, new Size(image.Width, image.Height)));
