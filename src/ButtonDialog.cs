@@ -204,14 +204,14 @@ public class ButtonDialog: FormBase
     /// </summary>
     internal void ApplyLocalizedText()
     {
-        okButton.K(ResourceStrings.K(1220998269));
-        cancelButton.K(ResourceStrings.K(1220998214));
-        closeButton.K(ResourceStrings.K(1220998219));
-        ignoreButton.K(ResourceStrings.K(1220998236));
-        noButton.K(ResourceStrings.K(1220998305));
-        abortButton.K(ResourceStrings.K(1220998312));
-        yesButton.K(ResourceStrings.K(1220998333));
-        retryButton.K(ResourceStrings.K(1220998276));
+        okButton.SetText(ResourceStrings.K(1220998269));
+        cancelButton.SetText(ResourceStrings.K(1220998214));
+        closeButton.SetText(ResourceStrings.K(1220998219));
+        ignoreButton.SetText(ResourceStrings.K(1220998236));
+        noButton.SetText(ResourceStrings.K(1220998305));
+        abortButton.SetText(ResourceStrings.K(1220998312));
+        yesButton.SetText(ResourceStrings.K(1220998333));
+        retryButton.SetText(ResourceStrings.K(1220998276));
     }
 
     /// <summary>
@@ -277,9 +277,9 @@ public class ButtonDialog: FormBase
         this.okButton.Padding = new System.Windows.Forms.Padding(5);
         this.okButton.Size = new System.Drawing.Size(75, 26);
         this.okButton.TabIndex = 3;
-        this.okButton.K(ResourceStrings.K(1220998397));
-        this.okButton.K = ButtonStyle.general_primary;
-        this.okButton.s = 16;
+        this.okButton.SetText(ResourceStrings.K(1220998397));
+        this.okButton.Style = ButtonStyle.general_primary;
+        this.okButton.CornerRadius = 16;
         // 
         // cancelButton
         // 
@@ -290,9 +290,9 @@ public class ButtonDialog: FormBase
         this.cancelButton.Padding = new System.Windows.Forms.Padding(5);
         this.cancelButton.Size = new System.Drawing.Size(75, 26);
         this.cancelButton.TabIndex = 4;
-        this.cancelButton.K(ResourceStrings.K(1220998356));
-        this.cancelButton.K = ButtonStyle.general_primary;
-        this.cancelButton.s = 16;
+        this.cancelButton.SetText(ResourceStrings.K(1220998356));
+        this.cancelButton.Style = ButtonStyle.general_primary;
+        this.cancelButton.CornerRadius = 16;
         // 
         // closeButton
         // 
@@ -303,9 +303,9 @@ public class ButtonDialog: FormBase
         this.closeButton.Padding = new System.Windows.Forms.Padding(5);
         this.closeButton.Size = new System.Drawing.Size(75, 26);
         this.closeButton.TabIndex = 5;
-        this.closeButton.K(ResourceStrings.K(1220998440));
-        this.closeButton.K = ButtonStyle.general_primary;
-        this.closeButton.s = 16;
+        this.closeButton.SetText(ResourceStrings.K(1220998440));
+        this.closeButton.Style = ButtonStyle.general_primary;
+        this.closeButton.CornerRadius = 16;
         // 
         // yesButton
         // 
@@ -316,9 +316,9 @@ public class ButtonDialog: FormBase
         this.yesButton.Padding = new System.Windows.Forms.Padding(5);
         this.yesButton.Size = new System.Drawing.Size(75, 26);
         this.yesButton.TabIndex = 6;
-        this.yesButton.K(ResourceStrings.K(1220998403));
-        this.yesButton.K = ButtonStyle.general_primary;
-        this.yesButton.s = 16;
+        this.yesButton.SetText(ResourceStrings.K(1220998403));
+        this.yesButton.Style = ButtonStyle.general_primary;
+        this.yesButton.CornerRadius = 16;
         // 
         // noButton
         // 
@@ -329,9 +329,9 @@ public class ButtonDialog: FormBase
         this.noButton.Padding = new System.Windows.Forms.Padding(5);
         this.noButton.Size = new System.Drawing.Size(75, 26);
         this.noButton.TabIndex = 7;
-        this.noButton.K(ResourceStrings.K(1220998425));
-        this.noButton.K = ButtonStyle.general_primary;
-        this.noButton.s = 16;
+        this.noButton.SetText(ResourceStrings.K(1220998425));
+        this.noButton.Style = ButtonStyle.general_primary;
+        this.noButton.CornerRadius = 16;
         // 
         // abortButton
         // 
@@ -342,9 +342,9 @@ public class ButtonDialog: FormBase
         this.abortButton.Padding = new System.Windows.Forms.Padding(5);
         this.abortButton.Size = new System.Drawing.Size(75, 26);
         this.abortButton.TabIndex = 8;
-        this.abortButton.K(ResourceStrings.K(1220998513));
-        this.abortButton.K = ButtonStyle.general_primary;
-        this.abortButton.s = 16;
+        this.abortButton.SetText(ResourceStrings.K(1220998513));
+        this.abortButton.Style = ButtonStyle.general_primary;
+        this.abortButton.CornerRadius = 16;
         // 
         // retryButton
         // 
@@ -355,9 +355,9 @@ public class ButtonDialog: FormBase
         this.retryButton.Padding = new System.Windows.Forms.Padding(5);
         this.retryButton.Size = new System.Drawing.Size(75, 26);
         this.retryButton.TabIndex = 9;
-        this.retryButton.K(ResourceStrings.K(1220998474));
-        this.retryButton.K = ButtonStyle.general_primary;
-        this.retryButton.s = 16;
+        this.retryButton.SetText(ResourceStrings.K(1220998474));
+        this.retryButton.Style = ButtonStyle.general_primary;
+        this.retryButton.CornerRadius = 16;
         // 
         // ignoreButton
         // 
@@ -368,9 +368,9 @@ public class ButtonDialog: FormBase
         this.ignoreButton.Padding = new System.Windows.Forms.Padding(5);
         this.ignoreButton.Size = new System.Drawing.Size(75, 26);
         this.ignoreButton.TabIndex = 10;
-        this.ignoreButton.K(ResourceStrings.K(1220998574));
-        this.ignoreButton.K = ButtonStyle.general_primary;
-        this.ignoreButton.s = 16;
+        this.ignoreButton.SetText(ResourceStrings.K(1220998574));
+        this.ignoreButton.Style = ButtonStyle.general_primary;
+        this.ignoreButton.CornerRadius = 16;
         // 
         // ButtonDialog
         // 

@@ -38,14 +38,13 @@ public enum ButtonStyle
 }
 
 /// <summary>
-/// The methods named K of DialogButton; the property K (its style) is declared in DialogButton,
-/// which C# allows only this way round.
+/// The text and toggle methods of DialogButton.
 /// </summary>
 public class DialogButtonBase : Button
 {
     private bool toggled;
 
-    public void K(string text)
+    public void SetText(string text)
     {
         Text = text;
     }
@@ -53,13 +52,13 @@ public class DialogButtonBase : Button
     /// <summary>
     /// Sets the toggle state; a toggled button is drawn as pressed.
     /// </summary>
-    public void K(bool value)
+    public void SetToggled(bool value)
     {
         toggled = value;
         Invalidate();
     }
 
-    public bool ana()
+    public bool IsToggled()
     {
         return toggled;
     }
@@ -82,7 +81,7 @@ public class DialogButton : DialogButtonBase
     }
 
     [DefaultValue(ButtonStyle.K)]
-    public new ButtonStyle K
+    public ButtonStyle Style
     {
         get { return style; }
         set { style = value; Invalidate(); }
@@ -92,7 +91,7 @@ public class DialogButton : DialogButtonBase
     /// The corner radius.
     /// </summary>
     [DefaultValue(16)]
-    public int s
+    public int CornerRadius
     {
         get { return radius; }
         set { radius = value; Invalidate(); }
@@ -130,7 +129,7 @@ public class DialogButton : DialogButtonBase
     {
         var palette = ThemeProvider.Current().GetPalette();
         Color fill = style == ButtonStyle.general_primary ? palette.AccentBackground() : palette.ControlBackground();
-        if (ana() || hover)
+        if (IsToggled() || hover)
         {
             fill = palette.HoverBackground();
         }

@@ -26,15 +26,14 @@ public sealed class MessageDialog : ButtonDialog
 		Text = caption;
 		this.message = message;
 		this.ApplyLocalizedText();
-		// Sets the inherited Kind to the icon argument, since this class hides Kind with its own
-		// width property.
+		// Sets the inherited Kind (the button set) to the icon argument.
 		base.Kind = icon;
 		this.ApplyMessageKind(kind);
 	}
 
 	[Description("Determines the maximum width of the message box when it autosizes around the displayed message.")]
 	[DefaultValue(350)]
-	public new int Kind
+	public int MaxWidth
 	{
 		get
 		{

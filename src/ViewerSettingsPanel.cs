@@ -743,14 +743,14 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	public void ApplyFitMode()
 	{
-		if (this.resetGridSmallButton.ana())
+		if (this.resetGridSmallButton.IsToggled())
 		{
 			ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993856));
 		}
 	}
 	public void ApplyCropMode()
 	{
-		if (this.resetGridLargeButton.ana())
+		if (this.resetGridLargeButton.IsToggled())
 		{
 			ImageLoader.GetInstance().SetTitle(ResourceStrings.K(1220993875));
 		}
@@ -801,8 +801,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		base.Invoke(new MethodInvoker(delegate
 		{
-			this.resetGridSmallButton.K(fitChecked);
-			this.resetGridLargeButton.K(cropChecked);
+			this.resetGridSmallButton.SetToggled(fitChecked);
+			this.resetGridLargeButton.SetToggled(cropChecked);
 		}));
 	}
 	public void SetEnabledAsync(bool primaryEnabled, bool secondaryEnabled)
@@ -1959,29 +1959,29 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.blackGridRadio.CheckedChanged += this.OnBlackGridCheckedChanged;
 		this.resetGridSmallButton.AutoSize = true;
 		this.resetGridSmallButton.BackColor = Color.Transparent;
-		this.resetGridSmallButton.K = ButtonStyle.K;
-		this.resetGridSmallButton.K(false);
+		this.resetGridSmallButton.Style = ButtonStyle.K;
+		this.resetGridSmallButton.SetToggled(false);
 		this.resetGridSmallButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.resetGridSmallButton.Location = new Point(3, 67);
 		this.resetGridSmallButton.Margin = new Padding(3, 0, 3, 0);
 		this.resetGridSmallButton.Name = ResourceStrings.K(1220981843);
-		this.resetGridSmallButton.s = 16;
+		this.resetGridSmallButton.CornerRadius = 16;
 		this.resetGridSmallButton.Size = new Size(108, 29);
 		this.resetGridSmallButton.TabIndex = 90;
-		this.resetGridSmallButton.K(ResourceStrings.K(1220981935));
+		this.resetGridSmallButton.SetText(ResourceStrings.K(1220981935));
 		this.resetGridSmallButton.Click += this.OnResetGridSmallClick;
 		this.resetGridLargeButton.AutoSize = true;
 		this.resetGridLargeButton.BackColor = Color.Transparent;
-		this.resetGridLargeButton.K = ButtonStyle.K;
-		this.resetGridLargeButton.K(false);
+		this.resetGridLargeButton.Style = ButtonStyle.K;
+		this.resetGridLargeButton.SetToggled(false);
 		this.resetGridLargeButton.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.resetGridLargeButton.Location = new Point(117, 67);
 		this.resetGridLargeButton.Margin = new Padding(3, 0, 3, 0);
 		this.resetGridLargeButton.Name = ResourceStrings.K(1220981890);
-		this.resetGridLargeButton.s = 16;
+		this.resetGridLargeButton.CornerRadius = 16;
 		this.resetGridLargeButton.Size = new Size(109, 29);
 		this.resetGridLargeButton.TabIndex = 91;
-		this.resetGridLargeButton.K(ResourceStrings.K(1220981918));
+		this.resetGridLargeButton.SetText(ResourceStrings.K(1220981918));
 		this.resetGridLargeButton.Click += this.OnResetGridLargeClick;
 		this.stretchPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 		this.stretchPanel.AutoSize = true;
