@@ -48,13 +48,13 @@ public sealed class ValueChangedEventArgs : EventArgs
         this.state = state;
     }
 
-    public int K() => value;
+    public int Value() => value;
 
-    public MouseState abo() => state;
+    public MouseState State() => state;
 }
 
 /// <summary>
-/// A TripleSlider's three values (K left, s middle, T right) and the mouse state that set them.
+/// A TripleSlider's three values (left, middle and right) and the mouse state that set them.
 /// </summary>
 public sealed class TripleValueChangedEventArgs : EventArgs
 {
@@ -74,13 +74,13 @@ public sealed class TripleValueChangedEventArgs : EventArgs
         this.state = state;
     }
 
-    public int K() => left;
+    public int LeftValue() => left;
 
-    public int s() => middle;
+    public int MiddleValue() => middle;
 
-    public int T() => right;
+    public int RightValue() => right;
 
-    public MouseState ako() => state;
+    public MouseState State() => state;
 }
 
 public sealed partial class TripleSlider

@@ -587,7 +587,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnOpacitySliderChanged(object sender, ValueChangedEventArgs e)
 	{
-		ImageLoader.GetInstance().GetScaleValue(e.K());
+		ImageLoader.GetInstance().GetScaleValue(e.Value());
 	}
 	private void OnZoomModeLabelClick(object sender, EventArgs e)
 	{
@@ -616,17 +616,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnPointerZoomChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.pointerZoomLabel.Text = ResourceStrings.K(1220988631) + e.K();
-		this.spacingX = e.K();
+		this.pointerZoomLabel.Text = ResourceStrings.K(1220988631) + e.Value();
+		this.spacingX = e.Value();
 		if (!this.CanRespond())
 		{
 			return;
 		}
-		if (e.abo() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
-		if (e.abo() == MouseState.L)
+		if (e.State() == MouseState.L)
 		{
 			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
 			return;
@@ -635,17 +635,17 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnPanInertiaChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.panInertiaLabel.Text = ResourceStrings.K(1220988634) + e.K();
-		this.spacingY = e.K();
+		this.panInertiaLabel.Text = ResourceStrings.K(1220988634) + e.Value();
+		this.spacingY = e.Value();
 		if (!this.CanRespond())
 		{
 			return;
 		}
-		if (e.abo() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
-		if (e.abo() == MouseState.L)
+		if (e.State() == MouseState.L)
 		{
 			ImageLoader.GetInstance().NotifyStatus(string.Empty, false);
 			return;
@@ -654,11 +654,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnTransparencyOpacityChanged(object sender, ValueChangedEventArgs e)
 	{
-		this.transparencyOpacityLabel.Text = ResourceStrings.K(1220988713) + e.K();
+		this.transparencyOpacityLabel.Text = ResourceStrings.K(1220988713) + e.Value();
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
-		this.fontSizeValue = (float)e.K();
-		if (e.abo() == MouseState.e)
+		this.fontSizeValue = (float)e.Value();
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1024,9 +1024,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnScaleChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = (float)e.LeftValue();
+		float num2 = (float)e.RightValue();
+		float num3 = (float)e.MiddleValue();
 		// With the defaults (left -100, right 100) both lowerRatio and upperRatio start at 0.
 		// Moving the left thumb to -50 gives 0.5.
 		this.lowerRatio = (num + 100f) / 100f;
@@ -1054,7 +1054,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		// A mouse state of e returns before the view is refreshed, so this state updates only the
 		// fields and the label.
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1064,9 +1064,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHorizontalChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = (float)e.LeftValue();
+		float num2 = (float)e.RightValue();
+		float num3 = (float)e.MiddleValue();
 		// The same mapping as the scale slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
 		this.saturationLow = (num + 100f) / 100f / 4f;
@@ -1084,7 +1084,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1094,9 +1094,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnVerticalChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = (float)e.LeftValue();
+		float num2 = (float)e.RightValue();
+		float num3 = (float)e.MiddleValue();
 		// The left value maps to (left + 100) / 100 and then 1 is added, so the default left of
 		// -100 gives contrastLow 1. The label subtracts the 1 again so the default still shows 0.
 		this.contrastLow = (num + 100f) / 100f;
@@ -1118,7 +1118,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1128,9 +1128,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnAngleChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = (float)e.LeftValue();
+		float num2 = (float)e.RightValue();
+		float num3 = (float)e.MiddleValue();
 		// The left value is mapped to (left + 100) / 100 and then scaled to degrees. Example: left
 		// -50 gives 0.5, which is 90.
 		this.hueAngle = (num + 100f) / 100f;
@@ -1162,7 +1162,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}
@@ -1172,9 +1172,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnPrecompressionChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = (float)e.K();
-		float num2 = (float)e.T();
-		float num3 = (float)e.s();
+		float num = (float)e.LeftValue();
+		float num2 = (float)e.RightValue();
+		float num3 = (float)e.MiddleValue();
 		this.gammaLow = (num + 100f) / 100f;
 		this.gammaHigh = (num2 - 100f) / 100f;
 		float num4 = (num3 - num) / (num2 - num);
@@ -1192,7 +1192,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.ako() == MouseState.e)
+		if (e.State() == MouseState.e)
 		{
 			return;
 		}

@@ -50,7 +50,7 @@ public class ControlTests
     {
         var slider = new ValueSlider { Width = 200, MinValue = 0, MaxValue = 100 };
         var heard = new List<(int, MouseState)>();
-        slider.AddValueChanged((s, e) => heard.Add((e.K(), e.abo())));
+        slider.AddValueChanged((s, e) => heard.Add((e.Value(), e.State())));
         // Width 200 and thumb 16: x 100 is the middle, x 146 three quarters.
         Send(slider, "OnMouseDown", Mouse(100));
         Assert.Equal(50, slider.Value);
@@ -70,7 +70,7 @@ public class ControlTests
     {
         var slider = new TripleSlider { Width = 416 };
         var heard = new List<(int, int, int, MouseState)>();
-        slider.AddValueChangedListener((s, e) => heard.Add((e.K(), e.s(), e.T(), e.ako())));
+        slider.AddValueChangedListener((s, e) => heard.Add((e.LeftValue(), e.MiddleValue(), e.RightValue(), e.State())));
         // The wheel with no handle grabbed moves the middle one.
         Send(slider, "OnMouseWheel", Mouse(0, 120));
         // Width 416, thumb 16, -200..200: the left handle (-100) sits at x 108; x 58 is -150.
