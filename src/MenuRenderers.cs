@@ -2,9 +2,9 @@
 /// Paints menus in the current theme's menu colours: the colour table reads the theme on every
 /// paint, so a theme switch shows at the next repaint.
 /// </summary>
-public class Fg : ToolStripProfessionalRenderer
+public class MenuThemeRenderer : ToolStripProfessionalRenderer
 {
-    public Fg()
+    public MenuThemeRenderer()
         : base(new ThemeColorTable())
     {
         RoundedEdges = false;
@@ -66,7 +66,7 @@ public class Fg : ToolStripProfessionalRenderer
 /// <summary>
 /// Paints a tool strip like the menus, without the border line under it.
 /// </summary>
-public class ToolStripThemeRenderer : Fg
+public class ToolStripThemeRenderer : MenuThemeRenderer
 {
     protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
     {

@@ -1,23 +1,23 @@
 /// <summary>
 /// A clickable label of the settings panel (links and toggles): shows the hand cursor.
 /// </summary>
-public class lH : AutoHeightLabel
+public class ClickableLabel : AutoHeightLabel
 {
-    public lH()
+    public ClickableLabel()
     {
         Cursor = Cursors.Hand;
     }
 }
 
 /// <summary>
-/// A radio button of the settings panel. K(bool) chooses whether it is painted pressed, as
+/// A radio button of the settings panel. SetDrawPressed chooses whether it is painted pressed, as
 /// CircleCheckBox.SetDrawPressed does; the panel always passes false, the plain look.
 /// </summary>
-public class pH : RadioButton
+public class SettingsRadioButton : RadioButton
 {
     private bool drawPressed;
 
-    public void K(bool value)
+    public void SetDrawPressed(bool value)
     {
         drawPressed = value;
         Invalidate();

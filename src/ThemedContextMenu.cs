@@ -11,7 +11,7 @@ public sealed class ThemedContextMenu : ContextMenuStrip
     /// </summary>
     public ThemedContextMenu()
     {
-        // Replaces the default renderer so the menu is drawn by Fg.
-        Renderer = new Fg();
+        // Replaces the default renderer so the menu is drawn by MenuThemeRenderer.
+        Renderer = new MenuThemeRenderer();
     }
 }

@@ -114,12 +114,12 @@ public class PanelJobTests : IDisposable
             Assert.True(canvas.ZoomFactor < zoom);
 
             Field<ValueSlider>(panel, "transparencyOpacitySlider").Value = 30;
-            Field<pH>(panel, "redGridRadio").Checked = true;
+            Field<SettingsRadioButton>(panel, "redGridRadio").Checked = true;
             Assert.Equal(30f, canvas.GetBorderWidth());
             Assert.Equal(Color.Red.ToArgb() & 0xFFFFFF, canvas.GetSecondaryColor().ToArgb() & 0xFFFFFF);
 
             Field<CircleCheckBox>(panel, "backColorCheckBox").Checked = true;
-            Field<pH>(panel, "blueBackRadio").Checked = true;
+            Field<SettingsRadioButton>(panel, "blueBackRadio").Checked = true;
             Assert.True(canvas.EnableSelection);
             Assert.Equal(Color.Blue, ImageLoader.GetInstance().BackColor);
         });
