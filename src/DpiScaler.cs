@@ -1,6 +1,7 @@
 /// <summary>
 /// The display scale that Program.Main records once at start from DpiHelper. FreehandTool and
-/// ImageCanvas read the horizontal (K) and vertical (s) factors; until the start sets them they are 1.
+/// ImageCanvas read the horizontal (ScaleX) and vertical (ScaleY) factors; until the start sets
+/// them they are 1.
 /// </summary>
 internal static class DpiScaler
 {
@@ -8,18 +9,18 @@ internal static class DpiScaler
 
     private static float scaleY = 1f;
 
-    public static void K(float dpiScaleX, float dpiScaleY, Size screenSize)
+    public static void SetScale(float dpiScaleX, float dpiScaleY, Size screenSize)
     {
         scaleX = dpiScaleX;
         scaleY = dpiScaleY;
     }
 
-    public static float K()
+    public static float ScaleX()
     {
         return scaleX;
     }
 
-    public static float s()
+    public static float ScaleY()
     {
         return scaleY;
     }

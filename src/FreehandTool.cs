@@ -609,7 +609,7 @@ sealed class FreehandTool : CanvasRenderer
             if (crossSize < 8)
                 crossSize = 8;
             // The line width follows the display DPI, not the zoom.
-            float penWidth = 2 * DpiScaler.s();
+            float penWidth = 2 * DpiScaler.ScaleY();
 
             using (Pen pen = new Pen(aaf, penWidth))
             {

@@ -93,15 +93,15 @@ public sealed class ImageCanvas : DXCanvas
 		isProcessing = false;
 		isLoading = false;
 		// Stroke widths are scaled by the DPI factor once, when the control is created.
-		SetStrokeWidth(GetStrokeWidth() * DpiScaler.K());
-		SetSelectionStrokeWidth(GetSelectionStrokeWidth() * DpiScaler.K());
+		SetStrokeWidth(GetStrokeWidth() * DpiScaler.ScaleX());
+		SetSelectionStrokeWidth(GetSelectionStrokeWidth() * DpiScaler.ScaleX());
 		renderer = new FreehandTool();
 		renderer.zcZ28hK(GetBorderWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 		renderer.T(new EventHandler(Renderer_Changed));
 		_mouseDownAt = MouseButtons.None;
 		_pointDrag = PointHandle.None;
 		EnableSelection = true;
-		OriginScaleX = DpiScaler.K();
+		OriginScaleX = DpiScaler.ScaleX();
 	}
 
 	/// <summary>

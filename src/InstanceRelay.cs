@@ -2,9 +2,9 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Hands a file from a second copy of the program to the copy already running: K(path) sends
+/// Hands a file from a second copy of the program to the copy already running: Send(path) sends
 /// "tag,path" to the running copy's main window as WM_COPYDATA, and MainForm.WndProc reads it
-/// back with K(Message, out string) and opens the file when the tag matches.
+/// back with Receive and opens the file when the tag matches.
 /// </summary>
 /// <remarks>
 /// Under Mono a process reports no main window handle and user32 has no SendMessage, so nothing
@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 /// </remarks>
 internal sealed class InstanceRelay
 {
-    private const int WM_COPYDATA = 74;
+    internal const int WM_COPYDATA = 74;
 
     private static readonly InstanceRelay instance = new InstanceRelay();
 
@@ -27,12 +27,12 @@ internal sealed class InstanceRelay
     [DllImport("user32.dll", EntryPoint = "SendMessageW")]
     private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref CopyData lParam);
 
-    public static InstanceRelay K()
+    public static InstanceRelay GetInstance()
     {
         return instance;
     }
 
-    public void K(string path)
+    public void Send(string path)
     {
         var current = Process.GetCurrentProcess();
         foreach (var process in Process.GetProcessesByName(current.ProcessName))
@@ -58,7 +58,7 @@ internal sealed class InstanceRelay
         }
     }
 
-    public void K(Message m, out string text)
+    public void Receive(Message m, out string text)
     {
         var data = (CopyData)m.GetLParam(typeof(CopyData));
         text = data.lpData == IntPtr.Zero ? string.Empty : Marshal.PtrToStringUni(data.lpData, data.cbData / 2);

@@ -934,12 +934,12 @@ public sealed class MainForm : FormBase
 
 	protected override void WndProc(ref Message m)
 	{
-		// 74 is the Windows WM_COPYDATA message, which another running copy uses to hand over a
-		// file. Only payloads of the form "tag,path", with the expected tag, are acted on; the path
-		// is all the text after the first comma.
-		if (m.Msg == 74)
+		// WM_COPYDATA is the message another running copy uses to hand over a file. Only payloads
+		// of the form "tag,path", with the expected tag, are acted on; the path is all the text
+		// after the first comma.
+		if (m.Msg == InstanceRelay.WM_COPYDATA)
 		{
-			InstanceRelay.K().K(m, out var text);
+			InstanceRelay.GetInstance().Receive(m, out var text);
 			string[] array = text.Split(new char[] { ',' }, 2);
 			if (array.Length > 1 && array[0] == ResourceStrings.K(1220990419))
 			{
@@ -963,7 +963,7 @@ public sealed class MainForm : FormBase
 				});
 			}
 		}
-		// Every message, including 74, still goes to the base handler.
+		// Every message, including WM_COPYDATA, still goes to the base handler.
 		base.WndProc(ref m);
 	}
 

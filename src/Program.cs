@@ -215,7 +215,7 @@ internal static class Program
             }
         }
 
-        DpiScaler.K(DpiHelper.DpiScaleX, DpiHelper.DpiScaleY, DpiHelper.ScreenSize);
+        DpiScaler.SetScale(DpiHelper.DpiScaleX, DpiHelper.DpiScaleY, DpiHelper.ScreenSize);
 
         if (IsAdministrator())
             BuildTag += ResourceStrings.K(1220987637);
@@ -229,7 +229,7 @@ internal static class Program
         {
             if (filePath.Length > 0)
             {
-                InstanceRelay.K().K(filePath);
+                InstanceRelay.GetInstance().Send(filePath);
                 Environment.Exit(-1);
             }
         }

@@ -106,7 +106,7 @@ public class MenuJobTests
         {
             // Under Mono no process reports a main window, so the second copy's relay sends nothing.
             Assert.All(Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName), p => Assert.Equal(IntPtr.Zero, p.MainWindowHandle));
-            InstanceRelay.K().K(path);
+            InstanceRelay.GetInstance().Send(path);
             var text = ResourceStrings.K(1220990419) + "," + path;
             var chars = GCHandle.Alloc(text.ToCharArray(), GCHandleType.Pinned);
             var block = GCHandle.Alloc(new[] { IntPtr.Zero, (IntPtr)(text.Length * 2), chars.AddrOfPinnedObject() }, GCHandleType.Pinned);
