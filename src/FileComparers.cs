@@ -3,7 +3,7 @@ using System.IO;
 
 /// <summary>
 /// How the folder browser orders files and folders. Values below Natural sort through
-/// ModeComparer; the viewer settings panel steps from K (the first) to W (the last).
+/// ModeComparer; the viewer settings panel steps from First to Last.
 /// </summary>
 public enum PhotoBoxSettings
 {
@@ -16,8 +16,8 @@ public enum PhotoBoxSettings
     Modified,
     ModifiedDescending,
     Natural,
-    K = Name,
-    W = Natural,
+    First = Name,
+    Last = Natural,
 }
 
 /// <summary>

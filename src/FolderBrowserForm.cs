@@ -547,9 +547,9 @@ public sealed class FolderBrowserForm : BaseForm
             try
             {
                 array = folder.GetFiles();
-                // Settings values below 8 sort through ModeComparer with the current mode; any
-                // higher value falls back to FileInfoComparer.
-                bool flag2 = (int)this.GetPhotoBoxSettings() < 8;
+                // Settings values below Natural sort through ModeComparer with the current mode;
+                // any higher value falls back to FileInfoComparer.
+                bool flag2 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
                 if (flag2)
                 {
                     Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
@@ -587,7 +587,7 @@ public sealed class FolderBrowserForm : BaseForm
             try
             {
                 array2 = folder.GetDirectories();
-                bool flag5 = (int)this.GetPhotoBoxSettings() < 8;
+                bool flag5 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
                 if (flag5)
                 {
                     Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));
@@ -633,7 +633,7 @@ public sealed class FolderBrowserForm : BaseForm
                 try
                 {
                     array = directoryInfo.GetFiles();
-                    bool flag2 = (int)this.GetPhotoBoxSettings() < 8;
+                    bool flag2 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
                     if (flag2)
                     {
                         Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
@@ -671,7 +671,7 @@ public sealed class FolderBrowserForm : BaseForm
                 try
                 {
                     array2 = directoryInfo.GetDirectories();
-                    bool flag5 = (int)this.GetPhotoBoxSettings() < 8;
+                    bool flag5 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
                     if (flag5)
                     {
                         Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));

@@ -778,9 +778,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// Cycles PanelLayoutMode from W back to K. The comma-separated list must hold an entry for
 		// every value.
 		this.PanelLayoutMode += 1;
-		if (this.PanelLayoutMode > PhotoBoxSettings.W)
+		if (this.PanelLayoutMode > PhotoBoxSettings.Last)
 		{
-			this.PanelLayoutMode = PhotoBoxSettings.K;
+			this.PanelLayoutMode = PhotoBoxSettings.First;
 		}
 		string[] array = ResourceStrings.K(1220988803).Split(new char[]
 		{
