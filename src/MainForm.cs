@@ -181,7 +181,7 @@ public sealed class MainForm : FormBase
 		base.Opacity = 0.0;
 		DoubleBuffered = true;
 		fadeInTimer.Tick += FadeInTimer_Tick;
-		((ToolStripItem)progressBar).Alignment = ToolStripItemAlignment.Right;
+		progressBar.Alignment = ToolStripItemAlignment.Right;
 		secondaryStatusLabel.Alignment = ToolStripItemAlignment.Right;
 		// Message filters are registered in this order, so the wheel filter sees messages before
 		// the board's arranger and navigator do.
@@ -189,11 +189,11 @@ public sealed class MainForm : FormBase
 		Application.AddMessageFilter(board.CardArranger);
 		Application.AddMessageFilter(board.Navigator);
 		folderBrowser = new FolderBrowserForm();
-		((Control)folderBrowser).Width = (int)(280f * DpiHelper.DpiScaleX);
+		folderBrowser.Width = (int)(280f * DpiHelper.DpiScaleX);
 		eventDispatcher = new IEventDispatcher();
-		((Control)eventDispatcher).Width = ((Control)folderBrowser).Width;
+		eventDispatcher.Width = folderBrowser.Width;
 		viewerSettings = new ViewerSettingsPanel();
-		((Control)viewerSettings).Width = viewerSettings.MeasureLabelWidth();
+		viewerSettings.Width = viewerSettings.MeasureLabelWidth();
 		board.AddCard(folderBrowser);
 		board.AddCard(viewerSettings);
 		board.AddCard(eventDispatcher);
@@ -208,7 +208,7 @@ public sealed class MainForm : FormBase
 			true
 		});
 		progressBar.ProgressBar.Paint += ProgressBar_Paint;
-		((ToolStripItem)progressBar).Visible = false;
+		progressBar.Visible = false;
 		ApplyTheme();
 		RefreshStatusText();
 		ImageLoader.GetInstance().SetImageDetail(null);
@@ -268,16 +268,16 @@ public sealed class MainForm : FormBase
 			return;
 		}
 		// Waits for running effects before closing, polling every 100 ms. The message shows whole
-		// seconds (num / 10), and after more than 150 polls, about 15 seconds, it gives up and
+		// seconds (polls / 10), and after more than 150 polls, about 15 seconds, it gives up and
 		// closes anyway.
-		int num = 0;
+		int polls = 0;
 		while (ImageLoader.GetInstance().HasActiveEffect())
 		{
-			num++;
+			polls++;
 			System.Threading.Thread.Sleep(100);
-			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220990727) + num / 10);
+			ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220990727) + polls / 10);
 			Application.DoEvents();
-			if (num > 150)
+			if (polls > 150)
 			{
 				ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220990820));
 				break;
@@ -309,7 +309,7 @@ public sealed class MainForm : FormBase
 			{
 				base.Opacity = 0.0;
 				timer.Stop();
-				((Component)timer).Dispose();
+				timer.Dispose();
 				Close();
 			}
 		};
@@ -336,7 +336,7 @@ public sealed class MainForm : FormBase
 		{
 			fadeInTimer.Stop();
 			base.Opacity = 1.0;
-			((Component)fadeInTimer).Dispose();
+			fadeInTimer.Dispose();
 		}
 	}
 
@@ -349,10 +349,10 @@ public sealed class MainForm : FormBase
 	{
 		if (!ImageLoader.GetInstance().IsPhotoBoxBusy())
 		{
-			((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220990010);
+			statusLabel.Text = ResourceStrings.K(1220990010);
 			return;
 		}
-		((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220990841);
+		statusLabel.Text = ResourceStrings.K(1220990841);
 	}
 
 	private void Board_SelectionChanged(object sender, CardEventArgs e)
@@ -365,7 +365,7 @@ public sealed class MainForm : FormBase
 		ImageViewerPage page = e.K() as ImageViewerPage;
 		if (page != null)
 		{
-			((Control)emptyHintLabel).Visible = false;
+			emptyHintLabel.Visible = false;
 			ImageLoader.GetInstance().SetFlagI(true);
 		}
 	}
@@ -376,12 +376,12 @@ public sealed class MainForm : FormBase
 		if (board.FocusedCard == null)
 		{
 			ImageLoader.GetInstance().SetFlagI(false);
-			((Control)emptyHintLabel).Visible = true;
+			emptyHintLabel.Visible = true;
 			RefreshStatusText();
 		}
 		else
 		{
-			((Control)emptyHintLabel).Visible = false;
+			emptyHintLabel.Visible = false;
 		}
 		ImageViewerPage page = e.K() as ImageViewerPage;
 		if (page != null)
@@ -402,7 +402,7 @@ public sealed class MainForm : FormBase
 	/// </summary>
 	private void CenterEmptyHint()
 	{
-		((Control)emptyHintLabel).Location = new System.Drawing.Point(base.Width / 2 - 100, ((Control)board).Height / 2);
+		emptyHintLabel.Location = new System.Drawing.Point(base.Width / 2 - 100, board.Height / 2);
 	}
 
 	/// <summary>
@@ -419,17 +419,17 @@ public sealed class MainForm : FormBase
 		// The fill width scales with Value, which is 0 to 100. For example, Value 40 on a 100 px
 		// bar fills 40 px. The rectangle is inset 2 px at the top and is 4 px shorter than the
 		// bar.
-		float num = (float)progressBar.Value / 100f * (float)((Control)progressBar.ProgressBar).Width;
-		RectangleF rect = new RectangleF(2f, 2f, num, ((Control)progressBar.ProgressBar).Height - 4);
-		Brush brush = new SolidBrush(((ToolStripItem)progressBar).ForeColor);
+		float fillWidth = (float)progressBar.Value / 100f * (float)progressBar.ProgressBar.Width;
+		RectangleF rect = new RectangleF(2f, 2f, fillWidth, progressBar.ProgressBar.Height - 4);
+		Brush brush = new SolidBrush(progressBar.ForeColor);
 		try
 		{
 			e.Graphics.FillRectangle(brush, rect);
-			ControlPaint.DrawBorder3D(e.Graphics, ((Control)progressBar.ProgressBar).ClientRectangle, Border3DStyle.SunkenOuter);
+			ControlPaint.DrawBorder3D(e.Graphics, progressBar.ProgressBar.ClientRectangle, Border3DStyle.SunkenOuter);
 		}
 		finally
 		{
-			((IDisposable)brush)?.Dispose();
+			brush?.Dispose();
 		}
 		isPaintingProgress = false;
 	}
@@ -458,19 +458,19 @@ public sealed class MainForm : FormBase
 		{
 			Invoke(delegate
 			{
-				if (!((ToolStripItem)progressBar).IsDisposed)
+				if (!progressBar.IsDisposed)
 				{
 					if (progress <= 0)
 					{
-						((ToolStripItem)progressBar).Visible = false;
+						progressBar.Visible = false;
 						progressBar.Value = 0;
 					}
 					else
 					{
 						progressBar.Value = progress;
-						((ToolStripItem)progressBar).Visible = true;
+						progressBar.Visible = true;
 					}
-					((Control)statusBar).Refresh();
+					statusBar.Refresh();
 				}
 			});
 		}
@@ -495,20 +495,20 @@ public sealed class MainForm : FormBase
 			{
 				Invoke(delegate
 				{
-					if (!((ToolStripItem)statusLabel).IsDisposed)
+					if (!statusLabel.IsDisposed)
 					{
-						((ToolStripItem)statusLabel).Text = text;
+						statusLabel.Text = text;
 					}
-					((Control)statusBar).Refresh();
+					statusBar.Refresh();
 				});
 			}
 			else
 			{
-				if (!((ToolStripItem)statusLabel).IsDisposed)
+				if (!statusLabel.IsDisposed)
 				{
-					((ToolStripItem)statusLabel).Text = text;
+					statusLabel.Text = text;
 				}
-				((Control)statusBar).Refresh();
+				statusBar.Refresh();
 			}
 		}
 		catch
@@ -531,20 +531,20 @@ public sealed class MainForm : FormBase
 			{
 				Invoke(delegate
 				{
-					if (!((ToolStripItem)secondaryStatusLabel).IsDisposed)
+					if (!secondaryStatusLabel.IsDisposed)
 					{
-						((ToolStripItem)secondaryStatusLabel).Text = text;
+						secondaryStatusLabel.Text = text;
 					}
-					((Control)statusBar).Refresh();
+					statusBar.Refresh();
 				});
 			}
 			else
 			{
-				if (!((ToolStripItem)secondaryStatusLabel).IsDisposed)
+				if (!secondaryStatusLabel.IsDisposed)
 				{
-					((ToolStripItem)secondaryStatusLabel).Text = text;
+					secondaryStatusLabel.Text = text;
 				}
-				((Control)statusBar).Refresh();
+				statusBar.Refresh();
 			}
 		}
 		catch
@@ -562,18 +562,18 @@ public sealed class MainForm : FormBase
 		folderBrowser.Refresh();
 		eventDispatcher.K();
 		viewerSettings.ApplyColorScheme();
-		((Control)emptyHintLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
-		((Control)emptyHintLabel).ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
+		emptyHintLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		emptyHintLabel.ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
 		foreach (Card item in board.GetCards())
 		{
-			((Control)item).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+			item.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		}
-		((ToolStripItem)statusLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
-		((ToolStripItem)secondaryStatusLabel).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
-		((ToolStripItem)statusLabel).ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
-		((ToolStripItem)secondaryStatusLabel).ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
-		((ToolStripItem)progressBar).BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
-		((ToolStripItem)progressBar).ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
+		statusLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		secondaryStatusLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		statusLabel.ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
+		secondaryStatusLabel.ForeColor = ThemeProvider.Current().GetPalette().BorderColor();
+		progressBar.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+		progressBar.ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
 		Refresh();
 	}
 
@@ -586,10 +586,9 @@ public sealed class MainForm : FormBase
 		openFileDialog.RestoreDirectory = true;
 		openFileDialog.Multiselect = false;
 		openFileDialog.ClientGuid = openFileDialogGuid;
-		Microsoft.Win32.OpenFileDialog openFileDialog2 = openFileDialog;
-		if (openFileDialog2.ShowDialog().GetValueOrDefault())
+		if (openFileDialog.ShowDialog().GetValueOrDefault())
 		{
-			text = openFileDialog2.FileName;
+			text = openFileDialog.FileName;
 			ImageLoader.GetInstance().LoadImageFile(text);
 		}
 	}
@@ -600,10 +599,9 @@ public sealed class MainForm : FormBase
 		openFolderDialog.Title = ResourceStrings.K(1220990289);
 		openFolderDialog.Multiselect = false;
 		openFolderDialog.ClientGuid = openFolderDialogGuid;
-		OpenFolderDialog openFolderDialog2 = openFolderDialog;
-		if (openFolderDialog2.ShowDialog().GetValueOrDefault())
+		if (openFolderDialog.ShowDialog().GetValueOrDefault())
 		{
-			string folderName = openFolderDialog2.FolderName;
+			string folderName = openFolderDialog.FolderName;
 			ImageLoader.GetInstance().SetToolTip(folderName);
 		}
 	}
@@ -698,7 +696,7 @@ public sealed class MainForm : FormBase
 		SplashForm splashForm = new SplashForm();
 		splashForm.Owner = this;
 		splashForm.StartPosition = FormStartPosition.CenterParent;
-		DialogResult dialogResult = splashForm.ShowDialog();
+		splashForm.ShowDialog();
 		splashForm.Dispose();
 	}
 
@@ -789,15 +787,15 @@ public sealed class MainForm : FormBase
 		}
 		try
 		{
-			IEnumerable<MetadataExtractor.Directory> enumerable = ImageMetadataReader.ReadMetadata(text);
+			IEnumerable<MetadataExtractor.Directory> directories = ImageMetadataReader.ReadMetadata(text);
 			StringBuilder stringBuilder = new StringBuilder();
 			// A file with no metadata directories still opens the dialog, just with empty text.
-			if (enumerable != null && enumerable.Any())
+			if (directories != null && directories.Any())
 			{
-				foreach (MetadataExtractor.Directory item in enumerable)
+				foreach (MetadataExtractor.Directory directory in directories)
 				{
-					stringBuilder.AppendLine(item.Name);
-					foreach (MetadataExtractor.Tag tag in item.Tags)
+					stringBuilder.AppendLine(directory.Name);
+					foreach (MetadataExtractor.Tag tag in directory.Tags)
 					{
 						stringBuilder.AppendLine($"{tag}");
 					}
@@ -809,7 +807,7 @@ public sealed class MainForm : FormBase
 			metadataForm.StartPosition = FormStartPosition.CenterParent;
 			metadataForm.K(stringBuilder.ToString());
 			metadataForm.ShowDialog();
-			((Component)metadataForm).Dispose();
+			metadataForm.Dispose();
 		}
 		catch (Exception ex)
 		{
@@ -844,16 +842,16 @@ public sealed class MainForm : FormBase
 			// A full-width comma is treated like an ASCII comma, so "800，600" parses the same as
 			// "800,600".
 			text = text.Replace('，', ',').Trim();
-			string[] array = text.Split(',');
+			string[] parts = text.Split(',');
 			// An empty part counts as 0 instead of an error. So "800," gives 800×0 and ",600"
 			// gives 0×600. Any other text that is not a number asks again.
-			if (!int.TryParse(array[0], out width) && array[0].Length > 0)
+			if (!int.TryParse(parts[0], out width) && parts[0].Length > 0)
 			{
 				MessageDialog.ShowError(ResourceStrings.K(1220989384), ResourceStrings.K(1220990519));
 				continue;
 			}
 			height = 0;
-			if (array.Length > 1 && !int.TryParse(array[1], out height) && array[1].Length > 0)
+			if (parts.Length > 1 && !int.TryParse(parts[1], out height) && parts[1].Length > 0)
 			{
 				MessageDialog.ShowError(ResourceStrings.K(1220989384), ResourceStrings.K(1220990519));
 				continue;
@@ -907,27 +905,25 @@ public sealed class MainForm : FormBase
 			SetStatusText(ResourceStrings.K(1220989851));
 			Stopwatch stopwatch = new Stopwatch();
 			stopwatch.Restart();
-			(bool, string) valueTuple = await ImageLoader.GetInstance().OptimizeFileAsync(imagePath);
-			bool item = valueTuple.Item1;
-			string item2 = valueTuple.Item2;
+			(bool success, string detail) = await ImageLoader.GetInstance().OptimizeFileAsync(imagePath);
 			stopwatch.Stop();
 			// Unlike the resize timing, this value is in seconds, not milliseconds.
-			float num = (float)stopwatch.ElapsedTicks / (float)Stopwatch.Frequency;
+			float elapsedSeconds = (float)stopwatch.ElapsedTicks / (float)Stopwatch.Frequency;
 			// The tuple reads as follows. A true flag is a success, with the text shown in the
 			// message. A false flag with empty text gets its own message. A false flag with text
 			// shows that text in a different message.
-			if (item)
+			if (success)
 			{
-				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989915) + item2 + ResourceStrings.K(1220988986));
-				SetSecondaryStatusText(ResourceStrings.K(1220988941) + num.ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220988952));
+				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989915) + detail + ResourceStrings.K(1220988986));
+				SetSecondaryStatusText(ResourceStrings.K(1220988941) + elapsedSeconds.ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220988952));
 			}
-			else if (string.IsNullOrEmpty(item2))
+			else if (string.IsNullOrEmpty(detail))
 			{
 				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989027));
 			}
 			else
 			{
-				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989040) + item2 + ResourceStrings.K(1220988986));
+				SetStatusText(ResourceStrings.K(1220989898) + Path.GetFileName(imagePath) + ResourceStrings.K(1220989040) + detail + ResourceStrings.K(1220988986));
 			}
 		}
 	}
@@ -940,10 +936,10 @@ public sealed class MainForm : FormBase
 		if (m.Msg == InstanceRelay.WM_COPYDATA)
 		{
 			InstanceRelay.GetInstance().Receive(m, out var text);
-			string[] array = text.Split(new char[] { ',' }, 2);
-			if (array.Length > 1 && array[0] == ResourceStrings.K(1220990419))
+			string[] parts = text.Split(new char[] { ',' }, 2);
+			if (parts.Length > 1 && parts[0] == ResourceStrings.K(1220990419))
 			{
-				string filePath = array[1];
+				string filePath = parts[1];
 				// The existence check and the status updates run off the UI thread. The open
 				// itself is marshalled back with Invoke, because it touches controls and the
 				// cursor.
@@ -1043,437 +1039,437 @@ public sealed class MainForm : FormBase
 		secondaryStatusLabel = new ToolStripStatusLabel();
 		progressBar = new ToolStripProgressBar();
 		emptyHintLabel = new Label();
-		((Control)mainMenu).SuspendLayout();
-		((Control)statusBar).SuspendLayout();
+		mainMenu.SuspendLayout();
+		statusBar.SuspendLayout();
 		base.SuspendLayout();
-		((ToolStrip)mainMenu).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStrip)mainMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStrip)mainMenu).Items.AddRange(new ToolStripItem[7] { fileMenu, editMenu, imageMenu, toolsMenu, settingsMenu, windowMenu, helpMenu });
-		((Control)mainMenu).Location = new System.Drawing.Point(0, 0);
-		((Control)mainMenu).Name = ResourceStrings.K(1220991539);
-		((Control)mainMenu).Padding = new Padding(3, 2, 0, 2);
-		((Control)mainMenu).Size = new System.Drawing.Size(1384, 25);
-		((Control)mainMenu).TabIndex = 0;
-		((Control)mainMenu).Text = ResourceStrings.K(1220991539);
-		((ToolStripItem)fileMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)fileMenu).DropDownItems.AddRange(new ToolStripItem[9] { openFileMenuItem, openFolderMenuItem, fileSeparator1, clearMenuItem, fileSeparator2, resetViewMenuItem, resetZoomMenuItem, fileSeparator3, exitMenuItem });
-		((ToolStripItem)fileMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)fileMenu).Name = ResourceStrings.K(1220991497);
+		mainMenu.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		mainMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		mainMenu.Items.AddRange(new ToolStripItem[7] { fileMenu, editMenu, imageMenu, toolsMenu, settingsMenu, windowMenu, helpMenu });
+		mainMenu.Location = new System.Drawing.Point(0, 0);
+		mainMenu.Name = ResourceStrings.K(1220991539);
+		mainMenu.Padding = new Padding(3, 2, 0, 2);
+		mainMenu.Size = new System.Drawing.Size(1384, 25);
+		mainMenu.TabIndex = 0;
+		mainMenu.Text = ResourceStrings.K(1220991539);
+		fileMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		fileMenu.DropDownItems.AddRange(new ToolStripItem[9] { openFileMenuItem, openFolderMenuItem, fileSeparator1, clearMenuItem, fileSeparator2, resetViewMenuItem, resetZoomMenuItem, fileSeparator3, exitMenuItem });
+		fileMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		fileMenu.Name = ResourceStrings.K(1220991497);
 		fileMenu.ShortcutKeyDisplayString = string.Empty;
-		((ToolStripItem)fileMenu).Size = new System.Drawing.Size(58, 21);
-		((ToolStripItem)fileMenu).Text = ResourceStrings.K(1220991518);
-		((ToolStripItem)openFileMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)openFileMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)openFileMenuItem).Name = ResourceStrings.K(1220991595);
+		fileMenu.Size = new System.Drawing.Size(58, 21);
+		fileMenu.Text = ResourceStrings.K(1220991518);
+		openFileMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		openFileMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		openFileMenuItem.Name = ResourceStrings.K(1220991595);
 		openFileMenuItem.ShortcutKeys = Keys.O | Keys.Control;
-		((ToolStripItem)openFileMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)openFileMenuItem).Text = ResourceStrings.K(1220991556);
-		((ToolStripItem)openFileMenuItem).Click += OpenFileMenuItem_Click;
-		((ToolStripItem)openFolderMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)openFolderMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)openFolderMenuItem).Name = ResourceStrings.K(1220991573);
+		openFileMenuItem.Size = new System.Drawing.Size(190, 22);
+		openFileMenuItem.Text = ResourceStrings.K(1220991556);
+		openFileMenuItem.Click += OpenFileMenuItem_Click;
+		openFolderMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		openFolderMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		openFolderMenuItem.Name = ResourceStrings.K(1220991573);
 		openFolderMenuItem.ShortcutKeys = Keys.D | Keys.Control;
-		((ToolStripItem)openFolderMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)openFolderMenuItem).Text = ResourceStrings.K(1220991660);
-		((ToolStripItem)openFolderMenuItem).Click += OpenFolderMenuItem_Click;
-		((ToolStripItem)fileSeparator1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)fileSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)fileSeparator1).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)fileSeparator1).Name = ResourceStrings.K(1220991677);
-		((ToolStripItem)fileSeparator1).Size = new System.Drawing.Size(187, 6);
-		((ToolStripItem)clearMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)clearMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)clearMenuItem).Name = ResourceStrings.K(1220991639);
+		openFolderMenuItem.Size = new System.Drawing.Size(190, 22);
+		openFolderMenuItem.Text = ResourceStrings.K(1220991660);
+		openFolderMenuItem.Click += OpenFolderMenuItem_Click;
+		fileSeparator1.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		fileSeparator1.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		fileSeparator1.Margin = new Padding(0, 0, 0, 1);
+		fileSeparator1.Name = ResourceStrings.K(1220991677);
+		fileSeparator1.Size = new System.Drawing.Size(187, 6);
+		clearMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		clearMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		clearMenuItem.Name = ResourceStrings.K(1220991639);
 		clearMenuItem.ShortcutKeys = Keys.F2;
-		((ToolStripItem)clearMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)clearMenuItem).Text = ResourceStrings.K(1220991725);
-		((ToolStripItem)clearMenuItem).Click += ClearMenuItem_Click;
-		((ToolStripItem)fileSeparator2).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)fileSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)fileSeparator2).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)fileSeparator2).Name = ResourceStrings.K(1220991734);
-		((ToolStripItem)fileSeparator2).Size = new System.Drawing.Size(187, 6);
-		((ToolStripItem)resetViewMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)resetViewMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)resetViewMenuItem).Name = ResourceStrings.K(1220991688);
+		clearMenuItem.Size = new System.Drawing.Size(190, 22);
+		clearMenuItem.Text = ResourceStrings.K(1220991725);
+		clearMenuItem.Click += ClearMenuItem_Click;
+		fileSeparator2.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		fileSeparator2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		fileSeparator2.Margin = new Padding(0, 0, 0, 1);
+		fileSeparator2.Name = ResourceStrings.K(1220991734);
+		fileSeparator2.Size = new System.Drawing.Size(187, 6);
+		resetViewMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		resetViewMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		resetViewMenuItem.Name = ResourceStrings.K(1220991688);
 		resetViewMenuItem.ShortcutKeys = Keys.S | Keys.Control;
-		((ToolStripItem)resetViewMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)resetViewMenuItem).Text = ResourceStrings.K(1220991781);
-		((ToolStripItem)resetViewMenuItem).Click += ResetViewMenuItem_Click;
-		((ToolStripItem)resetZoomMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)resetZoomMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)resetZoomMenuItem).Name = ResourceStrings.K(1220991790);
+		resetViewMenuItem.Size = new System.Drawing.Size(190, 22);
+		resetViewMenuItem.Text = ResourceStrings.K(1220991781);
+		resetViewMenuItem.Click += ResetViewMenuItem_Click;
+		resetZoomMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		resetZoomMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		resetZoomMenuItem.Name = ResourceStrings.K(1220991790);
 		resetZoomMenuItem.ShortcutKeys = Keys.S | Keys.Control | Keys.Shift;
-		((ToolStripItem)resetZoomMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)resetZoomMenuItem).Text = ResourceStrings.K(1220991749);
-		((ToolStripItem)resetZoomMenuItem).Click += ResetZoomMenuItem_Click;
-		((ToolStripItem)fileSeparator3).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)fileSeparator3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)fileSeparator3).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)fileSeparator3).Name = ResourceStrings.K(1220991752);
-		((ToolStripItem)fileSeparator3).Size = new System.Drawing.Size(187, 6);
-		((ToolStripItem)exitMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)exitMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)exitMenuItem).Name = ResourceStrings.K(1220991842);
+		resetZoomMenuItem.Size = new System.Drawing.Size(190, 22);
+		resetZoomMenuItem.Text = ResourceStrings.K(1220991749);
+		resetZoomMenuItem.Click += ResetZoomMenuItem_Click;
+		fileSeparator3.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		fileSeparator3.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		fileSeparator3.Margin = new Padding(0, 0, 0, 1);
+		fileSeparator3.Name = ResourceStrings.K(1220991752);
+		fileSeparator3.Size = new System.Drawing.Size(187, 6);
+		exitMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		exitMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		exitMenuItem.Name = ResourceStrings.K(1220991842);
 		exitMenuItem.ShortcutKeys = Keys.Q | Keys.Control;
-		((ToolStripItem)exitMenuItem).Size = new System.Drawing.Size(190, 22);
-		((ToolStripItem)exitMenuItem).Text = ResourceStrings.K(1220991871);
-		((ToolStripItem)exitMenuItem).Click += ExitMenuItem_Click;
-		((ToolStripItem)editMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)editMenu).DropDownItems.AddRange(new ToolStripItem[8] { editMenuItem1, editMenuItem2, editSeparator1, editMenuItem3, editSeparator2, editMenuItem4, rotateRightMenuItem, editMenuItem5 });
-		((ToolStripItem)editMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenu).Name = ResourceStrings.K(1220991808);
-		((ToolStripItem)editMenu).Size = new System.Drawing.Size(59, 21);
-		((ToolStripItem)editMenu).Text = ResourceStrings.K(1220991837);
-		((ToolStripItem)editMenuItem1).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editMenuItem1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenuItem1).Name = ResourceStrings.K(1220991918);
-		((ToolStripItem)editMenuItem1).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)editMenuItem1).Text = ResourceStrings.K(1220991931);
-		((ToolStripItem)editMenuItem1).Visible = false;
-		((ToolStripItem)editMenuItem2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editMenuItem2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenuItem2).Name = ResourceStrings.K(1220991884);
-		((ToolStripItem)editMenuItem2).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)editMenuItem2).Text = ResourceStrings.K(1220991897);
-		((ToolStripItem)editMenuItem2).Visible = false;
-		((ToolStripItem)editSeparator1).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editSeparator1).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)editSeparator1).Name = ResourceStrings.K(1220991970);
-		((ToolStripItem)editSeparator1).Size = new System.Drawing.Size(142, 6);
-		((ToolStripItem)editSeparator1).Visible = false;
-		((ToolStripItem)editMenuItem3).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editMenuItem3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenuItem3).Name = ResourceStrings.K(1220991940);
-		((ToolStripItem)editMenuItem3).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)editMenuItem3).Text = ResourceStrings.K(1220991964);
-		((ToolStripItem)editMenuItem3).Visible = false;
-		((ToolStripItem)editSeparator2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editSeparator2).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)editSeparator2).Name = ResourceStrings.K(1220991009);
-		((ToolStripItem)editSeparator2).Size = new System.Drawing.Size(142, 6);
-		((ToolStripItem)editSeparator2).Visible = false;
-		((ToolStripItem)editMenuItem4).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editMenuItem4).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenuItem4).Name = ResourceStrings.K(1220991035);
-		((ToolStripItem)editMenuItem4).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)editMenuItem4).Text = ResourceStrings.K(1220990997);
-		((ToolStripItem)editMenuItem4).Visible = false;
-		((ToolStripItem)rotateRightMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)rotateRightMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)rotateRightMenuItem).Name = ResourceStrings.K(1220991006);
+		exitMenuItem.Size = new System.Drawing.Size(190, 22);
+		exitMenuItem.Text = ResourceStrings.K(1220991871);
+		exitMenuItem.Click += ExitMenuItem_Click;
+		editMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		editMenu.DropDownItems.AddRange(new ToolStripItem[8] { editMenuItem1, editMenuItem2, editSeparator1, editMenuItem3, editSeparator2, editMenuItem4, rotateRightMenuItem, editMenuItem5 });
+		editMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenu.Name = ResourceStrings.K(1220991808);
+		editMenu.Size = new System.Drawing.Size(59, 21);
+		editMenu.Text = ResourceStrings.K(1220991837);
+		editMenuItem1.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editMenuItem1.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenuItem1.Name = ResourceStrings.K(1220991918);
+		editMenuItem1.Size = new System.Drawing.Size(145, 22);
+		editMenuItem1.Text = ResourceStrings.K(1220991931);
+		editMenuItem1.Visible = false;
+		editMenuItem2.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editMenuItem2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenuItem2.Name = ResourceStrings.K(1220991884);
+		editMenuItem2.Size = new System.Drawing.Size(145, 22);
+		editMenuItem2.Text = ResourceStrings.K(1220991897);
+		editMenuItem2.Visible = false;
+		editSeparator1.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editSeparator1.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editSeparator1.Margin = new Padding(0, 0, 0, 1);
+		editSeparator1.Name = ResourceStrings.K(1220991970);
+		editSeparator1.Size = new System.Drawing.Size(142, 6);
+		editSeparator1.Visible = false;
+		editMenuItem3.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editMenuItem3.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenuItem3.Name = ResourceStrings.K(1220991940);
+		editMenuItem3.Size = new System.Drawing.Size(145, 22);
+		editMenuItem3.Text = ResourceStrings.K(1220991964);
+		editMenuItem3.Visible = false;
+		editSeparator2.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editSeparator2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editSeparator2.Margin = new Padding(0, 0, 0, 1);
+		editSeparator2.Name = ResourceStrings.K(1220991009);
+		editSeparator2.Size = new System.Drawing.Size(142, 6);
+		editSeparator2.Visible = false;
+		editMenuItem4.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editMenuItem4.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenuItem4.Name = ResourceStrings.K(1220991035);
+		editMenuItem4.Size = new System.Drawing.Size(145, 22);
+		editMenuItem4.Text = ResourceStrings.K(1220990997);
+		editMenuItem4.Visible = false;
+		rotateRightMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		rotateRightMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		rotateRightMenuItem.Name = ResourceStrings.K(1220991006);
 		rotateRightMenuItem.ShortcutKeys = Keys.C | Keys.Control;
-		((ToolStripItem)rotateRightMenuItem).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)rotateRightMenuItem).Text = ResourceStrings.K(1220991083);
-		((ToolStripItem)rotateRightMenuItem).Click += RotateRightMenuItem_Click;
-		((ToolStripItem)editMenuItem5).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)editMenuItem5).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)editMenuItem5).Name = ResourceStrings.K(1220991100);
-		((ToolStripItem)editMenuItem5).Size = new System.Drawing.Size(145, 22);
-		((ToolStripItem)editMenuItem5).Text = ResourceStrings.K(1220991048);
-		((ToolStripItem)editMenuItem5).Visible = false;
-		((ToolStripItem)imageMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)imageMenu).DropDownItems.AddRange(new ToolStripItem[21]
+		rotateRightMenuItem.Size = new System.Drawing.Size(145, 22);
+		rotateRightMenuItem.Text = ResourceStrings.K(1220991083);
+		rotateRightMenuItem.Click += RotateRightMenuItem_Click;
+		editMenuItem5.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		editMenuItem5.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		editMenuItem5.Name = ResourceStrings.K(1220991100);
+		editMenuItem5.Size = new System.Drawing.Size(145, 22);
+		editMenuItem5.Text = ResourceStrings.K(1220991048);
+		editMenuItem5.Visible = false;
+		imageMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		imageMenu.DropDownItems.AddRange(new ToolStripItem[21]
 		{
 			imageSeparator1, reservedImageMenuItem, imageSeparator2, cropMenuItem, cropAndFillMenuItem, imageSeparator3, rotate90MenuItem, rotate90CcwMenuItem, flipHorizontalMenuItem, flipVerticalMenuItem,
 			imageSeparator4, grayscaleBt601MenuItem, grayscaleBt709MenuItem, grayscaleBt2100MenuItem, invertMenuItem, sharpenMenuItem, gaussianBlurMenuItem, directionalBlurMenuItem, edgeDetectMenuItem, imageMenuItem1,
 			imageMenuItem2
 		});
-		((ToolStripItem)imageMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageMenu).Name = ResourceStrings.K(1220991069);
-		((ToolStripItem)imageMenu).Size = new System.Drawing.Size(68, 21);
-		((ToolStripItem)imageMenu).Text = ResourceStrings.K(1220991147);
-		((ToolStripItem)imageSeparator1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)imageSeparator1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageSeparator1).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)imageSeparator1).Name = ResourceStrings.K(1220991110);
-		((ToolStripItem)imageSeparator1).Size = new System.Drawing.Size(223, 6);
-		((ToolStripItem)imageSeparator1).Visible = false;
-		((ToolStripItem)reservedImageMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)reservedImageMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)reservedImageMenuItem).Name = ResourceStrings.K(1220991131);
+		imageMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageMenu.Name = ResourceStrings.K(1220991069);
+		imageMenu.Size = new System.Drawing.Size(68, 21);
+		imageMenu.Text = ResourceStrings.K(1220991147);
+		imageSeparator1.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		imageSeparator1.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageSeparator1.Margin = new Padding(0, 0, 0, 1);
+		imageSeparator1.Name = ResourceStrings.K(1220991110);
+		imageSeparator1.Size = new System.Drawing.Size(223, 6);
+		imageSeparator1.Visible = false;
+		reservedImageMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		reservedImageMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		reservedImageMenuItem.Name = ResourceStrings.K(1220991131);
 		reservedImageMenuItem.ShortcutKeys = Keys.I | Keys.Control;
-		((ToolStripItem)reservedImageMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)reservedImageMenuItem).Text = ResourceStrings.K(1220991222);
-		((ToolStripItem)reservedImageMenuItem).Visible = false;
-		((ToolStripItem)reservedImageMenuItem).Click += ReservedImageMenuItem_Click;
-		((ToolStripItem)imageSeparator2).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)imageSeparator2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageSeparator2).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)imageSeparator2).Name = ResourceStrings.K(1220991175);
-		((ToolStripItem)imageSeparator2).Size = new System.Drawing.Size(223, 6);
-		((ToolStripItem)cropMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)cropMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)cropMenuItem).Name = ResourceStrings.K(1220991193);
+		reservedImageMenuItem.Size = new System.Drawing.Size(226, 22);
+		reservedImageMenuItem.Text = ResourceStrings.K(1220991222);
+		reservedImageMenuItem.Visible = false;
+		reservedImageMenuItem.Click += ReservedImageMenuItem_Click;
+		imageSeparator2.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		imageSeparator2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageSeparator2.Margin = new Padding(0, 0, 0, 1);
+		imageSeparator2.Name = ResourceStrings.K(1220991175);
+		imageSeparator2.Size = new System.Drawing.Size(223, 6);
+		cropMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		cropMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		cropMenuItem.Name = ResourceStrings.K(1220991193);
 		cropMenuItem.ShortcutKeys = Keys.Y | Keys.Control;
-		((ToolStripItem)cropMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)cropMenuItem).Text = ResourceStrings.K(1220991283);
-		((ToolStripItem)cropMenuItem).Click += CropMenuItem_Click;
-		((ToolStripItem)cropAndFillMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)cropAndFillMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)cropAndFillMenuItem).Name = ResourceStrings.K(1220991232);
+		cropMenuItem.Size = new System.Drawing.Size(226, 22);
+		cropMenuItem.Text = ResourceStrings.K(1220991283);
+		cropMenuItem.Click += CropMenuItem_Click;
+		cropAndFillMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		cropAndFillMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		cropAndFillMenuItem.Name = ResourceStrings.K(1220991232);
 		cropAndFillMenuItem.ShortcutKeys = Keys.Y | Keys.Control | Keys.Shift;
-		((ToolStripItem)cropAndFillMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)cropAndFillMenuItem).Text = ResourceStrings.K(1220991331);
-		((ToolStripItem)cropAndFillMenuItem).Click += CropAndFillMenuItem_Click;
-		((ToolStripItem)imageSeparator3).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)imageSeparator3).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageSeparator3).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)imageSeparator3).Name = ResourceStrings.K(1220991346);
-		((ToolStripItem)imageSeparator3).Size = new System.Drawing.Size(223, 6);
-		((ToolStripItem)rotate90MenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)rotate90MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)rotate90MenuItem).Name = ResourceStrings.K(1220991319);
+		cropAndFillMenuItem.Size = new System.Drawing.Size(226, 22);
+		cropAndFillMenuItem.Text = ResourceStrings.K(1220991331);
+		cropAndFillMenuItem.Click += CropAndFillMenuItem_Click;
+		imageSeparator3.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		imageSeparator3.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageSeparator3.Margin = new Padding(0, 0, 0, 1);
+		imageSeparator3.Name = ResourceStrings.K(1220991346);
+		imageSeparator3.Size = new System.Drawing.Size(223, 6);
+		rotate90MenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		rotate90MenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		rotate90MenuItem.Name = ResourceStrings.K(1220991319);
 		rotate90MenuItem.ShortcutKeyDisplayString = ResourceStrings.K(1220991404);
 		rotate90MenuItem.ShortcutKeys = Keys.OemQuestion | Keys.Control;
-		((ToolStripItem)rotate90MenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)rotate90MenuItem).Text = ResourceStrings.K(1220991419);
-		((ToolStripItem)rotate90MenuItem).Click += Rotate90MenuItem_Click;
-		((ToolStripItem)rotate90CcwMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)rotate90CcwMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)rotate90CcwMenuItem).Name = ResourceStrings.K(1220991380);
+		rotate90MenuItem.Size = new System.Drawing.Size(226, 22);
+		rotate90MenuItem.Text = ResourceStrings.K(1220991419);
+		rotate90MenuItem.Click += Rotate90MenuItem_Click;
+		rotate90CcwMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		rotate90CcwMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		rotate90CcwMenuItem.Name = ResourceStrings.K(1220991380);
 		rotate90CcwMenuItem.ShortcutKeyDisplayString = ResourceStrings.K(1220991470);
 		rotate90CcwMenuItem.ShortcutKeys = Keys.Oemcomma | Keys.Control;
-		((ToolStripItem)rotate90CcwMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)rotate90CcwMenuItem).Text = ResourceStrings.K(1220991429);
-		((ToolStripItem)rotate90CcwMenuItem).Click += Rotate90CcwMenuItem_Click;
-		((ToolStripItem)flipHorizontalMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)flipHorizontalMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)flipHorizontalMenuItem).Name = ResourceStrings.K(1220991446);
-		((ToolStripItem)flipHorizontalMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)flipHorizontalMenuItem).Text = ResourceStrings.K(1220992565);
-		((ToolStripItem)flipHorizontalMenuItem).Click += FlipHorizontalMenuItem_Click;
-		((ToolStripItem)flipVerticalMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)flipVerticalMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)flipVerticalMenuItem).Name = ResourceStrings.K(1220992570);
-		((ToolStripItem)flipVerticalMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)flipVerticalMenuItem).Text = ResourceStrings.K(1220992543);
-		((ToolStripItem)flipVerticalMenuItem).Click += FlipVerticalMenuItem_Click;
-		((ToolStripItem)imageSeparator4).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)imageSeparator4).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageSeparator4).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)imageSeparator4).Name = ResourceStrings.K(1220992620);
-		((ToolStripItem)imageSeparator4).Size = new System.Drawing.Size(223, 6);
-		((ToolStripItem)imageSeparator4).Visible = false;
-		((ToolStripItem)grayscaleBt601MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)grayscaleBt601MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)grayscaleBt601MenuItem).Name = ResourceStrings.K(1220992582);
-		((ToolStripItem)grayscaleBt601MenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)grayscaleBt601MenuItem).Text = ResourceStrings.K(1220992677);
-		((ToolStripItem)grayscaleBt601MenuItem).Visible = false;
-		((ToolStripItem)grayscaleBt601MenuItem).Click += GrayscaleBt601MenuItem_Click;
-		((ToolStripItem)grayscaleBt709MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)grayscaleBt709MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)grayscaleBt709MenuItem).Name = ResourceStrings.K(1220992690);
-		((ToolStripItem)grayscaleBt709MenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)grayscaleBt709MenuItem).Text = ResourceStrings.K(1220992657);
-		((ToolStripItem)grayscaleBt709MenuItem).Click += GrayscaleBt709MenuItem_Click;
-		((ToolStripItem)grayscaleBt2100MenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)grayscaleBt2100MenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)grayscaleBt2100MenuItem).Name = ResourceStrings.K(1220992750);
-		((ToolStripItem)grayscaleBt2100MenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)grayscaleBt2100MenuItem).Text = ResourceStrings.K(1220992716);
-		((ToolStripItem)grayscaleBt2100MenuItem).Visible = false;
-		((ToolStripItem)grayscaleBt2100MenuItem).Click += GrayscaleBt2100MenuItem_Click;
-		((ToolStripItem)invertMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)invertMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)invertMenuItem).Name = ResourceStrings.K(1220992807);
-		((ToolStripItem)invertMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)invertMenuItem).Text = ResourceStrings.K(1220992818);
-		((ToolStripItem)invertMenuItem).Click += InvertMenuItem_Click;
-		((ToolStripItem)sharpenMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)sharpenMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)sharpenMenuItem).Name = ResourceStrings.K(1220992775);
+		rotate90CcwMenuItem.Size = new System.Drawing.Size(226, 22);
+		rotate90CcwMenuItem.Text = ResourceStrings.K(1220991429);
+		rotate90CcwMenuItem.Click += Rotate90CcwMenuItem_Click;
+		flipHorizontalMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		flipHorizontalMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		flipHorizontalMenuItem.Name = ResourceStrings.K(1220991446);
+		flipHorizontalMenuItem.Size = new System.Drawing.Size(226, 22);
+		flipHorizontalMenuItem.Text = ResourceStrings.K(1220992565);
+		flipHorizontalMenuItem.Click += FlipHorizontalMenuItem_Click;
+		flipVerticalMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		flipVerticalMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		flipVerticalMenuItem.Name = ResourceStrings.K(1220992570);
+		flipVerticalMenuItem.Size = new System.Drawing.Size(226, 22);
+		flipVerticalMenuItem.Text = ResourceStrings.K(1220992543);
+		flipVerticalMenuItem.Click += FlipVerticalMenuItem_Click;
+		imageSeparator4.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		imageSeparator4.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageSeparator4.Margin = new Padding(0, 0, 0, 1);
+		imageSeparator4.Name = ResourceStrings.K(1220992620);
+		imageSeparator4.Size = new System.Drawing.Size(223, 6);
+		imageSeparator4.Visible = false;
+		grayscaleBt601MenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		grayscaleBt601MenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		grayscaleBt601MenuItem.Name = ResourceStrings.K(1220992582);
+		grayscaleBt601MenuItem.Size = new System.Drawing.Size(226, 22);
+		grayscaleBt601MenuItem.Text = ResourceStrings.K(1220992677);
+		grayscaleBt601MenuItem.Visible = false;
+		grayscaleBt601MenuItem.Click += GrayscaleBt601MenuItem_Click;
+		grayscaleBt709MenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		grayscaleBt709MenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		grayscaleBt709MenuItem.Name = ResourceStrings.K(1220992690);
+		grayscaleBt709MenuItem.Size = new System.Drawing.Size(226, 22);
+		grayscaleBt709MenuItem.Text = ResourceStrings.K(1220992657);
+		grayscaleBt709MenuItem.Click += GrayscaleBt709MenuItem_Click;
+		grayscaleBt2100MenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		grayscaleBt2100MenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		grayscaleBt2100MenuItem.Name = ResourceStrings.K(1220992750);
+		grayscaleBt2100MenuItem.Size = new System.Drawing.Size(226, 22);
+		grayscaleBt2100MenuItem.Text = ResourceStrings.K(1220992716);
+		grayscaleBt2100MenuItem.Visible = false;
+		grayscaleBt2100MenuItem.Click += GrayscaleBt2100MenuItem_Click;
+		invertMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		invertMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		invertMenuItem.Name = ResourceStrings.K(1220992807);
+		invertMenuItem.Size = new System.Drawing.Size(226, 22);
+		invertMenuItem.Text = ResourceStrings.K(1220992818);
+		invertMenuItem.Click += InvertMenuItem_Click;
+		sharpenMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		sharpenMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		sharpenMenuItem.Name = ResourceStrings.K(1220992775);
 		sharpenMenuItem.ShortcutKeys = Keys.R | Keys.Control;
-		((ToolStripItem)sharpenMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)sharpenMenuItem).Text = ResourceStrings.K(1220992797);
-		((ToolStripItem)sharpenMenuItem).Click += SharpenMenuItem_Click;
-		((ToolStripItem)gaussianBlurMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)gaussianBlurMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)gaussianBlurMenuItem).Name = ResourceStrings.K(1220992870);
-		((ToolStripItem)gaussianBlurMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)gaussianBlurMenuItem).Text = ResourceStrings.K(1220992891);
-		((ToolStripItem)gaussianBlurMenuItem).Click += GaussianBlurMenuItem_Click;
-		((ToolStripItem)directionalBlurMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)directionalBlurMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)directionalBlurMenuItem).Name = ResourceStrings.K(1220992840);
-		((ToolStripItem)directionalBlurMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)directionalBlurMenuItem).Text = ResourceStrings.K(1220992942);
-		((ToolStripItem)directionalBlurMenuItem).Click += DirectionalBlurMenuItem_Click;
-		((ToolStripItem)edgeDetectMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)edgeDetectMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)edgeDetectMenuItem).Name = ResourceStrings.K(1220992959);
-		((ToolStripItem)edgeDetectMenuItem).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)edgeDetectMenuItem).Text = ResourceStrings.K(1220992918);
-		((ToolStripItem)edgeDetectMenuItem).Click += EdgeDetectMenuItem_Click;
-		((ToolStripItem)imageMenuItem1).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)imageMenuItem1).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageMenuItem1).Name = ResourceStrings.K(1220992999);
+		sharpenMenuItem.Size = new System.Drawing.Size(226, 22);
+		sharpenMenuItem.Text = ResourceStrings.K(1220992797);
+		sharpenMenuItem.Click += SharpenMenuItem_Click;
+		gaussianBlurMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		gaussianBlurMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		gaussianBlurMenuItem.Name = ResourceStrings.K(1220992870);
+		gaussianBlurMenuItem.Size = new System.Drawing.Size(226, 22);
+		gaussianBlurMenuItem.Text = ResourceStrings.K(1220992891);
+		gaussianBlurMenuItem.Click += GaussianBlurMenuItem_Click;
+		directionalBlurMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		directionalBlurMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		directionalBlurMenuItem.Name = ResourceStrings.K(1220992840);
+		directionalBlurMenuItem.Size = new System.Drawing.Size(226, 22);
+		directionalBlurMenuItem.Text = ResourceStrings.K(1220992942);
+		directionalBlurMenuItem.Click += DirectionalBlurMenuItem_Click;
+		edgeDetectMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		edgeDetectMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		edgeDetectMenuItem.Name = ResourceStrings.K(1220992959);
+		edgeDetectMenuItem.Size = new System.Drawing.Size(226, 22);
+		edgeDetectMenuItem.Text = ResourceStrings.K(1220992918);
+		edgeDetectMenuItem.Click += EdgeDetectMenuItem_Click;
+		imageMenuItem1.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		imageMenuItem1.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageMenuItem1.Name = ResourceStrings.K(1220992999);
 		imageMenuItem1.ShortcutKeys = Keys.E | Keys.Control;
-		((ToolStripItem)imageMenuItem1).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)imageMenuItem1).Text = ResourceStrings.K(1220992967);
-		((ToolStripItem)imageMenuItem1).ToolTipText = ResourceStrings.K(1220992976);
-		((ToolStripItem)imageMenuItem1).Visible = false;
-		((ToolStripItem)imageMenuItem2).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)imageMenuItem2).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)imageMenuItem2).Name = ResourceStrings.K(1220992011);
+		imageMenuItem1.Size = new System.Drawing.Size(226, 22);
+		imageMenuItem1.Text = ResourceStrings.K(1220992967);
+		imageMenuItem1.ToolTipText = ResourceStrings.K(1220992976);
+		imageMenuItem1.Visible = false;
+		imageMenuItem2.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		imageMenuItem2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		imageMenuItem2.Name = ResourceStrings.K(1220992011);
 		imageMenuItem2.ShortcutKeys = Keys.E | Keys.Control | Keys.Shift;
-		((ToolStripItem)imageMenuItem2).Size = new System.Drawing.Size(226, 22);
-		((ToolStripItem)imageMenuItem2).Text = ResourceStrings.K(1220992117);
-		((ToolStripItem)imageMenuItem2).ToolTipText = ResourceStrings.K(1220992070);
-		((ToolStripItem)imageMenuItem2).Visible = false;
-		((ToolStripItem)toolsMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)toolsMenu).DropDownItems.AddRange(new ToolStripItem[4] { metadataMenuItem, toolsSeparator, resizeMenuItem, optimizeMenuItem });
-		((ToolStripItem)toolsMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)toolsMenu).Name = ResourceStrings.K(1220992179);
-		((ToolStripItem)toolsMenu).Size = new System.Drawing.Size(71, 21);
-		((ToolStripItem)toolsMenu).Text = ResourceStrings.K(1220992142);
-		((ToolStripItem)metadataMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)metadataMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)metadataMenuItem).Name = ResourceStrings.K(1220992155);
+		imageMenuItem2.Size = new System.Drawing.Size(226, 22);
+		imageMenuItem2.Text = ResourceStrings.K(1220992117);
+		imageMenuItem2.ToolTipText = ResourceStrings.K(1220992070);
+		imageMenuItem2.Visible = false;
+		toolsMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		toolsMenu.DropDownItems.AddRange(new ToolStripItem[4] { metadataMenuItem, toolsSeparator, resizeMenuItem, optimizeMenuItem });
+		toolsMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		toolsMenu.Name = ResourceStrings.K(1220992179);
+		toolsMenu.Size = new System.Drawing.Size(71, 21);
+		toolsMenu.Text = ResourceStrings.K(1220992142);
+		metadataMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		metadataMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		metadataMenuItem.Name = ResourceStrings.K(1220992155);
 		metadataMenuItem.ShortcutKeys = Keys.M | Keys.Control;
-		((ToolStripItem)metadataMenuItem).Size = new System.Drawing.Size(295, 22);
-		((ToolStripItem)metadataMenuItem).Text = ResourceStrings.K(1220992240);
-		((ToolStripItem)metadataMenuItem).ToolTipText = ResourceStrings.K(1220992203);
-		((ToolStripItem)metadataMenuItem).Click += MetadataMenuItem_Click;
-		((ToolStripItem)toolsSeparator).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)toolsSeparator).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)toolsSeparator).Margin = new Padding(0, 0, 0, 1);
-		((ToolStripItem)toolsSeparator).Name = ResourceStrings.K(1220992296);
-		((ToolStripItem)toolsSeparator).Size = new System.Drawing.Size(292, 6);
-		((ToolStripItem)resizeMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)resizeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)resizeMenuItem).Name = ResourceStrings.K(1220992258);
+		metadataMenuItem.Size = new System.Drawing.Size(295, 22);
+		metadataMenuItem.Text = ResourceStrings.K(1220992240);
+		metadataMenuItem.ToolTipText = ResourceStrings.K(1220992203);
+		metadataMenuItem.Click += MetadataMenuItem_Click;
+		toolsSeparator.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		toolsSeparator.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		toolsSeparator.Margin = new Padding(0, 0, 0, 1);
+		toolsSeparator.Name = ResourceStrings.K(1220992296);
+		toolsSeparator.Size = new System.Drawing.Size(292, 6);
+		resizeMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		resizeMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		resizeMenuItem.Name = ResourceStrings.K(1220992258);
 		resizeMenuItem.ShortcutKeys = Keys.I | Keys.Control | Keys.Shift;
-		((ToolStripItem)resizeMenuItem).Size = new System.Drawing.Size(295, 22);
-		((ToolStripItem)resizeMenuItem).Text = ResourceStrings.K(1220992352);
-		((ToolStripItem)resizeMenuItem).ToolTipText = ResourceStrings.K(1220992321);
-		((ToolStripItem)resizeMenuItem).Click += ResizeMenuItem_Click;
-		((ToolStripItem)optimizeMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)optimizeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)optimizeMenuItem).Name = ResourceStrings.K(1220992390);
+		resizeMenuItem.Size = new System.Drawing.Size(295, 22);
+		resizeMenuItem.Text = ResourceStrings.K(1220992352);
+		resizeMenuItem.ToolTipText = ResourceStrings.K(1220992321);
+		resizeMenuItem.Click += ResizeMenuItem_Click;
+		optimizeMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		optimizeMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		optimizeMenuItem.Name = ResourceStrings.K(1220992390);
 		optimizeMenuItem.ShortcutKeys = Keys.I | Keys.Control | Keys.Alt;
-		((ToolStripItem)optimizeMenuItem).Size = new System.Drawing.Size(295, 22);
-		((ToolStripItem)optimizeMenuItem).Text = ResourceStrings.K(1220992485);
-		((ToolStripItem)optimizeMenuItem).ToolTipText = ResourceStrings.K(1220992506);
-		((ToolStripItem)optimizeMenuItem).Click += OptimizeMenuItem_Click;
-		((ToolStripItem)settingsMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)settingsMenu).DropDownItems.AddRange(new ToolStripItem[3] { hiddenSettingsMenuItem, themeMenuItem, viewerFlagMenuItem });
-		((ToolStripItem)settingsMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)settingsMenu).Name = ResourceStrings.K(1220985443);
-		((ToolStripItem)settingsMenu).Size = new System.Drawing.Size(59, 21);
-		((ToolStripItem)settingsMenu).Text = ResourceStrings.K(1220985467);
-		((ToolStripItem)hiddenSettingsMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((ToolStripItem)hiddenSettingsMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)hiddenSettingsMenuItem).Name = ResourceStrings.K(1220985418);
+		optimizeMenuItem.Size = new System.Drawing.Size(295, 22);
+		optimizeMenuItem.Text = ResourceStrings.K(1220992485);
+		optimizeMenuItem.ToolTipText = ResourceStrings.K(1220992506);
+		optimizeMenuItem.Click += OptimizeMenuItem_Click;
+		settingsMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		settingsMenu.DropDownItems.AddRange(new ToolStripItem[3] { hiddenSettingsMenuItem, themeMenuItem, viewerFlagMenuItem });
+		settingsMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		settingsMenu.Name = ResourceStrings.K(1220985443);
+		settingsMenu.Size = new System.Drawing.Size(59, 21);
+		settingsMenu.Text = ResourceStrings.K(1220985467);
+		hiddenSettingsMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		hiddenSettingsMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		hiddenSettingsMenuItem.Name = ResourceStrings.K(1220985418);
 		hiddenSettingsMenuItem.ShortcutKeys = Keys.K | Keys.Control;
-		((ToolStripItem)hiddenSettingsMenuItem).Size = new System.Drawing.Size(157, 22);
-		((ToolStripItem)hiddenSettingsMenuItem).Text = ResourceStrings.K(1220985531);
-		((ToolStripItem)hiddenSettingsMenuItem).Visible = false;
-		((ToolStripItem)themeMenuItem).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		hiddenSettingsMenuItem.Size = new System.Drawing.Size(157, 22);
+		hiddenSettingsMenuItem.Text = ResourceStrings.K(1220985531);
+		hiddenSettingsMenuItem.Visible = false;
+		themeMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
 		themeMenuItem.CheckOnClick = true;
-		((ToolStripItem)themeMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)themeMenuItem).Name = ResourceStrings.K(1220985486);
-		((ToolStripItem)themeMenuItem).Size = new System.Drawing.Size(157, 22);
-		((ToolStripItem)themeMenuItem).Text = ResourceStrings.K(1220985498);
-		((ToolStripItem)themeMenuItem).Click += ThemeMenuItem_Click;
-		((ToolStripItem)viewerFlagMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)viewerFlagMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)viewerFlagMenuItem).Name = ResourceStrings.K(1220985579);
-		((ToolStripItem)viewerFlagMenuItem).Size = new System.Drawing.Size(157, 22);
-		((ToolStripItem)viewerFlagMenuItem).Text = ResourceStrings.K(1220985536);
-		((ToolStripItem)viewerFlagMenuItem).ToolTipText = ResourceStrings.K(1220985555);
-		((ToolStripItem)viewerFlagMenuItem).Click += ViewerFlagMenuItem_Click;
-		((ToolStripItem)windowMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)windowMenu).DropDownItems.AddRange(new ToolStripItem[3] { folderBrowserMenuItem, viewerSettingsMenuItem, eventPanelMenuItem });
-		((ToolStripItem)windowMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)windowMenu).Name = ResourceStrings.K(1220985656);
-		((ToolStripItem)windowMenu).Size = new System.Drawing.Size(64, 21);
-		((ToolStripItem)windowMenu).Text = ResourceStrings.K(1220985610);
-		((ToolStripItem)folderBrowserMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)folderBrowserMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)folderBrowserMenuItem).Name = ResourceStrings.K(1220985701);
-		((ToolStripItem)folderBrowserMenuItem).Size = new System.Drawing.Size(148, 22);
-		((ToolStripItem)folderBrowserMenuItem).Text = ResourceStrings.K(1220996297);
-		((ToolStripItem)folderBrowserMenuItem).Click += FolderBrowserMenuItem_Click;
-		((ToolStripItem)viewerSettingsMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)viewerSettingsMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)viewerSettingsMenuItem).Name = ResourceStrings.K(1220985724);
-		((ToolStripItem)viewerSettingsMenuItem).Size = new System.Drawing.Size(148, 22);
-		((ToolStripItem)viewerSettingsMenuItem).Text = ResourceStrings.K(1220985693);
-		((ToolStripItem)viewerSettingsMenuItem).Click += ViewerSettingsMenuItem_Click;
-		((ToolStripItem)eventPanelMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)eventPanelMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)eventPanelMenuItem).Name = ResourceStrings.K(1220985772);
-		((ToolStripItem)eventPanelMenuItem).Size = new System.Drawing.Size(148, 22);
-		((ToolStripItem)eventPanelMenuItem).Text = ResourceStrings.K(1220985728);
-		((ToolStripItem)eventPanelMenuItem).Click += EventPanelMenuItem_Click;
-		((ToolStripItem)helpMenu).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripDropDownItem)helpMenu).DropDownItems.AddRange(new ToolStripItem[2] { updateInfoMenuItem, aboutMenuItem });
-		((ToolStripItem)helpMenu).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)helpMenu).Name = ResourceStrings.K(1220985757);
-		((ToolStripItem)helpMenu).Size = new System.Drawing.Size(61, 21);
-		((ToolStripItem)helpMenu).Text = ResourceStrings.K(1220985826);
-		((ToolStripItem)updateInfoMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)updateInfoMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)updateInfoMenuItem).Name = ResourceStrings.K(1220985853);
+		themeMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		themeMenuItem.Name = ResourceStrings.K(1220985486);
+		themeMenuItem.Size = new System.Drawing.Size(157, 22);
+		themeMenuItem.Text = ResourceStrings.K(1220985498);
+		themeMenuItem.Click += ThemeMenuItem_Click;
+		viewerFlagMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		viewerFlagMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		viewerFlagMenuItem.Name = ResourceStrings.K(1220985579);
+		viewerFlagMenuItem.Size = new System.Drawing.Size(157, 22);
+		viewerFlagMenuItem.Text = ResourceStrings.K(1220985536);
+		viewerFlagMenuItem.ToolTipText = ResourceStrings.K(1220985555);
+		viewerFlagMenuItem.Click += ViewerFlagMenuItem_Click;
+		windowMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		windowMenu.DropDownItems.AddRange(new ToolStripItem[3] { folderBrowserMenuItem, viewerSettingsMenuItem, eventPanelMenuItem });
+		windowMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		windowMenu.Name = ResourceStrings.K(1220985656);
+		windowMenu.Size = new System.Drawing.Size(64, 21);
+		windowMenu.Text = ResourceStrings.K(1220985610);
+		folderBrowserMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		folderBrowserMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		folderBrowserMenuItem.Name = ResourceStrings.K(1220985701);
+		folderBrowserMenuItem.Size = new System.Drawing.Size(148, 22);
+		folderBrowserMenuItem.Text = ResourceStrings.K(1220996297);
+		folderBrowserMenuItem.Click += FolderBrowserMenuItem_Click;
+		viewerSettingsMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		viewerSettingsMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		viewerSettingsMenuItem.Name = ResourceStrings.K(1220985724);
+		viewerSettingsMenuItem.Size = new System.Drawing.Size(148, 22);
+		viewerSettingsMenuItem.Text = ResourceStrings.K(1220985693);
+		viewerSettingsMenuItem.Click += ViewerSettingsMenuItem_Click;
+		eventPanelMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		eventPanelMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		eventPanelMenuItem.Name = ResourceStrings.K(1220985772);
+		eventPanelMenuItem.Size = new System.Drawing.Size(148, 22);
+		eventPanelMenuItem.Text = ResourceStrings.K(1220985728);
+		eventPanelMenuItem.Click += EventPanelMenuItem_Click;
+		helpMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		helpMenu.DropDownItems.AddRange(new ToolStripItem[2] { updateInfoMenuItem, aboutMenuItem });
+		helpMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		helpMenu.Name = ResourceStrings.K(1220985757);
+		helpMenu.Size = new System.Drawing.Size(61, 21);
+		helpMenu.Text = ResourceStrings.K(1220985826);
+		updateInfoMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		updateInfoMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		updateInfoMenuItem.Name = ResourceStrings.K(1220985853);
 		updateInfoMenuItem.ShortcutKeys = Keys.U | Keys.Control;
-		((ToolStripItem)updateInfoMenuItem).Size = new System.Drawing.Size(170, 22);
-		((ToolStripItem)updateInfoMenuItem).Text = ResourceStrings.K(1220985800);
-		((ToolStripItem)updateInfoMenuItem).Click += UpdateInfoMenuItem_Click;
-		((ToolStripItem)aboutMenuItem).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)aboutMenuItem).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStripItem)aboutMenuItem).Name = ResourceStrings.K(1220985817);
-		((ToolStripItem)aboutMenuItem).Size = new System.Drawing.Size(170, 22);
-		((ToolStripItem)aboutMenuItem).Text = ResourceStrings.K(1220984885);
-		((ToolStripItem)aboutMenuItem).Click += AboutMenuItem_Click;
-		((Control)board).BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		((Control)board).Dock = DockStyle.Fill;
-		((Control)board).Location = new System.Drawing.Point(0, 25);
-		((Control)board).Name = ResourceStrings.K(1220984894);
-		((Control)board).Size = new System.Drawing.Size(1384, 822);
-		((Control)board).TabIndex = 1;
+		updateInfoMenuItem.Size = new System.Drawing.Size(170, 22);
+		updateInfoMenuItem.Text = ResourceStrings.K(1220985800);
+		updateInfoMenuItem.Click += UpdateInfoMenuItem_Click;
+		aboutMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		aboutMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		aboutMenuItem.Name = ResourceStrings.K(1220985817);
+		aboutMenuItem.Size = new System.Drawing.Size(170, 22);
+		aboutMenuItem.Text = ResourceStrings.K(1220984885);
+		aboutMenuItem.Click += AboutMenuItem_Click;
+		board.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		board.Dock = DockStyle.Fill;
+		board.Location = new System.Drawing.Point(0, 25);
+		board.Name = ResourceStrings.K(1220984894);
+		board.Size = new System.Drawing.Size(1384, 822);
+		board.TabIndex = 1;
 		board.AddSelectionChanged(Board_SelectionChanged);
 		board.AddCardAdded(Board_CardAdded);
 		board.AddCardRemoved(Board_CardRemoved);
-		((Control)board).SizeChanged += Board_SizeChanged;
-		((Control)statusBar).AutoSize = false;
-		((ToolStrip)statusBar).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStrip)statusBar).ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		((ToolStrip)statusBar).Items.AddRange(new ToolStripItem[3] { statusLabel, secondaryStatusLabel, progressBar });
+		board.SizeChanged += Board_SizeChanged;
+		statusBar.AutoSize = false;
+		statusBar.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		statusBar.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		statusBar.Items.AddRange(new ToolStripItem[3] { statusLabel, secondaryStatusLabel, progressBar });
 		((ToolStrip)statusBar).LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
-		((Control)statusBar).Location = new System.Drawing.Point(0, 847);
-		((Control)statusBar).Name = ResourceStrings.K(1220984846);
+		statusBar.Location = new System.Drawing.Point(0, 847);
+		statusBar.Name = ResourceStrings.K(1220984846);
 		((ToolStrip)statusBar).Padding = new Padding(0, 5, 0, 3);
-		((Control)statusBar).Size = new System.Drawing.Size(1384, 34);
+		statusBar.Size = new System.Drawing.Size(1384, 34);
 		statusBar.SizingGrip = false;
-		((Control)statusBar).TabIndex = 2;
-		((Control)statusBar).Text = ResourceStrings.K(1220984846);
-		((ToolStripItem)statusLabel).Name = ResourceStrings.K(1220984934);
-		((ToolStripItem)statusLabel).Size = new System.Drawing.Size(56, 21);
-		((ToolStripItem)statusLabel).Text = ResourceStrings.K(1220984956);
-		((ToolStripLabel)secondaryStatusLabel).LinkColor = System.Drawing.Color.DodgerBlue;
-		((ToolStripItem)secondaryStatusLabel).Name = ResourceStrings.K(1220984909);
-		((ToolStripItem)secondaryStatusLabel).Size = new System.Drawing.Size(0, 21);
-		((ToolStripItem)progressBar).BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		((ToolStripItem)progressBar).ForeColor = System.Drawing.Color.Gray;
-		((ToolStripItem)progressBar).Name = ResourceStrings.K(1220984996);
-		((ToolStripItem)progressBar).Size = new System.Drawing.Size(100, 20);
-		((Control)emptyHintLabel).AutoSize = true;
-		((Control)emptyHintLabel).Location = new System.Drawing.Point(509, 315);
-		((Control)emptyHintLabel).Name = ResourceStrings.K(1220985020);
-		((Control)emptyHintLabel).Size = new System.Drawing.Size(296, 17);
-		((Control)emptyHintLabel).TabIndex = 3;
-		((Control)emptyHintLabel).Text = ResourceStrings.K(1220984970);
+		statusBar.TabIndex = 2;
+		statusBar.Text = ResourceStrings.K(1220984846);
+		statusLabel.Name = ResourceStrings.K(1220984934);
+		statusLabel.Size = new System.Drawing.Size(56, 21);
+		statusLabel.Text = ResourceStrings.K(1220984956);
+		secondaryStatusLabel.LinkColor = System.Drawing.Color.DodgerBlue;
+		secondaryStatusLabel.Name = ResourceStrings.K(1220984909);
+		secondaryStatusLabel.Size = new System.Drawing.Size(0, 21);
+		progressBar.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		progressBar.ForeColor = System.Drawing.Color.Gray;
+		progressBar.Name = ResourceStrings.K(1220984996);
+		progressBar.Size = new System.Drawing.Size(100, 20);
+		emptyHintLabel.AutoSize = true;
+		emptyHintLabel.Location = new System.Drawing.Point(509, 315);
+		emptyHintLabel.Name = ResourceStrings.K(1220985020);
+		emptyHintLabel.Size = new System.Drawing.Size(296, 17);
+		emptyHintLabel.TabIndex = 3;
+		emptyHintLabel.Text = ResourceStrings.K(1220984970);
 		base.AutoScaleDimensions = new System.Drawing.SizeF(7f, 17f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.ClientSize = new System.Drawing.Size(1384, 881);
-		base.Controls.Add((Control)emptyHintLabel);
-		base.Controls.Add((Control)board);
-		base.Controls.Add((Control)mainMenu);
-		base.Controls.Add((Control)statusBar);
+		base.Controls.Add(emptyHintLabel);
+		base.Controls.Add(board);
+		base.Controls.Add(mainMenu);
+		base.Controls.Add(statusBar);
 		base.Icon = (Icon)componentResourceManager.GetObject(ResourceStrings.K(1220989796));
 		base.MainMenuStrip = mainMenu;
 		base.Name = ResourceStrings.K(1220985027);
@@ -1483,10 +1479,10 @@ public sealed class MainForm : FormBase
 		base.FormClosed += MainForm_FormClosed;
 		base.Load += MainForm_Load;
 		base.Shown += MainForm_Shown;
-		((Control)mainMenu).ResumeLayout(performLayout: false);
-		((Control)mainMenu).PerformLayout();
-		((Control)statusBar).ResumeLayout(performLayout: false);
-		((Control)statusBar).PerformLayout();
+		mainMenu.ResumeLayout(performLayout: false);
+		mainMenu.PerformLayout();
+		statusBar.ResumeLayout(performLayout: false);
+		statusBar.PerformLayout();
 		ResumeLayout(performLayout: false);
 		PerformLayout();
 	}
