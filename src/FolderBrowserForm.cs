@@ -107,16 +107,13 @@ public sealed class FolderBrowserForm : BaseForm
     private void TreeView_DragDrop(object sender, DragEventArgs e)
     {
         // Only file-list drops are handled; any other data format is ignored.
-        bool flag = e.Data == null || !e.Data.GetDataPresent(DataFormats.FileDrop);
-        if (!flag)
+        if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop))
         {
             string[] array = e.Data.GetData(DataFormats.FileDrop, false) as string[];
             if (array != null)
             {
-                string[] array2 = array;
-                for (int i = 0; i < array2.Length; i++)
+                foreach (string text in array)
                 {
-                    string text = array2[i];
                     // Each dropped path has environment variables expanded before being shown, and
                     // each one is shown in turn, so after several dropped items the last one ends
                     // up selected.
@@ -141,26 +138,20 @@ public sealed class FolderBrowserForm : BaseForm
     {
         try
         {
-            bool flag = e.Data == null || !e.Data.GetDataPresent(DataFormats.FileDrop);
-            if (!flag)
+            if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 object data = e.Data.GetData(DataFormats.FileDrop, false);
                 string[] array = data as string[];
 
-                bool flag2 = array == null;
-
-                if (!flag2)
+                if (array != null)
                 {
-                    string[] array2 = array;
-
                     // Reads the first path only and never uses it. An empty file list throws here
                     // and is caught below, so no effect is set.
-                    string text = array2[0];
+                    string text = array[0];
 
                     // Prefers Copy when the source allows it, since the drop only shows the paths,
                     // and falls back to Move. Either one is enough to let the drop happen.
-                    bool flag3 = (e.AllowedEffect & DragDropEffects.Copy) != DragDropEffects.Copy;
-                    if (flag3)
+                    if ((e.AllowedEffect & DragDropEffects.Copy) != DragDropEffects.Copy)
                     {
                         e.Effect = DragDropEffects.Move;
                     }
@@ -185,40 +176,33 @@ public sealed class FolderBrowserForm : BaseForm
     {
         string directoryName = Path.GetDirectoryName(path);
         this.OpenFolder(directoryName);
-        using (IEnumerator<NavItem> enumerator = this.treeView.Nodes.GetEnumerator())
+        foreach (NavItem node in this.treeView.Nodes)
         {
-            while (enumerator.MoveNext())
+            ImageEntry entry = node.GetData() as ImageEntry;
+            // Assumes every node holds an ImageEntry. A node without one would throw a
+            // NullReferenceException here.
+            if (entry.Source == ImageSource.Folder)
             {
-                NavItem node = enumerator.Current;
-                ImageEntry entry = node.GetData() as ImageEntry;
-                // Assumes every node holds an ImageEntry. A node without one would throw a
-                // NullReferenceException here.
-                bool flag = entry.Source == ImageSource.Folder;
-                if (flag)
+                foreach (NavItem child in node.GetChildren())
                 {
-                    foreach (NavItem child in node.GetChildren())
-                    {
-                        bool flag2 = (child.GetData() as ImageEntry).Title == path;
-                        if (flag2)
-                        {
-                            this.treeView.SelectNode(node);
-                            this.treeView.SelectNode(child);
-                            this.treeView.ScrollToSelection();
-                            // This break only leaves the inner child loop; the scan over the
-                            // remaining top-level nodes goes on.
-                            break;
-                        }
-                    }
-                }
-                else
-                {
-                    bool flag3 = entry.Title == path;
-                    if (flag3)
+                    if ((child.GetData() as ImageEntry).Title == path)
                     {
                         this.treeView.SelectNode(node);
+                        this.treeView.SelectNode(child);
                         this.treeView.ScrollToSelection();
+                        // This break only leaves the inner child loop; the scan over the
+                        // remaining top-level nodes goes on.
                         break;
                     }
+                }
+            }
+            else
+            {
+                if (entry.Title == path)
+                {
+                    this.treeView.SelectNode(node);
+                    this.treeView.ScrollToSelection();
+                    break;
                 }
             }
         }
@@ -230,8 +214,7 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     public void OpenFolder(string folder)
     {
-        bool flag = string.IsNullOrEmpty(folder) || !Directory.Exists(folder);
-        if (flag)
+        if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
         {
             MessageBox.Show($"{folder}{ResourceStrings.K(1220996669)}{Directory.Exists(folder)}");
         }
@@ -242,8 +225,8 @@ public sealed class FolderBrowserForm : BaseForm
             // finds nothing to remove on this path.
             this.treeView.Nodes.Clear();
             GC.Collect();
-            // aap/aaq bracket the reload as a pair; an exception thrown between them would skip
-            // aaq.
+            // BeginUpdate/EndUpdate bracket the reload as a pair; an exception thrown between them
+            // would skip EndUpdate.
             this.treeView.BeginUpdate();
             this.LoadFolder(folder);
             this.treeView.EndUpdate();
@@ -257,28 +240,20 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     public void RebuildTree()
     {
-        bool flag = string.IsNullOrEmpty(this.currentFolder) || !Directory.Exists(this.currentFolder);
-        if (!flag)
+        if (!string.IsNullOrEmpty(this.currentFolder) && Directory.Exists(this.currentFolder))
         {
             // Path to expanded state. The ContainsKey check below keeps the first entry, so
             // duplicate paths in the selection do not throw.
             Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
-            bool flag2 = this.treeView.SelectedNodes != null;
-            if (flag2)
+            if (this.treeView.SelectedNodes != null)
             {
-                bool flag3 = Enumerable.Any<NavItem>(this.treeView.SelectedNodes);
-                if (flag3)
+                if (this.treeView.SelectedNodes.Any())
                 {
-                    using (IEnumerator<NavItem> enumerator = this.treeView.SelectedNodes.GetEnumerator())
+                    foreach (NavItem node in this.treeView.SelectedNodes)
                     {
-                        while (enumerator.MoveNext())
+                        if (!dictionary.ContainsKey(node.GetPath()))
                         {
-                            NavItem node = enumerator.Current;
-                            bool flag4 = dictionary.ContainsKey(node.GetPath());
-                            if (!flag4)
-                            {
-                                dictionary.Add(node.GetPath(), node.GetExpanded());
-                            }
+                            dictionary.Add(node.GetPath(), node.GetExpanded());
                         }
                     }
                 }
@@ -292,34 +267,27 @@ public sealed class FolderBrowserForm : BaseForm
             this.LoadFolder(this.currentFolder);
             this.treeView.EndUpdate();
             this.treeView.Select();
-            bool flag5 = dictionary.Count > 0;
-            if (flag5)
+            if (dictionary.Count > 0)
             {
-                using (Dictionary<string, bool>.Enumerator enumerator2 = dictionary.GetEnumerator())
+                foreach (KeyValuePair<string, bool> keyValuePair in dictionary)
                 {
-                    while (enumerator2.MoveNext())
+                    // Finds the node again by path in the new tree. A path that no longer
+                    // exists is treated as a lost selection, and the loader is called with
+                    // null.
+                    NavItem restored = this.treeView.FindByPath(keyValuePair.Key);
+                    if (restored != null)
                     {
-                        KeyValuePair<string, bool> keyValuePair = enumerator2.Current;
-                        // Finds the node again by path in the new tree. A path that no longer
-                        // exists is treated as a lost selection, and the loader is called with
-                        // null.
-                        NavItem restored = this.treeView.FindByPath(keyValuePair.Key);
-                        bool flag6 = restored != null;
-                        if (flag6)
+                        if (keyValuePair.Value)
                         {
-                            bool value = keyValuePair.Value;
-                            if (value)
-                            {
-                                // Expanding a folder node here raises NodeExpanded, which loads
-                                // that folder's children before the node is selected.
-                                restored.SetExpanded(true);
-                            }
-                            this.treeView.SelectNode(restored);
+                            // Expanding a folder node here raises NodeExpanded, which loads
+                            // that folder's children before the node is selected.
+                            restored.SetExpanded(true);
                         }
-                        else
-                        {
-                            ImageLoader.GetInstance().TryLoadImage(null);
-                        }
+                        this.treeView.SelectNode(restored);
+                    }
+                    else
+                    {
+                        ImageLoader.GetInstance().TryLoadImage(null);
                     }
                 }
                 this.treeView.ScrollToSelection();
@@ -338,11 +306,9 @@ public sealed class FolderBrowserForm : BaseForm
         highlighter.Node = node;
         highlighter.NodeColor = color;
         highlighter.Owner = this;
-        bool created = base.Created;
-        if (created)
+        if (base.Created)
         {
-            bool flag = highlighter.Node != null;
-            if (flag)
+            if (highlighter.Node != null)
             {
                 try
                 {
@@ -363,44 +329,37 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     private void TreeView_SelectionChanged(object sender, EventArgs e)
     {
-        bool flag = Control.ModifierKeys > Keys.None;
-        if (!flag)
+        if (!(Control.ModifierKeys > Keys.None))
         {
             NodeTreeView tree = sender as NodeTreeView;
-            bool flag2 = this.suppressNextSelection;
-            if (flag2)
+            if (this.suppressNextSelection)
             {
                 this.suppressNextSelection = false;
             }
             else
             {
                 var selectedNodes = tree.SelectedNodes;
-                bool flag3 = selectedNodes != null;
-                if (flag3)
+                if (selectedNodes != null)
                 {
-                    bool flag4 = Enumerable.Any<NavItem>(selectedNodes);
-                    if (flag4)
+                    if (selectedNodes.Any())
                     {
                         // The last node in the selection is taken as the one just clicked.
-                        NavItem node = Enumerable.Last<NavItem>(selectedNodes);
+                        NavItem node = selectedNodes.Last();
                         ImageEntry entry = node.GetData() as ImageEntry;
-                        bool flag5 = entry.Source == ImageSource.File;
-                        if (flag5)
+                        if (entry.Source == ImageSource.File)
                         {
                             this.Cursor = Cursors.WaitCursor;
                             // Marks the node as Error when loading fails, and clears an earlier
                             // Error mark once a later load succeeds; the tree is repainted only
                             // when the group changes.
-                            bool flag6 = !ImageLoader.GetInstance().TryLoadImage(entry.Title);
-                            if (flag6)
+                            if (!ImageLoader.GetInstance().TryLoadImage(entry.Title))
                             {
                                 node.Group = ItemGroup.Error;
                                 this.treeView.Invalidate();
                             }
                             else
                             {
-                                bool flag7 = node.Group == ItemGroup.Error;
-                                if (flag7)
+                                if (node.Group == ItemGroup.Error)
                                 {
                                     node.Group = ItemGroup.Normal;
                                     this.treeView.Invalidate();
@@ -430,8 +389,7 @@ public sealed class FolderBrowserForm : BaseForm
     {
         if (isBulkExpanding) return; // ignore auto-expand triggered during bulk operation
         NavItem node = sender as NavItem;
-        bool flag = (node.GetData() as ImageEntry).Source == ImageSource.Folder;
-        if (flag)
+        if ((node.GetData() as ImageEntry).Source == ImageSource.Folder)
         {
             this.treeView.BeginUpdate();
             this.LoadChildFolders(node.GetChildren());
@@ -452,25 +410,21 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     private void LoadFolder(string folder)
     {
-        bool flag = !Directory.Exists(folder);
-        if (!flag)
+        if (Directory.Exists(folder))
         {
             try
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(folder);
-                bool exists = directoryInfo.Exists;
-                if (exists)
+                if (directoryInfo.Exists)
                 {
                     // Loops backwards so removing a node does not shift the ones not yet visited.
                     for (int i = this.treeView.Nodes.Count - 1; i >= 0; i--)
                     {
                         NavItem node = this.treeView.Nodes[i];
                         ImageEntry entry = node.GetData() as ImageEntry;
-                        bool flag2 = entry.Source == ImageSource.File;
-                        if (flag2)
+                        if (entry.Source == ImageSource.File)
                         {
-                            bool flag3 = !File.Exists(entry.Title);
-                            if (flag3)
+                            if (!File.Exists(entry.Title))
                             {
                                 this.treeView.Nodes.i(node);
                             }
@@ -479,8 +433,7 @@ public sealed class FolderBrowserForm : BaseForm
                         {
                             // A trailing separator is allowed on either side, so "C:\a" and
                             // "C:\a\" count as the same folder.
-                            bool flag4 = !(entry.Title == directoryInfo.FullName) && !(entry.Title == directoryInfo.FullName + Path.DirectorySeparatorChar) && !(entry.Title + Path.DirectorySeparatorChar == directoryInfo.FullName);
-                            if (flag4)
+                            if (!(entry.Title == directoryInfo.FullName) && !(entry.Title == directoryInfo.FullName + Path.DirectorySeparatorChar) && !(entry.Title + Path.DirectorySeparatorChar == directoryInfo.FullName))
                             {
                                 node.SetExpanded(false);
                             }
@@ -497,8 +450,7 @@ public sealed class FolderBrowserForm : BaseForm
                     foreach (NavItem rootNode in this.treeView.Nodes)
                     {
                         ImageEntry rootEntry = rootNode.GetData() as ImageEntry;
-                        bool flag5 = rootEntry.Source == ImageSource.Folder && rootEntry.Title == directoryInfo.FullName;
-                        if (flag5)
+                        if (rootEntry.Source == ImageSource.Folder && rootEntry.Title == directoryInfo.FullName)
                         {
                             rootNode.SetExpanded(true);
                         }
@@ -506,19 +458,16 @@ public sealed class FolderBrowserForm : BaseForm
                     // Not reset in a finally block; an exception thrown in the loop above would
                     // leave the flag set, and NodeExpanded would be ignored from then on.
                     isBulkExpanding = false;
-                    Action<string> action = this.statusChanged;
-                    action?.Invoke(ResourceStrings.K(1220996628));
+                    this.statusChanged?.Invoke(ResourceStrings.K(1220996628));
                 }
                 else
                 {
-                    Action<string> action2 = this.statusChanged;
-                    action2?.Invoke(ResourceStrings.K(1220996709) + folder + ResourceStrings.K(1220996720));
+                    this.statusChanged?.Invoke(ResourceStrings.K(1220996709) + folder + ResourceStrings.K(1220996720));
                 }
             }
             catch (Exception ex)
             {
-                Action<string> action3 = this.statusChanged;
-                action3?.Invoke(ResourceStrings.K(1220996687) + ex.Message + ResourceStrings.K(1220996782));
+                this.statusChanged?.Invoke(ResourceStrings.K(1220996687) + ex.Message + ResourceStrings.K(1220996782));
             }
         }
     }
@@ -540,8 +489,7 @@ public sealed class FolderBrowserForm : BaseForm
         folderNode.SetIcon((Bitmap)this.imageList.Images[1]);
         target.W(folderNode);
         depth--;
-        bool flag = depth >= 0;
-        if (flag)
+        if (depth >= 0)
         {
             FileInfo[] array = null;
             try
@@ -549,8 +497,7 @@ public sealed class FolderBrowserForm : BaseForm
                 array = folder.GetFiles();
                 // Settings values below Natural sort through ModeComparer with the current mode;
                 // any higher value falls back to FileInfoComparer.
-                bool flag2 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
-                if (flag2)
+                if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                 {
                     Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
                 }
@@ -562,14 +509,12 @@ public sealed class FolderBrowserForm : BaseForm
             catch
             {
             }
-            bool flag3 = array != null;
-            if (flag3)
+            if (array != null)
             {
                 foreach (FileInfo fileInfo in array)
                 {
                     string text = fileInfo.Extension.ToLower();
-                    bool flag4 = this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743));
-                    if (flag4)
+                    if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
                     {
                         ImageEntry fileEntry = new ImageEntry
                         {
@@ -587,8 +532,7 @@ public sealed class FolderBrowserForm : BaseForm
             try
             {
                 array2 = folder.GetDirectories();
-                bool flag5 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
-                if (flag5)
+                if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                 {
                     Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));
                 }
@@ -600,14 +544,12 @@ public sealed class FolderBrowserForm : BaseForm
             catch
             {
             }
-            bool flag6 = array2 != null;
-            if (flag6)
+            if (array2 != null)
             {
                 foreach (DirectoryInfo directoryInfo in array2)
                 {
                     // Subfolders that are both hidden and system are skipped.
-                    bool flag7 = !this.IsHiddenSystemFolder(directoryInfo);
-                    if (flag7)
+                    if (!this.IsHiddenSystemFolder(directoryInfo))
                     {
                         this.AddFolderNode(directoryInfo, folderNode.GetChildren(), depth);
                     }
@@ -625,16 +567,14 @@ public sealed class FolderBrowserForm : BaseForm
         foreach (NavItem node in nodes)
         {
             ImageEntry entry = node.GetData() as ImageEntry;
-            bool flag = entry.Source != ImageSource.Folder || Enumerable.Any(node.GetChildren());
-            if (!flag)
+            if (entry.Source == ImageSource.Folder && !node.GetChildren().Any())
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(entry.Title);
                 FileInfo[] array = null;
                 try
                 {
                     array = directoryInfo.GetFiles();
-                    bool flag2 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
-                    if (flag2)
+                    if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                     {
                         Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
                     }
@@ -646,14 +586,12 @@ public sealed class FolderBrowserForm : BaseForm
                 catch
                 {
                 }
-                bool flag3 = array != null;
-                if (flag3)
+                if (array != null)
                 {
                     foreach (FileInfo fileInfo in array)
                     {
                         string text = fileInfo.Extension.ToLower();
-                        bool flag4 = this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743));
-                        if (flag4)
+                        if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
                         {
                             var fileEntry = new ImageEntry
                             {
@@ -671,8 +609,7 @@ public sealed class FolderBrowserForm : BaseForm
                 try
                 {
                     array2 = directoryInfo.GetDirectories();
-                    bool flag5 = this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural;
-                    if (flag5)
+                    if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                     {
                         Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));
                     }
@@ -684,13 +621,11 @@ public sealed class FolderBrowserForm : BaseForm
                 catch
                 {
                 }
-                bool flag6 = array2 != null;
-                if (flag6)
+                if (array2 != null)
                 {
                     foreach (DirectoryInfo directoryInfo2 in array2)
                     {
-                        bool flag7 = !this.IsHiddenSystemFolder(directoryInfo2);
-                        if (flag7)
+                        if (!this.IsHiddenSystemFolder(directoryInfo2))
                         {
                             // A fixed depth of 2, so each expand also preloads grandchildren, a
                             // bit ahead of what is shown.
@@ -711,14 +646,12 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.BeginUpdate();
 
         NavItem found = null;
-        bool flag = Directory.Exists(path);
-        if (flag)
+        if (Directory.Exists(path))
         {
             this.LoadFolder(path);
             foreach (NavItem node in this.treeView.Nodes)
             {
-                bool flag2 = (node.GetData() as ImageEntry).Title == path;
-                if (flag2)
+                if ((node.GetData() as ImageEntry).Title == path)
                 {
                     found = node;
                     break;
@@ -727,23 +660,20 @@ public sealed class FolderBrowserForm : BaseForm
         }
         else
         {
-            bool flag3 = false;
+            bool selected = false;
             foreach (NavItem node2 in this.treeView.Nodes)
             {
-                bool flag4 = (node2.GetData() as ImageEntry).Title == path;
-                if (flag4)
+                if ((node2.GetData() as ImageEntry).Title == path)
                 {
-                    flag3 = true;
+                    selected = true;
                     this.treeView.SelectNode(node2);
                     break;
                 }
             }
-            bool flag5 = !flag3;
-            if (flag5)
+            if (!selected)
             {
                 FileInfo fileInfo = new FileInfo(path);
-                bool flag6 = this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + fileInfo.Extension.ToLower() + ResourceStrings.K(1220996743));
-                if (flag6)
+                if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + fileInfo.Extension.ToLower() + ResourceStrings.K(1220996743)))
                 {
                     ImageEntry entry = new ImageEntry
                     {
@@ -754,8 +684,7 @@ public sealed class FolderBrowserForm : BaseForm
                     // and uses the shell icon instead of format colouring.
                     NavItem fileNode = new NavItem(Path.GetFileName(fileInfo.Name));
                     fileNode.SetIcon(ShellNative.GetFileIconBitmap(fileInfo.Name, false));
-                    bool flag7 = fileNode.GetIcon() == null;
-                    if (flag7)
+                    if (fileNode.GetIcon() == null)
                     {
                         // Falls back to an image-list icon when the shell gives none.
                         fileNode.SetIcon((Bitmap)this.imageList.Images[2]);
@@ -766,8 +695,7 @@ public sealed class FolderBrowserForm : BaseForm
                 }
             }
         }
-        bool flag8 = found != null;
-        if (flag8)
+        if (found != null)
         {
             this.treeView.SelectNode(found);
             this.treeView.ScrollToSelection();
@@ -781,8 +709,7 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     private void ApplyFileStyle(NavItem node, string extension)
     {
-        bool flag = extension != null;
-        if (flag)
+        if (extension != null)
         {
             if (extension == ResourceStrings.K(1220993396) || extension == ResourceStrings.K(1220993476) || extension == ResourceStrings.K(1220993520))
             {
@@ -849,17 +776,15 @@ public sealed class FolderBrowserForm : BaseForm
     /// </summary>
     private bool IsHiddenSystemFolder(DirectoryInfo folder)
     {
-        bool flag = folder.Parent == null;
         bool result;
-        if (flag)
+        if (folder.Parent == null)
         {
             result = false;
         }
         else
         {
             string text = folder.Attributes.ToString();
-            bool flag2 = text.Contains(ResourceStrings.K(1220996221)) && text.Contains(ResourceStrings.K(1220996160));
-            if (flag2)
+            if (text.Contains(ResourceStrings.K(1220996221)) && text.Contains(ResourceStrings.K(1220996160)))
             {
                 result = true;
             }
@@ -874,8 +799,7 @@ public sealed class FolderBrowserForm : BaseForm
 
     protected override void Dispose(bool disposing)
     {
-        bool flag = disposing && this.components != null;
-        if (flag)
+        if (disposing && this.components != null)
         {
             this.components.Dispose();
         }
@@ -931,8 +855,7 @@ public sealed class FolderBrowserForm : BaseForm
 
         internal void ApplyHighlight()
         {
-            bool flag = this.Highlighted;
-            if (flag)
+            if (this.Highlighted)
             {
                 // A highlighted node uses the theme colour, and the NodeColor given is ignored.
                 this.Node.SetColor(ThemeProvider.Current().GetPalette().BorderColor());
