@@ -251,14 +251,7 @@ public sealed class CircleCheckBox : CheckBox {
     
     protected override void OnPaint(PaintEventArgs e) {
         Graphics graphics = e.Graphics;
-        int x = 0;
-        int y = 0;
-        Size widthSize = base.ClientSize;
-        int w = widthSize.Width;
-
-        Size heightSize = base.ClientSize;
-        int g = heightSize.Height;
-        Rectangle R = new Rectangle(x, y, w, g);
+        Rectangle R = new Rectangle(0, 0, base.ClientSize.Width, base.ClientSize.Height);
         int size = ThemeProvider.Current().GetMetrics().IconSize();
         
         Color textColor = ThemeProvider.Current().GetPalette().BorderColor();

@@ -19,7 +19,7 @@ public sealed partial class TripleSlider : Control
   private bool dragging;
   private MouseState mouseState = MouseState.Leave;
   private TripleSlider.SliderThumb activeThumb = TripleSlider.SliderThumb.None;
-  private Color barColor = Color.FromArgb(128 /*0x80*/, (int) byte.MaxValue, 128 /*0x80*/);
+  private Color barColor = Color.FromArgb(128 /*0x80*/, byte.MaxValue, 128 /*0x80*/);
   private Color thumbColor = Color.FromArgb(0, 192 /*0xC0*/, 0);
   private bool roundedCorners = true;
   private int thumbSize = 16 /*0x10*/;
@@ -171,7 +171,7 @@ public sealed partial class TripleSlider : Control
       TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
       if (handler == null)
         return;
-      handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+      handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
     }
   }
 
@@ -215,7 +215,7 @@ public sealed partial class TripleSlider : Control
       TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
       if (handler == null)
         return;
-      handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+      handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
     }
   }
 
@@ -246,7 +246,7 @@ public sealed partial class TripleSlider : Control
       TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
       if (handler == null)
         return;
-      handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+      handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
     }
   }
 
@@ -272,7 +272,7 @@ public sealed partial class TripleSlider : Control
     do
     {
       previous = current;
-      TripleSlider.TripleValueChangedHandler combined = (TripleSlider.TripleValueChangedHandler) Delegate.Combine((Delegate) previous, (Delegate) handler);
+      TripleSlider.TripleValueChangedHandler combined = (TripleSlider.TripleValueChangedHandler) Delegate.Combine(previous, handler);
       current = Interlocked.CompareExchange<TripleSlider.TripleValueChangedHandler>(ref this.valueChanged, combined, previous);
     }
     while (current != previous);
@@ -289,7 +289,7 @@ public sealed partial class TripleSlider : Control
     do
     {
       previous = current;
-      TripleSlider.TripleValueChangedHandler removed = (TripleSlider.TripleValueChangedHandler) Delegate.Remove((Delegate) previous, (Delegate) handler);
+      TripleSlider.TripleValueChangedHandler removed = (TripleSlider.TripleValueChangedHandler) Delegate.Remove(previous, handler);
       current = Interlocked.CompareExchange<TripleSlider.TripleValueChangedHandler>(ref this.valueChanged, removed, previous);
     }
     while (current != previous);
@@ -308,7 +308,7 @@ public sealed partial class TripleSlider : Control
     TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
     if (handler == null)
       return;
-    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+    handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   private void UpdateMiddleFromRatio()
@@ -460,7 +460,7 @@ public sealed partial class TripleSlider : Control
     this.mouseState = MouseState.Down;
     // The hit handle stays active after mouse-up, so the wheel and the highlight keep acting on
     // the last clicked handle until another press.
-    this.activeThumb = this.HitTest((PointF) e.Location);
+    this.activeThumb = this.HitTest(e.Location);
     if (this.activeThumb != TripleSlider.SliderThumb.None)
       this.dragging = true;
     this.Invalidate();
@@ -473,7 +473,7 @@ public sealed partial class TripleSlider : Control
     // Moves without a drag in progress only record the mouse state.
     if (!this.dragging || this.activeThumb == TripleSlider.SliderThumb.None)
       return;
-    int value = this.PointToValue((PointF) e.Location);
+    int value = this.PointToValue(e.Location);
     switch (this.activeThumb)
     {
       case TripleSlider.SliderThumb.Left:
@@ -492,7 +492,7 @@ public sealed partial class TripleSlider : Control
     TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
     if (handler == null)
       return;
-    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+    handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   protected override void OnMouseUp(MouseEventArgs e)
@@ -506,7 +506,7 @@ public sealed partial class TripleSlider : Control
     TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
     if (handler == null)
       return;
-    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+    handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   protected override void OnMouseWheel(MouseEventArgs e)
@@ -554,7 +554,7 @@ public sealed partial class TripleSlider : Control
     TripleSlider.TripleValueChangedHandler handler = this.valueChanged;
     if (handler == null)
       return;
-    handler((object) this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
+    handler(this, new TripleValueChangedEventArgs(this.values[0], this.values[1], this.values[2], this.mouseState));
   }
 
   protected override void OnMouseEnter(EventArgs e)

@@ -166,11 +166,11 @@ public sealed class ValueSlider : Control {
     /// thumb 16, range 0..100, value 50 gives X = 0.5 × 184 + 8 = 100.
     /// </summary>
     private void UpdateThumbPosition() {
-        float extraX = 0f;
-        float wHalf = 0f;
+        float half = 0f;
+        float size = 0f;
         if (this.roundedCorners) {
-            wHalf = this.thumbSize;
-            extraX = this.thumbSize / 2f;
+            size = this.thumbSize;
+            half = this.thumbSize / 2f;
         }
         
         // Clamps the stored value in place, because wheel input changes it without bounds checks.
@@ -181,9 +181,9 @@ public sealed class ValueSlider : Control {
             this.currentValue = this.maxValue;
         }
         
-        float pX = Convert.ToSingle((this.currentValue - this.minValue)) / (this.maxValue - this.minValue) * (base.Width - wHalf) +
-                   extraX;
-        this.thumbPosition = new PointF(pX, extraX);
+        float pX = Convert.ToSingle((this.currentValue - this.minValue)) / (this.maxValue - this.minValue) * (base.Width - size) +
+                   half;
+        this.thumbPosition = new PointF(pX, half);
     }
     
     /// <summary>
@@ -191,14 +191,14 @@ public sealed class ValueSlider : Control {
     /// 0.5, so value 50 in a 0..100 range; Convert.ToInt32 rounds to even.
     /// </summary>
     private void UpdateValueFromPosition() {
-        float exX = 0f;
-        float wH = 0f;
+        float half = 0f;
+        float size = 0f;
         if (this.roundedCorners) {
-            wH = this.thumbSize;
-            exX = this.thumbSize / 2f;
+            size = this.thumbSize;
+            half = this.thumbSize / 2f;
         }
         
-        float per = Convert.ToSingle(this.thumbPosition.X - exX) / (base.Width - wH);
+        float per = Convert.ToSingle(this.thumbPosition.X - half) / (base.Width - size);
         int value = Convert.ToInt32(per * (this.maxValue - this.minValue) + this.minValue);
         this.currentValue = value;
         if (this.currentValue < this.minValue) {
@@ -226,15 +226,15 @@ public sealed class ValueSlider : Control {
         // a 7-pixel track.
         using (Pen pen = new Pen(this.barColor, (float)(thumbSize / 2))) {
             using (Pen selPen = new Pen(this.thumbColor, (float)this.thumbSize)) {
-                float y = 0f;
+                float margin = 0f;
                 if (this.roundedCorners) {
-                    y = this.thumbSize / 2f;
+                    margin = this.thumbSize / 2f;
                     pen.StartCap = LineCap.Round;
                     pen.EndCap = LineCap.Round;
                     selPen.StartCap = LineCap.Round;
                     selPen.EndCap = LineCap.Round;
                 } else {
-                    y = this.thumbSize / 2f;
+                    margin = this.thumbSize / 2f;
                     pen.StartCap = LineCap.Round;
                     pen.EndCap = LineCap.Round;
                     selPen.StartCap = LineCap.ArrowAnchor;
@@ -243,15 +243,15 @@ public sealed class ValueSlider : Control {
 
                 float x = 0f;
                 // Track is inset by half a thumb so its round caps stay inside the control.
-                e.Graphics.DrawLine(pen, y, base.Height / 2f, base.Width - y, base.Height / 2f);
+                e.Graphics.DrawLine(pen, margin, base.Height / 2f, base.Width - margin, base.Height / 2f);
                 x = this.thumbPosition.X;
                 // Thumb X is clamped to the track ends, so the thumb is never drawn past the
                 // track.
-                if (x < y) {
-                    x = y;
+                if (x < margin) {
+                    x = margin;
                 }
-                if (x > base.Width - y) {
-                    x = base.Width - y;
+                if (x > base.Width - margin) {
+                    x = base.Width - margin;
                 }
                 if (this.roundedCorners) {
                     // A one-pixel line with a round cap of thumb width draws the thumb as a
