@@ -9,8 +9,8 @@ public sealed class SplashForm : FormBase
     private AutoHeightLabel lblProductName;
     private AutoHeightLabel lblProductTitle;
     private AutoHeightLabel lblProductVersion;
-    private AutoHeightLabel txtSoftwareInfo;
-    private FlowLayoutPanel flowLayoutPanel1;
+    private AutoHeightLabel lblSoftwareInfo;
+    private FlowLayoutPanel labelPanel;
 
     public SplashForm()
     {
@@ -19,7 +19,7 @@ public sealed class SplashForm : FormBase
         Opacity = 0;
         DoubleBuffered = true;
 
-        txtSoftwareInfo.Text = GetSoftwareInfo();
+        lblSoftwareInfo.Text = GetSoftwareInfo();
         // The version goes on its own label, below the name and the title.
         lblProductVersion.Text = "v" + Application.ProductVersion;
     }
@@ -76,18 +76,18 @@ public sealed class SplashForm : FormBase
 
         // Lines are appended in a fixed order: OS name, version and OS architecture, process
         // architecture, then the software summary.
-        string v = ResourceStrings.K(1220996576) + Environment.NewLine;
-        v += ResourceStrings.K(1220996549) + WindowsVersionInfo.GetOsFullName() + ResourceStrings.K(1220996562) + Environment.NewLine;
+        string info = ResourceStrings.K(1220996576) + Environment.NewLine;
+        info += ResourceStrings.K(1220996549) + WindowsVersionInfo.GetOsFullName() + ResourceStrings.K(1220996562) + Environment.NewLine;
 
-        v += $"{ResourceStrings.K(1220996570)}{WindowsVersionInfo.GetRealVersion()}{ResourceStrings.K(1220993668)}{FrameworkDetector.GetOsArchitecture()}{Environment.NewLine}";
-        v += ResourceStrings.K(1220989491) + FrameworkDetector.GetProcessArchitecture() + Environment.NewLine;
+        info += $"{ResourceStrings.K(1220996570)}{WindowsVersionInfo.GetRealVersion()}{ResourceStrings.K(1220993668)}{FrameworkDetector.GetOsArchitecture()}{Environment.NewLine}";
+        info += ResourceStrings.K(1220989491) + FrameworkDetector.GetProcessArchitecture() + Environment.NewLine;
 
-        v += software;
-        v += Environment.NewLine;
-        v += ResourceStrings.K(1220989448);
+        info += software;
+        info += Environment.NewLine;
+        info += ResourceStrings.K(1220989448);
 
 
-        return v;
+        return info;
     }
 
     protected override void Dispose(bool disposing)
@@ -103,18 +103,18 @@ public sealed class SplashForm : FormBase
     {
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SplashForm));
         this.mainContainer = new Panel();
-        this.flowLayoutPanel1 = new FlowLayoutPanel();
+        this.labelPanel = new FlowLayoutPanel();
         this.lblProductName = new AutoHeightLabel();
         this.lblProductTitle = new AutoHeightLabel();
         this.lblProductVersion = new AutoHeightLabel();
-        this.txtSoftwareInfo = new AutoHeightLabel();
+        this.lblSoftwareInfo = new AutoHeightLabel();
         this.mainContainer.SuspendLayout();
-        this.flowLayoutPanel1.SuspendLayout();
+        this.labelPanel.SuspendLayout();
         this.SuspendLayout();
         //
         // mainContainer
         //
-        this.mainContainer.Controls.Add(this.flowLayoutPanel1);
+        this.mainContainer.Controls.Add(this.labelPanel);
         this.mainContainer.Dock = DockStyle.Fill;
         this.mainContainer.Location = new Point(0, 0);
         this.mainContainer.Name = "mainContainer";
@@ -122,17 +122,17 @@ public sealed class SplashForm : FormBase
         this.mainContainer.Size = new Size(436, 260);
         this.mainContainer.TabIndex = 2;
         //
-        // flowLayoutPanel1
+        // labelPanel
         //
-        this.flowLayoutPanel1.Controls.Add(this.lblProductName);
-        this.flowLayoutPanel1.Controls.Add(this.lblProductTitle);
-        this.flowLayoutPanel1.Controls.Add(this.lblProductVersion);
-        this.flowLayoutPanel1.Controls.Add(this.txtSoftwareInfo);
-        this.flowLayoutPanel1.Dock = DockStyle.Fill;
-        this.flowLayoutPanel1.Location = new Point(3, 3);
-        this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-        this.flowLayoutPanel1.Size = new Size(430, 254);
-        this.flowLayoutPanel1.TabIndex = 11;
+        this.labelPanel.Controls.Add(this.lblProductName);
+        this.labelPanel.Controls.Add(this.lblProductTitle);
+        this.labelPanel.Controls.Add(this.lblProductVersion);
+        this.labelPanel.Controls.Add(this.lblSoftwareInfo);
+        this.labelPanel.Dock = DockStyle.Fill;
+        this.labelPanel.Location = new Point(3, 3);
+        this.labelPanel.Name = "labelPanel";
+        this.labelPanel.Size = new Size(430, 254);
+        this.labelPanel.TabIndex = 11;
         //
         // lblProductName
         //
@@ -173,18 +173,18 @@ public sealed class SplashForm : FormBase
         this.lblProductVersion.Text = " - ";
         this.lblProductVersion.TextAlign = ContentAlignment.MiddleCenter;
         //
-        // txtSoftwareInfo
+        // lblSoftwareInfo
         //
-        this.txtSoftwareInfo.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.txtSoftwareInfo.BackColor = Color.Transparent;
-        this.txtSoftwareInfo.BorderStyle = BorderStyle.FixedSingle;
-        this.txtSoftwareInfo.Font = new Font("Segoe UI", 10.5F, FontStyle.Regular, GraphicsUnit.Point, 134);
-        this.txtSoftwareInfo.ForeColor = Color.FromArgb(220, 220, 220);
-        this.txtSoftwareInfo.Location = new Point(3, 91);
-        this.txtSoftwareInfo.Name = "txtSoftwareInfo";
-        this.txtSoftwareInfo.Size = new Size(424, 163);
-        this.txtSoftwareInfo.TabIndex = 6;
-        this.txtSoftwareInfo.Text = " - ";
+        this.lblSoftwareInfo.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+        this.lblSoftwareInfo.BackColor = Color.Transparent;
+        this.lblSoftwareInfo.BorderStyle = BorderStyle.FixedSingle;
+        this.lblSoftwareInfo.Font = new Font("Segoe UI", 10.5F, FontStyle.Regular, GraphicsUnit.Point, 134);
+        this.lblSoftwareInfo.ForeColor = Color.FromArgb(220, 220, 220);
+        this.lblSoftwareInfo.Location = new Point(3, 91);
+        this.lblSoftwareInfo.Name = "lblSoftwareInfo";
+        this.lblSoftwareInfo.Size = new Size(424, 163);
+        this.lblSoftwareInfo.TabIndex = 6;
+        this.lblSoftwareInfo.Text = " - ";
         //
         // AppInfo
         //
@@ -205,7 +205,7 @@ public sealed class SplashForm : FormBase
         this.Text = "AppInfo";
         this.Shown += new EventHandler(this.AppInfo_Shown);
         this.mainContainer.ResumeLayout(false);
-        this.flowLayoutPanel1.ResumeLayout(false);
+        this.labelPanel.ResumeLayout(false);
         this.ResumeLayout(false);
     }
 }
