@@ -1,9 +1,9 @@
-// Switching the theme through ThemeProvider: subscribers hear of it, and every way the files
-// reach the palette gives the new theme's colours.
+// Switching the theme through ThemeProvider: subscribers hear of it, and the palette the files
+// reach is the new theme's.
 public class ThemeTests
 {
     [Fact]
-    public void SwitchingThemeNotifiesSubscribersAndEveryPaletteNameFollows()
+    public void SwitchingThemeNotifiesSubscribersAndThePaletteFollows()
     {
         var calls = 0;
         ThemeProvider.Subscribe(() => calls++);
@@ -15,17 +15,10 @@ public class ThemeTests
 
         Assert.Equal(2, calls);
         Assert.Same(next, ThemeProvider.Current());
-        Assert.Same(next, ThemeProvider.Current());
-        Assert.Same(next, ThemeProvider.Current());
         var palette = next.GetPalette();
         Assert.Same(palette, ThemeProvider.Current().GetPalette());
-        Assert.Same(palette, ThemeProvider.Current().GetPalette());
-        Assert.Same(palette, ThemeProvider.Current().GetPalette());
-        Assert.Same(palette, ThemeProvider.Current().GetPalette());
         Assert.NotSame(first.GetPalette(), palette);
-        // The one-letter and the descriptive name of a slot are one colour, and it is opaque.
-        Assert.Equal(palette.ControlBackground(), palette.ControlBackground());
-        Assert.Equal(palette.BorderColor(), palette.BorderColor());
+        // The palette holds its colours opaque.
         Assert.Equal(255, palette.PrimaryBackground().A);
         Assert.Equal(ThemeKind.Dark, new DefaultConfiguration().Mode);
     }
