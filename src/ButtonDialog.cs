@@ -187,16 +187,16 @@ public class ButtonDialog: FormBase
     {
         // With padding 10 on each side and two 75 pixel buttons, one with a 10 gap, the width is
         // 20 + 85 + 75 = 180.
-        int num = flowLayoutPanel.Padding.Horizontal;
+        int width = flowLayoutPanel.Padding.Horizontal;
         foreach (DialogButton item in buttons)
         {
             if (item.Visible)
             {
-                num += item.Width + item.Margin.Right;
+                width += item.Width + item.Margin.Right;
             }
         }
-        flowLayoutPanel.Width = num;
-        ButtonsWidth = num;
+        flowLayoutPanel.Width = width;
+        ButtonsWidth = width;
     }
 
     /// <summary>

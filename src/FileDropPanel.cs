@@ -138,19 +138,19 @@ public sealed class FileDropPanel : UserControl
         var files = (string[])e.Data.GetData(DataFormats.FileDrop, false) ?? Array.Empty<string>();
 
        
-        var lst = new List<string>();
+        var allowed = new List<string>();
 
         foreach (var f in files)
         {
             // keep the files with an allowed extension
             if (GetExtensions().Any(x => f.EndsWith(x, StringComparison.OrdinalIgnoreCase)))
             {
-                lst.Add(f);
+                allowed.Add(f);
             }
         }
 
         // Raised even when no file passed the filter.
-        FilesDropped?.Invoke(lst);
+        FilesDropped?.Invoke(allowed);
 
         // Hover is cleared here as well because a drop, unlike leaving, does not end with
         // OnDragLeave.
