@@ -79,7 +79,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J02_AFileArgumentOpensItsFolderInTheBrowserWhereThePlaceholderTypeListStops()
+    public void AFileArgumentOpensItsFolderInTheBrowserWhereThePlaceholderTypeListStops()
     {
         var path = NewImage("start.png");
         // An earlier start in this process still holds the named mutex: with a file, Main would
@@ -98,7 +98,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J03_TheHandOverMessageOpensTheFileWhileMonoGivesTheSenderNoWindowToSendTo()
+    public void TheHandOverMessageOpensTheFileWhileMonoGivesTheSenderNoWindowToSendTo()
     {
         // A comma in the name stays part of the path.
         var path = NewImage("second,copy.png");
@@ -119,7 +119,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J04_ExitWaitsForARunningSaveThenFadesOutAndCloses()
+    public void ExitWaitsForARunningSaveThenFadesOutAndCloses()
     {
         RunProgram(new string[0], main =>
         {
@@ -141,7 +141,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J05_TheThemeItemSwitchesThemesAndRepaintsThePanels()
+    public void TheThemeItemSwitchesThemesAndRepaintsThePanels()
     {
         RunProgram(new string[0], main =>
         {
@@ -157,7 +157,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J06_TheViewerFlagItemTogglesTheCanvasFrameRateCheck()
+    public void TheViewerFlagItemTogglesTheCanvasFrameRateCheck()
     {
         RunProgram(new string[0], main =>
         {
@@ -170,7 +170,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J07_TheWindowItemsTakeTheirPanelsOffTheBoardAndPutThemBack()
+    public void TheWindowItemsTakeTheirPanelsOffTheBoardAndPutThemBack()
     {
         RunProgram(new string[0], main =>
         {
@@ -186,7 +186,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J08_AboutShowsTheSplashBoxOverTheMainWindow()
+    public void AboutShowsTheSplashBoxOverTheMainWindow()
     {
         RunProgram(new string[0], main =>
         {
@@ -198,7 +198,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J09_TheUpdateItemStaysHiddenUnlessTheLicenceDateIsPastAugust2024()
+    public void TheUpdateItemStaysHiddenUnlessTheLicenceDateIsPastAugust2024()
     {
         RunProgram(new string[0], main => Assert.False(Item(main, "updateInfoMenuItem").Available));
         // Only this call sets a licence date (the licence stand-in refuses): the date gate then shows it.
@@ -223,7 +223,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J10_StatusTextsAndProgressUpdateFromAnotherThread()
+    public void StatusTextsAndProgressUpdateFromAnotherThread()
     {
         RunProgram(new string[0], main =>
         {
@@ -248,7 +248,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J27_MetadataListsTheFilesDirectoriesAndTags()
+    public void MetadataListsTheFilesDirectoriesAndTags()
     {
         RunProgram(new string[0], main =>
         {
@@ -261,7 +261,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J28_ResizeWritesASmallerCopyBesideTheFileAndShowsTheTime()
+    public void ResizeWritesASmallerCopyBesideTheFileAndShowsTheTime()
     {
         var path = NewImage("big.png");
         var copy = Path.Combine(Path.GetDirectoryName(path), "big" + ResourceStrings.K(1220990569) + ".png");
@@ -300,7 +300,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void J29_OptimizeCompressesInPlaceAndSaysWhatItSavedOrThatItCannot()
+    public void OptimizeCompressesInPlaceAndSaysWhatItSavedOrThatItCannot()
     {
         var png = NewImage("loose.png", 300, 200);
         var bmp = NewImage("plain.bmp");
