@@ -38,8 +38,7 @@ public enum ButtonStyle
 }
 
 /// <summary>
-/// The methods named K of DialogButton; the property K (its style) is declared in DialogButton,
-/// which C# allows only this way round.
+/// The text and toggle methods of DialogButton.
 /// </summary>
 public class DialogButtonBase : Button
 {
@@ -82,7 +81,7 @@ public class DialogButton : DialogButtonBase
     }
 
     [DefaultValue(ButtonStyle.K)]
-    public new ButtonStyle Style
+    public ButtonStyle Style
     {
         get { return style; }
         set { style = value; Invalidate(); }

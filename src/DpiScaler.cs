@@ -1,6 +1,7 @@
 /// <summary>
 /// The display scale that Program.Main records once at start from DpiHelper. FreehandTool and
-/// ImageCanvas read the horizontal (K) and vertical (s) factors; until the start sets them they are 1.
+/// ImageCanvas read the horizontal (ScaleX) and vertical (ScaleY) factors; until the start sets
+/// them they are 1.
 /// </summary>
 internal static class DpiScaler
 {

@@ -2,9 +2,9 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Hands a file from a second copy of the program to the copy already running: K(path) sends
+/// Hands a file from a second copy of the program to the copy already running: Send(path) sends
 /// "tag,path" to the running copy's main window as WM_COPYDATA, and MainForm.WndProc reads it
-/// back with K(Message, out string) and opens the file when the tag matches.
+/// back with Receive and opens the file when the tag matches.
 /// </summary>
 /// <remarks>
 /// Under Mono a process reports no main window handle and user32 has no SendMessage, so nothing
@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 /// </remarks>
 internal sealed class InstanceRelay
 {
-    private const int WM_COPYDATA = 74;
+    internal const int WM_COPYDATA = 74;
 
     private static readonly InstanceRelay instance = new InstanceRelay();
 

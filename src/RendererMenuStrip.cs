@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// Menu strip that draws with the Fg renderer.
+/// Menu strip that draws with the MenuThemeRenderer.
 /// </summary>
 public sealed class RendererMenuStrip : MenuStrip
 {

@@ -10,7 +10,7 @@ public class ClickableLabel : AutoHeightLabel
 }
 
 /// <summary>
-/// A radio button of the settings panel. K(bool) chooses whether it is painted pressed, as
+/// A radio button of the settings panel. SetDrawPressed chooses whether it is painted pressed, as
 /// CircleCheckBox.SetDrawPressed does; the panel always passes false, the plain look.
 /// </summary>
 public class SettingsRadioButton : RadioButton

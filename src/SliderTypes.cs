@@ -54,7 +54,7 @@ public sealed class ValueChangedEventArgs : EventArgs
 }
 
 /// <summary>
-/// A TripleSlider's three values (K left, s middle, T right) and the mouse state that set them.
+/// A TripleSlider's three values (left, middle and right) and the mouse state that set them.
 /// </summary>
 public sealed class TripleValueChangedEventArgs : EventArgs
 {

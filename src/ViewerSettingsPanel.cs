@@ -775,7 +775,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnSortModeClick(object sender, EventArgs e)
 	{
-		// Cycles SortMode from W back to K. The comma-separated list must hold an entry for
+		// Cycles SortMode from Last back to First. The comma-separated list must hold an entry for
 		// every value.
 		this.SortMode += 1;
 		if (this.SortMode > PhotoBoxSettings.Last)
