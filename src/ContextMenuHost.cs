@@ -199,8 +199,8 @@ sealed class ContextMenuHost
     }
 
     /// <summary>
-    /// Lists items in ascending Card.Y, one pass per possible row. Only Y values from 0 to Count -
-    /// 1 are reached, and items with the same Y keep their list order. The cost is Count squared.
+    /// Lists items in ascending Card.MemberIndex, one pass per possible row. Only indexes from 0 to
+    /// Count - 1 are reached, and items with the same index keep their list order. The cost is Count squared.
     /// </summary>
     public void RebuildMenu()
     {

@@ -109,10 +109,10 @@ public sealed class FolderBrowserForm : BaseForm
         // Only file-list drops are handled; any other data format is ignored.
         if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop))
         {
-            string[] array = e.Data.GetData(DataFormats.FileDrop, false) as string[];
-            if (array != null)
+            string[] paths = e.Data.GetData(DataFormats.FileDrop, false) as string[];
+            if (paths != null)
             {
-                foreach (string text in array)
+                foreach (string text in paths)
                 {
                     // Each dropped path has environment variables expanded before being shown, and
                     // each one is shown in turn, so after several dropped items the last one ends
@@ -141,13 +141,13 @@ public sealed class FolderBrowserForm : BaseForm
             if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 object data = e.Data.GetData(DataFormats.FileDrop, false);
-                string[] array = data as string[];
+                string[] paths = data as string[];
 
-                if (array != null)
+                if (paths != null)
                 {
                     // Reads the first path only and never uses it. An empty file list throws here
                     // and is caught below, so no effect is set.
-                    string text = array[0];
+                    string text = paths[0];
 
                     // Prefers Copy when the source allows it, since the drop only shows the paths,
                     // and falls back to Move. Either one is enough to let the drop happen.
@@ -491,27 +491,27 @@ public sealed class FolderBrowserForm : BaseForm
         depth--;
         if (depth >= 0)
         {
-            FileInfo[] array = null;
+            FileInfo[] files = null;
             try
             {
-                array = folder.GetFiles();
+                files = folder.GetFiles();
                 // Settings values below Natural sort through ModeComparer with the current mode;
                 // any higher value falls back to FileInfoComparer.
                 if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                 {
-                    Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
+                    Array.Sort(files, new ModeComparer(this.GetPhotoBoxSettings()));
                 }
                 else
                 {
-                    Array.Sort(array, new FileInfoComparer());
+                    Array.Sort(files, new FileInfoComparer());
                 }
             }
             catch
             {
             }
-            if (array != null)
+            if (files != null)
             {
-                foreach (FileInfo fileInfo in array)
+                foreach (FileInfo fileInfo in files)
                 {
                     string text = fileInfo.Extension.ToLower();
                     if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
@@ -528,25 +528,25 @@ public sealed class FolderBrowserForm : BaseForm
                     }
                 }
             }
-            DirectoryInfo[] array2 = null;
+            DirectoryInfo[] subfolders = null;
             try
             {
-                array2 = folder.GetDirectories();
+                subfolders = folder.GetDirectories();
                 if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                 {
-                    Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));
+                    Array.Sort(subfolders, new ModeComparer(this.GetPhotoBoxSettings()));
                 }
                 else
                 {
-                    Array.Sort(array2, new FileInfoComparer());
+                    Array.Sort(subfolders, new FileInfoComparer());
                 }
             }
             catch
             {
             }
-            if (array2 != null)
+            if (subfolders != null)
             {
-                foreach (DirectoryInfo directoryInfo in array2)
+                foreach (DirectoryInfo directoryInfo in subfolders)
                 {
                     // Subfolders that are both hidden and system are skipped.
                     if (!this.IsHiddenSystemFolder(directoryInfo))
@@ -570,25 +570,25 @@ public sealed class FolderBrowserForm : BaseForm
             if (entry.Source == ImageSource.Folder && !node.GetChildren().Any())
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(entry.Title);
-                FileInfo[] array = null;
+                FileInfo[] files = null;
                 try
                 {
-                    array = directoryInfo.GetFiles();
+                    files = directoryInfo.GetFiles();
                     if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                     {
-                        Array.Sort(array, new ModeComparer(this.GetPhotoBoxSettings()));
+                        Array.Sort(files, new ModeComparer(this.GetPhotoBoxSettings()));
                     }
                     else
                     {
-                        Array.Sort(array, new FileInfoComparer());
+                        Array.Sort(files, new FileInfoComparer());
                     }
                 }
                 catch
                 {
                 }
-                if (array != null)
+                if (files != null)
                 {
-                    foreach (FileInfo fileInfo in array)
+                    foreach (FileInfo fileInfo in files)
                     {
                         string text = fileInfo.Extension.ToLower();
                         if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
@@ -605,31 +605,31 @@ public sealed class FolderBrowserForm : BaseForm
                         }
                     }
                 }
-                DirectoryInfo[] array2 = null;
+                DirectoryInfo[] subfolders = null;
                 try
                 {
-                    array2 = directoryInfo.GetDirectories();
+                    subfolders = directoryInfo.GetDirectories();
                     if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
                     {
-                        Array.Sort(array2, new ModeComparer(this.GetPhotoBoxSettings()));
+                        Array.Sort(subfolders, new ModeComparer(this.GetPhotoBoxSettings()));
                     }
                     else
                     {
-                        Array.Sort(array2, new FileInfoComparer());
+                        Array.Sort(subfolders, new FileInfoComparer());
                     }
                 }
                 catch
                 {
                 }
-                if (array2 != null)
+                if (subfolders != null)
                 {
-                    foreach (DirectoryInfo directoryInfo2 in array2)
+                    foreach (DirectoryInfo subfolder in subfolders)
                     {
-                        if (!this.IsHiddenSystemFolder(directoryInfo2))
+                        if (!this.IsHiddenSystemFolder(subfolder))
                         {
                             // A fixed depth of 2, so each expand also preloads grandchildren, a
                             // bit ahead of what is shown.
-                            this.AddFolderNode(directoryInfo2, node.GetChildren(), 2);
+                            this.AddFolderNode(subfolder, node.GetChildren(), 2);
                         }
                     }
                 }
@@ -817,7 +817,7 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.NodeComparer = null;
         this.treeView.Dock = DockStyle.Fill;
         this.treeView.Location = new Point(0, 25);
-        ((ControlCore)this.treeView).MaxDragScrollStep = 20;
+        this.treeView.MaxDragScrollStep = 20;
         this.treeView.Name = ResourceStrings.K(1220996183);
         this.treeView.ShowIcons = true;
         this.treeView.MultiSelect = true;

@@ -451,7 +451,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		int h = height - dataGrid.ColumnHeadersHeight;
 		if (h <= 0)
 			return 0;
-		int cnt = 0;
+		int count = 0;
 		foreach (DataGridViewRow row in dataGrid.Rows)
 		{
 			if ((row.State & DataGridViewElementStates.Visible) == DataGridViewElementStates.Visible)
@@ -460,8 +460,8 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				{
 					h -= row.Height;
 					if (h <= 0)
-						return cnt;
-					cnt += 1;
+						return count;
+					count += 1;
 				}
 				else
 					break;
@@ -473,11 +473,11 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 			{
 				h -= row.Height;
 				if (h <= 0)
-					return cnt;
-				cnt += 1;
+					return count;
+				count += 1;
 			}
 		}
-		return cnt;
+		return count;
 	}
 
 	private void LayoutScrollBars()

@@ -1946,20 +1946,20 @@ public sealed class ImageCanvas : DXCanvas
 			// |              |
 			// 4______________3
 
-			D2D_POINT_2F _1;
-			D2D_POINT_2F _2;
-			D2D_POINT_2F _3;
-			D2D_POINT_2F _4;
-			_1 = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);
-			_2 = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);
-			_3 = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);
-			_4 = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);
+			D2D_POINT_2F topLeft;
+			D2D_POINT_2F topRight;
+			D2D_POINT_2F bottomRight;
+			D2D_POINT_2F bottomLeft;
+			topLeft = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);
+			topRight = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);
+			bottomRight = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);
+			bottomLeft = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);
 
 			// crop with dashed lines
-			ID2D1DeviceContextExtensions.DrawLine(Device, _1, _2, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _2, _3, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _3, _4, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _4, _1, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, topLeft, topRight, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, topRight, bottomRight, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, bottomRight, bottomLeft, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, bottomLeft, topLeft, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
 		}
 		else
 		{
@@ -1968,20 +1968,20 @@ public sealed class ImageCanvas : DXCanvas
 			var mousePos3 = ImageToPoint(_selectionPoints[2]);
 			var mousePos4 = ImageToPoint(_selectionPoints[3]);
 
-			D2D_POINT_2F _1;
-			D2D_POINT_2F _2;
-			D2D_POINT_2F _3;
-			D2D_POINT_2F _4;
-			_1 = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);// left top
-			_2 = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);// right top
-			_3 = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);// right bottom
-			_4 = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);// left bottom
+			D2D_POINT_2F topLeft;
+			D2D_POINT_2F topRight;
+			D2D_POINT_2F bottomRight;
+			D2D_POINT_2F bottomLeft;
+			topLeft = new D2D_POINT_2F(mousePos1.X, mousePos1.Y);// left top
+			topRight = new D2D_POINT_2F(mousePos2.X, mousePos2.Y);// right top
+			bottomRight = new D2D_POINT_2F(mousePos3.X, mousePos3.Y);// right bottom
+			bottomLeft = new D2D_POINT_2F(mousePos4.X, mousePos4.Y);// left bottom
 
 			// crop with dashed lines
-			ID2D1DeviceContextExtensions.DrawLine(Device, _1, _2, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _2, _3, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _3, _4, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
-			ID2D1DeviceContextExtensions.DrawLine(Device, _4, _1, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, topLeft, topRight, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, topRight, bottomRight, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, bottomRight, bottomLeft, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
+			ID2D1DeviceContextExtensions.DrawLine(Device, bottomLeft, topLeft, cropBackgroundBrush, GetSelectionStrokeWidth(), cropMaskStroke);
 		}
 
 		// Box with the width and height of the selection

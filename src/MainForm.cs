@@ -675,7 +675,7 @@ public sealed class MainForm : FormBase
 	/// </summary>
 	private void ToggleCard(BaseForm panel)
 	{
-		if (((Card)panel).Board != null)
+		if (panel.Board != null)
 		{
 			board.RemoveCard(panel);
 			return;

@@ -330,14 +330,14 @@ public sealed class ViewerSettingsPanel : BaseForm
 			}
 			else
 			{
-				uint num = info.OriChannelCount;
+				uint channelCount = info.OriChannelCount;
 				if (info.OriColorType == ImageMagick.ColorType.Palette || info.OriColorType == ImageMagick.ColorType.PaletteAlpha || info.OriColorType == ImageMagick.ColorType.PaletteBilevelAlpha)
 				{
 					// For palette colour types, one is taken off the channel count before it is
 					// shown. It is unsigned, so a count of 0 would wrap around.
-					num -= 1u;
+					channelCount -= 1u;
 				}
-				depthText = ResourceStrings.K(1220987787) + info.OriColorDepth + ResourceStrings.K(1220987214) + num + ResourceStrings.K(1220987219);
+				depthText = ResourceStrings.K(1220987787) + info.OriColorDepth + ResourceStrings.K(1220987214) + channelCount + ResourceStrings.K(1220987219);
 			}
 			// The X and Y density are both formatted with the same format string.
 			densityText = ResourceStrings.K(1220987893) + info.OriDensityX.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220987300) + info.OriDensityY.ToString(ResourceStrings.K(1220993616));
@@ -349,11 +349,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 				{
 					// With pixels per centimetre the division already gives centimetres. Example:
 					// 1181 px at 118.11 gives about 10.
-					double num2 = info.OriDensityX != 0.0 ? info.OriWidth / info.OriDensityX : 0.0;
-					double num3 = info.OriDensityY != 0.0 ? info.OriHeight / info.OriDensityY : 0.0;
-					if (num2 != 0.0 && num3 != 0.0)
+					double printWidth = info.OriDensityX != 0.0 ? info.OriWidth / info.OriDensityX : 0.0;
+					double printHeight = info.OriDensityY != 0.0 ? info.OriHeight / info.OriDensityY : 0.0;
+					if (printWidth != 0.0 && printHeight != 0.0)
 					{
-						printSizeText = ResourceStrings.K(1220987817) + num2.ToString(ResourceStrings.K(1220987282)) + ResourceStrings.K(1220995344) + num3.ToString(ResourceStrings.K(1220987282));
+						printSizeText = ResourceStrings.K(1220987817) + printWidth.ToString(ResourceStrings.K(1220987282)) + ResourceStrings.K(1220995344) + printHeight.ToString(ResourceStrings.K(1220987282));
 					}
 					else
 					{
@@ -369,8 +369,8 @@ public sealed class ViewerSettingsPanel : BaseForm
 				unitText = ResourceStrings.K(1220987308);
 				try
 				{
-					double num4 = 0.0;
-					double num5 = 0.0;
+					double printWidth = 0.0;
+					double printHeight = 0.0;
 					// A zero density leaves that side at 0, and a 0 on either side selects the
 					// fallback text below.
 					if (info.OriDensityX != 0.0)
@@ -378,15 +378,15 @@ public sealed class ViewerSettingsPanel : BaseForm
 						// The pixel size divided by pixels per inch gives inches, and multiplying
 						// by 2.54 gives centimetres. Example: 3000 px at 300 ppi gives 10 in,
 						// which is 25.4.
-						num4 = info.OriWidth / info.OriDensityX * 2.54;
+						printWidth = info.OriWidth / info.OriDensityX * 2.54;
 					}
 					if (info.OriDensityY != 0.0)
 					{
-						num5 = info.OriHeight / info.OriDensityY * 2.54;
+						printHeight = info.OriHeight / info.OriDensityY * 2.54;
 					}
-					if (num4 != 0.0 && num5 != 0.0)
+					if (printWidth != 0.0 && printHeight != 0.0)
 					{
-						printSizeText = ResourceStrings.K(1220987817) + num4.ToString(ResourceStrings.K(1220987282)) + ResourceStrings.K(1220995344) + num5.ToString(ResourceStrings.K(1220987282));
+						printSizeText = ResourceStrings.K(1220987817) + printWidth.ToString(ResourceStrings.K(1220987282)) + ResourceStrings.K(1220995344) + printHeight.ToString(ResourceStrings.K(1220987282));
 					}
 					else
 					{
@@ -421,7 +421,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			fileSizeText = ResourceStrings.K(1220986929) + ImageLoader.GetInstance().FormatFileSize(info.Filesize);
 			if (info.OriColorProfile != null)
 			{
-				iccText = ResourceStrings.K(1220986880) + ((ImageMagick.IImageProfile)info.OriColorProfile).Name;
+				iccText = ResourceStrings.K(1220986880) + info.OriColorProfile.Name;
 			}
 			else
 			{
@@ -573,13 +573,13 @@ public sealed class ViewerSettingsPanel : BaseForm
 				this.zoomSlider.suppressEvents = true;
 				this.zoomSlider.Value = value;
 				this.zoomSlider.suppressEvents = false;
-				float num = 100f;
+				float percent = 100f;
 				// A null scale gives a text that is only the suffix. Values below 1 use one
 				// format, and values of 1 or more use another.
-				string text = (scale * num)?.ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220993097);
+				string text = (scale * percent)?.ToString(ResourceStrings.K(1220993094)) + ResourceStrings.K(1220993097);
 				if (scale >= 1f)
 				{
-					text = (scale * num)?.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993097);
+					text = (scale * percent)?.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993097);
 				}
 				this.zoomLabel.Text = text;
 			}));
@@ -599,12 +599,12 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			this.AutoZoom = AutoZoomMode.c;
 		}
-		string[] array = ResourceStrings.K(1220988569).Split(new char[]
+		string[] modeNames = ResourceStrings.K(1220988569).Split(new char[]
 		{
 			','
 		});
 		// If the list has fewer entries than the enum, indexing throws IndexOutOfRangeException.
-		string text = array[(int)this.AutoZoom] ?? string.Empty;
+		string text = modeNames[(int)this.AutoZoom] ?? string.Empty;
 		this.zoomModeLabel.Text = ((text != null) ? text : string.Empty);
 		ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220988612) + text);
 		ImageLoader.GetInstance().ApplyAutoZoom(true);
@@ -782,11 +782,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			this.SortMode = PhotoBoxSettings.First;
 		}
-		string[] array = ResourceStrings.K(1220988803).Split(new char[]
+		string[] modeNames = ResourceStrings.K(1220988803).Split(new char[]
 		{
 			','
 		});
-		string text = array[(int)this.SortMode] ?? string.Empty;
+		string text = modeNames[(int)this.SortMode] ?? string.Empty;
 		if (text.Contains(ResourceStrings.K(1220987910)))
 		{
 			this.sortModeLabel.Text = text + ResourceStrings.K(1220987915);
@@ -1024,27 +1024,27 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHighlightsShadowsChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.LeftValue();
-		float num2 = e.RightValue();
-		float num3 = e.MiddleValue();
+		float left = e.LeftValue();
+		float right = e.RightValue();
+		float middle = e.MiddleValue();
 		// With the defaults (left -100, right 100) both shadows and highlights start at 0.
 		// Moving the left thumb to -50 gives 0.5.
-		this.shadows = (num + 100f) / 100f;
-		this.highlights = (num2 - 100f) / 100f;
+		this.shadows = (left + 100f) / 100f;
+		this.highlights = (right - 100f) / 100f;
 		// Where the middle thumb sits between the left and right thumbs, as 0..1. If the left and
 		// right values were equal this would divide by zero, so it is only used when
 		// LimitMiddleRange is set.
-		float num4 = (num3 - num) / (num2 - num);
+		float middleFraction = (middle - left) / (right - left);
 		if (!this.highlightsShadowsSlider.LimitMiddleRange)
 		{
 			// With LimitMiddleRange off, as every slider here is set up, the middle position is
 			// measured across the whole Minimum..Maximum range instead. Example: Minimum -200,
 			// Maximum 200, middle 0 gives 0.5.
-			num4 = (num3 - this.highlightsShadowsSlider.Minimum) / (this.highlightsShadowsSlider.Maximum - this.highlightsShadowsSlider.Minimum);
+			middleFraction = (middle - this.highlightsShadowsSlider.Minimum) / (this.highlightsShadowsSlider.Maximum - this.highlightsShadowsSlider.Minimum);
 		}
 		// Turns the 0..1 position into -1..1 with 0 at the centre. Example: position 0.75 gives
 		// 0.5, shown as 50.
-		this.clarity = (num4 - 0.5f) * 2f;
+		this.clarity = (middleFraction - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		this.highlightsShadowsLabel.Text = (this.shadows * 100f).ToString(format) + separator + (this.clarity * 100f).ToString(format) + separator + (this.highlights * 100f).ToString(format);
@@ -1064,19 +1064,19 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnBrightnessContrastChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.LeftValue();
-		float num2 = e.RightValue();
-		float num3 = e.MiddleValue();
+		float left = e.LeftValue();
+		float right = e.RightValue();
+		float middle = e.MiddleValue();
 		// The same mapping as the highlights and shadows slider, divided by 4 more, so the full left range -200..0
 		// becomes -0.25..0.25. Example: left -60 gives 0.1.
-		this.blackPoint = (num + 100f) / 100f / 4f;
-		this.whitePoint = (num2 - 100f) / 100f / 4f;
-		float num4 = (num3 - num) / (num2 - num);
+		this.blackPoint = (left + 100f) / 100f / 4f;
+		this.whitePoint = (right - 100f) / 100f / 4f;
+		float middleFraction = (middle - left) / (right - left);
 		if (!this.brightnessContrastSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - this.brightnessContrastSlider.Minimum) / (this.brightnessContrastSlider.Maximum - this.brightnessContrastSlider.Minimum);
+			middleFraction = (middle - this.brightnessContrastSlider.Minimum) / (this.brightnessContrastSlider.Maximum - this.brightnessContrastSlider.Minimum);
 		}
-		this.contrast = (num4 - 0.5f) * 2f;
+		this.contrast = (middleFraction - 0.5f) * 2f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		this.brightnessContrastLabel.Text = (this.blackPoint * 100f).ToString(format) + separator + (this.contrast * 100f).ToString(format) + separator + (this.whitePoint * 100f).ToString(format);
@@ -1094,23 +1094,23 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnGammaChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.LeftValue();
-		float num2 = e.RightValue();
-		float num3 = e.MiddleValue();
+		float left = e.LeftValue();
+		float right = e.RightValue();
+		float middle = e.MiddleValue();
 		// The left value maps to (left + 100) / 100 and then 1 is added, so the default left of
 		// -100 gives gammaAmplitude 1. The label subtracts the 1 again so the default still shows 0.
-		this.gammaAmplitude = (num + 100f) / 100f;
+		this.gammaAmplitude = (left + 100f) / 100f;
 		this.gammaAmplitude += 1f;
-		this.gammaOffset = (num2 - 100f) / 100f;
-		float num4 = (num3 - num) / (num2 - num);
+		this.gammaOffset = (right - 100f) / 100f;
+		float middleFraction = (middle - left) / (right - left);
 		if (!this.gammaSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - this.gammaSlider.Minimum) / (this.gammaSlider.Maximum - this.gammaSlider.Minimum);
+			middleFraction = (middle - this.gammaSlider.Minimum) / (this.gammaSlider.Maximum - this.gammaSlider.Minimum);
 		}
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
 		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
 		// Example: position 0.75 gives 1.25, shown as 50.
-		this.gammaExponent = num4 + 0.5f;
+		this.gammaExponent = middleFraction + 0.5f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		this.gammaLabel.Text = ((this.gammaAmplitude - 1f) * 100f).ToString(format) + separator + ((this.gammaExponent - 1f) * 2f * 100f).ToString(format) + separator + (this.gammaOffset * 100f).ToString(format);
@@ -1128,24 +1128,24 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnHueSaturationChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.LeftValue();
-		float num2 = e.RightValue();
-		float num3 = e.MiddleValue();
+		float left = e.LeftValue();
+		float right = e.RightValue();
+		float middle = e.MiddleValue();
 		// The left value is mapped to (left + 100) / 100 and then scaled to degrees. Example: left
 		// -50 gives 0.5, which is 90.
-		this.hueAngle = (num + 100f) / 100f;
+		this.hueAngle = (left + 100f) / 100f;
 		this.hueAngle *= 180f;
 		// saturation is 1 at the default right value of 100. The label shows (saturation - 1) * 100,
 		// so the default reads 0.
-		this.saturation = (num2 - 100f) / 100f;
+		this.saturation = (right - 100f) / 100f;
 		this.saturation += 1f;
-		float num4 = (num3 - num) / (num2 - num);
+		float middleFraction = (middle - left) / (right - left);
 		if (!this.hueSaturationSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - this.hueSaturationSlider.Minimum) / (this.hueSaturationSlider.Maximum - this.hueSaturationSlider.Minimum);
+			middleFraction = (middle - this.hueSaturationSlider.Minimum) / (this.hueSaturationSlider.Maximum - this.hueSaturationSlider.Minimum);
 		}
 		// The middle position is spread over -15..15. Example: position 0.6 gives 3.
-		this.straightenAngle = (num4 - 0.5f) * 2f * 15f;
+		this.straightenAngle = (middleFraction - 0.5f) * 2f * 15f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		// An exact zero uses the same format as the other two numbers. Any other offset gets its
@@ -1172,19 +1172,19 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnTemperatureTintChanged(object sender, TripleValueChangedEventArgs e)
 	{
-		float num = e.LeftValue();
-		float num2 = e.RightValue();
-		float num3 = e.MiddleValue();
-		this.tint = (num + 100f) / 100f;
-		this.temperature = (num2 - 100f) / 100f;
-		float num4 = (num3 - num) / (num2 - num);
+		float left = e.LeftValue();
+		float right = e.RightValue();
+		float middle = e.MiddleValue();
+		this.tint = (left + 100f) / 100f;
+		this.temperature = (right - 100f) / 100f;
+		float middleFraction = (middle - left) / (right - left);
 		if (!this.temperatureTintSlider.LimitMiddleRange)
 		{
-			num4 = (num3 - this.temperatureTintSlider.Minimum) / (this.temperatureTintSlider.Maximum - this.temperatureTintSlider.Minimum);
+			middleFraction = (middle - this.temperatureTintSlider.Minimum) / (this.temperatureTintSlider.Maximum - this.temperatureTintSlider.Minimum);
 		}
 		// Scaled by 4 rather than 2, so the middle position spans -2..2. Example: position 0.75
 		// gives 1, shown as 100.
-		this.exposure = (num4 - 0.5f) * 4f;
+		this.exposure = (middleFraction - 0.5f) * 4f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
 		this.temperatureTintLabel.Text = (this.tint * 100f).ToString(format) + separator + (this.exposure * 100f).ToString(format) + separator + (this.temperature * 100f).ToString(format);

@@ -24,7 +24,7 @@ public class PanelJobTests : IDisposable
 
     // File > Open Folder hands the chosen folder to ImageLoader (after the dialog); the tree shows
     // it expanded with its subfolders sorted by name. Files are not listed: the file-type list is a
-    // hidden string (FolderBrowserForm.cs:571), so pic.png never joins the tree.
+    // hidden string (FolderBrowserForm.supportedExtensions), so pic.png never joins the tree.
     [Fact]
     public void OpenFolderShowsTheFolderTreeWithoutItsFiles()
     {
