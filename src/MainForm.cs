@@ -59,9 +59,9 @@ public sealed class MainForm : FormBase
 
 	private ToolStripSeparator fileSeparator1;
 
-	private ToolStripMenuItem resetViewMenuItem;
+	private ToolStripMenuItem saveMenuItem;
 
-	private ToolStripMenuItem resetZoomMenuItem;
+	private ToolStripMenuItem saveAsMenuItem;
 
 	private ToolStripSeparator fileSeparator3;
 
@@ -75,7 +75,7 @@ public sealed class MainForm : FormBase
 
 	private ToolStripMenuItem editMenuItem4;
 
-	private ToolStripMenuItem rotateRightMenuItem;
+	private ToolStripMenuItem copyMenuItem;
 
 	private ToolStripMenuItem editMenuItem5;
 
@@ -119,7 +119,7 @@ public sealed class MainForm : FormBase
 
 	private ToolStripMenuItem openFolderMenuItem;
 
-	private ToolStripMenuItem clearMenuItem;
+	private ToolStripMenuItem rebuildTreeMenuItem;
 
 	private ToolStripSeparator fileSeparator2;
 
@@ -606,17 +606,17 @@ public sealed class MainForm : FormBase
 		}
 	}
 
-	private void ClearMenuItem_Click(object sender, EventArgs e)
+	private void RebuildTreeMenuItem_Click(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().RebuildTree();
 	}
 
-	private void ResetViewMenuItem_Click(object sender, EventArgs e)
+	private void SaveMenuItem_Click(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().SaveImage();
 	}
 
-	private void ResetZoomMenuItem_Click(object sender, EventArgs e)
+	private void SaveAsMenuItem_Click(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().ShowSaveDialog();
 	}
@@ -626,7 +626,7 @@ public sealed class MainForm : FormBase
 		Close();
 	}
 
-	private void RotateRightMenuItem_Click(object sender, EventArgs e)
+	private void CopyMenuItem_Click(object sender, EventArgs e)
 	{
 		ImageLoader.GetInstance().CopySelection();
 	}
@@ -980,10 +980,10 @@ public sealed class MainForm : FormBase
 		openFileMenuItem = new ToolStripMenuItem();
 		openFolderMenuItem = new ToolStripMenuItem();
 		fileSeparator1 = new ToolStripSeparator();
-		clearMenuItem = new ToolStripMenuItem();
+		rebuildTreeMenuItem = new ToolStripMenuItem();
 		fileSeparator2 = new ToolStripSeparator();
-		resetViewMenuItem = new ToolStripMenuItem();
-		resetZoomMenuItem = new ToolStripMenuItem();
+		saveMenuItem = new ToolStripMenuItem();
+		saveAsMenuItem = new ToolStripMenuItem();
 		fileSeparator3 = new ToolStripSeparator();
 		exitMenuItem = new ToolStripMenuItem();
 		editMenu = new ToolStripMenuItem();
@@ -993,7 +993,7 @@ public sealed class MainForm : FormBase
 		editMenuItem3 = new ToolStripMenuItem();
 		editSeparator2 = new ToolStripSeparator();
 		editMenuItem4 = new ToolStripMenuItem();
-		rotateRightMenuItem = new ToolStripMenuItem();
+		copyMenuItem = new ToolStripMenuItem();
 		editMenuItem5 = new ToolStripMenuItem();
 		imageMenu = new ToolStripMenuItem();
 		imageSeparator1 = new ToolStripSeparator();
@@ -1052,7 +1052,7 @@ public sealed class MainForm : FormBase
 		mainMenu.TabIndex = 0;
 		mainMenu.Text = ResourceStrings.K(1220991539);
 		fileMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		fileMenu.DropDownItems.AddRange(new ToolStripItem[9] { openFileMenuItem, openFolderMenuItem, fileSeparator1, clearMenuItem, fileSeparator2, resetViewMenuItem, resetZoomMenuItem, fileSeparator3, exitMenuItem });
+		fileMenu.DropDownItems.AddRange(new ToolStripItem[9] { openFileMenuItem, openFolderMenuItem, fileSeparator1, rebuildTreeMenuItem, fileSeparator2, saveMenuItem, saveAsMenuItem, fileSeparator3, exitMenuItem });
 		fileMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		fileMenu.Name = ResourceStrings.K(1220991497);
 		fileMenu.ShortcutKeyDisplayString = string.Empty;
@@ -1077,32 +1077,32 @@ public sealed class MainForm : FormBase
 		fileSeparator1.Margin = new Padding(0, 0, 0, 1);
 		fileSeparator1.Name = ResourceStrings.K(1220991677);
 		fileSeparator1.Size = new System.Drawing.Size(187, 6);
-		clearMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		clearMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		clearMenuItem.Name = ResourceStrings.K(1220991639);
-		clearMenuItem.ShortcutKeys = Keys.F2;
-		clearMenuItem.Size = new System.Drawing.Size(190, 22);
-		clearMenuItem.Text = ResourceStrings.K(1220991725);
-		clearMenuItem.Click += ClearMenuItem_Click;
+		rebuildTreeMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		rebuildTreeMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		rebuildTreeMenuItem.Name = ResourceStrings.K(1220991639);
+		rebuildTreeMenuItem.ShortcutKeys = Keys.F2;
+		rebuildTreeMenuItem.Size = new System.Drawing.Size(190, 22);
+		rebuildTreeMenuItem.Text = ResourceStrings.K(1220991725);
+		rebuildTreeMenuItem.Click += RebuildTreeMenuItem_Click;
 		fileSeparator2.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
 		fileSeparator2.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		fileSeparator2.Margin = new Padding(0, 0, 0, 1);
 		fileSeparator2.Name = ResourceStrings.K(1220991734);
 		fileSeparator2.Size = new System.Drawing.Size(187, 6);
-		resetViewMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		resetViewMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		resetViewMenuItem.Name = ResourceStrings.K(1220991688);
-		resetViewMenuItem.ShortcutKeys = Keys.S | Keys.Control;
-		resetViewMenuItem.Size = new System.Drawing.Size(190, 22);
-		resetViewMenuItem.Text = ResourceStrings.K(1220991781);
-		resetViewMenuItem.Click += ResetViewMenuItem_Click;
-		resetZoomMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		resetZoomMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		resetZoomMenuItem.Name = ResourceStrings.K(1220991790);
-		resetZoomMenuItem.ShortcutKeys = Keys.S | Keys.Control | Keys.Shift;
-		resetZoomMenuItem.Size = new System.Drawing.Size(190, 22);
-		resetZoomMenuItem.Text = ResourceStrings.K(1220991749);
-		resetZoomMenuItem.Click += ResetZoomMenuItem_Click;
+		saveMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		saveMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		saveMenuItem.Name = ResourceStrings.K(1220991688);
+		saveMenuItem.ShortcutKeys = Keys.S | Keys.Control;
+		saveMenuItem.Size = new System.Drawing.Size(190, 22);
+		saveMenuItem.Text = ResourceStrings.K(1220991781);
+		saveMenuItem.Click += SaveMenuItem_Click;
+		saveAsMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		saveAsMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		saveAsMenuItem.Name = ResourceStrings.K(1220991790);
+		saveAsMenuItem.ShortcutKeys = Keys.S | Keys.Control | Keys.Shift;
+		saveAsMenuItem.Size = new System.Drawing.Size(190, 22);
+		saveAsMenuItem.Text = ResourceStrings.K(1220991749);
+		saveAsMenuItem.Click += SaveAsMenuItem_Click;
 		fileSeparator3.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
 		fileSeparator3.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		fileSeparator3.Margin = new Padding(0, 0, 0, 1);
@@ -1116,7 +1116,7 @@ public sealed class MainForm : FormBase
 		exitMenuItem.Text = ResourceStrings.K(1220991871);
 		exitMenuItem.Click += ExitMenuItem_Click;
 		editMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		editMenu.DropDownItems.AddRange(new ToolStripItem[8] { editMenuItem1, editMenuItem2, editSeparator1, editMenuItem3, editSeparator2, editMenuItem4, rotateRightMenuItem, editMenuItem5 });
+		editMenu.DropDownItems.AddRange(new ToolStripItem[8] { editMenuItem1, editMenuItem2, editSeparator1, editMenuItem3, editSeparator2, editMenuItem4, copyMenuItem, editMenuItem5 });
 		editMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		editMenu.Name = ResourceStrings.K(1220991808);
 		editMenu.Size = new System.Drawing.Size(59, 21);
@@ -1157,13 +1157,13 @@ public sealed class MainForm : FormBase
 		editMenuItem4.Size = new System.Drawing.Size(145, 22);
 		editMenuItem4.Text = ResourceStrings.K(1220990997);
 		editMenuItem4.Visible = false;
-		rotateRightMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
-		rotateRightMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		rotateRightMenuItem.Name = ResourceStrings.K(1220991006);
-		rotateRightMenuItem.ShortcutKeys = Keys.C | Keys.Control;
-		rotateRightMenuItem.Size = new System.Drawing.Size(145, 22);
-		rotateRightMenuItem.Text = ResourceStrings.K(1220991083);
-		rotateRightMenuItem.Click += RotateRightMenuItem_Click;
+		copyMenuItem.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
+		copyMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		copyMenuItem.Name = ResourceStrings.K(1220991006);
+		copyMenuItem.ShortcutKeys = Keys.C | Keys.Control;
+		copyMenuItem.Size = new System.Drawing.Size(145, 22);
+		copyMenuItem.Text = ResourceStrings.K(1220991083);
+		copyMenuItem.Click += CopyMenuItem_Click;
 		editMenuItem5.BackColor = System.Drawing.Color.FromArgb(60, 63, 65);
 		editMenuItem5.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		editMenuItem5.Name = ResourceStrings.K(1220991100);

@@ -90,7 +90,7 @@ public class ImageMenuTests
         {
             Clipboard.Clear();
             Click(main, "cropMenuItem");
-            Click(main, "rotateRightMenuItem");
+            Click(main, "copyMenuItem");
             Assert.Equal(new Size(40, 30), Shown(canvas));
             Assert.False(Clipboard.ContainsImage());
         });
@@ -189,7 +189,7 @@ public class ImageMenuTests
         WithImage((main, canvas, path) =>
         {
             Select(canvas, 25, 8, 15, 2);
-            Click(main, "rotateRightMenuItem");
+            Click(main, "copyMenuItem");
             // Mono's clipboard hands back the PNG form only.
             var png = (MemoryStream)Clipboard.GetData(ResourceStrings.K(1220995233));
             using var copied = new Bitmap(new MemoryStream(png.ToArray()));
@@ -207,7 +207,7 @@ public class ImageMenuTests
         WithImage((main, canvas, path) =>
         {
             Click(main, "rotate90MenuItem");
-            Click(main, "resetViewMenuItem");
+            Click(main, "saveMenuItem");
             using (var saved = new ImageMagick.MagickImage(path))
             {
                 Assert.Equal(30u, saved.Width);

@@ -57,7 +57,7 @@ public class PanelJobTests : IDisposable
             Assert.Same(b, tree.SelectedNodes.Last());
 
             tree.SelectNode(tree.Nodes[0]);
-            Field<ToolStripMenuItem>(main, "clearMenuItem").PerformClick();
+            Field<ToolStripMenuItem>(main, "rebuildTreeMenuItem").PerformClick();
             var rebuilt = Assert.Single(tree.SelectedNodes);
             Assert.NotSame(b.GetParent(), rebuilt);
             Assert.Same(tree.Nodes[0], rebuilt);
