@@ -12,7 +12,7 @@ public class BoardControl : UserControl
     /// <summary>
     /// 当前选中的卡片变更后发生
     /// </summary>
-    private event EventHandler<CardEventArgs> SelectedMemberChanged;
+    private event EventHandler<CardEventArgs> SelectedCardChanged;
 
     /// <summary>
     /// 当新增卡片成功时发生
@@ -87,7 +87,7 @@ public class BoardControl : UserControl
     public void AddSelectionChanged(EventHandler<CardEventArgs> handler)
     {
         // The events are private, and these pairs of methods are the only way to subscribe.
-        SelectedMemberChanged += handler;
+        SelectedCardChanged += handler;
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class BoardControl : UserControl
     /// </summary>
     public void RemoveSelectionChanged(EventHandler<CardEventArgs> handler)
     {
-        SelectedMemberChanged -= handler;
+        SelectedCardChanged -= handler;
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class BoardControl : UserControl
         set
         {
             // Assignments made while a change is already being handled are dropped, including
-            // those from RefreshAll or from SelectedMemberChanged handlers.
+            // those from RefreshAll or from SelectedCardChanged handlers.
             if (m_IsChangingSelection)
                 return;
 
@@ -162,11 +162,11 @@ public class BoardControl : UserControl
             }
 
             // 触发当前卡片选择
-            if (null != this.SelectedMemberChanged)
+            if (null != this.SelectedCardChanged)
             {
                 // Handlers run while the guard is still set, so a handler that assigns
                 // SelectedCard has no effect.
-                SelectedMemberChanged(this, new CardEventArgs(m_SelectedCard));
+                SelectedCardChanged(this, new CardEventArgs(m_SelectedCard));
             }
 
             // Clearing the flag here lets the next outside assignment go through.
@@ -361,7 +361,7 @@ public class BoardControl : UserControl
     /// <param name="strip"></param>
     public void PlaceCard(Card card, TabStrip strip, DropPosition position)
     {
-        // This overload reads fTemplate without a null check, so it needs a real strip. The card
+        // This overload reads strip without a null check, so it needs a real strip. The card
         // always takes that strip's zone, and no CustomID replacement is done.
         if (m_Cards.Contains(card))
             RemoveCard(card);
@@ -597,7 +597,7 @@ public class BoardControl : UserControl
                 if(null != selectedCard)
                 {
                     // Each add selected its own card, so without this the group's last card would
-                    // stay selected rather than the saved one. If createmember returned null for
+                    // stay selected rather than the saved one. If createCard returned null for
                     // the saved name, the last card stays selected.
                     selectedCard.Select();
                 }

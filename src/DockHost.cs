@@ -169,8 +169,7 @@ public sealed class DockHost: Panel {
 	/// Gets a list of all cards in all tab strips within this container.
 	/// </summary>
 	public List<Card> GetCards() {
-		var cards = tabStrips.SelectMany(strip => strip.GetTabsInOrder()).ToList();
-		return cards;
+		return tabStrips.SelectMany(strip => strip.GetTabsInOrder()).ToList();
 	}
 	
 	private TabStrip CreateTabStrip() {
@@ -200,9 +199,7 @@ public sealed class DockHost: Panel {
 		// can take that value without a duplicate.
 		foreach(TabStrip strip in tabStrips) {
 			if(strip.GetOrder() >= index) {
-				int offset = strip.GetOrder();
-				
-				strip.SetOrder(offset + 1);
+				strip.SetOrder(strip.GetOrder() + 1);
 			}
 		}
 		
@@ -223,9 +220,7 @@ public sealed class DockHost: Panel {
 		// Strips after the removed one close the gap, keeping the values contiguous.
 		foreach(TabStrip strip in tabStrips) {
 			if(strip.GetOrder() > index) {
-				int offset = strip.GetOrder();
-				
-				strip.SetOrder(offset - 1);
+				strip.SetOrder(strip.GetOrder() - 1);
 			}
 		}
 	}

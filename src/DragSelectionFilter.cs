@@ -67,12 +67,11 @@ public sealed class DragSelectionFilter : IMessageFilter
 			else if (_targetStrip != null)
 			{
 				_board.RemoveCard(_card);
-				DropPosition position = _position;
-				if (position == DropPosition.Center)
+				if (_position == DropPosition.Center)
 				{
 					_board.PlaceCard(_card, _targetStrip);
 				}
-				else if (position == DropPosition.Before || position == DropPosition.After)
+				else if (_position == DropPosition.Before || _position == DropPosition.After)
 				{
 					_board.PlaceCard(_card, _targetStrip, _position);
 				}
@@ -93,23 +92,21 @@ public sealed class DragSelectionFilter : IMessageFilter
 		_stripAreas = new Dictionary<TabStrip, StripDropAreas>();
 		foreach (DockHost host in _board.Hosts.Values)
 		{
-			// The center lane is never a drop target.
+			// The center zone is never a drop target.
 			if (host.GetZone() == DockZone.Center)
 			{
 				continue;
 			}
 			if (!host.Visible)
 			{
-				// A hidden lane offers a single drop area for the lane as a whole. A visible lane
-				// instead offers one area per pane.
-				MenuPositioner positioner = new MenuPositioner(_board, host);
-				_hostPositioners.Add(host, positioner);
+				// A hidden zone offers a single drop area for the zone as a whole. A visible zone
+				// instead offers one area per strip.
+				_hostPositioners.Add(host, new MenuPositioner(_board, host));
 				continue;
 			}
 			foreach (TabStrip strip in host.GetStrips())
 			{
-				StripDropAreas stripAreas = new StripDropAreas(_board, strip);
-				_stripAreas.Add(strip, stripAreas);
+				_stripAreas.Add(strip, new StripDropAreas(_board, strip));
 			}
 		}
 		_card = card;
@@ -147,11 +144,10 @@ public sealed class DragSelectionFilter : IMessageFilter
 		_position = DropPosition.Center;
 		_targetHost = null;
 		_targetStrip = null;
-		// Hidden lanes are checked first and take precedence over the pane areas.
+		// Hidden zones are checked first and take precedence over the strip areas.
 		foreach (MenuPositioner positioner in _hostPositioners.Values)
 		{
-			Rectangle rectangle = positioner.PrimaryBounds;
-			if (rectangle.Contains(cursorPosition))
+			if (positioner.PrimaryBounds.Contains(cursorPosition))
 			{
 				_position = DropPosition.Center;
 				_targetHost = positioner.Host;
@@ -162,7 +158,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 		foreach (StripDropAreas stripAreas in _stripAreas.Values)
 		{
 			bool isOwnStrip = false;
-			bool sameProvider = false;
+			bool sameHost = false;
 			bool hasSiblings = false;
 			if (stripAreas.InsideArea().Strip == _card.Strip)
 			{
@@ -170,7 +166,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			}
 			if (stripAreas.InsideArea().Strip.GetHost() == _card.Host)
 			{
-				sameProvider = true;
+				sameHost = true;
 			}
 			if (_card.Strip.TabCount() > 1)
 			{
@@ -182,7 +178,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			{
 				bool skipBefore = false;
 				bool skipAfter = false;
-				if (sameProvider && !hasSiblings)
+				if (sameHost && !hasSiblings)
 				{
 					// For a lone card, a neighbouring strip next to it is skipped on the facing
 					// side, because dropping there would leave the order unchanged.
@@ -197,8 +193,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 				}
 				if (!skipBefore)
 				{
-					Rectangle rectangle = stripAreas.BeforeArea().PrimaryBounds;
-					if (rectangle.Contains(cursorPosition))
+					if (stripAreas.BeforeArea().PrimaryBounds.Contains(cursorPosition))
 					{
 						_position = DropPosition.Before;
 						_targetStrip = stripAreas.BeforeArea().Strip;
@@ -208,8 +203,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 				}
 				if (!skipAfter)
 				{
-					Rectangle rectangle = stripAreas.AfterArea().PrimaryBounds;
-					if (rectangle.Contains(cursorPosition))
+					if (stripAreas.AfterArea().PrimaryBounds.Contains(cursorPosition))
 					{
 						_position = DropPosition.After;
 						_targetStrip = stripAreas.AfterArea().Strip;
@@ -221,8 +215,7 @@ public sealed class DragSelectionFilter : IMessageFilter
 			// A card cannot be dropped onto the center of its own strip.
 			if (!isOwnStrip)
 			{
-				Rectangle rectangle = stripAreas.InsideArea().PrimaryBounds;
-				if (rectangle.Contains(cursorPosition))
+				if (stripAreas.InsideArea().PrimaryBounds.Contains(cursorPosition))
 				{
 					_position = DropPosition.Center;
 					_targetStrip = stripAreas.InsideArea().Strip;

@@ -21,7 +21,7 @@ internal sealed class MenuPositioner
     internal DropPosition Position { get; private set; }
 
     /// <summary>
-    /// Splitter mode: Strip stays null, so Reposition always takes the DockHost branch and Position
+    /// Host mode: Strip stays null, so Reposition always takes the DockHost branch and Position
     /// is fixed to Center.
     /// </summary>
     internal MenuPositioner(BoardControl board, DockHost host)
@@ -69,45 +69,45 @@ internal sealed class MenuPositioner
         {
             case DockZone.Left:
                 {
-                    Rectangle temp;
-                    temp = new Rectangle();
-                    temp.X = this.Board.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Board.PointToScreen(Point.Empty).Y;
+                    Rectangle preview;
+                    preview = new Rectangle();
+                    preview.X = this.Board.PointToScreen(Point.Empty).X;
+                    preview.Y = this.Board.PointToScreen(Point.Empty).Y;
                     // Side previews have a fixed width of 250 pixels and take the full height of
                     // the board.
-                    temp.Width = 250;
-                    temp.Height = this.Board.Height;
+                    preview.Width = 250;
+                    preview.Height = this.Board.Height;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
 
                     break;
                 }
             case DockZone.Right:
                 {
-                    Rectangle temp;
-                    temp = new Rectangle();
+                    Rectangle preview;
+                    preview = new Rectangle();
                     // Right-aligned inside the board, e.g. a board at screen x 100 that is 800
                     // wide gives x 650.
-                    temp.X = this.Board.PointToScreen(Point.Empty).X + this.Board.Width - 250;
-                    temp.Y = this.Board.PointToScreen(Point.Empty).Y;
-                    temp.Width = 250;
-                    temp.Height = this.Board.Height;
+                    preview.X = this.Board.PointToScreen(Point.Empty).X + this.Board.Width - 250;
+                    preview.Y = this.Board.PointToScreen(Point.Empty).Y;
+                    preview.Width = 250;
+                    preview.Height = this.Board.Height;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
 
                     break;
                 }
             case DockZone.Bottom:
                 {
-                    Rectangle temp;
+                    Rectangle preview;
                     Point pt = this.Board.PointToScreen(Point.Empty);
                     int offsetLeft = pt.X;
                     int width = this.Board.Width;
 
-                    // The bottom preview spans only the space between visible side lanes, e.g.
-                    // 1000 wide with a 200 left lane and a 150 right lane gives x + 200 and width
+                    // The bottom preview spans only the space between visible side zones, e.g.
+                    // 1000 wide with a 200 left zone and a 150 right zone gives x + 200 and width
                     // 650.
                     if (this.Board.Hosts[DockZone.Left].Visible)
                     {
@@ -119,16 +119,16 @@ internal sealed class MenuPositioner
                         width = width - this.Board.Hosts[DockZone.Right].Width;
                     }
 
-                    temp = new Rectangle();
-                    temp.X = offsetLeft;
+                    preview = new Rectangle();
+                    preview.X = offsetLeft;
                     pt = this.Board.PointToScreen(Point.Empty);
                     // Fixed 150 pixel strip along the bottom edge of the board.
-                    temp.Y = pt.Y + this.Board.Height - 150;
-                    temp.Width = width;
-                    temp.Height = 150;
+                    preview.Y = pt.Y + this.Board.Height - 150;
+                    preview.Width = width;
+                    preview.Height = 150;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
 
                     break;
                 }
@@ -145,20 +145,20 @@ internal sealed class MenuPositioner
             // Dropping into the strip previews the whole strip.
             case DropPosition.Center:
                 {
-                    Rectangle temp;
-                    temp = new Rectangle();
-                    temp.X = this.Strip.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Strip.PointToScreen(Point.Empty).Y;
-                    temp.Width = this.Strip.Width;
-                    temp.Height = this.Strip.Height;
+                    Rectangle preview;
+                    preview = new Rectangle();
+                    preview.X = this.Strip.PointToScreen(Point.Empty).X;
+                    preview.Y = this.Strip.PointToScreen(Point.Empty).Y;
+                    preview.Width = this.Strip.Width;
+                    preview.Height = this.Strip.Height;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
                     break;
                 }
             case DropPosition.Before:
                 {
-                    Rectangle temp;
+                    Rectangle preview;
                     int width = this.Strip.Width;
                     int height = this.Strip.Height;
 
@@ -180,21 +180,21 @@ internal sealed class MenuPositioner
                             }
                     }
 
-                    temp = new Rectangle();
-                    temp.X = this.Strip.PointToScreen(Point.Empty).X;
-                    temp.Y = this.Strip.PointToScreen(Point.Empty).Y;
-                    temp.Width = width;
-                    temp.Height = height;
+                    preview = new Rectangle();
+                    preview.X = this.Strip.PointToScreen(Point.Empty).X;
+                    preview.Y = this.Strip.PointToScreen(Point.Empty).Y;
+                    preview.Width = width;
+                    preview.Height = height;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
                     break;
                 }
             // Same quarter size as Before, but pushed to the far end of the strip: the bottom
             // for side strips, the right for bottom strips.
             case DropPosition.After:
                 {
-                    Rectangle temp;
+                    Rectangle preview;
                     int x = this.Strip.PointToScreen(Point.Empty).X;
                     int y = this.Strip.PointToScreen(Point.Empty).Y;
                     int width = this.Strip.Width;
@@ -219,14 +219,14 @@ internal sealed class MenuPositioner
                             }
                     }
 
-                    temp = new Rectangle();
-                    temp.X = x;
-                    temp.Y = y;
-                    temp.Width = width;
-                    temp.Height = height;
+                    preview = new Rectangle();
+                    preview.X = x;
+                    preview.Y = y;
+                    preview.Width = width;
+                    preview.Height = height;
 
-                    this.PrimaryBounds = temp;
-                    this.SecondaryBounds = temp;
+                    this.PrimaryBounds = preview;
+                    this.SecondaryBounds = preview;
                     break;
                 }
         }
