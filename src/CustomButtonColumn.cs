@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 public sealed class CustomButtonColumn : DataGridViewButtonColumn
 {
-    private bool invalidateOnChange = true;
+    private bool buttonsEnabled = true;
 
     public CustomButtonColumn()
     {
@@ -58,19 +58,19 @@ public sealed class CustomButtonColumn : DataGridViewButtonColumn
     }
 
     [DefaultValue(true)]
-    public bool InvalidateOnChange
+    public bool ButtonsEnabled
     {
         get
         {
-            return invalidateOnChange;
+            return buttonsEnabled;
         }
         set
         {
-            if (value == invalidateOnChange)
+            if (value == buttonsEnabled)
             {
                 return;
             }
-            invalidateOnChange = value;
+            buttonsEnabled = value;
             // Only a real change repaints, and only when the column is in a grid; while unattached
             // the flag is simply stored.
             DataGridView?.InvalidateColumn(base.Index);

@@ -596,7 +596,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     /// </summary>
     /// <param name="columnIndex"></param>
     /// <param name="rowIndex"></param>
-    public void SetCellErrorText(int columnIndex, int rowIndex)
+    public void UpdateCellErrorText(int columnIndex, int rowIndex)
     {
         // This does not set the text. It makes the grid fetch the cell's error text again and
         // redraw it.
@@ -608,7 +608,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     /// </summary>
     /// <param name="columnIndex"></param>
     /// <param name="rowIndex"></param>
-    public void SetCellValue(int columnIndex, int rowIndex)
+    public void UpdateCellValue(int columnIndex, int rowIndex)
     {
         // This does not set a value. It makes the grid read the cell's value again and redraw it,
         // for example after the bound data changed outside the grid.
@@ -619,7 +619,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     /// 使更改指定行的错误文本生效。
     /// </summary>
     /// <param name="rowIndex"></param>
-    public void SetRowErrorTextAt(int rowIndex)
+    public void UpdateRowErrorText(int rowIndex)
     {
         dataGrid.UpdateRowErrorText(rowIndex);
     }
@@ -629,7 +629,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     /// </summary>
     /// <param name="rowIndexStart"></param>
     /// <param name="rowIndexEnd"></param>
-    public void SetRowErrorTextWithValue(int rowIndexStart, int rowIndexEnd)
+    public void UpdateRowErrorTextRange(int rowIndexStart, int rowIndexEnd)
     {
         // The range includes both ends. Updating rows 2 to 4 refreshes three rows. An end lower
         // than the start is rejected by the grid.

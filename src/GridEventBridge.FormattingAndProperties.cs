@@ -350,15 +350,14 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
     /// </summary>
     [DefaultValue(true)]
 
-    public bool FormattingEnabled { get => formattingEnabled; set => formattingEnabled = value; }
+    public bool PasteEnabled { get => pasteEnabled; set => pasteEnabled = value; }
 
     /// <summary>
-    /// This property reads and writes the headersEnabled field, not a field named after visual
-    /// styles.
+    /// Only the field is stored; BeginRowDrag reads it before it lets selected rows be dragged.
     /// </summary>
     [DefaultValue(true)]
 
-    public bool VisualStylesEnabled { get => headersEnabled; set => headersEnabled = value; }
+    public bool RowDragEnabled { get => rowDragEnabled; set => rowDragEnabled = value; }
 
     /// <devdoc>
 
@@ -441,7 +440,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
     /// </devdoc>
 
-    public bool GetAutoSize()
+    public bool GetGridAutoSize()
     {
         return dataGrid.AutoSize;
     }

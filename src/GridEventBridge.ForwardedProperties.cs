@@ -160,7 +160,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
         }
     }
 
-    public Font GetFont()
+    public Font GetGridFont()
     {
         return dataGrid.Font;
     }

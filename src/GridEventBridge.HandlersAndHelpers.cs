@@ -188,10 +188,5 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		{
 			return row.Index >= owner.GetDropIndex();
 		}
-
-		internal object GetRowData(DataGridViewRow row)
-		{
-			return rows[row.Index];
-		}
 	}
 }

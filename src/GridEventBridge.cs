@@ -31,8 +31,8 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
 	private bool isLayingOut;
 	private CellFormattingHandler cellFormattingHandler;
-	private bool formattingEnabled = true;
-	private bool headersEnabled = true;
+	private bool pasteEnabled = true;
+	private bool rowDragEnabled = true;
 
 	public GridEventBridge()
 	{
@@ -154,8 +154,8 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 				if (dataGridView.SortedColumn is not null
 					&& dataGridView.SortedColumn.Index == e.ColumnIndex)
 				{
-					var sortMode = dataGridView.SortOrder == SortOrder.Ascending ? "▲" : "▼";
-					System.Windows.Forms.TextRenderer.DrawText(e.Graphics, sortMode, e.CellStyle.Font, e.CellBounds, textColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+					var sortArrow = dataGridView.SortOrder == SortOrder.Ascending ? "▲" : "▼";
+					System.Windows.Forms.TextRenderer.DrawText(e.Graphics, sortArrow, e.CellStyle.Font, e.CellBounds, textColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
 				}
 
 				// Marking the event handled stops the grid from drawing its default header over
@@ -213,7 +213,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
 	private void PasteClipboardText(object sender, KeyEventArgs e)
 	{
-		if (e.KeyCode == Keys.V && e.Modifiers == Keys.Control && FormattingEnabled)
+		if (e.KeyCode == Keys.V && e.Modifiers == Keys.Control && PasteEnabled)
 		{
 			if (Clipboard.GetDataObject()?.GetData(DataFormats.UnicodeText) is not string rawText)
 				return;
@@ -291,7 +291,7 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 
 	private void BeginRowDrag(object sender, MouseEventArgs e)
 	{
-		if (VisualStylesEnabled && !IsCurrentCellInEditMode() && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None)
+		if (RowDragEnabled && !IsCurrentCellInEditMode() && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None)
 		{
 			var hitInfo = HitTestPoint(e.Location);
 			switch (hitInfo.Type)
@@ -351,30 +351,30 @@ public sealed partial class GridEventBridge : UserControl, ISupportInitialize
 		if (e.Data.GetData(typeof(RowDragData)) is not RowDragData || GetDropIndex() < 0)
 			return;
 
-		var rowArray = GetRowsList();
+		var rowItems = GetRowsList();
 		// Rows above the drop point and rows at or below it are collected apart, each without the
 		// selected rows. After both groups are removed, only the selected items remain in the
 		// list. The leading items then go back in front and the trailing items after them, which
 		// places the selection at the drop point.
 		object[] leadingItems = GetRows().Cast<DataGridViewRow>()
-			.Where(r => r.Index < GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowArray[r.Index]).ToArray();
+			.Where(r => r.Index < GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowItems[r.Index]).ToArray();
 		object[] trailingItems = GetRows().Cast<DataGridViewRow>()
-			.Where(r => r.Index >= GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowArray[r.Index]).ToArray();
+			.Where(r => r.Index >= GetDropIndex()).Except(GetSelectedRows().Cast<DataGridViewRow>()).Select(r => rowItems[r.Index]).ToArray();
 		foreach (object item in leadingItems)
 		{
-			rowArray.Remove(item);
+			rowItems.Remove(item);
 		}
 		foreach (object item in trailingItems)
 		{
-			rowArray.Remove(item);
+			rowItems.Remove(item);
 		}
 		for (int i = 0, loopTo = leadingItems.GetLength(0) - 1; i <= loopTo; i++)
 		{
-			rowArray.Insert(i, leadingItems[i]);
+			rowItems.Insert(i, leadingItems[i]);
 		}
 		for (int i = 0, loopTo1 = trailingItems.GetLength(0) - 1; i <= loopTo1; i++)
 		{
-			rowArray.Add(trailingItems[i]);
+			rowItems.Add(trailingItems[i]);
 		}
 		SetDropIndex(-1);
 	}

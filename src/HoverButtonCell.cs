@@ -6,7 +6,7 @@ using System.Windows.Forms;
 public sealed class HoverButtonCell : DataGridViewButtonCell
 {
     private int? hoveredRowIndex;
-    private bool? highlighted;
+    private bool? enabled;
     /// <summary>
     /// Reads a non-public framework property by reflection. If it is missing, the null-forgiving
     /// field fails at the first GetButtonState call.
@@ -23,21 +23,21 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
     public ButtonState GetButtonState() => (ButtonState)ButtonStateProperty.GetValue(this, null)!;
 
     [DefaultValue(false)]
-    public bool Highlighted
+    public bool Enabled
     {
-        // When unset, this falls back to the column's InvalidateOnChange. It falls back to true
+        // When unset, this falls back to the column's ButtonsEnabled. It falls back to true
         // when the column is not a CustomButtonColumn.
-        get => highlighted ?? ((OwningColumn as CustomButtonColumn)?.InvalidateOnChange ?? true);
+        get => enabled ?? ((OwningColumn as CustomButtonColumn)?.ButtonsEnabled ?? true);
         set
         {
             // Compares against the effective value, so assigning the current fallback neither
             // stores it nor repaints.
-            if (value == Highlighted)
+            if (value == Enabled)
             {
                 return;
             }
 
-            highlighted = value;
+            enabled = value;
             var grid = DataGridView;
             if (grid != null)
             {
@@ -70,12 +70,12 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
     }
 
     /// <summary>
-    /// Key and mouse presses reach the base button only while Highlighted. Otherwise they are
+    /// Key and mouse presses reach the base button only while Enabled. Otherwise they are
     /// ignored.
     /// </summary>
     protected override void OnKeyDown(KeyEventArgs e, int rowIndex)
     {
-        if (this.Highlighted)
+        if (this.Enabled)
         {
             base.OnKeyDown(e, rowIndex);
         }
@@ -83,7 +83,7 @@ public sealed class HoverButtonCell : DataGridViewButtonCell
 
     protected override void OnMouseDown(DataGridViewCellMouseEventArgs e)
     {
-        if (this.Highlighted)
+        if (this.Enabled)
         {
             base.OnMouseDown(e);
         }

@@ -121,7 +121,7 @@ public class GridTests
     }
 
     [Fact]
-    public void HoverButtonCellLetsAPressThroughOnlyWhileHighlighted()
+    public void HoverButtonCellLetsAPressThroughOnlyWhileEnabled()
     {
         var (form, grid, inner, _) = Show(2);
         using (form)
@@ -131,10 +131,10 @@ public class GridTests
             var pressed = typeof(DataGridViewButtonCell).GetField("button_state", BindingFlags.NonPublic | BindingFlags.Instance);
             var r = inner.GetCellDisplayRectangle(cell.ColumnIndex, 0, false);
             var down = new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + 5, 0);
-            cell.Highlighted = false;
+            cell.Enabled = false;
             Raise(inner, "OnMouseDown", down);
             Assert.NotEqual(3, (int)pressed.GetValue(cell));
-            cell.Highlighted = true;
+            cell.Enabled = true;
             Raise(inner, "OnMouseDown", down);
             Assert.Equal(3, (int)pressed.GetValue(cell));
         }
