@@ -533,11 +533,9 @@ public sealed class NodeTreeView : CustomPaintControl
         {
             if (_pressedNode != null)
             {
-                var p = _pressLocation;
-
                 // Only a release at the exact press point narrows the selection to the pressed
                 // node. Any movement has already turned the press into a drag.
-                if (MouseLocation == p && SelectedNodes.Count > 1)
+                if (MouseLocation == _pressLocation && SelectedNodes.Count > 1)
                 {
                     SelectNode(_pressedNode);
                 }
@@ -1399,9 +1397,7 @@ public sealed class NodeTreeView : CustomPaintControl
         // The row rectangle is at least as wide as the view, so the highlight fills the row even
         // when content is narrower.
         int width = Math.Max(ContentSize.Width, Viewport.Width);
-        var bounds = new Rectangle(0, node.GetRowBounds().Top, width, NodeHeight);
-
-        return bounds;
+        return new Rectangle(0, node.GetRowBounds().Top, width, NodeHeight);
     }
 
     /// <summary>

@@ -47,8 +47,8 @@ public sealed class ScrollableView: Card {
         EventHandler? original, current = viewportChanged;
         do {
             original = current;
-            EventHandler combined = (EventHandler)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref viewportChanged, combined, original);
+            EventHandler reduced = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref viewportChanged, reduced, original);
         } while (current != original);
     }
 
@@ -65,8 +65,8 @@ public sealed class ScrollableView: Card {
         EventHandler? original, current = contentSizeChanged;
         do {
             original = current;
-            EventHandler combined = (EventHandler)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref contentSizeChanged, combined, original);
+            EventHandler reduced = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref contentSizeChanged, reduced, original);
         } while (current != original);
     }
 

@@ -20,12 +20,12 @@ public sealed class SelectionListBox : CustomPaintControl
     /// <summary>
     /// Range anchor; Shift selections extend from here. -1 means no anchor.
     /// </summary>
-    private int _primarySelectedIndex = -1;
+    private int _anchorIndex = -1;
     /// <summary>
     /// Moving end of the selection; arrow keys step from here and EnsureFocusVisible scrolls to it
     /// in multi-select mode.
     /// </summary>
-    private int _secondarySelectedIndex = -1;
+    private int _focusIndex = -1;
 
     public SelectionListBox()
     {
@@ -46,9 +46,9 @@ public sealed class SelectionListBox : CustomPaintControl
         {
             comparand = current;
 
-            EventHandler set = (EventHandler)Delegate.Combine(comparand, handler);
+            EventHandler combined = (EventHandler)Delegate.Combine(comparand, handler);
 
-            current = Interlocked.CompareExchange(ref _selectedIndexChanged, set, comparand);
+            current = Interlocked.CompareExchange(ref _selectedIndexChanged, combined, comparand);
 
         } while (current != comparand);
     }
@@ -65,9 +65,9 @@ public sealed class SelectionListBox : CustomPaintControl
         {
             comparand = current;
 
-            EventHandler set = (EventHandler)Delegate.Remove(comparand, handler);
+            EventHandler reduced = (EventHandler)Delegate.Remove(comparand, handler);
 
-            current = Interlocked.CompareExchange(ref _selectedIndexChanged, set, comparand);
+            current = Interlocked.CompareExchange(ref _selectedIndexChanged, reduced, comparand);
 
         } while (current != comparand);
     }
@@ -91,7 +91,7 @@ public sealed class SelectionListBox : CustomPaintControl
             _items = value;
             _items.CollectionChanged += Items_CollectionChanged;
             foreach (DisplayState item in _items)
-                item.AddChanged(Item_InvalidateRequested);
+                item.AddChanged(Item_Changed);
 
             PopulateAllItems();
         }
@@ -147,7 +147,7 @@ public sealed class SelectionListBox : CustomPaintControl
             {
                 foreach (DisplayState item in e.NewItems)
                 {
-                    item.AddChanged(Item_InvalidateRequested);
+                    item.AddChanged(Item_Changed);
                     PopulateRenderableItem(item, graphics);
                 }
             }
@@ -157,7 +157,7 @@ public sealed class SelectionListBox : CustomPaintControl
             {
                 for (int i = e.NewStartingIndex; i <= _items.Count - 1; i++)
                 {
-                    ItemUpdated(_items[i], i);
+                    UpdateItemBounds(_items[i], i);
                 }
             }
         }
@@ -166,7 +166,7 @@ public sealed class SelectionListBox : CustomPaintControl
         {
             foreach (DisplayState item in e.OldItems)
             {
-                item.RemoveChanged(Item_InvalidateRequested);
+                item.RemoveChanged(Item_Changed);
             }
             // After a removal the following items move up, so their row positions are rebuilt from
             // the old start index.
@@ -174,7 +174,7 @@ public sealed class SelectionListBox : CustomPaintControl
             {
                 for (int i = e.OldStartingIndex; i <= _items.Count - 1; i++)
                 {
-                    ItemUpdated(_items[i], i);
+                    UpdateItemBounds(_items[i], i);
                 }
             }
         }
@@ -202,12 +202,12 @@ public sealed class SelectionListBox : CustomPaintControl
     /// before repainting. An item no longer in the list (a Reset, such as Clear, names no old
     /// items) is unhooked instead.
     /// </summary>
-    private void Item_InvalidateRequested(object sender, EventArgs e)
+    private void Item_Changed(object sender, EventArgs e)
     {
         DisplayState item = (DisplayState)sender;
         if (!_items.Contains(item))
         {
-            item.RemoveChanged(Item_InvalidateRequested);
+            item.RemoveChanged(Item_Changed);
             return;
         }
 
@@ -272,23 +272,23 @@ public sealed class SelectionListBox : CustomPaintControl
         if (e.KeyCode != Keys.Down && e.KeyCode != Keys.Up)
             return;
 
-        // Up and Down move the secondary index only; with Shift the anchor stays put and the range
+        // Up and Down move the focus index only; with Shift the anchor stays put and the range
         // is rebuilt.
         if (MultiSelect && ModifierKeys == Keys.Shift)
         {
             if (e.KeyCode == Keys.Up)
             {
-                if (_secondarySelectedIndex - 1 >= 0)
+                if (_focusIndex - 1 >= 0)
                 {
-                    SelectRange(_secondarySelectedIndex - 1);   //calls this.Invalidate()
+                    SelectRange(_focusIndex - 1);   //calls this.Invalidate()
                     EnsureFocusVisible();
                 }
             }
             else if (e.KeyCode == Keys.Down)
             {
-                if (_secondarySelectedIndex + 1 <= _items.Count - 1)
+                if (_focusIndex + 1 <= _items.Count - 1)
                 {
-                    SelectRange(_secondarySelectedIndex + 1);   //calls this.Invalidate()
+                    SelectRange(_focusIndex + 1);   //calls this.Invalidate()
                 }
             }
         }
@@ -296,16 +296,16 @@ public sealed class SelectionListBox : CustomPaintControl
         {
             if (e.KeyCode == Keys.Up)
             {
-                if (_secondarySelectedIndex - 1 >= 0)
+                if (_focusIndex - 1 >= 0)
                 {
-                    SelectIndex(_secondarySelectedIndex - 1);   //calls this.Invalidate()
+                    SelectIndex(_focusIndex - 1);   //calls this.Invalidate()
                 }
             }
             else if (e.KeyCode == Keys.Down)
             {
-                if (_secondarySelectedIndex + 1 <= _items.Count - 1)
+                if (_focusIndex + 1 <= _items.Count - 1)
                 {
-                    SelectIndex(_secondarySelectedIndex + 1);   //calls this.Invalidate()
+                    SelectIndex(_focusIndex + 1);   //calls this.Invalidate()
                 }
             }
         }
@@ -335,8 +335,8 @@ public sealed class SelectionListBox : CustomPaintControl
             _selectedIndexChanged(this, null);
         }
 
-        _primarySelectedIndex = index;
-        _secondarySelectedIndex = index;
+        _anchorIndex = index;
+        _focusIndex = index;
 
         Invalidate();
     }
@@ -349,8 +349,8 @@ public sealed class SelectionListBox : CustomPaintControl
     public void SelectIndices(IEnumerable<int> indices)
     {
         _selectedIndices.Clear();
-        List<int> indexPath = indices.ToList();
-        foreach (int index in indexPath)
+        List<int> indexList = indices.ToList();
+        foreach (int index in indexList)
         {
             if (index < 0 || (index > _items.Count - 1))
                 throw new IndexOutOfRangeException("index of " + index + " was out of range.");
@@ -363,8 +363,8 @@ public sealed class SelectionListBox : CustomPaintControl
             _selectedIndexChanged(this, null);
         }
 
-        _primarySelectedIndex = indexPath[indexPath.Count - 1];
-        _secondarySelectedIndex = indexPath[indexPath.Count - 1];
+        _anchorIndex = indexList[indexList.Count - 1];
+        _focusIndex = indexList[indexList.Count - 1];
 
         Invalidate();
     }
@@ -378,55 +378,55 @@ public sealed class SelectionListBox : CustomPaintControl
         if (_selectedIndices.Contains(index))
         {
             _selectedIndices.Remove(index);
-            if (_primarySelectedIndex == index && _secondarySelectedIndex == index)
+            if (_anchorIndex == index && _focusIndex == index)
             {
                 if (_selectedIndices.Count > 0)
                 {
-                    _primarySelectedIndex = _selectedIndices[0];
-                    _secondarySelectedIndex = _selectedIndices[0];
+                    _anchorIndex = _selectedIndices[0];
+                    _focusIndex = _selectedIndices[0];
                 }
                 else
                 {
-                    _primarySelectedIndex = -1;
-                    _secondarySelectedIndex = -1;
+                    _anchorIndex = -1;
+                    _focusIndex = -1;
                 }
             }
-            if (_primarySelectedIndex == index)
+            if (_anchorIndex == index)
             {
-                if (_secondarySelectedIndex < index)
+                if (_focusIndex < index)
                 {
-                    _primarySelectedIndex = index - 1;
+                    _anchorIndex = index - 1;
                 }
-                else if (_secondarySelectedIndex > index)
+                else if (_focusIndex > index)
                 {
-                    _primarySelectedIndex = index + 1;
+                    _anchorIndex = index + 1;
                 }
                 else
                 {
-                    _primarySelectedIndex = _secondarySelectedIndex;
+                    _anchorIndex = _focusIndex;
                 }
             }
-            if (_secondarySelectedIndex == index)
+            if (_focusIndex == index)
             {
-                if (_primarySelectedIndex < index)
+                if (_anchorIndex < index)
                 {
-                    _secondarySelectedIndex = index - 1;
+                    _focusIndex = index - 1;
                 }
-                else if (_primarySelectedIndex > index)
+                else if (_anchorIndex > index)
                 {
-                    _secondarySelectedIndex = index + 1;
+                    _focusIndex = index + 1;
                 }
                 else
                 {
-                    _secondarySelectedIndex = _primarySelectedIndex;
+                    _focusIndex = _anchorIndex;
                 }
             }
         }
         else
         {
             _selectedIndices.Add(index);
-            _primarySelectedIndex = index;
-            _secondarySelectedIndex = index;
+            _anchorIndex = index;
+            _focusIndex = index;
         }
 
         if (_selectedIndexChanged != null)
@@ -477,10 +477,10 @@ public sealed class SelectionListBox : CustomPaintControl
     /// </summary>
     private void SelectRange(int endIndex)
     {
-        if (_primarySelectedIndex == -1)
-            _primarySelectedIndex = endIndex;
-        _secondarySelectedIndex = endIndex;
-        SelectRange(_primarySelectedIndex, endIndex);
+        if (_anchorIndex == -1)
+            _anchorIndex = endIndex;
+        _focusIndex = endIndex;
+        SelectRange(_anchorIndex, endIndex);
     }
 
     private void PopulateAllItems()
@@ -491,7 +491,7 @@ public sealed class SelectionListBox : CustomPaintControl
             {
                 DisplayState item = _items[i];
                 PopulateRenderableItem(item, graphics);
-                ItemUpdated(item, i);
+                UpdateItemBounds(item, i);
             }
         }
         UpdateCanvasSize();
@@ -507,7 +507,7 @@ public sealed class SelectionListBox : CustomPaintControl
 
     /// <summary>
     /// Sets width only: text width plus 1, plus 24 (16 icon plus 8 gap) when icons are shown.
-    /// Position and height come from ItemUpdated.
+    /// Position and height come from UpdateItemBounds.
     /// </summary>
     private void PopulateRenderableItem(DisplayState item, Graphics graphics)
     {
@@ -523,7 +523,7 @@ public sealed class SelectionListBox : CustomPaintControl
         item.SetBounds(new Rectangle(item.GetBounds().Left, item.GetBounds().Top, (int)itemSize.Width, item.GetBounds().Height));
     }
 
-    private void ItemUpdated(DisplayState item, int index)
+    private void UpdateItemBounds(DisplayState item, int index)
     {
         Rectangle itemBounds = item.GetBounds();
         int xOffset = 2;
@@ -594,7 +594,7 @@ public sealed class SelectionListBox : CustomPaintControl
         }
         else
         {
-            itemTop = _secondarySelectedIndex * ItemHeight;
+            itemTop = _focusIndex * ItemHeight;
         }
 
         int itemBottom = itemTop + ItemHeight;
