@@ -15,21 +15,21 @@ public sealed class ItemAppearance
 	
 	private bool isChecked;
 
-	private bool selected;
+	private bool hovered;
   
 
     private string text;
 
-	private Color foreColor;
+	private Color fillColor;
 
-	private Color backColor;
+	private Color surroundColor;
 
 	/// <summary>
-	/// Items start visible but not enabled unless Enabled(true) is called.
+	/// Items start visible and without a gradient unless UsesGradient(true) is called.
 	/// </summary>
 	private bool visible = true;
 
-	private bool enabled;
+	private bool usesGradient;
 
 	private object tag;
 
@@ -48,14 +48,14 @@ public sealed class ItemAppearance
 		isChecked = value;
 	}
 
-	internal bool Selected()
+	internal bool Hovered()
 	{
-		return selected;
+		return hovered;
 	}
 
-	internal void Selected(bool value)
+	internal void Hovered(bool value)
 	{
-		selected = value;
+		hovered = value;
 	}
 
 	internal Rectangle Bounds()
@@ -88,24 +88,24 @@ public sealed class ItemAppearance
 		text = value;
 	}
 
-	public Color ForeColor()
+	public Color FillColor()
 	{
-		return foreColor;
+		return fillColor;
 	}
 
-	public void ForeColor(Color value)
+	public void FillColor(Color value)
 	{
-		foreColor = value;
+		fillColor = value;
 	}
 
-	public Color BackColor()
+	public Color SurroundColor()
 	{
-		return backColor;
+		return surroundColor;
 	}
 
-	public void BackColor(Color value)
+	public void SurroundColor(Color value)
 	{
-		backColor = value;
+		surroundColor = value;
 	}
 
 	public bool Visible()
@@ -118,14 +118,14 @@ public sealed class ItemAppearance
 		visible = value;
 	}
 
-	public bool Enabled()
+	public bool UsesGradient()
 	{
-		return enabled;
+		return usesGradient;
 	}
 
-	public void Enabled(bool value)
+	public void UsesGradient(bool value)
 	{
-		enabled = value;
+		usesGradient = value;
 	}
 
 	public object Tag()

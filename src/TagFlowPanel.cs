@@ -162,10 +162,10 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                                 rectangle = new Rectangle(x, y, (int)size.Width, 20);
                             }
 
-                            Color fillColor = tag.ForeColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220998009)) : tag.ForeColor();
-                            Color textColor = tag.ForeColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220997967)) : ColorContrast.GetContrastTextColor(fillColor);
+                            Color fillColor = tag.FillColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220998009)) : tag.FillColor();
+                            Color textColor = tag.FillColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220997967)) : ColorContrast.GetContrastTextColor(fillColor);
 
-                            if (tag.Selected() && this.IsInteractive())
+                            if (tag.Hovered() && this.IsInteractive())
                             {
                                 fillColor = ControlPaint.Dark(fillColor, 0.05f);
                             }
@@ -204,12 +204,12 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
         using (SolidBrush textBrush = new SolidBrush(textColor))
         using (Pen pen = new Pen(ThemeProvider.Current().GetPalette().BorderColor()))
         {
-            if (tag.Enabled() && tag.BackColor() != Color.Empty)
+            if (tag.UsesGradient() && tag.SurroundColor() != Color.Empty)
             {
                 using (PathGradientBrush pathGradientBrush = new PathGradientBrush(path))
                 {
-                    Color surroundColor = tag.BackColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220998009)) : tag.BackColor();
-                    pathGradientBrush.CenterColor = tag.ForeColor();
+                    Color surroundColor = tag.SurroundColor() == Color.Empty ? ColorTranslator.FromHtml(ResourceStrings.K(1220998009)) : tag.SurroundColor();
+                    pathGradientBrush.CenterColor = tag.FillColor();
                     pathGradientBrush.CenterPoint = new PointF(textLocation.X, textLocation.Y);
                     pathGradientBrush.SurroundColors = new Color[]
                     {
@@ -233,7 +233,7 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
                 return;
             }
 
-            if (tag.Selected() && this.IsRemovalShown())
+            if (tag.Hovered() && this.IsRemovalShown())
             {
                 Bitmap image = ColorTranslator.ToHtml(textColor) == ResourceStrings.K(1220997981) ? CloseIcons.Dark() : CloseIcons.Light();
                 int height = endLocation.Y - textLocation.Y;
@@ -350,11 +350,11 @@ public sealed class TagFlowPanel : System.Windows.Forms.UserControl
 
         if (hit != null && hit.Bounds() != Rectangle.Empty && this.IsSelectionShown())
         {
-            this.Tags.ForEach(tag => tag.Selected(tag == hit));
+            this.Tags.ForEach(tag => tag.Hovered(tag == hit));
         }
         else
         {
-            this.Tags.ForEach(tag => tag.Selected(false));
+            this.Tags.ForEach(tag => tag.Hovered(false));
         }
 
         base.Invalidate();

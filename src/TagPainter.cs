@@ -12,7 +12,7 @@ internal static class TagPainter
     private static readonly Font SmallTagFont = new Font("宋体", 7, FontStyle.Bold);
     private static readonly int TagSpacing = 5;
      
-    public static void DrawTags(Graphics g, Rectangle bounds, CellTemplate item)
+    public static void DrawTags(Graphics g, Rectangle bounds, CellTemplate template)
     {
         // The scope is taken before the quality settings below are changed, so they last only for
         // this call.
@@ -23,7 +23,7 @@ internal static class TagPainter
         g.SmoothingMode = SmoothingMode.AntiAlias;
 
         int x = bounds.X;
-        foreach (var label in item.GetLabels())
+        foreach (var label in template.GetLabels())
         {
             // A hidden or empty label is skipped; the labels after it are still drawn.
             if (!label.IsVisible() || string.IsNullOrEmpty(label.GetText()))
@@ -32,39 +32,39 @@ internal static class TagPainter
             }
 
             // A label with no color set of the same name gets the fixed fallback colors.
-            var bgColor = item.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetPrimaryColor() ??
+            var bgColor = template.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetPrimaryColor() ??
                           ColorTranslator.FromHtml(ResourceStrings.Get(1220997458));
 
-            var textColor = item.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetTertiaryColor() ??
+            var textColor = template.Palette.GetColorSets().FirstOrDefault(o => o.GetName() == label.GetName())?.GetTertiaryColor() ??
                             ColorTranslator.FromHtml(ResourceStrings.Get(1220997536));
 
             using (var pen = new Pen(ThemeProvider.Current().GetPalette().BorderColor()))
             using (var bgBrush = new SolidBrush(bgColor))
             using (var textBrush = new SolidBrush(textColor))
             {
-                var x2 = Math.Max(x, bounds.X);
-                var titleSize = g.MeasureString(label.GetText(), TagFont);
+                var tagX = Math.Max(x, bounds.X);
+                var tagSize = g.MeasureString(label.GetText(), TagFont);
                 // The 10 pixels give 5 pixels of room on each side, matching the text origin at X
                 // + 5 below.
-                titleSize.Width += 10;
+                tagSize.Width += 10;
 
-                var titleBounds = new Rectangle(x2, bounds.Y, (int)titleSize.Width, 18);
+                var tagBounds = new Rectangle(tagX, bounds.Y, (int)tagSize.Width, 18);
 
                 // skip labels that are too long
-                if (titleBounds.Right > bounds.Right)
+                if (tagBounds.Right > bounds.Right)
                 {
                     // A label wider than the room left in the bounds is skipped and x stays put, so
                     // the next label takes its place.
                     continue;
                 }
 
-                using var gPath = RoundedPaths.Create(titleBounds, 12);
+                using var path = RoundedPaths.Create(tagBounds, 12);
 
-                DrawTag(g, gPath, bgColor, textColor, label.GetText(),
-                    new Point(titleBounds.X + 5, titleBounds.Y + 2), TagFont);
+                DrawTag(g, path, bgColor, textColor, label.GetText(),
+                    new Point(tagBounds.X + 5, tagBounds.Y + 2), TagFont);
 
                 // Example: a 40-pixel chip starting at x = 100 puts the next one at 145.
-                x = x + titleBounds.Width + TagSpacing;
+                x = x + tagBounds.Width + TagSpacing;
             }
         }
  

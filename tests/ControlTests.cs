@@ -127,7 +127,7 @@ public class ControlTests
         {
             var panel = new TagFlowPanel { Dock = DockStyle.Fill };
             form.Controls.Add(panel);
-            var tags = new[] { "first", "second", "third" }.Select(text => { var tag = new ItemAppearance(); tag.Text(text); tag.ForeColor(Color.SteelBlue); return tag; }).ToList();
+            var tags = new[] { "first", "second", "third" }.Select(text => { var tag = new ItemAppearance(); tag.Text(text); tag.FillColor(Color.SteelBlue); return tag; }).ToList();
             panel.Tags.AddRange(tags);
             var checkedLists = new List<string>();
             var removed = new List<ItemAppearance>();
