@@ -53,12 +53,12 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.DragEnter += this.TreeView_DragEnter;
         this.treeView.DragOver += this.TreeView_DragOver;
         this.treeView.Expanded += this.TreeView_NodeExpanded;
-        this.treeView.Collapsed += this.TreeView_SelectionReset;
+        this.treeView.Collapsed += this.TreeView_NodeCollapsed;
         this.treeView.SelectionChanged += this.TreeView_SelectionChanged;
         this.treeView.allowContextMenu = false;
     }
 
-    private PhotoBoxSettings GetPhotoBoxSettings()
+    private PhotoBoxSettings GetSortMode()
     {
         return ImageLoader.GetInstance().GetSortMode();
     }
@@ -112,12 +112,12 @@ public sealed class FolderBrowserForm : BaseForm
             string[] paths = e.Data.GetData(DataFormats.FileDrop, false) as string[];
             if (paths != null)
             {
-                foreach (string text in paths)
+                foreach (string path in paths)
                 {
                     // Each dropped path has environment variables expanded before being shown, and
                     // each one is shown in turn, so after several dropped items the last one ends
                     // up selected.
-                    this.ShowPath(Environment.ExpandEnvironmentVariables(text));
+                    this.ShowPath(Environment.ExpandEnvironmentVariables(path));
                 }
             }
         }
@@ -140,14 +140,13 @@ public sealed class FolderBrowserForm : BaseForm
         {
             if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                object data = e.Data.GetData(DataFormats.FileDrop, false);
-                string[] paths = data as string[];
+                string[] paths = e.Data.GetData(DataFormats.FileDrop, false) as string[];
 
                 if (paths != null)
                 {
                     // Reads the first path only and never uses it. An empty file list throws here
                     // and is caught below, so no effect is set.
-                    string text = paths[0];
+                    string firstPath = paths[0];
 
                     // Prefers Copy when the source allows it, since the drop only shows the paths,
                     // and falls back to Move. Either one is enough to let the drop happen.
@@ -244,16 +243,16 @@ public sealed class FolderBrowserForm : BaseForm
         {
             // Path to expanded state. The ContainsKey check below keeps the first entry, so
             // duplicate paths in the selection do not throw.
-            Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
+            Dictionary<string, bool> selectedPaths = new Dictionary<string, bool>();
             if (this.treeView.SelectedNodes != null)
             {
                 if (this.treeView.SelectedNodes.Any())
                 {
                     foreach (NavItem node in this.treeView.SelectedNodes)
                     {
-                        if (!dictionary.ContainsKey(node.GetPath()))
+                        if (!selectedPaths.ContainsKey(node.GetPath()))
                         {
-                            dictionary.Add(node.GetPath(), node.GetExpanded());
+                            selectedPaths.Add(node.GetPath(), node.GetExpanded());
                         }
                     }
                 }
@@ -267,17 +266,17 @@ public sealed class FolderBrowserForm : BaseForm
             this.LoadFolder(this.currentFolder);
             this.treeView.EndUpdate();
             this.treeView.Select();
-            if (dictionary.Count > 0)
+            if (selectedPaths.Count > 0)
             {
-                foreach (KeyValuePair<string, bool> keyValuePair in dictionary)
+                foreach (KeyValuePair<string, bool> selected in selectedPaths)
                 {
                     // Finds the node again by path in the new tree. A path that no longer
                     // exists is treated as a lost selection, and the loader is called with
                     // null.
-                    NavItem restored = this.treeView.FindByPath(keyValuePair.Key);
+                    NavItem restored = this.treeView.FindByPath(selected.Key);
                     if (restored != null)
                     {
-                        if (keyValuePair.Value)
+                        if (selected.Value)
                         {
                             // Expanding a folder node here raises NodeExpanded, which loads
                             // that folder's children before the node is selected.
@@ -398,7 +397,7 @@ public sealed class FolderBrowserForm : BaseForm
         this.treeView.SelectNode(node);
     }
 
-    private void TreeView_SelectionReset(object sender, EventArgs e)
+    private void TreeView_NodeCollapsed(object sender, EventArgs e)
     {
         ImageLoader.GetInstance().ShowEventItems(null);
     }
@@ -497,9 +496,9 @@ public sealed class FolderBrowserForm : BaseForm
                 files = folder.GetFiles();
                 // Settings values below Natural sort through ModeComparer with the current mode;
                 // any higher value falls back to FileInfoComparer.
-                if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
+                if (this.GetSortMode() < PhotoBoxSettings.Natural)
                 {
-                    Array.Sort(files, new ModeComparer(this.GetPhotoBoxSettings()));
+                    Array.Sort(files, new ModeComparer(this.GetSortMode()));
                 }
                 else
                 {
@@ -513,8 +512,8 @@ public sealed class FolderBrowserForm : BaseForm
             {
                 foreach (FileInfo fileInfo in files)
                 {
-                    string text = fileInfo.Extension.ToLower();
-                    if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
+                    string extension = fileInfo.Extension.ToLower();
+                    if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + extension + ResourceStrings.K(1220996743)))
                     {
                         ImageEntry fileEntry = new ImageEntry
                         {
@@ -523,7 +522,7 @@ public sealed class FolderBrowserForm : BaseForm
                         };
                         NavItem fileNode = new NavItem(Path.GetFileNameWithoutExtension(fileInfo.Name));
                         fileNode.SetData(fileEntry);
-                        this.ApplyFileStyle(fileNode, text);
+                        this.ApplyFileStyle(fileNode, extension);
                         folderNode.GetChildren().Add(fileNode);
                     }
                 }
@@ -532,9 +531,9 @@ public sealed class FolderBrowserForm : BaseForm
             try
             {
                 subfolders = folder.GetDirectories();
-                if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
+                if (this.GetSortMode() < PhotoBoxSettings.Natural)
                 {
-                    Array.Sort(subfolders, new ModeComparer(this.GetPhotoBoxSettings()));
+                    Array.Sort(subfolders, new ModeComparer(this.GetSortMode()));
                 }
                 else
                 {
@@ -574,9 +573,9 @@ public sealed class FolderBrowserForm : BaseForm
                 try
                 {
                     files = directoryInfo.GetFiles();
-                    if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
+                    if (this.GetSortMode() < PhotoBoxSettings.Natural)
                     {
-                        Array.Sort(files, new ModeComparer(this.GetPhotoBoxSettings()));
+                        Array.Sort(files, new ModeComparer(this.GetSortMode()));
                     }
                     else
                     {
@@ -590,8 +589,8 @@ public sealed class FolderBrowserForm : BaseForm
                 {
                     foreach (FileInfo fileInfo in files)
                     {
-                        string text = fileInfo.Extension.ToLower();
-                        if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + text + ResourceStrings.K(1220996743)))
+                        string extension = fileInfo.Extension.ToLower();
+                        if (this.supportedExtensions.Contains(ResourceStrings.K(1220996743) + extension + ResourceStrings.K(1220996743)))
                         {
                             var fileEntry = new ImageEntry
                             {
@@ -599,7 +598,7 @@ public sealed class FolderBrowserForm : BaseForm
                                 Title = fileInfo.FullName
                             };
                             var fileNode = new NavItem(Path.GetFileNameWithoutExtension(fileInfo.Name));
-                            this.ApplyFileStyle(fileNode, text);
+                            this.ApplyFileStyle(fileNode, extension);
                             fileNode.SetData(fileEntry);
                             node.GetChildren().Add(fileNode);
                         }
@@ -609,9 +608,9 @@ public sealed class FolderBrowserForm : BaseForm
                 try
                 {
                     subfolders = directoryInfo.GetDirectories();
-                    if (this.GetPhotoBoxSettings() < PhotoBoxSettings.Natural)
+                    if (this.GetSortMode() < PhotoBoxSettings.Natural)
                     {
-                        Array.Sort(subfolders, new ModeComparer(this.GetPhotoBoxSettings()));
+                        Array.Sort(subfolders, new ModeComparer(this.GetSortMode()));
                     }
                     else
                     {
@@ -661,12 +660,12 @@ public sealed class FolderBrowserForm : BaseForm
         else
         {
             bool selected = false;
-            foreach (NavItem node2 in this.treeView.Nodes)
+            foreach (NavItem node in this.treeView.Nodes)
             {
-                if ((node2.GetData() as ImageEntry).Title == path)
+                if ((node.GetData() as ImageEntry).Title == path)
                 {
                     selected = true;
-                    this.treeView.SelectNode(node2);
+                    this.treeView.SelectNode(node);
                     break;
                 }
             }
@@ -783,8 +782,8 @@ public sealed class FolderBrowserForm : BaseForm
         }
         else
         {
-            string text = folder.Attributes.ToString();
-            if (text.Contains(ResourceStrings.K(1220996221)) && text.Contains(ResourceStrings.K(1220996160)))
+            string attributes = folder.Attributes.ToString();
+            if (attributes.Contains(ResourceStrings.K(1220996221)) && attributes.Contains(ResourceStrings.K(1220996160)))
             {
                 result = true;
             }
