@@ -1,6 +1,5 @@
 /// <summary>
-/// What the mouse last did on a slider. ViewerSettingsPanel names the dragging state e and the
-/// release L.
+/// What the mouse last did on a slider.
 /// </summary>
 public enum MouseState
 {
@@ -10,8 +9,6 @@ public enum MouseState
     Move,
     Up,
     Wheel,
-    e = Move,
-    L = Up,
 }
 
 /// <summary>

@@ -622,11 +622,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
-		if (e.State() == MouseState.L)
+		if (e.State() == MouseState.Up)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -641,11 +641,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
-		if (e.State() == MouseState.L)
+		if (e.State() == MouseState.Up)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -658,7 +658,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
 		this.penWidth = e.Value();
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1054,7 +1054,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		}
 		// A mouse state of e returns before the view is refreshed, so this state updates only the
 		// fields and the label.
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1084,7 +1084,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1118,7 +1118,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1162,7 +1162,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1192,7 +1192,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}

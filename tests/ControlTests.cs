@@ -59,7 +59,7 @@ public class ControlTests
         Send(slider, "OnMouseWheel", Mouse(146, 120));
         Send(slider, "OnMouseWheel", Mouse(146, -120));
         Send(slider, "OnMouseWheel", Mouse(146, -120));
-        Assert.Equal(new[] { (75, MouseState.e), (75, MouseState.L), (76, MouseState.Wheel), (75, MouseState.Wheel), (74, MouseState.Wheel) }, heard);
+        Assert.Equal(new[] { (75, MouseState.Move), (75, MouseState.Up), (76, MouseState.Wheel), (75, MouseState.Wheel), (74, MouseState.Wheel) }, heard);
         slider.suppressEvents = true;
         slider.Value = 10;
         Assert.Equal(5, heard.Count);
