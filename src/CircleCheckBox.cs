@@ -10,7 +10,7 @@ using System.Windows.Forms;
 public sealed class CircleCheckBox : CheckBox {
     private PressState pressState;
     private bool spaceDown;
-    private bool drawPressed;
+    private bool useBackColor;
     
     public CircleCheckBox() {
         // UserPaint hands all drawing to OnPaint; ResizeRedraw repaints the whole box on resize,
@@ -123,12 +123,12 @@ public sealed class CircleCheckBox : CheckBox {
     /// <summary>
     /// When true, OnPaint fills with BackColor instead of the theme background.
     /// </summary>
-    public bool GetDrawPressed() {
-        return this.drawPressed;
+    public bool GetUseBackColor() {
+        return this.useBackColor;
     }
 
-    public void SetDrawPressed(bool value) {
-        this.drawPressed = value;
+    public void SetUseBackColor(bool value) {
+        this.useBackColor = value;
     }
     
     /// <summary>
@@ -251,7 +251,7 @@ public sealed class CircleCheckBox : CheckBox {
     
     protected override void OnPaint(PaintEventArgs e) {
         Graphics graphics = e.Graphics;
-        Rectangle R = new Rectangle(0, 0, base.ClientSize.Width, base.ClientSize.Height);
+        Rectangle bounds = new Rectangle(0, 0, base.ClientSize.Width, base.ClientSize.Height);
         int size = ThemeProvider.Current().GetMetrics().IconSize();
         
         Color textColor = ThemeProvider.Current().GetPalette().BorderColor();
@@ -274,16 +274,16 @@ public sealed class CircleCheckBox : CheckBox {
             borderColor = ThemeProvider.Current().GetPalette().ActiveControl();
         }
         
-        Color backGroundColor = this.GetDrawPressed() ? this.BackColor : ThemeProvider.Current().GetPalette().PrimaryBackground();
+        Color background = this.GetUseBackColor() ? this.BackColor : ThemeProvider.Current().GetPalette().PrimaryBackground();
         using (GraphicsScope scope = new GraphicsScope(graphics)) {
-            using (SolidBrush sbrush = new SolidBrush(backGroundColor)) {
-                graphics.FillRectangle(sbrush, R);
+            using (SolidBrush backBrush = new SolidBrush(background)) {
+                graphics.FillRectangle(backBrush, bounds);
             }
 
             using (Pen pen = new Pen(borderColor)) {
                 // Vertically centres the tick box; integer division already truncates, so the +0.5
                 // adds no rounding. Example: height 24, size 16 gives top 4.
-                Rectangle check = new Rectangle(0, (int)((R.Height - size) / 2 + 0.5), size, size);
+                Rectangle check = new Rectangle(0, (int)((bounds.Height - size) / 2 + 0.5), size, size);
                 // Anti-aliasing only for the rounded outline; it is switched off again so the
                 // fills and text keep hard edges.
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -291,31 +291,31 @@ public sealed class CircleCheckBox : CheckBox {
                 graphics.DrawPath(pen, outline);
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                 if (base.Checked) {
-                    using (SolidBrush f = new SolidBrush(ThemeProvider.Current().GetPalette().LightAccentBorder())) {
+                    using (SolidBrush fillBrush = new SolidBrush(ThemeProvider.Current().GetPalette().LightAccentBorder())) {
                         // Fill is inset by one pixel and one smaller than the outline so the
                         // border stays visible around it.
-                        using System.Drawing.Drawing2D.GraphicsPath fill = RoundedPaths.Create(new Rectangle(1, R.Height / 2 - size / 2 + 1, size - 1, size - 1), 2);
-                        graphics.FillPath(f, fill);
-                        Rectangle rCheck = new Rectangle(1, R.Height / 2 - size / 2, size, size);
+                        using System.Drawing.Drawing2D.GraphicsPath fill = RoundedPaths.Create(new Rectangle(1, bounds.Height / 2 - size / 2 + 1, size - 1, size - 1), 2);
+                        graphics.FillPath(fillBrush, fill);
+                        Rectangle tickBounds = new Rectangle(1, bounds.Height / 2 - size / 2, size, size);
                         // The tick image is chosen by the theme's kind.
                         if (ThemeProvider.Current().Mode == ThemeKind.Light) {
-                            graphics.DrawImage(CheckImages.Dark(), rCheck);
+                            graphics.DrawImage(CheckImages.Dark(), tickBounds);
                         } else {
-                            graphics.DrawImage(CheckImages.Light(), rCheck);
+                            graphics.DrawImage(CheckImages.Light(), tickBounds);
                         }
                     }
                 }
             }
 
-            using (SolidBrush br = new SolidBrush(textColor)) {
+            using (SolidBrush textBrush = new SolidBrush(textColor)) {
                 using StringFormat format = new StringFormat() {
                     LineAlignment = StringAlignment.Center,
                     Alignment = StringAlignment.Near
                 };
                 
                 // Caption starts 4 pixels right of the tick box and is centred vertically.
-                Rectangle rText = new Rectangle(size + 4, 1, R.Width - size, R.Height);
-                graphics.DrawString(this.Text, this.Font, br, rText, format);
+                Rectangle textBounds = new Rectangle(size + 4, 1, bounds.Width - size, bounds.Height);
+                graphics.DrawString(this.Text, this.Font, textBrush, textBounds, format);
             }
         }
     }

@@ -10,16 +10,17 @@ public class ClickableLabel : AutoHeightLabel
 }
 
 /// <summary>
-/// A radio button of the settings panel. SetDrawPressed chooses whether it is painted pressed, as
-/// CircleCheckBox.SetDrawPressed does; the panel always passes false, the plain look.
+/// A radio button of the settings panel. SetUseBackColor chooses whether it is painted on its
+/// BackColor, as CircleCheckBox.SetUseBackColor does; the panel always passes false, the plain
+/// look.
 /// </summary>
 public class SettingsRadioButton : RadioButton
 {
-    private bool drawPressed;
+    private bool useBackColor;
 
-    public void SetDrawPressed(bool value)
+    public void SetUseBackColor(bool value)
     {
-        drawPressed = value;
+        useBackColor = value;
         Invalidate();
     }
 }

@@ -362,9 +362,8 @@ public sealed partial class TripleSlider : Control
 
   protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
   {
-    int size = this.thumbSize;
     // The requested height is ignored, and the control is always exactly thumbSize tall.
-    base.SetBoundsCore(x, y, width, size, specified);
+    base.SetBoundsCore(x, y, width, this.thumbSize, specified);
   }
 
   protected override void OnPaint(PaintEventArgs e)

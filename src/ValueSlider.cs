@@ -181,9 +181,9 @@ public sealed class ValueSlider : Control {
             this.currentValue = this.maxValue;
         }
         
-        float pX = Convert.ToSingle((this.currentValue - this.minValue)) / (this.maxValue - this.minValue) * (base.Width - size) +
+        float thumbX = Convert.ToSingle((this.currentValue - this.minValue)) / (this.maxValue - this.minValue) * (base.Width - size) +
                    half;
-        this.thumbPosition = new PointF(pX, half);
+        this.thumbPosition = new PointF(thumbX, half);
     }
     
     /// <summary>
@@ -198,9 +198,8 @@ public sealed class ValueSlider : Control {
             half = this.thumbSize / 2f;
         }
         
-        float per = Convert.ToSingle(this.thumbPosition.X - half) / (base.Width - size);
-        int value = Convert.ToInt32(per * (this.maxValue - this.minValue) + this.minValue);
-        this.currentValue = value;
+        float fraction = Convert.ToSingle(this.thumbPosition.X - half) / (base.Width - size);
+        this.currentValue = Convert.ToInt32(fraction * (this.maxValue - this.minValue) + this.minValue);
         if (this.currentValue < this.minValue) {
             this.currentValue = this.minValue;
         }
@@ -213,8 +212,7 @@ public sealed class ValueSlider : Control {
     /// Ignores the requested height so the control always matches the thumb size.
     /// </summary>
     protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) {
-        int fixedHeight = this.thumbSize;
-        base.SetBoundsCore(x, y, width, fixedHeight, specified);
+        base.SetBoundsCore(x, y, width, this.thumbSize, specified);
     }
     
     protected override void OnPaint(PaintEventArgs e) {
@@ -224,26 +222,26 @@ public sealed class ValueSlider : Control {
 
         // Track pen is half the thumb width; integer division drops odd halves, so thumb 15 gives
         // a 7-pixel track.
-        using (Pen pen = new Pen(this.barColor, (float)(thumbSize / 2))) {
-            using (Pen selPen = new Pen(this.thumbColor, (float)this.thumbSize)) {
+        using (Pen trackPen = new Pen(this.barColor, (float)(thumbSize / 2))) {
+            using (Pen thumbPen = new Pen(this.thumbColor, (float)this.thumbSize)) {
                 float margin = 0f;
                 if (this.roundedCorners) {
                     margin = this.thumbSize / 2f;
-                    pen.StartCap = LineCap.Round;
-                    pen.EndCap = LineCap.Round;
-                    selPen.StartCap = LineCap.Round;
-                    selPen.EndCap = LineCap.Round;
+                    trackPen.StartCap = LineCap.Round;
+                    trackPen.EndCap = LineCap.Round;
+                    thumbPen.StartCap = LineCap.Round;
+                    thumbPen.EndCap = LineCap.Round;
                 } else {
                     margin = this.thumbSize / 2f;
-                    pen.StartCap = LineCap.Round;
-                    pen.EndCap = LineCap.Round;
-                    selPen.StartCap = LineCap.ArrowAnchor;
-                    selPen.EndCap = LineCap.Flat;
+                    trackPen.StartCap = LineCap.Round;
+                    trackPen.EndCap = LineCap.Round;
+                    thumbPen.StartCap = LineCap.ArrowAnchor;
+                    thumbPen.EndCap = LineCap.Flat;
                 }
 
                 float x = 0f;
                 // Track is inset by half a thumb so its round caps stay inside the control.
-                e.Graphics.DrawLine(pen, margin, base.Height / 2f, base.Width - margin, base.Height / 2f);
+                e.Graphics.DrawLine(trackPen, margin, base.Height / 2f, base.Width - margin, base.Height / 2f);
                 x = this.thumbPosition.X;
                 // Thumb X is clamped to the track ends, so the thumb is never drawn past the
                 // track.
@@ -256,9 +254,9 @@ public sealed class ValueSlider : Control {
                 if (this.roundedCorners) {
                     // A one-pixel line with a round cap of thumb width draws the thumb as a
                     // circle.
-                    e.Graphics.DrawLine(selPen, x - 1f, base.Height / 2f - 1f, x, base.Height / 2f - 1f);
+                    e.Graphics.DrawLine(thumbPen, x - 1f, base.Height / 2f - 1f, x, base.Height / 2f - 1f);
                 } else {
-                    e.Graphics.DrawLine(selPen, x, base.Height / 2f + 2, x, base.Height / 2f - 2);
+                    e.Graphics.DrawLine(thumbPen, x, base.Height / 2f + 2, x, base.Height / 2f - 2);
                 }
             }
         }

@@ -1716,7 +1716,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.flipWheelCheckBox.TabIndex = 44;
 		this.flipWheelCheckBox.Text = ResourceStrings.K(1220981111);
 		this.toolTip.SetToolTip(this.flipWheelCheckBox, ResourceStrings.K(1220981060));
-		this.flipWheelCheckBox.SetDrawPressed(false);
+		this.flipWheelCheckBox.SetUseBackColor(false);
 		this.flipWheelCheckBox.CheckedChanged += this.OnFlipWheelCheckedChanged;
 		this.zoomSlider.BackColor = Color.FromArgb(40, 40, 40);
 		this.zoomSlider.BarColor = Color.FromArgb(128, 255, 128);
@@ -1790,9 +1790,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.cropSelectionCheckBox.TabIndex = 51;
 		this.cropSelectionCheckBox.Text = ResourceStrings.K(1220982365);
 		this.toolTip.SetToolTip(this.cropSelectionCheckBox, ResourceStrings.K(1220982434));
-		this.cropSelectionCheckBox.SetDrawPressed(false);
+		this.cropSelectionCheckBox.SetUseBackColor(false);
 		this.cropSelectionCheckBox.CheckedChanged += this.OnCropSelectionCheckedChanged;
-		this.whiteSelectionRadio.SetDrawPressed(false);
+		this.whiteSelectionRadio.SetUseBackColor(false);
 		this.whiteSelectionRadio.AutoSize = true;
 		this.whiteSelectionRadio.Checked = true;
 		this.whiteSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -1804,7 +1804,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.whiteSelectionRadio.TabStop = true;
 		this.whiteSelectionRadio.Text = ResourceStrings.K(1220982497);
 		this.whiteSelectionRadio.CheckedChanged += this.OnWhiteSelectionCheckedChanged;
-		this.blueSelectionRadio.SetDrawPressed(false);
+		this.blueSelectionRadio.SetUseBackColor(false);
 		this.blueSelectionRadio.AutoSize = true;
 		this.blueSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.blueSelectionRadio.Location = new Point(136, 3);
@@ -1814,7 +1814,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.blueSelectionRadio.TabIndex = 185;
 		this.blueSelectionRadio.Text = ResourceStrings.K(1220982469);
 		this.blueSelectionRadio.CheckedChanged += this.OnBlueSelectionCheckedChanged;
-		this.redSelectionRadio.SetDrawPressed(false);
+		this.redSelectionRadio.SetUseBackColor(false);
 		this.redSelectionRadio.AutoSize = true;
 		this.redSelectionRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.redSelectionRadio.Location = new Point(177, 3);
@@ -1874,7 +1874,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.translucentPenCheckBox.TabIndex = 82;
 		this.translucentPenCheckBox.Text = ResourceStrings.K(1220982623);
 		this.toolTip.SetToolTip(this.translucentPenCheckBox, ResourceStrings.K(1220982690));
-		this.translucentPenCheckBox.SetDrawPressed(false);
+		this.translucentPenCheckBox.SetUseBackColor(false);
 		this.translucentPenCheckBox.CheckedChanged += this.OnTranslucentPenCheckedChanged;
 		this.penWidthSlider.BackColor = Color.FromArgb(40, 40, 40);
 		this.penWidthSlider.BarColor = Color.FromArgb(128, 255, 128);
@@ -1914,7 +1914,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.penColorLabel.TabIndex = 85;
 		this.penColorLabel.Text = ResourceStrings.K(1220981797);
 		this.penColorLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.whitePenRadio.SetDrawPressed(false);
+		this.whitePenRadio.SetUseBackColor(false);
 		this.whitePenRadio.AutoSize = true;
 		this.whitePenRadio.Checked = true;
 		this.whitePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
@@ -1926,7 +1926,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.whitePenRadio.TabStop = true;
 		this.whitePenRadio.Text = ResourceStrings.K(1220982497);
 		this.whitePenRadio.CheckedChanged += this.OnWhitePenCheckedChanged;
-		this.redPenRadio.SetDrawPressed(false);
+		this.redPenRadio.SetUseBackColor(false);
 		this.redPenRadio.AutoSize = true;
 		this.redPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.redPenRadio.Location = new Point(112, 47);
@@ -1936,7 +1936,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.redPenRadio.TabIndex = 87;
 		this.redPenRadio.Text = ResourceStrings.K(1220982494);
 		this.redPenRadio.CheckedChanged += this.OnRedPenCheckedChanged;
-		this.bluePenRadio.SetDrawPressed(false);
+		this.bluePenRadio.SetUseBackColor(false);
 		this.bluePenRadio.AutoSize = true;
 		this.bluePenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
 		this.bluePenRadio.Location = new Point(150, 47);
@@ -1946,7 +1946,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.bluePenRadio.TabIndex = 88;
 		this.bluePenRadio.Text = ResourceStrings.K(1220982469);
 		this.bluePenRadio.CheckedChanged += this.OnBluePenCheckedChanged;
-		this.blackPenRadio.SetDrawPressed(false);
+		this.blackPenRadio.SetUseBackColor(false);
 		this.blackPenRadio.AutoSize = true;
 		this.penPanel.SetFlowBreak(this.blackPenRadio, true);
 		this.blackPenRadio.Font = new Font(ResourceStrings.K(1220981812), 9f);
@@ -2004,7 +2004,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.tonePreviewCheckBox.Size = new Size(112, 23);
 		this.tonePreviewCheckBox.TabIndex = 101;
 		this.tonePreviewCheckBox.Text = ResourceStrings.K(1220982063);
-		this.tonePreviewCheckBox.SetDrawPressed(false);
+		this.tonePreviewCheckBox.SetUseBackColor(false);
 		this.tonePreviewCheckBox.CheckedChanged += this.OnTonePreviewCheckedChanged;
 		this.toneDiscardButton.SetAutoSize(true);
 		this.toneDiscardButton.BackColor = Color.Transparent;
@@ -2209,7 +2209,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.keepSizeCheckBox.TabIndex = 122;
 		this.keepSizeCheckBox.Text = ResourceStrings.K(1220982853);
 		this.toolTip.SetToolTip(this.keepSizeCheckBox, ResourceStrings.K(1220982690));
-		this.keepSizeCheckBox.SetDrawPressed(false);
+		this.keepSizeCheckBox.SetUseBackColor(false);
 		this.keepSizeCheckBox.CheckedChanged += this.OnKeepSizeCheckedChanged;
 		this.hueSaturationSlider.BackColor = Color.FromArgb(40, 40, 40);
 		this.hueSaturationSlider.BarColor = Color.FromArgb(128, 255, 128);
@@ -2312,7 +2312,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.processedRenderCheckBox.TabIndex = 151;
 		this.processedRenderCheckBox.Text = ResourceStrings.K(1220984337);
 		this.toolTip.SetToolTip(this.processedRenderCheckBox, ResourceStrings.K(1220984418));
-		this.processedRenderCheckBox.SetDrawPressed(false);
+		this.processedRenderCheckBox.SetUseBackColor(false);
 		this.processedRenderCheckBox.CheckedChanged += this.OnProcessedRenderCheckedChanged;
 		this.profileLinkLabel.BackColor = Color.Transparent;
 		this.processingPanel.SetFlowBreak(this.profileLinkLabel, true);
@@ -2381,7 +2381,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.strengthLabel.TabIndex = 155;
 		this.strengthLabel.Text = ResourceStrings.K(1220984676);
 		this.strengthLabel.TextAlign = ContentAlignment.MiddleLeft;
-		this.lightnessRadio.SetDrawPressed(false);
+		this.lightnessRadio.SetUseBackColor(false);
 		this.lightnessRadio.AutoSize = true;
 		this.lightnessRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.lightnessRadio.Location = new Point(3, 67);
@@ -2391,7 +2391,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.lightnessRadio.TabIndex = 156;
 		this.lightnessRadio.Text = ResourceStrings.K(1220984649);
 		this.lightnessRadio.CheckedChanged += this.OnLightnessCheckedChanged;
-		this.colorRadio.SetDrawPressed(false);
+		this.colorRadio.SetUseBackColor(false);
 		this.colorRadio.AutoSize = true;
 		this.colorRadio.Checked = true;
 		this.colorRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -2403,7 +2403,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.colorRadio.TabStop = true;
 		this.colorRadio.Text = ResourceStrings.K(1220984756);
 		this.colorRadio.CheckedChanged += this.OnColorCheckedChanged;
-		this.colorAlphaRadio.SetDrawPressed(false);
+		this.colorAlphaRadio.SetUseBackColor(false);
 		this.colorAlphaRadio.AutoSize = true;
 		this.colorAlphaRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.colorAlphaRadio.Location = new Point(148, 67);
@@ -2441,7 +2441,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.perspectiveCheckBox.Size = new Size(112, 23);
 		this.perspectiveCheckBox.TabIndex = 181;
 		this.perspectiveCheckBox.Text = ResourceStrings.K(1220984794);
-		this.perspectiveCheckBox.SetDrawPressed(false);
+		this.perspectiveCheckBox.SetUseBackColor(false);
 		this.perspectiveCheckBox.CheckedChanged += this.OnPerspectiveCheckedChanged;
 		this.sourceLinkLabel.BackColor = Color.Transparent;
 		this.perspectivePanel.SetFlowBreak(this.sourceLinkLabel, true);
@@ -2456,7 +2456,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.sourceLinkLabel.TextAlign = ContentAlignment.MiddleLeft;
 		this.toolTip.SetToolTip(this.sourceLinkLabel, ResourceStrings.K(1220983909));
 		this.sourceLinkLabel.Click += this.OnSourceLinkClick;
-		this.measuredSizeRadio.SetDrawPressed(false);
+		this.measuredSizeRadio.SetUseBackColor(false);
 		this.measuredSizeRadio.AutoSize = true;
 		this.measuredSizeRadio.Checked = true;
 		this.measuredSizeRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
@@ -2468,7 +2468,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.measuredSizeRadio.TabStop = true;
 		this.measuredSizeRadio.Text = ResourceStrings.K(1220983982);
 		this.measuredSizeRadio.CheckedChanged += this.OnMeasuredSizeCheckedChanged;
-		this.a4Radio.SetDrawPressed(false);
+		this.a4Radio.SetUseBackColor(false);
 		this.a4Radio.AutoSize = true;
 		this.a4Radio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.a4Radio.Location = new Point(80, 27);
@@ -2478,7 +2478,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.a4Radio.TabIndex = 183;
 		this.a4Radio.Text = ResourceStrings.K(1220983939);
 		this.a4Radio.CheckedChanged += this.OnA4CheckedChanged;
-		this.letterRadio.SetDrawPressed(false);
+		this.letterRadio.SetUseBackColor(false);
 		this.letterRadio.AutoSize = true;
 		this.letterRadio.Font = new Font(ResourceStrings.K(1220999579), 9f, FontStyle.Bold);
 		this.letterRadio.Location = new Point(125, 27);
@@ -2497,7 +2497,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.swapPaperCheckBox.Size = new Size(51, 21);
 		this.swapPaperCheckBox.TabIndex = 185;
 		this.swapPaperCheckBox.Text = ResourceStrings.K(1220984050);
-		this.swapPaperCheckBox.SetDrawPressed(false);
+		this.swapPaperCheckBox.SetUseBackColor(false);
 		this.swapPaperCheckBox.CheckedChanged += this.OnSwapPaperCheckedChanged;
 		this.paperDensityLabel.SetAutoSize(true);
 		this.paperDensityLabel.BackColor = Color.Transparent;
