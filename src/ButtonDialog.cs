@@ -33,7 +33,7 @@ public class ButtonDialog: FormBase
 
 	private IContainer components;
     private Panel bottomPanel;
-	private FlowLayoutPanel flowLayoutPanel;
+	private FlowLayoutPanel buttonPanel;
 
 
     public ButtonDialog()
@@ -187,7 +187,7 @@ public class ButtonDialog: FormBase
     {
         // With padding 10 on each side and two 75 pixel buttons, one with a 10 gap, the width is
         // 20 + 85 + 75 = 180.
-        int width = flowLayoutPanel.Padding.Horizontal;
+        int width = buttonPanel.Padding.Horizontal;
         foreach (DialogButton item in buttons)
         {
             if (item.Visible)
@@ -195,7 +195,7 @@ public class ButtonDialog: FormBase
                 width += item.Width + item.Margin.Right;
             }
         }
-        flowLayoutPanel.Width = width;
+        buttonPanel.Width = width;
         ButtonsWidth = width;
     }
 
@@ -229,7 +229,7 @@ public class ButtonDialog: FormBase
     private void InitializeComponent()
     {
         this.bottomPanel = new System.Windows.Forms.Panel();
-        this.flowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
+        this.buttonPanel = new System.Windows.Forms.FlowLayoutPanel();
         this.okButton = new DialogButton();
         this.cancelButton = new DialogButton();
         this.closeButton = new DialogButton();
@@ -239,34 +239,34 @@ public class ButtonDialog: FormBase
         this.retryButton = new DialogButton();
         this.ignoreButton = new DialogButton();
         this.bottomPanel.SuspendLayout();
-        this.flowLayoutPanel.SuspendLayout();
+        this.buttonPanel.SuspendLayout();
         this.SuspendLayout();
         // 
         // bottomPanel
         // 
-        this.bottomPanel.Controls.Add(this.flowLayoutPanel);
+        this.bottomPanel.Controls.Add(this.buttonPanel);
         this.bottomPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
         this.bottomPanel.Location = new System.Drawing.Point(0, 357);
         this.bottomPanel.Name = ResourceStrings.K(1220998281);
         this.bottomPanel.Size = new System.Drawing.Size(767, 45);
         this.bottomPanel.TabIndex = 1;
         // 
-        // flowLayoutPanel
+        // buttonPanel
         // 
-        this.flowLayoutPanel.Controls.Add(this.okButton);
-        this.flowLayoutPanel.Controls.Add(this.cancelButton);
-        this.flowLayoutPanel.Controls.Add(this.closeButton);
-        this.flowLayoutPanel.Controls.Add(this.yesButton);
-        this.flowLayoutPanel.Controls.Add(this.noButton);
-        this.flowLayoutPanel.Controls.Add(this.abortButton);
-        this.flowLayoutPanel.Controls.Add(this.retryButton);
-        this.flowLayoutPanel.Controls.Add(this.ignoreButton);
-        this.flowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Right;
-        this.flowLayoutPanel.Location = new System.Drawing.Point(104, 0);
-        this.flowLayoutPanel.Name = ResourceStrings.K(1220998297);
-        this.flowLayoutPanel.Padding = new System.Windows.Forms.Padding(10);
-        this.flowLayoutPanel.Size = new System.Drawing.Size(663, 45);
-        this.flowLayoutPanel.TabIndex = 10014;
+        this.buttonPanel.Controls.Add(this.okButton);
+        this.buttonPanel.Controls.Add(this.cancelButton);
+        this.buttonPanel.Controls.Add(this.closeButton);
+        this.buttonPanel.Controls.Add(this.yesButton);
+        this.buttonPanel.Controls.Add(this.noButton);
+        this.buttonPanel.Controls.Add(this.abortButton);
+        this.buttonPanel.Controls.Add(this.retryButton);
+        this.buttonPanel.Controls.Add(this.ignoreButton);
+        this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Right;
+        this.buttonPanel.Location = new System.Drawing.Point(104, 0);
+        this.buttonPanel.Name = ResourceStrings.K(1220998297);
+        this.buttonPanel.Padding = new System.Windows.Forms.Padding(10);
+        this.buttonPanel.Size = new System.Drawing.Size(663, 45);
+        this.buttonPanel.TabIndex = 10014;
         // 
         // okButton
         // 
@@ -381,7 +381,7 @@ public class ButtonDialog: FormBase
         this.Name = ResourceStrings.K(1220998589);
         this.Text = ResourceStrings.K(1220998589);
         this.bottomPanel.ResumeLayout(false);
-        this.flowLayoutPanel.ResumeLayout(false);
+        this.buttonPanel.ResumeLayout(false);
         this.ResumeLayout(false);
     }
 }

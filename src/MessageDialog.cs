@@ -20,14 +20,14 @@ public sealed class MessageDialog : ButtonDialog
 		this.InitializeComponent();
 	}
 
-	public MessageDialog(string message, string caption, MessageKind kind, MessageIcon icon)
+	public MessageDialog(string message, string caption, MessageKind kind, MessageIcon buttons)
 		: this()
 	{
 		Text = caption;
 		this.message = message;
 		this.ApplyLocalizedText();
-		// Sets the inherited Kind (the button set) to the icon argument.
-		base.Kind = icon;
+		// Sets the inherited Kind, the button set.
+		base.Kind = buttons;
 		this.ApplyMessageKind(kind);
 	}
 
@@ -46,25 +46,25 @@ public sealed class MessageDialog : ButtonDialog
 		}
 	}
 
-	public static DialogResult ShowInfo(string message, string caption, MessageIcon icon)
+	public static DialogResult ShowInfo(string message, string caption, MessageIcon buttons)
 	{
-		return ShowMessage(message, caption, MessageKind.Information, icon);
+		return ShowMessage(message, caption, MessageKind.Information, buttons);
 	}
 
-	public static DialogResult ShowWarning(string message, string caption, MessageIcon icon)
+	public static DialogResult ShowWarning(string message, string caption, MessageIcon buttons)
 	{
-		return ShowMessage(message, caption, MessageKind.Warning, icon);
+		return ShowMessage(message, caption, MessageKind.Warning, buttons);
 	}
 
-	public static DialogResult ShowError(string message, string caption, MessageIcon icon = MessageIcon.Ok)
+	public static DialogResult ShowError(string message, string caption, MessageIcon buttons = MessageIcon.Ok)
 	{
-		return ShowMessage(message, caption, MessageKind.Error, icon);
+		return ShowMessage(message, caption, MessageKind.Error, buttons);
 	}
 
-	private static DialogResult ShowMessage(string message, string caption, MessageKind kind, MessageIcon icon)
+	private static DialogResult ShowMessage(string message, string caption, MessageKind kind, MessageIcon buttons)
 	{
 		DialogResult result;
-		MessageDialog dialog = new MessageDialog(message, caption, kind, icon);
+		MessageDialog dialog = new MessageDialog(message, caption, kind, buttons);
 		try
 		{
 			result = dialog.ShowDialog();

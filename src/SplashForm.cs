@@ -24,7 +24,7 @@ public sealed class SplashForm : FormBase
         lblProductVersion.Text = "v" + Application.ProductVersion;
     }
 
-    private void AppInfo_Shown(object sender, EventArgs e)
+    private void SplashForm_Shown(object sender, EventArgs e)
     {
         FadeIn();
     }
@@ -203,7 +203,7 @@ public sealed class SplashForm : FormBase
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterParent;
         this.Text = "AppInfo";
-        this.Shown += new EventHandler(this.AppInfo_Shown);
+        this.Shown += new EventHandler(this.SplashForm_Shown);
         this.mainContainer.ResumeLayout(false);
         this.labelPanel.ResumeLayout(false);
         this.ResumeLayout(false);
