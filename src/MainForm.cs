@@ -141,7 +141,7 @@ public sealed class MainForm : FormBase
 
 	private ToolStripMenuItem invertMenuItem;
 
-	private ToolStripMenuItem viewerFlagMenuItem;
+	private ToolStripMenuItem fpsCheckMenuItem;
 
 	private ToolStripMenuItem grayscaleBt709MenuItem;
 
@@ -197,7 +197,7 @@ public sealed class MainForm : FormBase
 		board.AddCard(folderBrowser);
 		board.AddCard(viewerSettings);
 		board.AddCard(eventDispatcher);
-		ThemeProvider.Subscribe(OnThemeChanged);
+		ThemeProvider.Subscribe(ApplyTheme);
 		ImageLoader.GetInstance().Initialize(this, board, folderBrowser, viewerSettings, eventDispatcher);
 		// Calls a non-public Control method by reflection on the hosted progress bar, with
 		// OptimizedDoubleBuffer | UserPaint set to true. The native bar raises Paint only under
@@ -552,11 +552,6 @@ public sealed class MainForm : FormBase
 		}
 	}
 
-	private void OnThemeChanged()
-	{
-		ApplyTheme();
-	}
-
 	private void ApplyTheme()
 	{
 		folderBrowser.Refresh();
@@ -579,7 +574,6 @@ public sealed class MainForm : FormBase
 
 	private void OpenFileMenuItem_Click(object sender, EventArgs e)
 	{
-		string text = string.Empty;
 		Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
 		openFileDialog.Filter = ResourceStrings.K(1220990147);
 		openFileDialog.CheckFileExists = true;
@@ -588,8 +582,7 @@ public sealed class MainForm : FormBase
 		openFileDialog.ClientGuid = openFileDialogGuid;
 		if (openFileDialog.ShowDialog().GetValueOrDefault())
 		{
-			text = openFileDialog.FileName;
-			ImageLoader.GetInstance().LoadImageFile(text);
+			ImageLoader.GetInstance().LoadImageFile(openFileDialog.FileName);
 		}
 	}
 
@@ -601,8 +594,7 @@ public sealed class MainForm : FormBase
 		openFolderDialog.ClientGuid = openFolderDialogGuid;
 		if (openFolderDialog.ShowDialog().GetValueOrDefault())
 		{
-			string folderName = openFolderDialog.FolderName;
-			ImageLoader.GetInstance().OpenFolder(folderName);
+			ImageLoader.GetInstance().OpenFolder(openFolderDialog.FolderName);
 		}
 	}
 
@@ -646,12 +638,12 @@ public sealed class MainForm : FormBase
 		Refresh();
 	}
 
-	private void ViewerFlagMenuItem_Click(object sender, EventArgs e)
+	private void FpsCheckMenuItem_Click(object sender, EventArgs e)
 	{
 		// This item has no CheckOnClick, so the handler flips Checked itself before passing the
 		// new state on.
-		viewerFlagMenuItem.Checked = !viewerFlagMenuItem.Checked;
-		ImageLoader.GetInstance().SetFpsCheck(viewerFlagMenuItem.Checked);
+		fpsCheckMenuItem.Checked = !fpsCheckMenuItem.Checked;
+		ImageLoader.GetInstance().SetFpsCheck(fpsCheckMenuItem.Checked);
 	}
 
 	private void FolderBrowserMenuItem_Click(object sender, EventArgs e)
@@ -670,7 +662,7 @@ public sealed class MainForm : FormBase
 	}
 
 	/// <summary>
-	/// A card whose W is set is removed from the board; otherwise it is added. Each menu item
+	/// A card that is on a board is removed from it; otherwise it is added. Each menu item
 	/// toggles its panel this way.
 	/// </summary>
 	private void ToggleCard(BaseForm panel)
@@ -778,16 +770,16 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220990445));
 		SetSecondaryStatusText(string.Empty);
-		string text = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImageTitle();
 		// Returns quietly when there is no current image path or the file is gone. In that case
 		// the status text set above stays as it is.
-		if (text == null || !File.Exists(text))
+		if (imagePath == null || !File.Exists(imagePath))
 		{
 			return;
 		}
 		try
 		{
-			IEnumerable<MetadataExtractor.Directory> directories = ImageMetadataReader.ReadMetadata(text);
+			IEnumerable<MetadataExtractor.Directory> directories = ImageMetadataReader.ReadMetadata(imagePath);
 			StringBuilder stringBuilder = new StringBuilder();
 			// A file with no metadata directories still opens the dialog, just with empty text.
 			if (directories != null && directories.Any())
@@ -831,9 +823,9 @@ public sealed class MainForm : FormBase
 		int height;
 		while (true)
 		{
-			string text = Microsoft.VisualBasic.Interaction.InputBox(ResourceStrings.K(1220989084) + Environment.NewLine + ResourceStrings.K(1220989143) + Environment.NewLine + ResourceStrings.K(1220989200) + Environment.NewLine + ResourceStrings.K(1220989291) + Environment.NewLine + ResourceStrings.K(1220989278) + Environment.NewLine + ResourceStrings.K(1220989317), ResourceStrings.K(1220989410));
+			string answer = Microsoft.VisualBasic.Interaction.InputBox(ResourceStrings.K(1220989084) + Environment.NewLine + ResourceStrings.K(1220989143) + Environment.NewLine + ResourceStrings.K(1220989200) + Environment.NewLine + ResourceStrings.K(1220989291) + Environment.NewLine + ResourceStrings.K(1220989278) + Environment.NewLine + ResourceStrings.K(1220989317), ResourceStrings.K(1220989410));
 			// Cancelling the input box, or leaving it empty, ends the command without resizing.
-			if (string.IsNullOrEmpty(text))
+			if (string.IsNullOrEmpty(answer))
 			{
 				SetStatusText(ResourceStrings.K(1220989427));
 				SetSecondaryStatusText(string.Empty);
@@ -841,8 +833,8 @@ public sealed class MainForm : FormBase
 			}
 			// A full-width comma is treated like an ASCII comma, so "800，600" parses the same as
 			// "800,600".
-			text = text.Replace('，', ',').Trim();
-			string[] parts = text.Split(',');
+			answer = answer.Replace('，', ',').Trim();
+			string[] parts = answer.Split(',');
 			// An empty part counts as 0 instead of an error. So "800," gives 800×0 and ",600"
 			// gives 0×600. Any other text that is not a number asks again.
 			if (!int.TryParse(parts[0], out width) && parts[0].Length > 0)
@@ -1025,7 +1017,7 @@ public sealed class MainForm : FormBase
 		settingsMenu = new ToolStripMenuItem();
 		hiddenSettingsMenuItem = new ToolStripMenuItem();
 		themeMenuItem = new ToolStripMenuItem();
-		viewerFlagMenuItem = new ToolStripMenuItem();
+		fpsCheckMenuItem = new ToolStripMenuItem();
 		windowMenu = new ToolStripMenuItem();
 		folderBrowserMenuItem = new ToolStripMenuItem();
 		viewerSettingsMenuItem = new ToolStripMenuItem();
@@ -1356,7 +1348,7 @@ public sealed class MainForm : FormBase
 		optimizeMenuItem.ToolTipText = ResourceStrings.K(1220992506);
 		optimizeMenuItem.Click += OptimizeMenuItem_Click;
 		settingsMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		settingsMenu.DropDownItems.AddRange(new ToolStripItem[3] { hiddenSettingsMenuItem, themeMenuItem, viewerFlagMenuItem });
+		settingsMenu.DropDownItems.AddRange(new ToolStripItem[3] { hiddenSettingsMenuItem, themeMenuItem, fpsCheckMenuItem });
 		settingsMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
 		settingsMenu.Name = ResourceStrings.K(1220985443);
 		settingsMenu.Size = new System.Drawing.Size(59, 21);
@@ -1375,13 +1367,13 @@ public sealed class MainForm : FormBase
 		themeMenuItem.Size = new System.Drawing.Size(157, 22);
 		themeMenuItem.Text = ResourceStrings.K(1220985498);
 		themeMenuItem.Click += ThemeMenuItem_Click;
-		viewerFlagMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
-		viewerFlagMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
-		viewerFlagMenuItem.Name = ResourceStrings.K(1220985579);
-		viewerFlagMenuItem.Size = new System.Drawing.Size(157, 22);
-		viewerFlagMenuItem.Text = ResourceStrings.K(1220985536);
-		viewerFlagMenuItem.ToolTipText = ResourceStrings.K(1220985555);
-		viewerFlagMenuItem.Click += ViewerFlagMenuItem_Click;
+		fpsCheckMenuItem.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
+		fpsCheckMenuItem.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);
+		fpsCheckMenuItem.Name = ResourceStrings.K(1220985579);
+		fpsCheckMenuItem.Size = new System.Drawing.Size(157, 22);
+		fpsCheckMenuItem.Text = ResourceStrings.K(1220985536);
+		fpsCheckMenuItem.ToolTipText = ResourceStrings.K(1220985555);
+		fpsCheckMenuItem.Click += FpsCheckMenuItem_Click;
 		windowMenu.BackColor = System.Drawing.Color.FromArgb(40, 40, 40);
 		windowMenu.DropDownItems.AddRange(new ToolStripItem[3] { folderBrowserMenuItem, viewerSettingsMenuItem, eventPanelMenuItem });
 		windowMenu.ForeColor = System.Drawing.Color.FromArgb(220, 220, 220);

@@ -157,15 +157,15 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void TheViewerFlagItemTogglesTheCanvasFrameRateCheck()
+    public void TheFpsCheckItemTogglesTheCanvasFrameRateCheck()
     {
         RunProgram(new string[0], main =>
         {
             var canvas = Field<ImageCanvas>(Open(NewImage("fps.png")), "canvas");
-            Item(main, "viewerFlagMenuItem").PerformClick();
-            Assert.True(Item(main, "viewerFlagMenuItem").Checked && canvas.CheckFPS);
-            Item(main, "viewerFlagMenuItem").PerformClick();
-            Assert.False(Item(main, "viewerFlagMenuItem").Checked || canvas.CheckFPS);
+            Item(main, "fpsCheckMenuItem").PerformClick();
+            Assert.True(Item(main, "fpsCheckMenuItem").Checked && canvas.CheckFPS);
+            Item(main, "fpsCheckMenuItem").PerformClick();
+            Assert.False(Item(main, "fpsCheckMenuItem").Checked || canvas.CheckFPS);
         });
     }
 
