@@ -157,14 +157,13 @@ sealed class ContextMenuHost
     /// </summary>
     public void ShowMenuAdjusted(Control control, Point location)
     {
-        int x = location.X - itemsMenu.Bounds.Width + 25;
-        location.X = x;
+        location.X = location.X - itemsMenu.Bounds.Width + 25;
         itemsMenu.Show(control, location);
     }
 
     /// <summary>
-    /// Every add or remove rebuilds the whole card menu, so its order always follows the cards' Y
-    /// values.
+    /// Every add or remove rebuilds the whole card menu, so its order always follows the cards'
+    /// MemberIndex values.
     /// </summary>
     public void AddItem(ToolStripMenuItem item)
     {
@@ -213,7 +212,7 @@ sealed class ContextMenuHost
             foreach (ToolStripMenuItem item in menuItems)
             {
                 // The cast assumes every item in menuItems is tagged with a Card. A different tag
-                // type throws here, and a null tag throws when Y is read.
+                // type throws here, and a null tag throws when MemberIndex is read.
                 if (((Card)item.Tag).MemberIndex == order)
                     ordered.Add(item);
             }

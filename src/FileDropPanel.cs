@@ -18,8 +18,8 @@ public sealed class FileDropPanel : UserControl
     public delegate void FilesDroppedHandler(List<string> files);
 
     
-    private string BgText = "drop_here";
-    private string EnterText = "release_to_open";
+    private string idleText = "drop_here";
+    private string activeText = "release_to_open";
     private bool _hover;
 
 
@@ -27,7 +27,7 @@ public sealed class FileDropPanel : UserControl
     /// <summary>
     /// Starts empty, so until extensions are set every drop reports an empty list.
     /// </summary>
-    private List<string> resultExts = new List<string>();
+    private List<string> extensions = new List<string>();
     private AutoHeightLabel lbInfo;
 
     public FileDropPanel()
@@ -38,22 +38,22 @@ public sealed class FileDropPanel : UserControl
 
     public string IdleText()
     {
-        return BgText;
+        return idleText;
     }
 
     public void IdleText(string value)
     {
-        BgText = value;
+        idleText = value;
     }
 
     public string ActiveText()
     {
-        return EnterText;
+        return activeText;
     }
 
     public void ActiveText(string value)
     {
-        EnterText = value;
+        activeText = value;
     }
 
 
@@ -62,12 +62,12 @@ public sealed class FileDropPanel : UserControl
     /// </summary>
     public List<string> GetExtensions()
     {
-        return resultExts;
+        return extensions;
     }
 
     public void SetExtensions(List<string> value)
     {
-        resultExts = value;
+        extensions = value;
     }
 
     /// <summary>
@@ -140,12 +140,12 @@ public sealed class FileDropPanel : UserControl
        
         var allowed = new List<string>();
 
-        foreach (var f in files)
+        foreach (var file in files)
         {
             // keep the files with an allowed extension
-            if (GetExtensions().Any(x => f.EndsWith(x, StringComparison.OrdinalIgnoreCase)))
+            if (GetExtensions().Any(extension => file.EndsWith(extension, StringComparison.OrdinalIgnoreCase)))
             {
-                allowed.Add(f);
+                allowed.Add(file);
             }
         }
 
