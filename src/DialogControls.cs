@@ -197,7 +197,7 @@ public class AutoHeightLabel : Label
         {
             return;
         }
-        var text = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak);
-        Height = text.Height + Padding.Vertical;
+        var textSize = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak);
+        Height = textSize.Height + Padding.Vertical;
     }
 }

@@ -559,9 +559,9 @@ public sealed class MainForm : FormBase
 		viewerSettings.ApplyColorScheme();
 		emptyHintLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		emptyHintLabel.ForeColor = ThemeProvider.Current().GetPalette().SuccessColor();
-		foreach (Card item in board.GetCards())
+		foreach (Card card in board.GetCards())
 		{
-			item.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
+			card.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		}
 		statusLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();
 		secondaryStatusLabel.BackColor = ThemeProvider.Current().GetPalette().ControlBackground();

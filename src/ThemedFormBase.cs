@@ -19,7 +19,7 @@ public abstract class ThemedFormBase : ThemeBase
     
     {
         // Only the height is used, to scale the sizes set at the end of the constructor.
-        var textHeight = default(System.Drawing.SizeF);
+        var textSize = default(System.Drawing.SizeF);
         // A throwaway form supplies a Graphics to measure text with before any real window exists,
         // and is disposed right after measuring.
         System.Windows.Forms.Form form = new();
@@ -28,7 +28,7 @@ public abstract class ThemedFormBase : ThemeBase
           System.Drawing.GraphicsUnit.Point, 134);
         using (System.Drawing.Graphics graphics = form.CreateGraphics())
         {
-            textHeight = graphics.MeasureString("X", fontMSSansSerif);
+            textSize = graphics.MeasureString("X", fontMSSansSerif);
         }
         form.Dispose();
 
@@ -81,14 +81,14 @@ public abstract class ThemedFormBase : ThemeBase
         Metrics().IconSize(11);
 
         // Example: a measured height of 20 gives a border width and text offset of 12.
-        Metrics().BorderWidth((int)(textHeight.Height * 0.6));
-        Metrics().TextOffset((int)(textHeight.Height * 0.6));
+        Metrics().BorderWidth((int)(textSize.Height * 0.6));
+        Metrics().TextOffset((int)(textSize.Height * 0.6));
 
         // Example: a measured height of 20 gives 24 for the scrollbar width, button size and
         // horizontal spacing.
-        Metrics().ScrollbarWidth((int)(textHeight.Height + 4));
-        Metrics().ButtonSize((int)(textHeight.Height + 4));
-        Metrics().SpacingX((int)(textHeight.Height + 4));
+        Metrics().ScrollbarWidth((int)(textSize.Height + 4));
+        Metrics().ButtonSize((int)(textSize.Height + 4));
+        Metrics().SpacingX((int)(textSize.Height + 4));
     }
 
     public LayoutMetrics Metrics()
