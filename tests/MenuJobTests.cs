@@ -110,7 +110,7 @@ public class MenuJobTests
             var text = ResourceStrings.K(1220990419) + "," + path;
             var chars = GCHandle.Alloc(text.ToCharArray(), GCHandleType.Pinned);
             var block = GCHandle.Alloc(new[] { IntPtr.Zero, (IntPtr)(text.Length * 2), chars.AddrOfPinnedObject() }, GCHandleType.Pinned);
-            var message = Message.Create(main.Handle, 74, IntPtr.Zero, block.AddrOfPinnedObject());
+            var message = Message.Create(main.Handle, InstanceRelay.WM_COPYDATA, IntPtr.Zero, block.AddrOfPinnedObject());
             typeof(MainForm).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { message });
             Pump(() => Field<string>(Field<FolderBrowserForm>(main, "folderBrowser"), "currentFolder") == Path.GetDirectoryName(path));
             chars.Free();
