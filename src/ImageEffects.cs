@@ -55,37 +55,37 @@ internal sealed class ImageEffects
         // or rotated image back into positive coordinates.
         var inputSize = bitmap.GetSize();
 
-        using var flipEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D12DAffineTransform);
+        using var transformEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D12DAffineTransform);
 
-        flipEffect.SetInput(bitmap, 0, false);
+        transformEffect.SetInput(bitmap, 0, false);
 
         if ((effectType & EffectType.FlipHorizontal) == EffectType.FlipHorizontal)
         {
             // Mirrors x about the origin. The translation then moves it back: x' = -x + width. For
             // a 400-wide image, x = 0 maps to 400 and x = 400 maps to 0.
             var matrix = new D2D_MATRIX_3X2_F(-1, 0, 0, 1, 0, 0);
-            flipEffect.SetValue((int)D2D1_AFFINETRANSFORM_PROP.D2D1_AFFINETRANSFORM_PROP_TRANSFORM_MATRIX, matrix * D2D_MATRIX_3X2_F.Translation(inputSize.width, 0));
+            transformEffect.SetValue((int)D2D1_AFFINETRANSFORM_PROP.D2D1_AFFINETRANSFORM_PROP_TRANSFORM_MATRIX, matrix * D2D_MATRIX_3X2_F.Translation(inputSize.width, 0));
         }
 
         if ((effectType & EffectType.FlipVertical) == EffectType.FlipVertical)
         {
             // Same mirroring on y, shifted down by the height: y' = -y + height.
             var matrix = new D2D_MATRIX_3X2_F(1, 0, 0, -1, 0, 0);
-            flipEffect.SetValue((int)D2D1_AFFINETRANSFORM_PROP.D2D1_AFFINETRANSFORM_PROP_TRANSFORM_MATRIX, matrix * D2D_MATRIX_3X2_F.Translation(0, inputSize.height));
+            transformEffect.SetValue((int)D2D1_AFFINETRANSFORM_PROP.D2D1_AFFINETRANSFORM_PROP_TRANSFORM_MATRIX, matrix * D2D_MATRIX_3X2_F.Translation(0, inputSize.height));
         }
 
 
         if ((effectType & EffectType.Rotate90) == EffectType.Rotate90)
         {
-            Rotation(flipEffect, 90f, inputSize.width, inputSize.height);
+            Rotation(transformEffect, 90f, inputSize.width, inputSize.height);
         }
 
         if ((effectType & EffectType.Rotate90CCW) == EffectType.Rotate90CCW)
         {
-            Rotation(flipEffect, -90f, inputSize.width, inputSize.height);
+            Rotation(transformEffect, -90f, inputSize.width, inputSize.height);
         }
 
-        return flipEffect.GetD2D1Bitmap1(deviceContext);
+        return transformEffect.GetD2D1Bitmap1(deviceContext);
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ internal sealed class ImageEffects
     {
         // This is not a using declaration because it is created after the early return, so the
         // finally block disposes it instead.
-        IComObject<ID2D1Effect>? bright = null;
+        IComObject<ID2D1Effect>? brightnessEffect = null;
 
         if (bitmap is null)
             return null;
@@ -151,22 +151,22 @@ internal sealed class ImageEffects
         highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_INPUT_GAMMA, D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA.D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA_SRGB);
         highlightsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_MASK_BLUR_RADIUS, 1.25f);
 
-        bright = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Brightness);
+        brightnessEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Brightness);
 
         try
         {
-            bright.SetInput(highlightsEffect.GetOutput(), 0, false);
+            brightnessEffect.SetInput(highlightsEffect.GetOutput(), 0, false);
             float blackBrightness = ImageLoader.GetInstance().GetBlackPoint();
             float whiteBrightness = ImageLoader.GetInstance().GetWhitePoint();
 
             // Brightness
             if (blackBrightness < 0)
             {
-                bright.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_BLACK_POINT, new D2D_VECTOR_2F(-blackBrightness, 0));
+                brightnessEffect.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_BLACK_POINT, new D2D_VECTOR_2F(-blackBrightness, 0));
             }
             else
             {
-                bright.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_BLACK_POINT, new D2D_VECTOR_2F(0, blackBrightness));
+                brightnessEffect.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_BLACK_POINT, new D2D_VECTOR_2F(0, blackBrightness));
             }
 
             // A negative value lowers the output for full white. For -0.2, the point (1, 0.8)
@@ -174,16 +174,16 @@ internal sealed class ImageEffects
             // makes input 0.8 already reach full white.
             if (whiteBrightness < 0)
             {
-                bright.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_WHITE_POINT, new D2D_VECTOR_2F(1, 1 + (whiteBrightness)));
+                brightnessEffect.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_WHITE_POINT, new D2D_VECTOR_2F(1, 1 + (whiteBrightness)));
             }
             else
             {
-                bright.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_WHITE_POINT, new D2D_VECTOR_2F(1 - (whiteBrightness), 1));
+                brightnessEffect.SetValue((int)D2D1_BRIGHTNESS_PROP.D2D1_BRIGHTNESS_PROP_WHITE_POINT, new D2D_VECTOR_2F(1 - (whiteBrightness), 1));
             }
 
             // Contrast
             using var contrastEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Contrast);
-            contrastEffect.SetInput(bright.GetOutput(), 0, false);
+            contrastEffect.SetInput(brightnessEffect.GetOutput(), 0, false);
 
             contrastEffect.SetValue((int)D2D1_CONTRAST_PROP.D2D1_CONTRAST_PROP_CONTRAST, ImageLoader.GetInstance().GetContrast());
             using var gammaEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1GammaTransfer);
@@ -230,31 +230,31 @@ internal sealed class ImageEffects
             exposureEffect.SetValue((int)D2D1_EXPOSURE_PROP.D2D1_EXPOSURE_PROP_EXPOSURE_VALUE, ImageLoader.GetInstance().GetExposure());
 
             // Straighten
-            using var exifRotation = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Straighten);
+            using var straightenEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Straighten);
 
-            exifRotation.SetInput(exposureEffect.GetOutput(), 0, false);
-            exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_ANGLE, ImageLoader.GetInstance().GetStraightenAngle());
+            straightenEffect.SetInput(exposureEffect.GetOutput(), 0, false);
+            straightenEffect.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_ANGLE, ImageLoader.GetInstance().GetStraightenAngle());
             // The maintain-size property is a 32-bit BOOL, so it is passed as 4 bytes from an
             // Int32 in both branches.
             if (ImageLoader.GetInstance().StraightenKeepsSize())
             {
-                exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(1));
+                straightenEffect.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(1));
             }
             else
             {
-                exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(0));
+                straightenEffect.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_MAINTAIN_SIZE, D2D1_PROPERTY_TYPE.D2D1_PROPERTY_TYPE_BOOL, BitConverter.GetBytes(0));
             }
             
-            exifRotation.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_SCALE_MODE, D2D1_STRAIGHTEN_SCALE_MODE.D2D1_STRAIGHTEN_SCALE_MODE_ANISOTROPIC);
+            straightenEffect.SetValue((int)D2D1_STRAIGHTEN_PROP.D2D1_STRAIGHTEN_PROP_SCALE_MODE, D2D1_STRAIGHTEN_SCALE_MODE.D2D1_STRAIGHTEN_SCALE_MODE_ANISOTROPIC);
 
             // The effects are released when the method returns. The returned bitmap belongs to the
             // caller.
-            return exifRotation.GetD2D1Bitmap1(deviceContext);
+            return straightenEffect.GetD2D1Bitmap1(deviceContext);
         }
         finally
         {
-            if (bright is not null)
-                bright.Dispose();
+            if (brightnessEffect is not null)
+                brightnessEffect.Dispose();
         }
     }
 
@@ -331,7 +331,7 @@ internal sealed class ImageEffects
     /// The parameters are passed straight to the effect's properties in order: highlights, shadows,
     /// clarity, input gamma, mask blur radius.
     /// </summary>
-    public static IComObject<ID2D1Bitmap1>? ApplyHighlightsAndShadows(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, EffectType effectType, float blackValue, float whiteValue, float contrast, D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA darkMode, float colorMode)
+    public static IComObject<ID2D1Bitmap1>? ApplyHighlightsAndShadows(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, EffectType effectType, float highlights, float shadows, float clarity, D2D1_HIGHLIGHTSANDSHADOWS_INPUT_GAMMA inputGamma, float maskBlurRadius)
     {
         if (bitmap is null || effectType == EffectType.None)
             return null;
@@ -339,16 +339,16 @@ internal sealed class ImageEffects
         using var highlightsShadowsEffect = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1HighlightsShadows);
 
         highlightsShadowsEffect.SetInput(bitmap, 0, false);
-        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_HIGHLIGHTS, blackValue);
-        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_SHADOWS, whiteValue);
-        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_CLARITY, contrast);
-        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_INPUT_GAMMA, darkMode);
-        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_MASK_BLUR_RADIUS, colorMode);
+        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_HIGHLIGHTS, highlights);
+        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_SHADOWS, shadows);
+        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_CLARITY, clarity);
+        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_INPUT_GAMMA, inputGamma);
+        highlightsShadowsEffect.SetValue((int)D2D1_HIGHLIGHTSANDSHADOWS_PROP.D2D1_HIGHLIGHTSANDSHADOWS_PROP_MASK_BLUR_RADIUS, maskBlurRadius);
 
         return highlightsShadowsEffect.GetD2D1Bitmap1(deviceContext);
     }
 
-    public static IComObject<ID2D1Bitmap1>? ApplyCrop(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, float offsetX, float offsetY, float width, float height)
+    public static IComObject<ID2D1Bitmap1>? ApplyCrop(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, float left, float top, float right, float bottom)
     {
         if (bitmap is null)
             return null;
@@ -356,7 +356,7 @@ internal sealed class ImageEffects
         using var crop = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Crop);
 
         crop.SetInput(bitmap, 0, false);
-        crop.SetValue((int)D2D1_CROP_PROP.D2D1_CROP_PROP_RECT, new D2D_VECTOR_4F(offsetX, offsetY, width, height));
+        crop.SetValue((int)D2D1_CROP_PROP.D2D1_CROP_PROP_RECT, new D2D_VECTOR_4F(left, top, right, bottom));
 
         return crop.GetD2D1Bitmap1(deviceContext);
     }
@@ -366,48 +366,48 @@ internal sealed class ImageEffects
     /// outside the crop rectangle therefore shows as white rather than transparent, and the output
     /// keeps the source size.
     /// </summary>
-    public static IComObject<ID2D1Bitmap1>? ApplyCropAndFill(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, float offsetX, float offsetY, float width, float height)
+    public static IComObject<ID2D1Bitmap1>? ApplyCropAndFill(IComObject<ID2D1DeviceContext6> deviceContext, IComObject<ID2D1Bitmap>? bitmap, float left, float top, float right, float bottom)
     {
         if (bitmap is null)
             return null;
 
         using var crop = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Crop);
         crop.SetInput(bitmap, 0, false);
-        crop.SetValue((int)D2D1_CROP_PROP.D2D1_CROP_PROP_RECT, new D2D_VECTOR_4F(offsetX, offsetY, width, height));
+        crop.SetValue((int)D2D1_CROP_PROP.D2D1_CROP_PROP_RECT, new D2D_VECTOR_4F(left, top, right, bottom));
         
         // The target option is needed so the flood can be drawn into this bitmap. The format is
         // 8-bit BGRA with premultiplied alpha at 96 DPI.
-        var bitmapP = new D2D1_BITMAP_PROPERTIES1(){
+        var properties = new D2D1_BITMAP_PROPERTIES1(){
             bitmapOptions = D2D1_BITMAP_OPTIONS.D2D1_BITMAP_OPTIONS_TARGET,
             pixelFormat = new D2D1_PIXEL_FORMAT(){alphaMode = D2D1_ALPHA_MODE.D2D1_ALPHA_MODE_PREMULTIPLIED, format = DXGI_FORMAT.DXGI_FORMAT_B8G8R8A8_UNORM}, dpiX= 96, dpiY = 96
         };
 
         var targetSize = bitmap.GetSize().ToD2D_SIZE_U();
-        using var wbitmap = deviceContext.CreateBitmap<ID2D1Bitmap1>(targetSize, bitmapP);
+        using var whiteCanvas = deviceContext.CreateBitmap<ID2D1Bitmap1>(targetSize, properties);
         using var flood = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Flood);
 
         // Opaque white: r, g, b and a are all 1.
         flood.SetValue((int)D2D1_FLOOD_PROP.D2D1_FLOOD_PROP_COLOR, new D2D_VECTOR_4F(1, 1, 1, 1));
         // The current target is saved here so it can be restored after drawing. Drawing into
-        // wbitmap requires switching the context's target, and leaving it switched would send
+        // whiteCanvas requires switching the context's target, and leaving it switched would send
         // later drawing on this context to the white canvas.
-        deviceContext.Object.GetTarget(out var imageI);
+        deviceContext.Object.GetTarget(out var previous);
         // The second argument is left as written; the wrapper is disposed right after the target
         // is restored.
-        var imageC = new ComObject<ID2D1Image>(imageI, true);
+        var previousTarget = new ComObject<ID2D1Image>(previous, true);
 
-        deviceContext.SetTarget(wbitmap);
+        deviceContext.SetTarget(whiteCanvas);
         deviceContext.BeginDraw();
         deviceContext.DrawImage(flood.GetOutput(), D2D1_INTERPOLATION_MODE.D2D1_INTERPOLATION_MODE_LINEAR, D2D1_COMPOSITE_MODE.D2D1_COMPOSITE_MODE_SOURCE_OVER);
         deviceContext.EndDraw();
-        deviceContext.SetTarget(imageC);
-        imageC.Dispose();
+        deviceContext.SetTarget(previousTarget);
+        previousTarget.Dispose();
 
         using var composite = deviceContext.CreateEffect(Direct2DEffects.CLSID_D2D1Composite);
 
         // Input 0 is the destination and input 1 is drawn source-over on top of it. Swapping them
         // would put the white canvas over the cropped picture.
-        composite.SetInput(wbitmap, 0, false);
+        composite.SetInput(whiteCanvas, 0, false);
         composite.SetInput(crop.GetOutput(), 1, false);
 
         return composite.GetD2D1Bitmap1(deviceContext);
@@ -454,7 +454,7 @@ internal sealed class ImageEffects
             // The rows weight input R, G and B, and every output channel gets the same sum, so the
             // result is gray. The weights add up to 1, so white stays white; pure red gives 0.2126
             // on each channel. Alpha passes through via the 1 in the fourth row.
-            D2D_MATRIX_5X4_F matr = new
+            D2D_MATRIX_5X4_F matrix = new
             (
             0.2126f, 0.2126f, 0.2126f, 0f,
 			0.7152f, 0.7152f, 0.7152f, 0f,
@@ -463,7 +463,7 @@ internal sealed class ImageEffects
 			     0f,      0f,      0f, 0f
                 );
 
-            grayScaleBT709.SetValue((int)D2D1_COLORMATRIX_PROP.D2D1_COLORMATRIX_PROP_COLOR_MATRIX, matr);
+            grayScaleBT709.SetValue((int)D2D1_COLORMATRIX_PROP.D2D1_COLORMATRIX_PROP_COLOR_MATRIX, matrix);
 
             retVal = grayScaleBT709.GetD2D1Bitmap1(deviceContext);
         }
@@ -476,7 +476,7 @@ internal sealed class ImageEffects
 
             // The BT.2100 weights also add up to 1 (0.2627 + 0.678 + 0.0593), so full white is
             // kept.
-            D2D_MATRIX_5X4_F matr = new
+            D2D_MATRIX_5X4_F matrix = new
             (
             0.2627f, 0.2627f, 0.2627f, 0f,
 			0.678f , 0.678f , 0.678f , 0f,
@@ -485,7 +485,7 @@ internal sealed class ImageEffects
 			     0f,      0f,      0f, 0f
                 );
 
-            grayScaleBT2100.SetValue((int)D2D1_COLORMATRIX_PROP.D2D1_COLORMATRIX_PROP_COLOR_MATRIX, matr);
+            grayScaleBT2100.SetValue((int)D2D1_COLORMATRIX_PROP.D2D1_COLORMATRIX_PROP_COLOR_MATRIX, matrix);
 
             retVal = grayScaleBT2100.GetD2D1Bitmap1(deviceContext);
         }
