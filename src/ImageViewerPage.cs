@@ -324,7 +324,7 @@ public sealed class ImageViewerPage : HolderBase
     /// </summary>
     internal void RenderImageInBackground(string filePath, bool keepRendering)
     {
-        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Null)
             return;
 
         // Does nothing when the setting is off or when a transform is still running after the wait
@@ -506,7 +506,7 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ExecuteCommand(string command)
     {
-        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Null)
             return;
 
         if (command == ResourceStrings.K(1220993755))

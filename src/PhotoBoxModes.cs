@@ -14,15 +14,13 @@ namespace ImageGlass.Base.PhotoBox
     }
 
     /// <summary>
-    /// The auto-zoom setting. ViewerSettingsPanel steps through it from its first value (c) to its
-    /// last (K); ImageLoader names the same values.
+    /// The auto-zoom setting. ViewerSettingsPanel steps through it from its first value to its
+    /// last.
     /// </summary>
     public enum AutoZoomMode
     {
         OriginalSize,
         ShrinkToClientSize,
         ShrinkAndEnlargeToClientSize,
-        c = OriginalSize,
-        K = ShrinkAndEnlargeToClientSize,
     }
 }

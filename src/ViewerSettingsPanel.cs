@@ -591,13 +591,13 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnZoomModeLabelClick(object sender, EventArgs e)
 	{
-		// Steps through the zoom modes, wrapping from K back to c. The label text is taken from a
-		// comma-separated list indexed by the mode's numeric value, so that list needs an entry
-		// for every mode.
+		// Steps through the zoom modes, wrapping from the last back to the first. The label text
+		// is taken from a comma-separated list indexed by the mode's numeric value, so that list
+		// needs an entry for every mode.
 		this.AutoZoom += 1;
-		if (this.AutoZoom > AutoZoomMode.K)
+		if (this.AutoZoom > AutoZoomMode.ShrinkAndEnlargeToClientSize)
 		{
-			this.AutoZoom = AutoZoomMode.c;
+			this.AutoZoom = AutoZoomMode.OriginalSize;
 		}
 		string[] modeNames = ResourceStrings.K(1220988569).Split(new char[]
 		{
@@ -622,11 +622,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
-		if (e.State() == MouseState.L)
+		if (e.State() == MouseState.Up)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -641,11 +641,11 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
-		if (e.State() == MouseState.L)
+		if (e.State() == MouseState.Up)
 		{
 			ImageLoader.GetInstance().RenderInBackground(string.Empty, false);
 			return;
@@ -658,7 +658,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		// Stores the slider value before the mouse-state check, so it stays current during the
 		// state that returns early.
 		this.penWidth = e.Value();
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1052,9 +1052,9 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		// A mouse state of e returns before the view is refreshed, so this state updates only the
+		// A mouse state of Move returns before the view is refreshed, so this state updates only the
 		// fields and the label.
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1084,7 +1084,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1118,7 +1118,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1162,7 +1162,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -1192,7 +1192,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		if (e.State() == MouseState.e)
+		if (e.State() == MouseState.Move)
 		{
 			return;
 		}
@@ -2568,7 +2568,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		base.AutoScaleDimensions = new SizeF(7f, 17f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(this.mainFlowPanel);
-		base.DefaultZone = DockZone.W;
+		base.DefaultZone = DockZone.Right;
 		base.Title = ResourceStrings.K(1220985693);
 		base.Name = ResourceStrings.K(1220984243);
 		base.Size = new Size(324, 860);

@@ -47,7 +47,7 @@ public class CanvasTests
         Assert.Equal(2f, canvas.ZoomFactor);
 
         canvas.SetSourceImage(null);
-        Assert.Equal(ImageGlass.Viewer.ImageSource.Unknown, canvas.Source);
+        Assert.Equal(ImageGlass.Viewer.ImageSource.Null, canvas.Source);
     }
 
     [Fact]
