@@ -287,7 +287,7 @@ public sealed class FolderBrowserForm : BaseForm
                     }
                     else
                     {
-                        ImageLoader.GetInstance().TryLoadImage(null);
+                        ImageLoader.GetInstance().LoadImageFile(null);
                     }
                 }
                 this.treeView.ScrollToSelection();
@@ -352,7 +352,7 @@ public sealed class FolderBrowserForm : BaseForm
                             // Marks the node as Error when loading fails, and clears an earlier
                             // Error mark once a later load succeeds; the tree is repainted only
                             // when the group changes.
-                            if (!ImageLoader.GetInstance().TryLoadImage(entry.Title))
+                            if (!ImageLoader.GetInstance().LoadImageFile(entry.Title))
                             {
                                 node.Group = ItemGroup.Error;
                                 this.treeView.Invalidate();

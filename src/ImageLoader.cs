@@ -53,10 +53,10 @@ internal sealed class ImageLoader
     private ImageViewerPage GetViewerPage() => this.boardControl.FocusedCard as ImageViewerPage;
 
     /// <summary>
-    /// Gets the file name shown by the viewer.
+    /// Gets the path of the image shown by the viewer.
     /// </summary>
     /// <returns>string</returns>
-    public string GetImageTitle()
+    public string GetImagePath()
     {
         var page = this.GetViewerPage();
         if (page == null)
@@ -64,7 +64,7 @@ internal sealed class ImageLoader
             return null;
         }
 
-        return page.GetFileName();
+        return page.GetImagePath();
     }
 
     public PhotoBoxSettings GetSortMode() => this.settingsPanel.SortMode;
@@ -199,11 +199,6 @@ internal sealed class ImageLoader
     public void SetProgress(int value)
     {
         this.mainForm.SetProgress(value);
-    }
-
-    public bool TryLoadImage(string imagePath)
-    {
-        return this.LoadImageFile(imagePath);
     }
 
     public void OpenFolder(string folderPath)
@@ -629,7 +624,7 @@ internal sealed class ImageLoader
     }
 
     /// <summary>
-    /// Gets zoom values for zoombar
+    /// Sets the viewer's zoom to a level of its zoom bar and returns that zoom
     /// </summary>
     /// <param name="zoomLevelIndex"></param>
     /// <returns></returns>
@@ -741,9 +736,9 @@ internal sealed class ImageLoader
         this.settingsPanel?.SetPanelsEnabled(isEnabled);
     }
 
-    public void RenderInBackground(string filePath, bool keepRendering)
+    public void RenderInBackground(string filePath, bool singleTry)
     {
-        this.GetViewerPage()?.RenderImageInBackground(filePath, keepRendering);
+        this.GetViewerPage()?.RenderImageInBackground(filePath, singleTry);
     }
 
     public void RefreshStatusText()

@@ -83,7 +83,7 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Properties
 
-    public string GetFileName()
+    public string GetImagePath()
     {
         return _imagePath;
     }
@@ -110,11 +110,11 @@ public sealed class ImageViewerPage : HolderBase
         MouseWheel += ImageViewerPage_MouseWheel;
         ApplyViewerSettings();
 
-        canvas.DragDrop += ImageViewerPage_DragDrop;
-        canvas.DragEnter += ImageViewerPage_DragEnter;
-        canvas.DragOver += ImageViewerPage_DragOver;
-        canvas.MouseDoubleClick += ImageViewerPage_MouseDoubleClick;
-        canvas.ImageMouseMove += ImageViewerPage_ImageMouseMove;
+        canvas.DragDrop += Canvas_DragDrop;
+        canvas.DragEnter += Canvas_DragEnter;
+        canvas.DragOver += Canvas_DragOver;
+        canvas.MouseDoubleClick += Canvas_MouseDoubleClick;
+        canvas.ImageMouseMove += Canvas_ImageMouseMove;
 
         // Must stay sorted ascending. ShowZoomFactor finds the step by looking for the
         // first level above the current factor.
@@ -158,12 +158,12 @@ public sealed class ImageViewerPage : HolderBase
                 64f
         };
 
-        canvas.OnZoomChanged += ImageViewerPage_OnZoomChanged;
+        canvas.OnZoomChanged += Canvas_OnZoomChanged;
     }
 
     #region Image mouse event
 
-    private void ImageViewerPage_ImageMouseMove(object? sender, ImageMouseEventArgs e)
+    private void Canvas_ImageMouseMove(object? sender, ImageMouseEventArgs e)
     {
         // Skips the event while a readout is still being built, while the canvas is busy, or while
         // the FPS check is on, so fast mouse moves do not stack up status updates.
@@ -198,7 +198,7 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Zooming
 
-    private void ImageViewerPage_OnZoomChanged(object? sender, ZoomEventArgs e)
+    private void Canvas_OnZoomChanged(object? sender, ZoomEventArgs e)
     {
         ShowZoomFactor();
         canvas.UpdateCursorOnUi();
@@ -322,7 +322,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <summary>
     /// Renders the processed image on a background task.
     /// </summary>
-    internal void RenderImageInBackground(string filePath, bool keepRendering)
+    internal void RenderImageInBackground(string filePath, bool singleTry)
     {
         if (canvas.Source == ImageGlass.Viewer.ImageSource.Null)
             return;
@@ -399,7 +399,7 @@ public sealed class ImageViewerPage : HolderBase
 
                     ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993708));
                     return;
-                } while (!keepRendering);
+                } while (!singleTry);
             }
             finally
             {
@@ -700,8 +700,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <summary>
     /// Polls every 50 ms for up to 301 tries, about 15 seconds, while any render or distortion
     /// holds the transforming counter. It returns true when it gives up, so callers skip their
-    /// work, and false once nothing is transforming. It never checks the saving counter, whatever
-    /// its name suggests.
+    /// work, and false once nothing is transforming. It never checks the saving counter.
     /// </summary>
     private bool WaitForRendering()
     {
@@ -822,14 +821,14 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Drap and drop
 
-    private void ImageViewerPage_DragEnter(object? sender, DragEventArgs e)
+    private void Canvas_DragEnter(object? sender, DragEventArgs e)
     {
         e.DropImageType = DropImageType.Link;
         e.Message = string.Format(ResourceStrings.K(1220993188));
         e.MessageReplacementToken = ResourceStrings.K(1220993201);
     }
 
-    private void ImageViewerPage_DragDrop(object? sender, DragEventArgs e)
+    private void Canvas_DragDrop(object? sender, DragEventArgs e)
     {
         if (e.Data == null || !e.Data.GetDataPresent(DataFormats.FileDrop))
             return;
@@ -847,7 +846,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <summary>
     /// Highlight and unhighlight effect when dragging items and hover on ImageBox
     /// </summary>
-    private void ImageViewerPage_DragOver(object? sender, DragEventArgs e)
+    private void Canvas_DragOver(object? sender, DragEventArgs e)
     {
         try
         {
@@ -880,12 +879,12 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Mouse interaction & pan/zooming
 
-    private void ImageViewerPage_MouseEnter(object? sender, EventArgs e)
+    private void Canvas_MouseEnter(object? sender, EventArgs e)
     {
         canvas.UpdateCursorOnUi();
     }
 
-    private void ImageViewerPage_MouseDoubleClick(object? sender, MouseEventArgs e)
+    private void Canvas_MouseDoubleClick(object? sender, MouseEventArgs e)
     {
         var p = canvas.PointToClient(Cursor.Position);
         // Double-click steps 1, 2, 3, 4 from the zoom band it is in. Factors in the gaps between
@@ -1151,7 +1150,7 @@ public sealed class ImageViewerPage : HolderBase
         this.canvas.Size = new Size(722, 687);
         this.canvas.TabIndex = 8;
         this.canvas.Text = "d";
-        this.canvas.MouseEnter += new EventHandler(this.ImageViewerPage_MouseEnter);
+        this.canvas.MouseEnter += new EventHandler(this.Canvas_MouseEnter);
         // 
         // ImageViewerPage
         // 

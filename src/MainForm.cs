@@ -778,7 +778,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220990445));
 		SetSecondaryStatusText(string.Empty);
-		string text = ImageLoader.GetInstance().GetImageTitle();
+		string text = ImageLoader.GetInstance().GetImagePath();
 		// Returns quietly when there is no current image path or the file is gone. In that case
 		// the status text set above stays as it is.
 		if (text == null || !File.Exists(text))
@@ -820,7 +820,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220988995));
 		SetSecondaryStatusText(string.Empty);
-		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImagePath();
 		if (imagePath == null || !File.Exists(imagePath))
 		{
 			MessageDialog.ShowError(ResourceStrings.K(1220989020), ResourceStrings.K(1220994496));
@@ -899,7 +899,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220989826));
 		SetSecondaryStatusText(string.Empty);
-		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImagePath();
 		if (imagePath != null && File.Exists(imagePath))
 		{
 			SetStatusText(ResourceStrings.K(1220989851));

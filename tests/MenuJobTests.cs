@@ -74,7 +74,7 @@ public class MenuJobTests
     {
         Assert.True(ImageLoader.GetInstance().LoadImageFile(path));
         var page = (ImageViewerPage)typeof(ImageLoader).GetMethod("GetViewerPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ImageLoader.GetInstance(), null);
-        Assert.Equal(path, page.GetFileName());
+        Assert.Equal(path, page.GetImagePath());
         return page;
     }
 
@@ -93,7 +93,7 @@ public class MenuJobTests
         {
             Assert.Equal(Path.GetDirectoryName(path), Field<string>(Field<FolderBrowserForm>(main, "folderBrowser"), "currentFolder"));
             // The file node never appears (the file-type list is a placeholder), so nothing opens.
-            Assert.Null(ImageLoader.GetInstance().GetImageTitle());
+            Assert.Null(ImageLoader.GetInstance().GetImagePath());
         });
     }
 

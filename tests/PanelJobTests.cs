@@ -78,7 +78,7 @@ public class PanelJobTests : IDisposable
             file.SetData(new ImageEntry { Source = ImageSource.File, Title = Path.Combine(root, "b", "pic.png") });
             tree.Nodes[0].GetChildren().Add(file);
             tree.SelectNode(file);
-            Assert.Equal(file.GetData() is ImageEntry e ? e.Title : null, ImageLoader.GetInstance().GetImageTitle());
+            Assert.Equal(file.GetData() is ImageEntry e ? e.Title : null, ImageLoader.GetInstance().GetImagePath());
         });
     }
 

@@ -68,7 +68,7 @@ public class ViewerJobTests
             Assert.True(ImageLoader.GetInstance().LoadImageFile(png));
             var canvas = Canvas(main);
             Assert.Equal("gradient.png", Page(main).Title);
-            Assert.Equal(png, ImageLoader.GetInstance().GetImageTitle());
+            Assert.Equal(png, ImageLoader.GetInstance().GetImagePath());
             // Eight bits a channel reach the canvas from a 16-bit file: red at the top, blue below.
             Assert.Equal(Color.FromArgb(255, 255, 0, 0), canvas.GetColorAtRenderTarget(5, 0));
             Assert.Equal(Color.FromArgb(255, 0, 0, 255), canvas.GetColorAtRenderTarget(5, 29));
@@ -78,7 +78,7 @@ public class ViewerJobTests
             // Dropping a file on the card opens it in the same card, letting the first image's bitmap go.
             var first = Field<DirectN.IComObject<DirectN.ID2D1Bitmap1>>(canvas, "m_sourceBitmap");
             var drop = new DataObject(DataFormats.FileDrop, new[] { jpg });
-            typeof(ImageViewerPage).GetMethod("ImageViewerPage_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+            typeof(ImageViewerPage).GetMethod("Canvas_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Page(main), new object[] { canvas, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
             Assert.Equal("photo.jpg", Page(main).Title);
             Assert.Equal(new SizeF(64, 48), new SizeF(canvas.SourceWidth, canvas.SourceHeight));
@@ -93,7 +93,7 @@ public class ViewerJobTests
             timer.Dispose();
             Assert.Equal(1, errors);
             Assert.Equal(ImageGlass.Viewer.ImageSource.Null, canvas.Source);
-            Assert.Null(ImageLoader.GetInstance().GetImageTitle());
+            Assert.Null(ImageLoader.GetInstance().GetImagePath());
         });
     }
 
