@@ -28,11 +28,11 @@ public sealed class ImageCanvas : DXCanvas
 
 	private IComObject<ID2D1Bitmap1> m_sourceBitmap;
 
-	private IComObject<ID2D1Bitmap1> m_secondEffectedBitmap;
+	private IComObject<ID2D1Bitmap1> m_distortedBitmap;
 
-	private IComObject<ID2D1Bitmap1> m_approvedBitmap;
+	private IComObject<ID2D1Bitmap1> m_processedBitmap;
 
-	private IComObject<ID2D1Bitmap1> m_effectedBitmap;
+	private IComObject<ID2D1Bitmap1> m_tonePreviewBitmap;
 
 	private PointF m_mouseImagePos;
 
@@ -50,7 +50,7 @@ public sealed class ImageCanvas : DXCanvas
 
 	private bool _tonePreview;
 
-	private bool _selectionActive;
+	private bool _perspectiveActive;
 
 	internal bool isDistorted;
 
@@ -191,9 +191,9 @@ public sealed class ImageCanvas : DXCanvas
 	{
 		if (_processedRender != value)
 		{
-			// Only the approved bitmap is dropped when the processed render state changes; the redraw
+			// Only the processed bitmap is dropped when the processed render state changes; the redraw
 			// happens only when it is turned off.
-			DisposeBitmaps(source: false, secondEffected: false, approved: true, effected: false);
+			DisposeBitmaps(source: false, distorted: false, processed: true, tonePreview: false);
 			_processedRender = value;
 			if (!_processedRender)
 				Invalidate();
@@ -209,7 +209,7 @@ public sealed class ImageCanvas : DXCanvas
 	{
 		if (_tonePreview != value)
 		{
-			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 			_tonePreview = value;
 		}
 		// The loader is told the tone preview state on every call, even when the value is unchanged.
@@ -219,26 +219,26 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Gets the point selection mode.
+	/// Gets the perspective point mode.
 	/// </summary>
-	internal bool IsSelectionActive()
+	internal bool IsPerspectiveActive()
 	{
-		return _selectionActive;
+		return _perspectiveActive;
 	}
 
 	/// <summary>
-	/// Sets the point selection mode.
+	/// Sets the perspective point mode.
 	/// </summary>
-	internal void SetSelectionActive(bool value)
+	internal void SetPerspectiveActive(bool value)
 	{
-		if (_selectionActive != value)
+		if (_perspectiveActive != value)
 		{
-			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
-			_selectionActive = value;
+			DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
+			_perspectiveActive = value;
 		}
-		// Turning point selection off always clears its points, even if it was already off.
-		if (!_selectionActive)
-			ClearSelectionPoints();
+		// Turning the perspective points off always clears them, even when they were already off.
+		if (!_perspectiveActive)
+			ClearPerspectivePoints();
 	}
 	#endregion
 
@@ -275,14 +275,14 @@ public sealed class ImageCanvas : DXCanvas
 		if (m_sourceBitmap is not null)
 			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_sourceBitmap);
 
-		if (m_approvedBitmap is not null)
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_approvedBitmap);
+		if (m_processedBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_processedBitmap);
 
-		if (m_secondEffectedBitmap is not null)
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_secondEffectedBitmap);
+		if (m_distortedBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_distortedBitmap);
 
-		if (m_effectedBitmap is not null)
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_effectedBitmap);
+		if (m_tonePreviewBitmap is not null)
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_tonePreviewBitmap);
 	}
 
 	/// <summary>
@@ -313,9 +313,9 @@ public sealed class ImageCanvas : DXCanvas
 			Cursor = Cursors.Default;
 	}
 
-	internal void SetRendererStyle(float borderWidth, Color primaryColor, Color secondaryColor, Color tertiaryColor)
+	internal void SetRendererStyle(float penWidth, Color primaryColor, Color secondaryColor, Color tertiaryColor)
 	{
-		SetPenWidth(borderWidth);
+		SetPenWidth(penWidth);
 		SetPrimaryColor(primaryColor);
 		SetSecondaryColor(secondaryColor);
 		SetTertiaryColor(tertiaryColor);
@@ -348,7 +348,7 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			isProcessing = true;
 			// The source bitmap and the derived bitmaps are released; the source is replaced below.
-			DisposeBitmaps(source: true, secondEffected: true, approved: true, effected: true);
+			DisposeBitmaps(source: true, distorted: true, processed: true, tonePreview: true);
 
 			if (data is null)
 				m_inputImageFullname = string.Empty;
@@ -402,8 +402,8 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				isLoading = true;
 				var source = m_sourceBitmap;
-				if (m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
-					source = m_effectedBitmap;
+				if (m_tonePreviewBitmap is not null && !m_tonePreviewBitmap.IsDisposed)
+					source = m_tonePreviewBitmap;
 
 				var size = source.GetSize();
 				var target = RenderTarget.CreateCompatibleRenderTarget(size);
@@ -432,7 +432,7 @@ public sealed class ImageCanvas : DXCanvas
 	/// <summary>
 	/// Disposes the selected Direct2D bitmaps and the cached <seealso cref="Bitmap" />
 	/// </summary>
-	internal void DisposeBitmaps(bool source, bool secondEffected, bool approved, bool effected)
+	internal void DisposeBitmaps(bool source, bool distorted, bool processed, bool tonePreview)
 	{
 		if (source && m_sourceBitmap is not null && !m_sourceBitmap.IsDisposed)
 		{
@@ -440,23 +440,23 @@ public sealed class ImageCanvas : DXCanvas
 			m_sourceBitmap = null;
 		}
 
-		if (approved && m_approvedBitmap is not null && !m_approvedBitmap.IsDisposed)
+		if (processed && m_processedBitmap is not null && !m_processedBitmap.IsDisposed)
 		{
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_approvedBitmap);
-			m_approvedBitmap = null;
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_processedBitmap);
+			m_processedBitmap = null;
 		}
 
-		if (secondEffected && m_secondEffectedBitmap is not null && !m_secondEffectedBitmap.IsDisposed)
+		if (distorted && m_distortedBitmap is not null && !m_distortedBitmap.IsDisposed)
 		{
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_secondEffectedBitmap);
-			m_secondEffectedBitmap = null;
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_distortedBitmap);
+			m_distortedBitmap = null;
 			isDistorted = false;
 		}
 
-		if (effected && m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
+		if (tonePreview && m_tonePreviewBitmap is not null && !m_tonePreviewBitmap.IsDisposed)
 		{
-			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_effectedBitmap);
-			m_effectedBitmap = null;
+			D2Phap.DXHelper.DisposeD2D1Bitmap(ref m_tonePreviewBitmap);
+			m_tonePreviewBitmap = null;
 		}
 
 		// The cached GDI+ bitmap is always dropped, whatever flags are passed, because it may show
@@ -468,11 +468,11 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Loads saved image to <seealso cref="m_approvedBitmap"/>
+	/// Loads the processed image to <seealso cref="m_processedBitmap"/>
 	/// </summary>
 	/// <param name="path">Image full path</param>
 	/// <param name="img">Image to load</param>
-	internal void ApplyLoadedBitmap(string path, Bitmap img)
+	internal void ApplyProcessedBitmap(string path, Bitmap img)
 	{
 		// A result for a different file than the one now loaded is ignored; an empty path is
 		// always accepted.
@@ -484,7 +484,7 @@ public sealed class ImageCanvas : DXCanvas
 
 		if (img is null || img.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined)
 		{
-			m_approvedBitmap = null;
+			m_processedBitmap = null;
 			Invoke(new MethodInvoker(() => Invalidate()));
 			return;
 		}
@@ -500,7 +500,7 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				isProcessing = true;
 				using var source = BHelper.ToWicBitmapSource(img);
-				m_approvedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
+				m_processedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
 				img.Dispose();
 				Invalidate();
 			}
@@ -512,17 +512,17 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Loads an effected image to <see cref="m_secondEffectedBitmap"/>
+	/// Loads the distorted image to <see cref="m_distortedBitmap"/>
 	/// </summary>
 	/// <param name="img">Image to load</param>
-	internal void ApplyEffectBitmap(Bitmap img)
+	internal void ApplyDistortedBitmap(Bitmap img)
 	{
 		while (isLoading || isProcessing)
 			Thread.Sleep(10);
 
 		if (img is null || img.PixelFormat == System.Drawing.Imaging.PixelFormat.Undefined)
 		{
-			m_secondEffectedBitmap = null;
+			m_distortedBitmap = null;
 			isDistorted = false;
 			return;
 		}
@@ -536,15 +536,15 @@ public sealed class ImageCanvas : DXCanvas
 				isProcessing = true;
 				// Before the new result is stored, older derived bitmaps are released; the source
 				// stays so the result can be discarded.
-				DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+				DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 				var source = BHelper.ToWicBitmapSource(img);
 				try
 				{
-					m_secondEffectedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
+					m_distortedBitmap = D2Phap.DXHelper.ToD2D1Bitmap(Device, source);
 					img.Dispose();
-					var bitmapSource = m_secondEffectedBitmap.GetSize();
-					SourceWidth = bitmapSource.width;
-					SourceHeight = bitmapSource.height;
+					var size = m_distortedBitmap.GetSize();
+					SourceWidth = size.width;
+					SourceHeight = size.height;
 					Invalidate();
 				}
 				finally
@@ -561,11 +561,11 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Disposes the effected bitmaps and redraws the source image
+	/// Disposes the derived bitmaps and redraws the source image
 	/// </summary>
 	internal void ClearBitmapsAndRedraw()
 	{
-		DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+		DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 		Invalidate();
 	}
 
@@ -618,7 +618,7 @@ public sealed class ImageCanvas : DXCanvas
 	}
 
 	/// <summary>
-	/// Applies the default highlights and shadows effect to the source bitmap or to the preview bitmap.
+	/// Applies the tone chain to the source bitmap or to the preview bitmap.
 	/// </summary>
 	private void ApplyTone(bool applyToSource)
 	{
@@ -629,14 +629,14 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			isProcessing = true;
 			// All derived bitmaps are released first, so only the new preview or source remains.
-			DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+			DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 
 			var stopwatch = new Stopwatch();
 
 			stopwatch.Restart();
 
-			var bitmapSource = m_sourceBitmap.GetSize();
-			var renderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
+			var size = m_sourceBitmap.GetSize();
+			var renderRoot = RenderTarget.CreateCompatibleRenderTarget(size);
 			try
 			{
 				renderRoot.BeginDraw();
@@ -658,7 +658,7 @@ public sealed class ImageCanvas : DXCanvas
 						previous.Dispose();
 					}
 					else
-						m_effectedBitmap = ImageEffects.ApplyToneChain(Device, bitmap);
+						m_tonePreviewBitmap = ImageEffects.ApplyToneChain(Device, bitmap);
 
 					stopwatch.Stop();
 
@@ -667,12 +667,12 @@ public sealed class ImageCanvas : DXCanvas
 					ImageLoader.GetInstance().ShowSecondaryMessage(ResourceStrings.K(1220995146) + executionTime.ToString(ResourceStrings.K(1220993616)) + ResourceStrings.K(1220993627));
 
 					if (applyToSource)
-						bitmapSource = m_sourceBitmap.GetSize();
+						size = m_sourceBitmap.GetSize();
 					else
-						bitmapSource = m_effectedBitmap.GetSize();
+						size = m_tonePreviewBitmap.GetSize();
 
-					SourceWidth = bitmapSource.width;
-					SourceHeight = bitmapSource.height;
+					SourceWidth = size.width;
+					SourceHeight = size.height;
 				}
 				finally
 				{
@@ -701,7 +701,7 @@ public sealed class ImageCanvas : DXCanvas
 	private void ApplyEffectToSource(ImageEffects.EffectType effectType)
 	{
 		IComObject<ID2D1BitmapRenderTarget> renderRoot;
-		D2D_SIZE_F bitmapSource;
+		D2D_SIZE_F size;
 		IComObject<ID2D1Bitmap1> previous;
 		Stopwatch stopwatch;
 
@@ -716,9 +716,9 @@ public sealed class ImageCanvas : DXCanvas
 
 			stopwatch.Restart();
 
-			bitmapSource = previous.GetSize();
+			size = previous.GetSize();
 
-			renderRoot = RenderTarget.CreateCompatibleRenderTarget(bitmapSource);
+			renderRoot = RenderTarget.CreateCompatibleRenderTarget(size);
 
 			try
 			{
@@ -730,7 +730,7 @@ public sealed class ImageCanvas : DXCanvas
 				var bitmap = renderRoot.GetBitmap();
 				try
 				{
-					DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+					DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 
 					// Relies on the four orientation values being next to each other in the enum,
 					// from FlipHorizontal to Rotate90CCW.
@@ -801,9 +801,9 @@ public sealed class ImageCanvas : DXCanvas
 					_imageD2D = m_sourceBitmap;
 					previous.Dispose();
 
-					bitmapSource = m_sourceBitmap.GetSize();
-					SourceWidth = bitmapSource.width;
-					SourceHeight = bitmapSource.height;
+					size = m_sourceBitmap.GetSize();
+					SourceWidth = size.width;
+					SourceHeight = size.height;
 				}
 				finally
 				{
@@ -840,7 +840,7 @@ public sealed class ImageCanvas : DXCanvas
 		switch (keyData)
 		{
 			case Keys.Escape:
-				ClearSelectionPoints();
+				ClearPerspectivePoints();
 				break;
 		}
 		return base.ProcessCmdKey(ref msg, keyData);
@@ -865,7 +865,7 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				// Pressing on a corner of an existing crop rectangle keeps it; pressing anywhere
 				// else starts a new rectangle from this point.
-				_cropDrag = CropPointIndex(_selectionPoints, imgMousePos);
+				_cropDrag = FindPointHandle(_selectionPoints, imgMousePos);
 				if (_cropDrag == PointHandle.None)
 				{
 					_selectionPoints.Clear();
@@ -875,8 +875,8 @@ public sealed class ImageCanvas : DXCanvas
 					return;
 				}
 			}
-			// Point selection mode
-			else if (IsSelectionActive())
+			// Perspective point mode
+			else if (IsPerspectiveActive())
 			{
 				if (isDistorted)
 					return;
@@ -885,7 +885,7 @@ public sealed class ImageCanvas : DXCanvas
 				if (IsPerspectiveIncomplete())
 					return;
 
-				_pointDrag = CropPointIndex(perspectivePoints, imgMousePos);
+				_pointDrag = FindPointHandle(perspectivePoints, imgMousePos);
 				return;
 			}
 		}
@@ -929,7 +929,7 @@ public sealed class ImageCanvas : DXCanvas
 
 				_pointDrag = PointHandle.None;
 			}
-			else if (IsSelectionActive())
+			else if (IsPerspectiveActive())
 			{
 				if (isDistorted)
 				{
@@ -995,7 +995,7 @@ public sealed class ImageCanvas : DXCanvas
 
 		// With no point selection active or the picture already distorted, the base pan handling
 		// runs unless crop selection is enabled.
-		if (!IsSelectionActive() || isDistorted)
+		if (!IsPerspectiveActive() || isDistorted)
 		{
 			if (!EnableSelection)
 			{
@@ -1007,7 +1007,7 @@ public sealed class ImageCanvas : DXCanvas
 		m_mouseImagePos = PointToImage(e.Location);
 		// When selection is enabled, or fewer than four points are placed, moving only redraws, so
 		// handles are not dragged in those states.
-		if (IsSelectionActive() && IsPerspectiveIncomplete() || EnableSelection)
+		if (IsPerspectiveActive() && IsPerspectiveIncomplete() || EnableSelection)
 		{
 			Invalidate();
 			return;
@@ -1017,9 +1017,9 @@ public sealed class ImageCanvas : DXCanvas
 			if (MovePerspectivePoint(_pointDrag, m_mouseImagePos))
 				Invalidate();
 		}
-		else if (IsSelectionActive() && !isDistorted)
+		else if (IsPerspectiveActive() && !isDistorted)
 		{
-			if (CropPointIndex(perspectivePoints, m_mouseImagePos) == PointHandle.None)
+			if (FindPointHandle(perspectivePoints, m_mouseImagePos) == PointHandle.None)
 			{
 				Cursor = Cursors.Default;
 			}
@@ -1039,7 +1039,7 @@ public sealed class ImageCanvas : DXCanvas
 		while (isLoading || isProcessing)
 			Thread.Sleep(10);
 
-		if (m_secondEffectedBitmap is null || m_secondEffectedBitmap.IsDisposed)
+		if (m_distortedBitmap is null || m_distortedBitmap.IsDisposed)
 			return;
 
 		try
@@ -1048,34 +1048,34 @@ public sealed class ImageCanvas : DXCanvas
 			ImageLoader.GetInstance().SetStepButtonsEnabled(renderer.CanStepBack, renderer.HasMoreStrokes);
 
 			isProcessing = true;
-			ClearSelectionPoints();
+			ClearPerspectivePoints();
 
 			// The pending result becomes the new source; the old source and other derived bitmaps
 			// are released first, and the field is set to null so the bitmap has a single owner.
-			DisposeBitmaps(source: true, secondEffected: false, approved: true, effected: true);
-			m_sourceBitmap = m_secondEffectedBitmap;
-			m_secondEffectedBitmap = null;
+			DisposeBitmaps(source: true, distorted: false, processed: true, tonePreview: true);
+			m_sourceBitmap = m_distortedBitmap;
+			m_distortedBitmap = null;
 		}
 		finally
 		{
 			isProcessing = false;
 		}
 
-		var bitmapSource = m_sourceBitmap.GetSize();
-		SourceWidth = bitmapSource.width;
-		SourceHeight = bitmapSource.height;
+		var size = m_sourceBitmap.GetSize();
+		SourceWidth = size.width;
+		SourceHeight = size.height;
 	}
 
 	/// <summary>
-	/// Disposes the effected bitmaps and refreshes the source size.
+	/// Disposes the derived bitmaps and refreshes the source size.
 	/// </summary>
 	/// <param name="clearPoints">
 	/// If true, clears the <see cref="perspectivePoints" />
 	/// </param>
-	/// <param name="approveChanges">
-	/// If true, disposes the effected bitmaps and updates the source size
+	/// <param name="discardChanges">
+	/// If true, disposes the derived bitmaps and updates the source size
 	/// </param>
-	internal void RefreshBitmap(bool clearPoints, bool approveChanges)
+	internal void RefreshBitmap(bool clearPoints, bool discardChanges)
 	{
 		if (m_sourceBitmap is null || m_sourceBitmap.IsDisposed)
 			return;
@@ -1087,12 +1087,12 @@ public sealed class ImageCanvas : DXCanvas
 
 		if (clearPoints)
 		{
-			ClearSelectionPoints();
+			ClearPerspectivePoints();
 		}
 
 		// Dropping the derived bitmaps makes the source bitmap visible again and the source size
 		// is reset to match it.
-		if (approveChanges)
+		if (discardChanges)
 		{
 			try
 			{
@@ -1101,19 +1101,19 @@ public sealed class ImageCanvas : DXCanvas
 
 				isProcessing = true;
 
-				DisposeBitmaps(source: false, secondEffected: true, approved: true, effected: true);
+				DisposeBitmaps(source: false, distorted: true, processed: true, tonePreview: true);
 			}
 			finally
 			{
 				isProcessing = false;
 			}
-			var bitmapSource = m_sourceBitmap.GetSize();
-			SourceWidth = bitmapSource.width;
-			SourceHeight = bitmapSource.height;
+			var size = m_sourceBitmap.GetSize();
+			SourceWidth = size.width;
+			SourceHeight = size.height;
 		}
 	}
 
-	private void ClearSelectionPoints()
+	private void ClearPerspectivePoints()
 	{
 		perspectivePoints.Clear();
 		isDistorted = false;
@@ -1174,10 +1174,10 @@ public sealed class ImageCanvas : DXCanvas
 		// The cached bitmap is disposed when this block ends, and the next call to GetCachedBitmap
 		// renders a new one because DisposeBitmaps clears the field on its own later calls; the
 		// using here owns the object only for this method.
-		using (var imgSizeObject = GetCachedBitmap())
+		using (var cachedBitmap = GetCachedBitmap())
 		{
-			int imgWidth = imgSizeObject.Width;
-			int imgHeight = imgSizeObject.Height;
+			int imgWidth = cachedBitmap.Width;
+			int imgHeight = cachedBitmap.Height;
 
 			// The canvas is square and as large as the biggest of the picture sides and the
 			// requested output size, so the perspective distortion has room to place pixels before
@@ -1196,8 +1196,8 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				using (var resizedBitmapGraph = Graphics.FromImage(resizedBitmap))
 				{
-					resizedBitmapGraph.DrawImage(imgSizeObject, new Rectangle(0, 0, imgSizeObject.Width, imgSizeObject.Height),
-						0, 0, imgSizeObject.Width, imgSizeObject.Height, GraphicsUnit.Pixel);
+					resizedBitmapGraph.DrawImage(cachedBitmap, new Rectangle(0, 0, cachedBitmap.Width, cachedBitmap.Height),
+						0, 0, cachedBitmap.Width, cachedBitmap.Height, GraphicsUnit.Pixel);
 				}
 
 				var bitmapStream = new MemoryStream();
@@ -1206,7 +1206,7 @@ public sealed class ImageCanvas : DXCanvas
 					resizedBitmap.Save(bitmapStream, System.Drawing.Imaging.ImageFormat.Bmp);
 					bitmapStream.Position = 0;
 
-					Bitmap img_bmp = null;
+					Bitmap distorted = null;
 					var success = false;
 					try
 					{
@@ -1229,12 +1229,12 @@ public sealed class ImageCanvas : DXCanvas
 								img.Write(memoryStream, MagickFormat.Bmp3);
 							}
 							memoryStream.Position = 0;
-							img_bmp = new Bitmap(memoryStream);
-							// isDistorted is set before ApplyEffectBitmap because that method
+							distorted = new Bitmap(memoryStream);
+							// isDistorted is set before ApplyDistortedBitmap because that method
 							// resets it to false only when the bitmap is null or has no pixel
 							// format.
 							isDistorted = true;
-							ApplyEffectBitmap(img_bmp);
+							ApplyDistortedBitmap(distorted);
 							success = true;
 						}
 						finally
@@ -1263,7 +1263,7 @@ public sealed class ImageCanvas : DXCanvas
 		}
 	}
 
-	private PointHandle CropPointIndex(List<PointF> pointList, PointF pt)
+	private PointHandle FindPointHandle(List<PointF> pointList, PointF pt)
 	{
 		// Hit testing needs all four corners; with three or fewer points no handle is returned.
 		if (pointList.Count <= 3)
@@ -1296,7 +1296,7 @@ public sealed class ImageCanvas : DXCanvas
 		}
 		var diffX = 0.0F;
 		var diffY = 0.0F;
-		// Always indexes perspectivePoints, even though CropPointIndex is also used for the crop
+		// Always indexes perspectivePoints, even though FindPointHandle is also used for the crop
 		// rectangle.
 		var p = perspectivePoints[(int)pointIndex];
 		diffX = ptDest.X - p.X;
@@ -1370,8 +1370,8 @@ public sealed class ImageCanvas : DXCanvas
 		width = (float)(d1 > d3 ? d1 : d3);
 		height = (float)(d4 > d2 ? d4 : d2);
 
-		// A source size below 10 in either side keeps the measured edge lengths; otherwise the
-		// source size replaces them, with the sides exchanged when swapAxes is set.
+		// A paper size below 10 in either side keeps the measured edge lengths; otherwise the
+		// paper size replaces them, with the sides exchanged when swapAxes is set.
 		if (paperSize.Width < 10f || paperSize.Height < 10f)
 		{
 			return;
@@ -1388,7 +1388,7 @@ public sealed class ImageCanvas : DXCanvas
 		}
 	}
 
-	private PointF GetPointFromDestToSource(PointF p)
+	private PointF GetPointFromSourceToDest(PointF p)
 	{
 		float x0 = (p.X - this.ImageSourceBounds.X) * this.ZoomFactor + this.ImageDestBounds.X;
 		float y0 = (p.Y - this.ImageSourceBounds.Y) * this.ZoomFactor + this.ImageDestBounds.Y;
@@ -1413,10 +1413,10 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				isLoading = true;
 				var source = m_sourceBitmap;
-				if (m_approvedBitmap is not null)
-					source = m_approvedBitmap;
-				else if (m_secondEffectedBitmap is not null)
-					source = m_secondEffectedBitmap;
+				if (m_processedBitmap is not null)
+					source = m_processedBitmap;
+				else if (m_distortedBitmap is not null)
+					source = m_distortedBitmap;
 
 				var size = source.GetSize();
 				var target = RenderTarget.CreateCompatibleRenderTarget(size);
@@ -1490,8 +1490,7 @@ public sealed class ImageCanvas : DXCanvas
 				}
 			}
 
-			var img = PixelsToBitmap(pixels, pitch, renderTargetSize.width, renderTargetSize.height);
-			return img;
+			return PixelsToBitmap(pixels, pitch, renderTargetSize.width, renderTargetSize.height);
 		}
 		finally
 		{
@@ -1513,13 +1512,13 @@ public sealed class ImageCanvas : DXCanvas
 
 		if (Source == ImageGlass.Viewer.ImageSource.Direct2D)
 		{
-			return GetBytes(_imageD2D);
+			return ToBitmap(_imageD2D);
 		}
 
 		return null;
 	}
 
-	private Bitmap GetBytes(IComObject<ID2D1Bitmap1> bitmap)
+	private Bitmap ToBitmap(IComObject<ID2D1Bitmap> bitmap)
 	{
 		int i;
 		var pixels = ImageGlass.Base.ID2D1Bitmap1Extensions.GetD2DImageBytes(bitmap, this.Device, out uint width, out uint height, out uint pitch);
@@ -1546,44 +1545,6 @@ public sealed class ImageCanvas : DXCanvas
 			{
 				// Each row copies only width * 4 bytes, skipping the source padding, and the
 				// target pointer advances by the GDI+ stride.
-				Marshal.Copy(pixels, (int)(i * pitch), ptr, bmp.Width * 4);
-				ptr += stride;
-			}
-		}
-		finally
-		{
-			if (data is not null)
-			{
-				bmp.UnlockBits(data);
-			}
-		}
-
-		return bmp;
-	}
-
-	private Bitmap GetBytes(IComObject<ID2D1Bitmap> bitmap)
-	{
-		int i;
-		var pixels = ImageGlass.Base.ID2D1Bitmap1Extensions.GetD2DImageBytes(bitmap, this.Device, out uint width, out uint height, out uint pitch);
-
-		for (i = 0; i < pixels.Length; i += 4)
-		{
-			float alpha = (pixels[i + 3]) / 255f;
-			pixels[i + 2] = (byte)(pixels[i + 2] / (alpha));
-			pixels[i + 1] = (byte)(pixels[i + 1] / (alpha));
-			pixels[i] = (byte)(pixels[i] / (alpha));
-		}
-
-		var bmp = new Bitmap((int)width, (int)height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-		var rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
-		System.Drawing.Imaging.BitmapData? data = null;
-		try
-		{
-			data = bmp.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bmp.PixelFormat);
-			int stride = data.Stride;
-			System.IntPtr ptr = data.Scan0;
-			for (i = 0; i < bmp.Height; i++)
-			{
 				Marshal.Copy(pixels, (int)(i * pitch), ptr, bmp.Width * 4);
 				ptr += stride;
 			}
@@ -1647,25 +1608,25 @@ public sealed class ImageCanvas : DXCanvas
 		var y2minusY = y2 - y;
 		var rectangle = new RectangleF(Math.Min(x, x2), Math.Min(y, y2), Math.Abs(x2minusX), Math.Abs(y2minusY));
 		using var cropped = BHelper.CropImage(img, rectangle);
-		// b stays undisposed: the clipboard keeps it and hands it out again when it is pasted.
-		var b = BHelper.ToGdiPlusBitmap(cropped);
+		// bitmap stays undisposed: the clipboard keeps it and hands it out again when it is pasted.
+		var bitmap = BHelper.ToGdiPlusBitmap(cropped);
 
 		var dataObj = new DataObject();
 
 		// The bitmap, PNG and DIB forms are all placed on one data object so each target
 		// application can pick the format it reads.
-		dataObj.SetData(DataFormats.Bitmap, true, b);
+		dataObj.SetData(DataFormats.Bitmap, true, bitmap);
 
 		var byteStream = new MemoryStream();
 		try
 		{
-			b.Save(byteStream, System.Drawing.Imaging.ImageFormat.Png);
+			bitmap.Save(byteStream, System.Drawing.Imaging.ImageFormat.Png);
 			dataObj.SetData(ResourceStrings.K(1220995233), false, byteStream);
 
 			var dibStream = new MemoryStream();
 			try
 			{
-				var dibData = ConvertImageToArrayDIB(b);
+				var dibData = ConvertImageToArrayDIB(bitmap);
 				dibStream.Write(dibData, 0, dibData.Length);
 				dataObj.SetData(DataFormats.Dib, false, dibStream);
 
@@ -1701,34 +1662,34 @@ public sealed class ImageCanvas : DXCanvas
 	{
 		// 40 is the size of the bitmap info header; 12 more bytes hold the three colour masks that
 		// follow it.
-		const int width = 40;
+		const int headerSize = 40;
 		var imageWidth = image.Width;
 		var imageHeight = image.Height;
 		byte[] buffer;
 
 		//Convert to bitmap representation
-		Bitmap b = new(image.Width, image.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		Bitmap bitmap = new(image.Width, image.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		try
 		{
-			using (var g = Graphics.FromImage(b))
+			using (var g = Graphics.FromImage(bitmap))
 			{
-				g.DrawImage(image, new Rectangle(0, 0, b.Width, b.Height));
+				g.DrawImage(image, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
 			}
 
 			//Rotate upside down because bitmaps are stored upside down in DIB array
-			b.RotateFlip(RotateFlipType.RotateNoneFlipY);
+			bitmap.RotateFlip(RotateFlipType.RotateNoneFlipY);
 
 			//Get pixel information
-			buffer = GetImageBits(b, out _);
+			buffer = GetImageBits(bitmap, out _);
 		}
 		finally
 		{
-			b.Dispose();
+			bitmap.Dispose();
 		}
 
 		//Set info header
-		var bytes = new byte[width + 12 + buffer.Length];
-		SetIntegerAt(bytes, 0, 4, true, (uint)width);
+		var bytes = new byte[headerSize + 12 + buffer.Length];
+		SetIntegerAt(bytes, 0, 4, true, (uint)headerSize);
 		SetIntegerAt(bytes, 4, 4, true, (uint)imageWidth);
 		SetIntegerAt(bytes, 8, 4, true, (uint)imageHeight);
 		// One plane, 32 bits per pixel, compression 3 (bit fields), then the size of the pixel
@@ -1739,12 +1700,12 @@ public sealed class ImageCanvas : DXCanvas
 		SetIntegerAt(bytes, 20, 4, true, (uint)buffer.Length);
 		// Red, green and blue masks placed straight after the header, matching the BGRA byte order
 		// of the pixels.
-		SetIntegerAt(bytes, width + 0, 4, true, 0xff_0000);
-		SetIntegerAt(bytes, width + 4, 4, true, 0xff00);
-		SetIntegerAt(bytes, width + 8, 4, true, 0xff);
+		SetIntegerAt(bytes, headerSize + 0, 4, true, 0xff_0000);
+		SetIntegerAt(bytes, headerSize + 4, 4, true, 0xff00);
+		SetIntegerAt(bytes, headerSize + 8, 4, true, 0xff);
 
 		//Copy in the image
-		Array.Copy(buffer, 0, bytes, width + 12, buffer.Length);
+		Array.Copy(buffer, 0, bytes, headerSize + 12, buffer.Length);
 		return bytes;
 	}
 
@@ -1792,20 +1753,20 @@ public sealed class ImageCanvas : DXCanvas
 		{
 			return;
 		}
-		// approved edited img
-		if (m_approvedBitmap is not null && !m_approvedBitmap.IsDisposed)
+		// processed render
+		if (m_processedBitmap is not null && !m_processedBitmap.IsDisposed)
 		{
-			_imageD2D = m_approvedBitmap;
+			_imageD2D = m_processedBitmap;
 		}
 		// result img after last filter
-		else if (m_secondEffectedBitmap is not null && !m_secondEffectedBitmap.IsDisposed)
+		else if (m_distortedBitmap is not null && !m_distortedBitmap.IsDisposed)
 		{
-			_imageD2D = m_secondEffectedBitmap;
+			_imageD2D = m_distortedBitmap;
 		}
 		// preview img
-		else if (m_effectedBitmap is not null && !m_effectedBitmap.IsDisposed)
+		else if (m_tonePreviewBitmap is not null && !m_tonePreviewBitmap.IsDisposed)
 		{
-			_imageD2D = m_effectedBitmap;
+			_imageD2D = m_tonePreviewBitmap;
 		}
 		// source img loaded from file
 		else
@@ -1869,7 +1830,7 @@ public sealed class ImageCanvas : DXCanvas
 
 		if (EnableSelection)
 			DrawSelectionLayer(g);
-		else if (IsSelectionActive() && !isDistorted)
+		else if (IsPerspectiveActive() && !isDistorted)
 			DrawPerspectiveLayer(g);
 
 		DrawMessageBox(g);
@@ -2036,10 +1997,10 @@ public sealed class ImageCanvas : DXCanvas
 			return;
 		}
 
-		var labelText = !string.IsNullOrEmpty(TextHeading);
-		var pointText = !string.IsNullOrEmpty(messageText);
+		var hasHeading = !string.IsNullOrEmpty(TextHeading);
+		var hasMessage = !string.IsNullOrEmpty(messageText);
 
-		if (!labelText && !pointText)
+		if (!hasHeading && !hasMessage)
 		{
 			return;
 		}
@@ -2048,37 +2009,37 @@ public sealed class ImageCanvas : DXCanvas
 		var margin = this.Padding;
 
 		// The extra gap is added only when both the heading and the message are shown.
-		var offsetX = labelText && pointText ? ArrowStrokeHeight : 0;
+		var gap = hasHeading && hasMessage ? ArrowStrokeHeight : 0;
 		var rectArea = new RectangleF(margin.Horizontal / 2, margin.Vertical / 2, Math.Max(0, Width - margin.Horizontal), Math.Max(0, Height - margin.Vertical));
-		var labelHeight = new SizeF(0, 0);
-		var pointHeight = new SizeF(0, 0);
+		var headingSize = new SizeF(0, 0);
+		var messageSize = new SizeF(0, 0);
 		var headingFontSize = Font.Size * 1.5f;
 		var pointFontSize = Font.Size * 1.1f;
 		var multiline = true;
 
-		if (labelText)
-			labelHeight = g.MeasureText(this.TextHeading, this.Font.Name, headingFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
+		if (hasHeading)
+			headingSize = g.MeasureText(this.TextHeading, this.Font.Name, headingFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
 
-		if (pointText)
-			pointHeight = g.MeasureText(this.messageText, this.Font.Name, pointFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
+		if (hasMessage)
+			messageSize = g.MeasureText(this.messageText, this.Font.Name, pointFontSize, rectArea.Width, rectArea.Height, DeviceDpi, multiline, false);
 
 		var contentX = rectArea.X + rectArea.Width / 2;
 		var contentY = rectArea.Y + rectArea.Height / 2;
 
 		var rectLabelBackground = new RectangleF
 		{
-			X = contentX - labelHeight.Width / 2,
-			Y = contentY - (labelHeight.Height + pointHeight.Height) / 2 - offsetX / 2,
-			Width = labelHeight.Width + margin.Horizontal - rectArea.X * 2 + 1,
-			Height = labelHeight.Height + margin.Vertical / 2 - rectArea.Y
+			X = contentX - headingSize.Width / 2,
+			Y = contentY - (headingSize.Height + messageSize.Height) / 2 - gap / 2,
+			Width = headingSize.Width + margin.Horizontal - rectArea.X * 2 + 1,
+			Height = headingSize.Height + margin.Vertical / 2 - rectArea.Y
 		};
 
 		var rectPointBackground = new RectangleF
 		{
-			X = contentX - pointHeight.Width / 2,
-			Y = contentY - (labelHeight.Height + pointHeight.Height) / 2 + labelHeight.Height + offsetX / 2,
-			Width = pointHeight.Width + margin.Horizontal - rectArea.X * 2 + 1,
-			Height = pointHeight.Height + margin.Vertical / 2 - rectArea.Y
+			X = contentX - messageSize.Width / 2,
+			Y = contentY - (headingSize.Height + messageSize.Height) / 2 + headingSize.Height + gap / 2,
+			Width = messageSize.Width + margin.Horizontal - rectArea.X * 2 + 1,
+			Height = messageSize.Height + margin.Vertical / 2 - rectArea.Y
 		};
 
 		var fillColor = this.ForeColor.InvertBlackOrWhite(60);
@@ -2090,17 +2051,17 @@ public sealed class ImageCanvas : DXCanvas
 			X = Math.Min(rectPointBackground.X, rectLabelBackground.X) - ArrowStrokeHeight / 2,
 			Y = Math.Min(rectPointBackground.Y, rectLabelBackground.Y) - ArrowStrokeHeight / 2,
 			Width = Math.Max(rectPointBackground.Width, rectLabelBackground.Width) + ArrowStrokeHeight,
-			Height = rectPointBackground.Height + rectLabelBackground.Height + ArrowStrokeHeight + offsetX
+			Height = rectPointBackground.Height + rectLabelBackground.Height + ArrowStrokeHeight + gap
 		};
 		g.DrawRectangle(rectArrowBackground, MessageBorderRadius, fillColor, fillColor, 1f);
 
-		if (labelText)
+		if (hasHeading)
 		{
 			var messageColor = this.AccentColor;
 			g.DrawText(this.TextHeading, this.Font.Name, headingFontSize, rectLabelBackground, messageColor, DeviceDpi, StringAlignment.Center, StringAlignment.Near, multiline, false);
 		}
 
-		if (pointText)
+		if (hasMessage)
 		{
 			var messageColor = this.ForeColor.WithAlpha(230);
 			g.DrawText(this.messageText, this.Font.Name, pointFontSize, rectPointBackground, messageColor, DeviceDpi, StringAlignment.Center, StringAlignment.Near, multiline, false);

@@ -64,7 +64,7 @@ public sealed class ImageViewerPage : HolderBase
     /// getter calls the loader singleton every time, so values are never cached.
     /// </summary>
     private bool IsWheelFlipped => ImageLoader.GetInstance().IsWheelFlipped();
-    private bool SelectionActive => ImageLoader.GetInstance().IsPerspectiveOn();
+    private bool PerspectiveOn => ImageLoader.GetInstance().IsPerspectiveOn();
     private bool ProcessedRenderOn => ImageLoader.GetInstance().IsProcessedRenderOn();
     private bool TonePreviewOn => ImageLoader.GetInstance().IsTonePreviewOn();
     private bool SelectionEnabled => ImageLoader.GetInstance().IsCropSelectionOn();
@@ -369,7 +369,7 @@ public sealed class ImageViewerPage : HolderBase
 
                     if (processedImg != null)
                     {
-                        canvas.ApplyLoadedBitmap(filePath, processedImg);
+                        canvas.ApplyProcessedBitmap(filePath, processedImg);
                     }
 
                     canvas.Refresh();
@@ -446,7 +446,7 @@ public sealed class ImageViewerPage : HolderBase
     internal void ApplyViewerSettings()
     {
         canvas.SetProcessedRender(ProcessedRenderOn);
-        canvas.SetSelectionActive(SelectionActive);
+        canvas.SetPerspectiveActive(PerspectiveOn);
         canvas.paperDensity = PaperDensity;
 
         // The table sizes are divided by 254, which suggests tenths of a millimetre, and scaled by

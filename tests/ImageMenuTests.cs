@@ -236,9 +236,9 @@ public class ImageMenuTests
             var before = Pixel(canvas, 12, 20);
             ImageLoader.GetInstance().HandleKeyPress(Keys.F6);
             var until = DateTime.Now.AddSeconds(10);
-            while (Field<IComObject<ID2D1Bitmap1>>(canvas, "m_approvedBitmap") == null && DateTime.Now < until)
+            while (Field<IComObject<ID2D1Bitmap1>>(canvas, "m_processedBitmap") == null && DateTime.Now < until)
                 Application.DoEvents();
-            Assert.NotNull(Field<IComObject<ID2D1Bitmap1>>(canvas, "m_approvedBitmap"));
+            Assert.NotNull(Field<IComObject<ID2D1Bitmap1>>(canvas, "m_processedBitmap"));
             Assert.NotEqual(before.ToArgb(), Pixel(canvas, 12, 20).ToArgb());
         });
     }
