@@ -193,7 +193,7 @@ public sealed class MainForm : FormBase
 		eventDispatcher = new IEventDispatcher();
 		eventDispatcher.Width = folderBrowser.Width;
 		viewerSettings = new ViewerSettingsPanel();
-		viewerSettings.Width = viewerSettings.MeasureLabelWidth();
+		viewerSettings.Width = viewerSettings.MeasurePanelWidth();
 		board.AddCard(folderBrowser);
 		board.AddCard(viewerSettings);
 		board.AddCard(eventDispatcher);

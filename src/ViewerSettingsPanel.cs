@@ -190,7 +190,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		this.paperDensityTextBox.Text = value.ToString();
 	}
-	public int MeasureLabelWidth()
+	public int MeasurePanelWidth()
 	{
 		Size size = TextRenderer.MeasureText(this.highlightsShadowsLabel.Text, this.Font);
 		// The width is measured from the label's current text before that text is replaced, so the
@@ -559,10 +559,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.temperatureTintSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
 		this.temperatureTintSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
 	}
-	public void SetZoomStatus(int value, float? scale)
+	public void SetZoomStatus(int zoomLevelIndex, float? scale)
 	{
 		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
-		if (value >= 0)
+		if (zoomLevelIndex >= 0)
 		{
 			// The call is marshalled to the UI thread, so it can be made from other threads.
 			// Invoke blocks until the delegate has run.
@@ -571,7 +571,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 				// suppressEvents keeps this programmatic change from firing OnZoomSliderChanged
 				// and feeding the value back to the loader.
 				this.zoomSlider.suppressEvents = true;
-				this.zoomSlider.Value = value;
+				this.zoomSlider.Value = zoomLevelIndex;
 				this.zoomSlider.suppressEvents = false;
 				float percent = 100f;
 				// A null scale gives a text that is only the suffix. Values below 1 use one
@@ -1108,7 +1108,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			middleFraction = (middle - this.gammaSlider.Minimum) / (this.gammaSlider.Maximum - this.gammaSlider.Minimum);
 		}
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
-		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
+		// the range is 0.5..1.5. The label shows (exponent - 1) * 2 * 100, which gives -100..100.
 		// Example: position 0.75 gives 1.25, shown as 50.
 		this.gammaExponent = middleFraction + 0.5f;
 		string format = ResourceStrings.K(1220993616);
@@ -1148,7 +1148,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.straightenAngle = (middleFraction - 0.5f) * 2f * 15f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		// An exact zero uses the same format as the other two numbers. Any other offset gets its
+		// An exact zero uses the same format as the other two numbers. Any other angle gets its
 		// own format string.
 		if (this.straightenAngle == 0f)
 		{

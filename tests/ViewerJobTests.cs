@@ -239,13 +239,13 @@ public class ViewerJobTests
     {
         RunProgram(new string[0], main =>
         {
-            var pointer = Panel<CheckBox>(main, "processedRenderCheckBox");
-            var checkered = Panel<CheckBox>(main, "perspectiveCheckBox");
-            var (p, c) = (pointer.Checked, checkered.Checked);
+            var processedRender = Panel<CheckBox>(main, "processedRenderCheckBox");
+            var perspective = Panel<CheckBox>(main, "perspectiveCheckBox");
+            var (processedOn, perspectiveOn) = (processedRender.Checked, perspective.Checked);
             ImageLoader.GetInstance().HandleKeyPress(Keys.F6);
-            Assert.Equal((!p, c), (pointer.Checked, checkered.Checked));
+            Assert.Equal((!processedOn, perspectiveOn), (processedRender.Checked, perspective.Checked));
             ImageLoader.GetInstance().HandleKeyPress(Keys.F7);
-            Assert.Equal((!p, !c), (pointer.Checked, checkered.Checked));
+            Assert.Equal((!processedOn, !perspectiveOn), (processedRender.Checked, perspective.Checked));
         });
     }
 }
