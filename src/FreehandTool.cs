@@ -150,8 +150,7 @@ sealed class FreehandTool : CanvasRenderer
                         // dot the size of the pen.
                         if (count == 1)
                         {
-                            PointF center = new PointF(x, y);
-                            graphics.DrawEllipse(center.X - width / 2, center.Y - width / 2, width, width,
+                            graphics.DrawEllipse(x - width / 2, y - width / 2, width, width,
                                 color, color, 1.0f);
                         }
                         else
@@ -218,8 +217,7 @@ sealed class FreehandTool : CanvasRenderer
 
                     if (currentPoints.Count == 1)
                     {
-                        PointF center = new PointF(x, y);
-                        graphics.DrawEllipse(center.X - width / 2, center.Y - width / 2, width, width,
+                        graphics.DrawEllipse(x - width / 2, y - width / 2, width, width,
                             color, color, 1.0f);
                     }
                     else
@@ -306,8 +304,7 @@ sealed class FreehandTool : CanvasRenderer
 
                         if (count == 1)
                         {
-                            PointF center = new PointF(x, y);
-                            DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                            DrawEllipse(renderTarget, x - width / 2, y - width / 2, width, width,
                                 color, color, 1.0f);
                         }
                         else
@@ -367,8 +364,7 @@ sealed class FreehandTool : CanvasRenderer
 
                     if (currentPoints.Count == 1)
                     {
-                        PointF center = new PointF(x, y);
-                        DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                        DrawEllipse(renderTarget, x - width / 2, y - width / 2, width, width,
                             color, color, 1.0f);
                     }
                     else
@@ -449,8 +445,7 @@ sealed class FreehandTool : CanvasRenderer
 
                     if (count == 1)
                     {
-                        PointF center = new PointF(x, y);
-                        DrawEllipse(renderTarget, center.X - width / 2, center.Y - width / 2, width, width,
+                        DrawEllipse(renderTarget, x - width / 2, y - width / 2, width, width,
                             color, color, 1.0f);
                     }
                     else

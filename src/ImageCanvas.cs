@@ -36,7 +36,7 @@ public sealed class ImageCanvas : DXCanvas
 
 	private PointF m_mouseImagePos;
 
-	private MouseButtons _mouseDownAt;
+	private MouseButtons _mouseDownButton;
 
 	internal CanvasRenderer renderer;
 
@@ -98,7 +98,7 @@ public sealed class ImageCanvas : DXCanvas
 		renderer = new FreehandTool();
 		renderer.SetPen(GetPenWidth(), GetPrimaryColor(), GetSecondaryColor(), GetTertiaryColor());
 		renderer.AddChangedHandler(new EventHandler(Renderer_Changed));
-		_mouseDownAt = MouseButtons.None;
+		_mouseDownButton = MouseButtons.None;
 		_pointDrag = PointHandle.None;
 		EnableSelection = true;
 		OriginScaleX = DpiScaler.ScaleX();
@@ -854,7 +854,7 @@ public sealed class ImageCanvas : DXCanvas
 			return;
 		base.OnMouseDown(e);
 
-		_mouseDownAt = e.Button;
+		_mouseDownButton = e.Button;
 		if (e.Button == MouseButtons.Left)
 		{
 			Cursor = Cursors.Default;
@@ -906,7 +906,7 @@ public sealed class ImageCanvas : DXCanvas
 			return;
 		}
 		base.OnMouseUp(e);
-		_mouseDownAt = MouseButtons.None;
+		_mouseDownButton = MouseButtons.None;
 
 		if (e.Button == MouseButtons.Left)
 		{
@@ -980,14 +980,14 @@ public sealed class ImageCanvas : DXCanvas
 			var g = rand.Next(256);
 			var b = rand.Next(256);
 			var color = Color.FromArgb(a, r, g, b);
-			var s = rand.Next(10, 300);
+			var spread = rand.Next(10, 300);
 
-			perfPoints.Enqueue((color, s));
+			perfPoints.Enqueue((color, spread));
 			perfLocation = e.Location;
 			Invalidate();
 		}
 
-		if (_mouseDownAt == MouseButtons.Right)
+		if (_mouseDownButton == MouseButtons.Right)
 		{
 			renderer.ExtendStroke(ImageSourceBounds, ImageDestBounds, ZoomFactor, e.Location, Control.ModifierKeys, Control.MouseButtons);
 			return;
@@ -1012,7 +1012,7 @@ public sealed class ImageCanvas : DXCanvas
 			Invalidate();
 			return;
 		}
-		if (_mouseDownAt == MouseButtons.Left)
+		if (_mouseDownButton == MouseButtons.Left)
 		{
 			if (MovePerspectivePoint(_pointDrag, m_mouseImagePos))
 				Invalidate();
@@ -1120,7 +1120,7 @@ public sealed class ImageCanvas : DXCanvas
 
 		// Passes false as the first flag here, because perspectivePoints was just emptied.
 		ImageLoader.GetInstance().SetPerspectiveButtonsEnabled(!IsPerspectiveIncomplete(), isDistorted);
-		_mouseDownAt = MouseButtons.None;
+		_mouseDownButton = MouseButtons.None;
 		Invalidate();
 	}
 
@@ -1801,13 +1801,13 @@ public sealed class ImageCanvas : DXCanvas
 			foreach (var point in perfPoints)
 			{
 				var color = point.Item1;
-				var s = point.Item2;
+				var spread = point.Item2;
 
-				var w = s * (rand.NextFloat() * 2 - 1);
-				var h = s * (rand.NextFloat() * 2 - 1);
+				var w = spread * (rand.NextFloat() * 2 - 1);
+				var h = spread * (rand.NextFloat() * 2 - 1);
 				var r = rand.Next(2, 16);
-				var x = rand.Next(-s, s);
-				var y = rand.Next(-s, s);
+				var x = rand.Next(-spread, spread);
+				var y = rand.Next(-spread, spread);
 
 				var m1 = D2D_MATRIX_3X2_F.Rotation(rand.Next(-45, 45), perfLocation.X + w / 2, perfLocation.Y + h / 2);
 				var m2 = D2D_MATRIX_3X2_F.Translation(x, y);
@@ -1967,23 +1967,23 @@ public sealed class ImageCanvas : DXCanvas
 			var message = selectionWidth.ToString(numberFormat) + ResourceStrings.K(1220995344) + selectionHeight.ToString(numberFormat);
 
 			var textSize = g.MeasureText(message, Font.Name, 14f, float.MaxValue, float.MaxValue, DeviceDpi, false, false);
-			var messageSize = new Padding(6, 6, 6, 6);
+			var textPadding = new Padding(6, 6, 6, 6);
 
 			var centerX = (x1 + x2) / 2;
 			var centerY = (y1 + y2) / 2;
 			// Text size is in screen pixels and is divided by the zoom so the label is centred in
 			// image coordinates before being mapped back to the screen.
-			var mousePos = new PointF(centerX - textSize.Width / ZoomFactor / 2, centerY - textSize.Height / ZoomFactor / 2);
-			mousePos = ImageToPoint(mousePos);
+			var textPos = new PointF(centerX - textSize.Width / ZoomFactor / 2, centerY - textSize.Height / ZoomFactor / 2);
+			textPos = ImageToPoint(textPos);
 
 			var textBounds = new RectangleF(
-				mousePos.X - messageSize.Left,
-				mousePos.Y - messageSize.Top,
-				textSize.Width + messageSize.Horizontal,
-				textSize.Height + messageSize.Vertical);
+				textPos.X - textPadding.Left,
+				textPos.Y - textPadding.Top,
+				textSize.Width + textPadding.Horizontal,
+				textSize.Height + textPadding.Vertical);
 
 			g.DrawRectangle(textBounds, textSize.Height / 5, col.WithAlpha(200), col.WithAlpha(80), 1f);
-			g.DrawText(message, Font.Name, 14f, mousePos.X, mousePos.Y, Color.White, DeviceDpi, StringAlignment.Near, StringAlignment.Near, false, false);
+			g.DrawText(message, Font.Name, 14f, textPos.X, textPos.Y, Color.White, DeviceDpi, StringAlignment.Near, StringAlignment.Near, false, false);
 		}
 	}
 
@@ -2136,7 +2136,7 @@ public sealed class ImageCanvas : DXCanvas
 		string message = ResourceStrings.K(1220995354) + destWidth.ToString(numberFormat) + ResourceStrings.K(1220995344) + destHeight.ToString(numberFormat);
 
 		var textSize = g.MeasureText(message, Font.Name, 14f, float.MaxValue, float.MaxValue, DeviceDpi, false, false);
-		var messageSize = new Padding(6, 6, 6, 6);
+		var textPadding = new Padding(6, 6, 6, 6);
 
 		var centerX = (perspectivePoints[0].X + perspectivePoints[1].X + perspectivePoints[3].X + perspectivePoints[2].X) / 4f;
 		var centerY = (perspectivePoints[0].Y + perspectivePoints[1].Y + perspectivePoints[3].Y + perspectivePoints[2].Y) / 4f;
@@ -2146,7 +2146,7 @@ public sealed class ImageCanvas : DXCanvas
 		var textPos = new PointF(centerX - textSize.Width / ZoomFactor / 2, centerY * 0.85f - textSize.Height / ZoomFactor / 2);
 		textPos = ImageToPoint(textPos);
 
-		var textBounds = new RectangleF(textPos.X - messageSize.Left, textPos.Y - messageSize.Top, textSize.Width + messageSize.Horizontal, textSize.Height + messageSize.Vertical);
+		var textBounds = new RectangleF(textPos.X - textPadding.Left, textPos.Y - textPadding.Top, textSize.Width + textPadding.Horizontal, textSize.Height + textPadding.Vertical);
 		g.DrawRectangle(textBounds, textSize.Height / 5, AccentColor.WithAlpha(100), AccentColor.WithAlpha(200), 1f);
 
 		g.DrawText(message, Font.Name, 14f, textPos.X, textPos.Y, Color.White, DeviceDpi, StringAlignment.Near, StringAlignment.Near, false, false);

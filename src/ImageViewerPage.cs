@@ -32,28 +32,28 @@ public sealed class ImageViewerPage : HolderBase
     /// decrement it in a finally block, so overlapping transforms nest. Nonzero means at least one
     /// is in progress.
     /// </summary>
-    private static volatile int _isTransformingImage = 0;
+    private static volatile int _transformCount = 0;
     /// <summary>
     /// Determines whether an image is being rendered.
     /// </summary>
     public static bool IsRendering()
     {
         // CompareExchange with equal values reads the counter atomically without changing it.
-        return Interlocked.CompareExchange(ref _isTransformingImage, 0, 0) != 0;
+        return Interlocked.CompareExchange(ref _transformCount, 0, 0) != 0;
     }
 
     /// <summary>
     /// Static, so a save in any page instance counts. Incremented only for the duration of
     /// SaveImageToFile.
     /// </summary>
-    private static volatile int _isPhotoSaving = 0;
+    private static volatile int _saveCount = 0;
     /// <summary>
     /// Determines whether photo is saving to a file.
     /// </summary>
     /// <returns></returns>
     public bool IsSaving()
     {
-        return Interlocked.CompareExchange(ref _isPhotoSaving, 0, 0) != 0;
+        return Interlocked.CompareExchange(ref _saveCount, 0, 0) != 0;
     }
 
 
@@ -93,11 +93,11 @@ public sealed class ImageViewerPage : HolderBase
     #region Static & Public Methods
 
     /// <summary>
-    /// Reset <see cref="_isTransformingImage"/> flag.
+    /// Reset <see cref="_transformCount"/> to zero.
     /// </summary>
     public static void ResetRenderingCount()
     {
-        Interlocked.Exchange(ref _isTransformingImage, 0);
+        Interlocked.Exchange(ref _transformCount, 0);
     }
 
 
@@ -424,7 +424,7 @@ public sealed class ImageViewerPage : HolderBase
 
         try
         {
-            Interlocked.Increment(ref _isTransformingImage);
+            Interlocked.Increment(ref _transformCount);
 
             // The clone is the target that is written to, and it is returned. The cached source
             // stays as it was.
@@ -435,7 +435,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         finally
         {
-            Interlocked.Decrement(ref _isTransformingImage);
+            Interlocked.Decrement(ref _transformCount);
         }
     }
 
@@ -618,7 +618,7 @@ public sealed class ImageViewerPage : HolderBase
 
         try
         {
-            Interlocked.Increment(ref _isTransformingImage);
+            Interlocked.Increment(ref _transformCount);
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993078));
 
             isSuccess = canvas.TryBuildMatrix(out var width, out var height, out var matrix);
@@ -655,7 +655,7 @@ public sealed class ImageViewerPage : HolderBase
             Cursor = Cursors.Default;
             canvas.messageText = string.Empty;
             canvas.Invalidate();
-            Interlocked.Decrement(ref _isTransformingImage);
+            Interlocked.Decrement(ref _transformCount);
         }
 
         return isSuccess;
@@ -944,7 +944,7 @@ public sealed class ImageViewerPage : HolderBase
         ImageLoader.GetInstance().ShowSecondaryMessage(fileName ?? string.Empty);
         try
         {
-            Interlocked.Increment(ref _isPhotoSaving);
+            Interlocked.Increment(ref _saveCount);
 
             if (SaveImage(currentImg, density, fileName, out var err))
             {
@@ -959,7 +959,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         finally
         {
-            Interlocked.Decrement(ref _isPhotoSaving);
+            Interlocked.Decrement(ref _saveCount);
         }
     }
 
