@@ -844,7 +844,7 @@ public sealed class ImageViewerPage : HolderBase
     }
 
     /// <summary>
-    /// Highlight and unhighlight effect when dragging items and hover on ImageBox
+    /// Highlight and unhighlight effect when dragging items and hover on the canvas
     /// </summary>
     private void Canvas_DragOver(object? sender, DragEventArgs e)
     {
