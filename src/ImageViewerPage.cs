@@ -466,19 +466,19 @@ public sealed class ImageViewerPage : HolderBase
         canvas.CopyToClipboard();
     }
 
-    internal void SetStrokeAlpha(int value)
+    internal void SetStrokeAlpha(int alpha)
     {
-        canvas.SetStrokeAlpha(value);
+        canvas.SetStrokeAlpha(alpha);
     }
 
-    internal void UpdatePenCursor(bool value)
+    internal void UpdatePenCursor(bool drawing)
     {
-        canvas.UpdateCursor(value);
+        canvas.UpdateCursor(drawing);
     }
 
-    internal void SetFpsCheck(bool value)
+    internal void SetFpsCheck(bool isOn)
     {
-        canvas.CheckFPS = value;
+        canvas.CheckFPS = isOn;
         canvas.Refresh();
     }
 
