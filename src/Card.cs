@@ -1,8 +1,7 @@
 using System.ComponentModel;
 
 /// <summary>
-/// Where a card docks on the board. Center and Central are one zone; W is the zone the settings
-/// panel asks for, the right-hand side.
+/// Where a card docks on the board.
 /// </summary>
 public enum DockZone
 {
@@ -11,23 +10,17 @@ public enum DockZone
     Left,
     Right,
     Bottom,
-    Central = Center,
-    W = Right,
 }
 
 /// <summary>
 /// Where a dragged card lands against a strip: in it (Center), in a new strip before it or after
-/// it. PreviousSibling, NextSibling, Inside and Right are other names of the same three places.
+/// it.
 /// </summary>
 public enum DropPosition
 {
     Center,
     Before,
     After,
-    PreviousSibling = Center,
-    NextSibling = Before,
-    Inside = After,
-    Right = After,
 }
 
 /// <summary>

@@ -61,7 +61,7 @@ public sealed class DockHost: Panel {
 	public Card FindDocument() {
 		// Only the central zone holds documents; the first strip in the list supplies the selected
 		// tab.
-		if(GetZone() != DockZone.Central || tabStrips.Count == 0)
+		if(GetZone() != DockZone.Center || tabStrips.Count == 0)
 			return null;
 		
 		return tabStrips[0].GetSelectedTab();
@@ -92,7 +92,7 @@ public sealed class DockHost: Panel {
 		if(strip == null) {
 			// The central zone reuses its first strip, so documents collect as tabs in one strip
 			// instead of creating a new strip for each.
-			if(GetZone() == DockZone.Central && tabStrips.Count > 0)
+			if(GetZone() == DockZone.Center && tabStrips.Count > 0)
 				strip = tabStrips[0];
 			else
 				strip = CreateTabStrip();
@@ -157,7 +157,7 @@ public sealed class DockHost: Panel {
 		
 		// The central zone stays visible even when it is empty; side zones hide once their last
 		// strip is gone.
-		if(tabStrips.Count == 0 && GetZone() != DockZone.Central) {
+		if(tabStrips.Count == 0 && GetZone() != DockZone.Center) {
 			Visible = false;
 			
 			HideIndicator();
@@ -229,7 +229,7 @@ public sealed class DockHost: Panel {
 		DockStyle dock;
 		
 		switch(GetZone()) {
-			case DockZone.Central:
+			case DockZone.Center:
 				dock = DockStyle.Fill;
 			break;
 			case DockZone.Left:
@@ -308,7 +308,7 @@ public sealed class DockHost: Panel {
 		
 		switch(GetZone()) {
 			default:
-			case DockZone.Central:
+			case DockZone.Center:
 				Dock = DockStyle.Fill;
 				Padding = new Padding(0, 1, 0, 0);
 			break;
@@ -406,7 +406,7 @@ public sealed class DockHost: Panel {
 		}
 		using (var pen = new System.Drawing.Pen(ThemeProvider.Current().GetPalette().BorderColor()))
 		{
-			if (GetZone() == DockZone.Central)
+			if (GetZone() == DockZone.Center)
 			{
 				g.DrawLine(pen, ClientRectangle.Left, 0, ClientRectangle.Right, 0);
 			}

@@ -286,7 +286,7 @@ public sealed class FolderBrowserForm : BaseForm
                     }
                     else
                     {
-                        ImageLoader.GetInstance().TryLoadImage(null);
+                        ImageLoader.GetInstance().LoadImageFile(null);
                     }
                 }
                 this.treeView.ScrollToSelection();
@@ -351,7 +351,7 @@ public sealed class FolderBrowserForm : BaseForm
                             // Marks the node as Error when loading fails, and clears an earlier
                             // Error mark once a later load succeeds; the tree is repainted only
                             // when the group changes.
-                            if (!ImageLoader.GetInstance().TryLoadImage(entry.Title))
+                            if (!ImageLoader.GetInstance().LoadImageFile(entry.Title))
                             {
                                 node.Group = ItemGroup.Error;
                                 this.treeView.Invalidate();
@@ -365,7 +365,7 @@ public sealed class FolderBrowserForm : BaseForm
                                 }
                             }
                             // The cursor is restored only on a normal return; an exception from
-                            // TryLoadImage would leave the wait cursor showing.
+                            // LoadImageFile would leave the wait cursor showing.
                             this.Cursor = Cursors.Default;
                         }
                         else

@@ -32,14 +32,14 @@ public sealed class ImageViewerPage : HolderBase
     /// decrement it in a finally block, so overlapping transforms nest. Nonzero means at least one
     /// is in progress.
     /// </summary>
-    private static volatile int _isTransformingImage = 0;
+    private static volatile int _transformCount = 0;
     /// <summary>
     /// Determines whether an image is being rendered.
     /// </summary>
     public static bool IsRendering()
     {
         // CompareExchange with equal values reads the counter atomically without changing it.
-        return Interlocked.CompareExchange(ref _isTransformingImage, 0, 0) != 0;
+        return Interlocked.CompareExchange(ref _transformCount, 0, 0) != 0;
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ public sealed class ImageViewerPage : HolderBase
     /// getter calls the loader singleton every time, so values are never cached.
     /// </summary>
     private bool IsWheelFlipped => ImageLoader.GetInstance().IsWheelFlipped();
-    private bool SelectionActive => ImageLoader.GetInstance().IsPerspectiveOn();
+    private bool PerspectiveOn => ImageLoader.GetInstance().IsPerspectiveOn();
     private bool ProcessedRenderOn => ImageLoader.GetInstance().IsProcessedRenderOn();
     private bool TonePreviewOn => ImageLoader.GetInstance().IsTonePreviewOn();
     private bool SelectionEnabled => ImageLoader.GetInstance().IsCropSelectionOn();
@@ -83,7 +83,7 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Properties
 
-    public string GetFileName()
+    public string GetImagePath()
     {
         return _imagePath;
     }
@@ -93,11 +93,11 @@ public sealed class ImageViewerPage : HolderBase
     #region Static & Public Methods
 
     /// <summary>
-    /// Reset <see cref="_isTransformingImage"/> flag.
+    /// Reset <see cref="_transformCount"/> to zero.
     /// </summary>
     public static void ResetRenderingCount()
     {
-        Interlocked.Exchange(ref _isTransformingImage, 0);
+        Interlocked.Exchange(ref _transformCount, 0);
     }
 
 
@@ -110,11 +110,11 @@ public sealed class ImageViewerPage : HolderBase
         MouseWheel += ImageViewerPage_MouseWheel;
         ApplyViewerSettings();
 
-        canvas.DragDrop += ImageViewerPage_DragDrop;
-        canvas.DragEnter += ImageViewerPage_DragEnter;
-        canvas.DragOver += ImageViewerPage_DragOver;
-        canvas.MouseDoubleClick += ImageViewerPage_MouseDoubleClick;
-        canvas.ImageMouseMove += ImageViewerPage_ImageMouseMove;
+        canvas.DragDrop += Canvas_DragDrop;
+        canvas.DragEnter += Canvas_DragEnter;
+        canvas.DragOver += Canvas_DragOver;
+        canvas.MouseDoubleClick += Canvas_MouseDoubleClick;
+        canvas.ImageMouseMove += Canvas_ImageMouseMove;
 
         // Must stay sorted ascending. ShowZoomFactor finds the step by looking for the
         // first level above the current factor.
@@ -158,12 +158,12 @@ public sealed class ImageViewerPage : HolderBase
                 64f
         };
 
-        canvas.OnZoomChanged += ImageViewerPage_OnZoomChanged;
+        canvas.OnZoomChanged += Canvas_OnZoomChanged;
     }
 
     #region Image mouse event
 
-    private void ImageViewerPage_ImageMouseMove(object? sender, ImageMouseEventArgs e)
+    private void Canvas_ImageMouseMove(object? sender, ImageMouseEventArgs e)
     {
         // Skips the event while a readout is still being built, while the canvas is busy, or while
         // the FPS check is on, so fast mouse moves do not stack up status updates.
@@ -198,7 +198,7 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Zooming
 
-    private void ImageViewerPage_OnZoomChanged(object? sender, ZoomEventArgs e)
+    private void Canvas_OnZoomChanged(object? sender, ZoomEventArgs e)
     {
         ShowZoomFactor();
         canvas.UpdateCursorOnUi();
@@ -322,9 +322,9 @@ public sealed class ImageViewerPage : HolderBase
     /// <summary>
     /// Renders the processed image on a background task.
     /// </summary>
-    internal void RenderImageInBackground(string filePath, bool keepRendering)
+    internal void RenderImageInBackground(string filePath, bool singleTry)
     {
-        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Null)
             return;
 
         // Does nothing when the setting is off or when a transform is still running after the wait
@@ -369,7 +369,7 @@ public sealed class ImageViewerPage : HolderBase
 
                     if (processedImg != null)
                     {
-                        canvas.ApplyLoadedBitmap(filePath, processedImg);
+                        canvas.ApplyProcessedBitmap(filePath, processedImg);
                     }
 
                     canvas.Refresh();
@@ -399,7 +399,7 @@ public sealed class ImageViewerPage : HolderBase
 
                     ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993708));
                     return;
-                } while (!keepRendering);
+                } while (!singleTry);
             }
             finally
             {
@@ -424,7 +424,7 @@ public sealed class ImageViewerPage : HolderBase
 
         try
         {
-            Interlocked.Increment(ref _isTransformingImage);
+            Interlocked.Increment(ref _transformCount);
 
             // The clone is the target that is written to, and it is returned. The cached source
             // stays as it was.
@@ -435,7 +435,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         finally
         {
-            Interlocked.Decrement(ref _isTransformingImage);
+            Interlocked.Decrement(ref _transformCount);
         }
     }
 
@@ -446,7 +446,7 @@ public sealed class ImageViewerPage : HolderBase
     internal void ApplyViewerSettings()
     {
         canvas.SetProcessedRender(ProcessedRenderOn);
-        canvas.SetSelectionActive(SelectionActive);
+        canvas.SetPerspectiveActive(PerspectiveOn);
         canvas.paperDensity = PaperDensity;
 
         // The table sizes are divided by 254, which suggests tenths of a millimetre, and scaled by
@@ -466,19 +466,19 @@ public sealed class ImageViewerPage : HolderBase
         canvas.CopyToClipboard();
     }
 
-    internal void SetStrokeAlpha(int value)
+    internal void SetStrokeAlpha(int alpha)
     {
-        canvas.SetStrokeAlpha(value);
+        canvas.SetStrokeAlpha(alpha);
     }
 
-    internal void UpdatePenCursor(bool value)
+    internal void UpdatePenCursor(bool drawing)
     {
-        canvas.UpdateCursor(value);
+        canvas.UpdateCursor(drawing);
     }
 
-    internal void SetFpsCheck(bool value)
+    internal void SetFpsCheck(bool isOn)
     {
-        canvas.CheckFPS = value;
+        canvas.CheckFPS = isOn;
         canvas.Refresh();
     }
 
@@ -506,7 +506,7 @@ public sealed class ImageViewerPage : HolderBase
 
     internal void ExecuteCommand(string command)
     {
-        if (canvas.Source == ImageGlass.Viewer.ImageSource.Unknown)
+        if (canvas.Source == ImageGlass.Viewer.ImageSource.Null)
             return;
 
         if (command == ResourceStrings.K(1220993755))
@@ -618,7 +618,7 @@ public sealed class ImageViewerPage : HolderBase
 
         try
         {
-            Interlocked.Increment(ref _isTransformingImage);
+            Interlocked.Increment(ref _transformCount);
             ImageLoader.GetInstance().ShowMessage(ResourceStrings.K(1220993078));
 
             isSuccess = canvas.TryBuildMatrix(out var width, out var height, out var matrix);
@@ -655,7 +655,7 @@ public sealed class ImageViewerPage : HolderBase
             Cursor = Cursors.Default;
             canvas.messageText = string.Empty;
             canvas.Invalidate();
-            Interlocked.Decrement(ref _isTransformingImage);
+            Interlocked.Decrement(ref _transformCount);
         }
 
         return isSuccess;
@@ -700,8 +700,7 @@ public sealed class ImageViewerPage : HolderBase
     /// <summary>
     /// Polls every 50 ms for up to 301 tries, about 15 seconds, while any render or distortion
     /// holds the transforming counter. It returns true when it gives up, so callers skip their
-    /// work, and false once nothing is transforming. It never checks the saving counter, whatever
-    /// its name suggests.
+    /// work, and false once nothing is transforming. It never checks the saving counter.
     /// </summary>
     private bool WaitForRendering()
     {
@@ -822,14 +821,14 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Drap and drop
 
-    private void ImageViewerPage_DragEnter(object? sender, DragEventArgs e)
+    private void Canvas_DragEnter(object? sender, DragEventArgs e)
     {
         e.DropImageType = DropImageType.Link;
         e.Message = string.Format(ResourceStrings.K(1220993188));
         e.MessageReplacementToken = ResourceStrings.K(1220993201);
     }
 
-    private void ImageViewerPage_DragDrop(object? sender, DragEventArgs e)
+    private void Canvas_DragDrop(object? sender, DragEventArgs e)
     {
         if (e.Data == null || !e.Data.GetDataPresent(DataFormats.FileDrop))
             return;
@@ -845,9 +844,9 @@ public sealed class ImageViewerPage : HolderBase
     }
 
     /// <summary>
-    /// Highlight and unhighlight effect when dragging items and hover on ImageBox
+    /// Highlight and unhighlight effect when dragging items and hover on the canvas
     /// </summary>
-    private void ImageViewerPage_DragOver(object? sender, DragEventArgs e)
+    private void Canvas_DragOver(object? sender, DragEventArgs e)
     {
         try
         {
@@ -880,12 +879,12 @@ public sealed class ImageViewerPage : HolderBase
 
     #region Mouse interaction & pan/zooming
 
-    private void ImageViewerPage_MouseEnter(object? sender, EventArgs e)
+    private void Canvas_MouseEnter(object? sender, EventArgs e)
     {
         canvas.UpdateCursorOnUi();
     }
 
-    private void ImageViewerPage_MouseDoubleClick(object? sender, MouseEventArgs e)
+    private void Canvas_MouseDoubleClick(object? sender, MouseEventArgs e)
     {
         var p = canvas.PointToClient(Cursor.Position);
         // Double-click steps 1, 2, 3, 4 from the zoom band it is in. Factors in the gaps between
@@ -1151,7 +1150,7 @@ public sealed class ImageViewerPage : HolderBase
         this.canvas.Size = new Size(722, 687);
         this.canvas.TabIndex = 8;
         this.canvas.Text = "d";
-        this.canvas.MouseEnter += new EventHandler(this.ImageViewerPage_MouseEnter);
+        this.canvas.MouseEnter += new EventHandler(this.Canvas_MouseEnter);
         // 
         // ImageViewerPage
         // 

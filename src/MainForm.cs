@@ -193,7 +193,7 @@ public sealed class MainForm : FormBase
 		eventDispatcher = new IEventDispatcher();
 		eventDispatcher.Width = folderBrowser.Width;
 		viewerSettings = new ViewerSettingsPanel();
-		viewerSettings.Width = viewerSettings.MeasureLabelWidth();
+		viewerSettings.Width = viewerSettings.MeasurePanelWidth();
 		board.AddCard(folderBrowser);
 		board.AddCard(viewerSettings);
 		board.AddCard(eventDispatcher);
@@ -770,7 +770,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220990445));
 		SetSecondaryStatusText(string.Empty);
-		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImagePath();
 		// Returns quietly when there is no current image path or the file is gone. In that case
 		// the status text set above stays as it is.
 		if (imagePath == null || !File.Exists(imagePath))
@@ -812,7 +812,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220988995));
 		SetSecondaryStatusText(string.Empty);
-		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImagePath();
 		if (imagePath == null || !File.Exists(imagePath))
 		{
 			MessageDialog.ShowError(ResourceStrings.K(1220989020), ResourceStrings.K(1220994496));
@@ -891,7 +891,7 @@ public sealed class MainForm : FormBase
 	{
 		SetStatusText(ResourceStrings.K(1220989826));
 		SetSecondaryStatusText(string.Empty);
-		string imagePath = ImageLoader.GetInstance().GetImageTitle();
+		string imagePath = ImageLoader.GetInstance().GetImagePath();
 		if (imagePath != null && File.Exists(imagePath))
 		{
 			SetStatusText(ResourceStrings.K(1220989851));

@@ -190,7 +190,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 	{
 		this.paperDensityTextBox.Text = value.ToString();
 	}
-	public int MeasureLabelWidth()
+	public int MeasurePanelWidth()
 	{
 		Size size = TextRenderer.MeasureText(this.highlightsShadowsLabel.Text, this.Font);
 		// The width is measured from the label's current text before that text is replaced, so the
@@ -559,10 +559,10 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.temperatureTintSlider.BarColor = ThemeProvider.Current().GetPalette().LightSuccessColor();
 		this.temperatureTintSlider.BackColor = ThemeProvider.Current().GetPalette().PrimaryBackground();
 	}
-	public void SetZoomStatus(int value, float? scale)
+	public void SetZoomStatus(int zoomLevelIndex, float? scale)
 	{
 		ImageLoader.GetInstance().ShowSecondaryMessage(string.Empty);
-		if (value >= 0)
+		if (zoomLevelIndex >= 0)
 		{
 			// The call is marshalled to the UI thread, so it can be made from other threads.
 			// Invoke blocks until the delegate has run.
@@ -571,7 +571,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 				// suppressEvents keeps this programmatic change from firing OnZoomSliderChanged
 				// and feeding the value back to the loader.
 				this.zoomSlider.suppressEvents = true;
-				this.zoomSlider.Value = value;
+				this.zoomSlider.Value = zoomLevelIndex;
 				this.zoomSlider.suppressEvents = false;
 				float percent = 100f;
 				// A null scale gives a text that is only the suffix. Values below 1 use one
@@ -591,13 +591,13 @@ public sealed class ViewerSettingsPanel : BaseForm
 	}
 	private void OnZoomModeLabelClick(object sender, EventArgs e)
 	{
-		// Steps through the zoom modes, wrapping from K back to c. The label text is taken from a
-		// comma-separated list indexed by the mode's numeric value, so that list needs an entry
-		// for every mode.
+		// Steps through the zoom modes, wrapping from the last back to the first. The label text
+		// is taken from a comma-separated list indexed by the mode's numeric value, so that list
+		// needs an entry for every mode.
 		this.AutoZoom += 1;
-		if (this.AutoZoom > AutoZoomMode.K)
+		if (this.AutoZoom > AutoZoomMode.ShrinkAndEnlargeToClientSize)
 		{
-			this.AutoZoom = AutoZoomMode.c;
+			this.AutoZoom = AutoZoomMode.OriginalSize;
 		}
 		string[] modeNames = ResourceStrings.K(1220988569).Split(new char[]
 		{
@@ -1052,7 +1052,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		{
 			return;
 		}
-		// A mouse state of e returns before the view is refreshed, so this state updates only the
+		// A mouse state of Move returns before the view is refreshed, so this state updates only the
 		// fields and the label.
 		if (e.State() == MouseState.Move)
 		{
@@ -1108,7 +1108,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 			middleFraction = (middle - this.gammaSlider.Minimum) / (this.gammaSlider.Maximum - this.gammaSlider.Minimum);
 		}
 		// Unlike the other sliders this is the raw position plus 0.5, so the centre gives 1.0 and
-		// the range is 0.5..1.5. The label shows (offset - 1) * 2 * 100, which gives -100..100.
+		// the range is 0.5..1.5. The label shows (exponent - 1) * 2 * 100, which gives -100..100.
 		// Example: position 0.75 gives 1.25, shown as 50.
 		this.gammaExponent = middleFraction + 0.5f;
 		string format = ResourceStrings.K(1220993616);
@@ -1148,7 +1148,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		this.straightenAngle = (middleFraction - 0.5f) * 2f * 15f;
 		string format = ResourceStrings.K(1220993616);
 		string separator = ResourceStrings.K(1220987300);
-		// An exact zero uses the same format as the other two numbers. Any other offset gets its
+		// An exact zero uses the same format as the other two numbers. Any other angle gets its
 		// own format string.
 		if (this.straightenAngle == 0f)
 		{
@@ -2568,7 +2568,7 @@ public sealed class ViewerSettingsPanel : BaseForm
 		base.AutoScaleDimensions = new SizeF(7f, 17f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(this.mainFlowPanel);
-		base.DefaultZone = DockZone.W;
+		base.DefaultZone = DockZone.Right;
 		base.Title = ResourceStrings.K(1220985693);
 		base.Name = ResourceStrings.K(1220984243);
 		base.Size = new Size(324, 860);

@@ -58,7 +58,7 @@ public class BoardTests
         board.AddCardRemoved((o, e) => events.Add("-" + e.GetCard().Name));
         board.AddSelectionChanged((o, e) => events.Add("*" + e.GetCard().Name));
 
-        Card doc = NewCard("doc", DockZone.Center), panel = NewCard("panel", DockZone.W), side = NewCard("side", DockZone.Left);
+        Card doc = NewCard("doc", DockZone.Center), panel = NewCard("panel", DockZone.Right), side = NewCard("side", DockZone.Left);
         board.AddCard(doc);
         board.AddCard(panel);
         Assert.Equal(new[] { "+doc", "*doc", "+panel", "*panel" }, events);
