@@ -46,14 +46,14 @@ public sealed class ImageViewerPage : HolderBase
     /// Static, so a save in any page instance counts. Incremented only for the duration of
     /// SaveImageToFile.
     /// </summary>
-    private static volatile int _isPhotoSaving = 0;
+    private static volatile int _saveCount = 0;
     /// <summary>
     /// Determines whether photo is saving to a file.
     /// </summary>
     /// <returns></returns>
     public bool IsSaving()
     {
-        return Interlocked.CompareExchange(ref _isPhotoSaving, 0, 0) != 0;
+        return Interlocked.CompareExchange(ref _saveCount, 0, 0) != 0;
     }
 
 
@@ -944,7 +944,7 @@ public sealed class ImageViewerPage : HolderBase
         ImageLoader.GetInstance().ShowSecondaryMessage(fileName ?? string.Empty);
         try
         {
-            Interlocked.Increment(ref _isPhotoSaving);
+            Interlocked.Increment(ref _saveCount);
 
             if (SaveImage(currentImg, density, fileName, out var err))
             {
@@ -959,7 +959,7 @@ public sealed class ImageViewerPage : HolderBase
         }
         finally
         {
-            Interlocked.Decrement(ref _isPhotoSaving);
+            Interlocked.Decrement(ref _saveCount);
         }
     }
 

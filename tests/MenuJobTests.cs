@@ -124,7 +124,7 @@ public class MenuJobTests
         RunProgram(new string[0], main =>
         {
             Open(NewImage("exit.png"));
-            var saving = typeof(ImageViewerPage).GetField("_isPhotoSaving", BindingFlags.NonPublic | BindingFlags.Static);
+            var saving = typeof(ImageViewerPage).GetField("_saveCount", BindingFlags.NonPublic | BindingFlags.Static);
             saving.SetValue(null, 1);
             var waited = new List<string>();
             var timer = new Timer { Interval = 250 };
